@@ -1,0 +1,11 @@
+namespace Mitevex.Core
+{
+	/// <summary>
+	/// Available app colour themes.
+	/// </summary>
+	public enum AppThemes
+	{
+		LightTheme,
+		DarkTheme
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using SQLite;
+using Mitevex.Core.ViewModel;
+
+namespace Mitevex.Core.DataModel
+{
+	/// <summary>
+	/// Country rows are inserted through the system database but read back through the main
+	/// database, so both connections must hold this table for an inserted row to be found.
+	/// </summary>
+	public class Country : ISystemModel
+	{
+		public Guid sys_row_id { get; set; }
+		public byte[] sys_row_version { get; set; }
+
+		public int cnt_id{ get; set; }
+		public string cnt_code{ get; set; }
+		public string cnt_name{ get; set; }
+		public int? cnt_order{ get; set; }
+
+		public Country ()
+		{
+		}
+
+		public ISystemModel Get (int id)
+		{
+			// Indexing the first row throws when no country has this id; callers get no null
+			// result.
+			var item = Database.Instance.Query<Country> ("Select * from Country where cnt_id = ?", id);
+			return item[0];
+		}
+
+		public static List<Country> GetAll ()
+		{
+			var list = Database.Instance.Query<Country> ("Select * from Country");
+			return list;
+		}
+
+		public void Insert ()
+		{
+			// Writes to the system database, unlike the reads in this class.
+			Database.SystemInstance.Insert (this);
+		}
+
+		/// <summary>
+		/// This hides object.ToString rather than overriding it, so code holding the item as object
+		/// still gets the default text.
+		/// </summary>
+		public string ToString ()
+		{
+			return string.Format ("cnt_id = {0}, cnt_code = {1}, cnt_name = {2}, cnt_order = {3} ", 
+				cnt_id,
+				cnt_code,
+				cnt_name,
+				cnt_order);
+		}
+	}
+}

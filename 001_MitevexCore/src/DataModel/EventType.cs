@@ -1,0 +1,53 @@
+using System;
+using SQLite;
+namespace Mitevex.Core.DataModel
+{
+	/// <summary>
+	/// Lookup row for event descriptions keyed by ety_id.
+	/// </summary>
+	public class EventType : IDataModel
+	{
+		[PrimaryKey]
+		public Guid sys_row_id { get; set; }
+		public byte[] sys_row_version { get; set; }
+		public int ety_id {get;set;}
+		public string ety_description {get;set;}
+
+		public IDataModel Get(int id)
+		{
+			// Throws when no row matches; GetById returns null instead.
+			return Database.Instance.Query<EventType> ("Select * from EventType where ety_id = ?", id) [0];
+		}
+
+		public static EventType GetById(int id)
+		{
+			var res = Database.Instance.Query<EventType>("Select * from EventType where ety_id = ?", id);
+
+			if (res.Count > 0)
+			{
+				return res[0];
+			}
+			return null;
+		}
+
+		public void Insert()
+		{
+			Database.Instance.Insert(this);
+		}
+
+		public void Update()
+		{
+			Database.Instance.Update(this);
+		}
+
+		public void Delete()
+		{
+			Database.Instance.Delete(this);
+		}
+
+		public string ToString()
+		{
+			return string.Format("ety_id = {0}, ety_description = {1} ", ety_id, ety_description);
+		}
+	}
+}

@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace Mitevex.Core.KML
+{
+    /// <summary>
+    /// A single ring of points parsed from a KML coordinates string.
+    /// </summary>
+    public class KmlPolygon
+    {
+        public KmlPolygon()
+        {
+            Coordinates = new List<KmlCoordinate>();
+        }
+
+        public List<KmlCoordinate> Coordinates { get; private set; }
+
+        /// <summary>
+        /// Appends to any points already held rather than replacing them.
+        /// </summary>
+        public void AddPoints(string points)
+        {
+            Coordinates.AddRange(ParseCoordinates(points));
+        }
+
+        /// <summary>
+        /// Input is space-separated "lon,lat" tuples; with "-1.5,52.3 -1.6,52.4" it yields two
+        /// points, latitude first.
+        /// </summary>
+        private static List<KmlCoordinate> ParseCoordinates(string value)
+        {
+            List<KmlCoordinate> coordinateSet = new List<KmlCoordinate>();
+            bool done = false;
+            int start = 0;
+
+            while (!done)
+            {
+                // The last tuple has no trailing space, so the end of the string closes it and
+                // ends the loop.
+                int stop = value.IndexOf(' ', start);
+                if (stop == -1)
+                {
+                    done = true;
+                    stop = value.Length;
+                }
+
+                // A tuple written as "lon,lat,alt" puts the altitude into the latitude text, and
+                // double.Parse then throws.
+                int comma = value.IndexOf(',', start);
+                if (comma != -1)
+                {
+                    // Invariant culture keeps '.' as the decimal point whatever the device locale
+                    // is.
+                    double x = double.Parse(value.Substring(start, comma - start), CultureInfo.InvariantCulture);
+                    double y = double.Parse(value.Substring(comma + 1, stop - comma - 1), CultureInfo.InvariantCulture);
+
+                    // Start moves on only when a comma is found; a segment with no comma leaves
+                    // start where it was.
+                    start = stop + 1;
+                    KmlCoordinate coor = new KmlCoordinate(y, x); //x and y are reversed in kml for some fucking reason
+                    coordinateSet.Add(coor);
+                }
+            }
+            return coordinateSet;
+        }
+    }
+}

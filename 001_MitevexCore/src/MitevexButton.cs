@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace Mitevex.Core
+{
+	/// <summary>
+	/// Adds nothing to Button.
+	/// </summary>
+	public class MitevexButton : Button
+	{
+		public MitevexButton()
+		{
+		}
+	}
+}

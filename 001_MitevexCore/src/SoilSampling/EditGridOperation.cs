@@ -1,0 +1,12 @@
+namespace Mitevex.Core.SoilSampling
+{
+	/// <summary>
+	/// Whole-grid edit modes. None is the default.
+	/// </summary>
+	public enum EditGridOperation
+	{
+		None,
+		Move,
+		Rotate
+	}
+}

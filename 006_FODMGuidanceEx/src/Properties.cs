@@ -1,0 +1,27 @@
+namespace FODM.GuidanceEx
+{
+	internal static class Properties
+	{
+		//
+		// Summary:
+		//     Assign Value to key
+		public static TorraNor.COM.FODM.IfoProperty Assign(this TorraNor.COM.FODM.IfoProperties properties, string key, string value)
+		{
+			// An existing key keeps its property object and only its value changes; a new key is
+			// created with the key also used as its name.
+			TorraNor.COM.FODM.IfoProperty ifoProperty = properties[key];
+			bool flag = ifoProperty != null;
+			TorraNor.COM.FODM.IfoProperty result;
+			if (flag)
+			{
+				ifoProperty.Value = value;
+				result = ifoProperty;
+			}
+			else
+			{
+				result = properties.Create(key, key, value);
+			}
+			return result;
+		}
+	}
+}

@@ -1,0 +1,34 @@
+namespace Brimeto.Ag.FarmModel
+{
+    /// <summary>
+    /// This is the formulation of a product (liquid, dry, etc) that determines
+    /// its density.
+    /// </summary>
+    public enum ProductForm
+    {
+        /// <summary>
+        /// Unknown
+        /// </summary>
+        Unknown = 0,
+        /// <summary>
+        /// Liquid
+        /// </summary>
+        Liquid = 1,
+        /// <summary>
+        /// Solid
+        /// </summary>
+        Solid = 2,
+        /// <summary>
+        /// Anhydrous
+        /// </summary>
+        Anhydrous = 3,
+        /// <summary>
+        /// Seed
+        /// </summary>
+        Seed = 4,
+        /// <summary>
+        /// Granular Seed
+        /// </summary>
+        GranularSeed = 5,
+    }
+}

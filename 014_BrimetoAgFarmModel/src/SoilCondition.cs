@@ -1,0 +1,21 @@
+namespace Brimeto.Ag.FarmModel
+{
+    /// <summary>
+    /// Soil moisture state at the time of work. Members are numbered by position, so UNKNOWN is 0
+    /// and the default; new members belong at the end.
+    /// </summary>
+    public enum SoilCondition
+    {
+        UNKNOWN,
+
+        WET,
+
+        DRY,
+
+        OPTIMAL,
+
+        VERY_DRY,
+
+        VERY_WET
+    }
+}
