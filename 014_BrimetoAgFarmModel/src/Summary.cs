@@ -321,7 +321,7 @@ namespace Brimeto.Ag.FarmModel
         private static void SetTaskType(Task task)
         {
             // Any type already set is kept as it is.
-            if (task.Type != TaskType.None) return; // Don't change task type multiple times.
+            if (task.Type != TaskType.Unknown) return; // Don't change task type multiple times.
 
             // Choose a type for this task. Since a task can contain multiple sessions with different SensorUse data sets,
             // it is possible to have multiple task types for a single task. We check all SensorUse data sets within the task and
@@ -352,7 +352,7 @@ namespace Brimeto.Ag.FarmModel
             }
 
             // If not est yet, test tank mixes.
-            if (task.Type == TaskType.None)
+            if (task.Type == TaskType.Unknown)
             {
                 var tankMixProductUses = task.Sessions
                     .SelectMany(session => session.Products, (session, productUse) => new { session, productUse })

@@ -102,7 +102,7 @@ namespace Brimeto.Ag.FarmModel.Shared.Prescriptions
                // Assumes each polygon has no more values than the map has channels, with values in
                // channel order.
                var curUnit = units[i];
-               poly.Values[i] = ConvertValue(curValue, useMetric, (curUnit==Brimeto.Ag.FarmModel.Units.productvolume));
+               poly.Values[i] = ConvertValue(curValue, useMetric, (curUnit==Brimeto.Ag.FarmModel.Units.L_m2));
             }
          }
       }
