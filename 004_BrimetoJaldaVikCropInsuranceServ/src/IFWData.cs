@@ -11,6 +11,14 @@ namespace Brimeto.JaldaVik.CropInsurance.Service
         T CopyValues<T>() where T : IFwData, new();
     }
 
+    /// <summary>
+    /// The account a service client queries or submits for: the credentials of one insurer or
+    /// the policy identity of another.
+    /// </summary>
+    public interface IFwAccount : IFwData
+    {
+    }
+
     public interface IFwCredentials : IFwAccount
     {
         string Username { get; set; }

@@ -15,15 +15,15 @@ namespace Brimeto.JaldaVik.VarioDoc.Service.VarioDocService {
         }
         
         public VarioDocClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
+                base(EndpointSettings.GetBinding(endpointConfigurationName), EndpointSettings.GetAddress(endpointConfigurationName)) {
         }
         
         public VarioDocClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                base(EndpointSettings.GetBinding(endpointConfigurationName), new EndpointAddress(remoteAddress)) {
         }
         
         public VarioDocClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                base(EndpointSettings.GetBinding(endpointConfigurationName), remoteAddress) {
         }
         
         public VarioDocClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 

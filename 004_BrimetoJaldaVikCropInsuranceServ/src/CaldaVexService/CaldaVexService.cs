@@ -58,17 +58,17 @@ namespace Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService
         }
 
         public PrecisionAgServiceClient(string endpointConfigurationName)
-            : base(endpointConfigurationName)
+            : base(EndpointSettings.GetBinding(endpointConfigurationName), EndpointSettings.GetAddress(endpointConfigurationName))
         {
         }
 
         public PrecisionAgServiceClient(string endpointConfigurationName, string remoteAddress)
-            : base(endpointConfigurationName, remoteAddress)
+            : base(EndpointSettings.GetBinding(endpointConfigurationName), new System.ServiceModel.EndpointAddress(remoteAddress))
         {
         }
 
         public PrecisionAgServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress)
-            : base(endpointConfigurationName, remoteAddress)
+            : base(EndpointSettings.GetBinding(endpointConfigurationName), remoteAddress)
         {
         }
 

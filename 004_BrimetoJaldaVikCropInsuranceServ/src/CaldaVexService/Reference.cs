@@ -89,8 +89,8 @@ namespace Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService {
             }
         }
 
-        public T CopyValues<T>() where T : Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.IFwData, new() {
-            return Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.FwData.CopyValues<T, Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.IFwIdentity>(this);
+        public T CopyValues<T>() where T : Brimeto.JaldaVik.CropInsurance.Service.IFwData, new() {
+            return Brimeto.JaldaVik.CropInsurance.Service.FwData.CopyValues<T, Brimeto.JaldaVik.CropInsurance.Service.IFwIdentity>(this);
         }
 
     }
@@ -165,8 +165,8 @@ namespace Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService {
             }
         }
 
-        public T CopyValues<T>() where T : Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.IFwData, new() {
-            return Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.FwData.CopyValues<T, Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.IFwCrop>(this);
+        public T CopyValues<T>() where T : Brimeto.JaldaVik.CropInsurance.Service.IFwData, new() {
+            return Brimeto.JaldaVik.CropInsurance.Service.FwData.CopyValues<T, Brimeto.JaldaVik.CropInsurance.Service.IFwCrop>(this);
         }
 
     }
@@ -377,25 +377,25 @@ namespace Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService {
             }
         }
 
-        public T CopyValues<T>() where T : Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.IFwData, new() {
-            return Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.FwData.CopyValues<T, Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.IFwPlantingPolygon>(this);
+        public T CopyValues<T>() where T : Brimeto.JaldaVik.CropInsurance.Service.IFwData, new() {
+            return Brimeto.JaldaVik.CropInsurance.Service.FwData.CopyValues<T, Brimeto.JaldaVik.CropInsurance.Service.IFwPlantingPolygon>(this);
         }
 
-        public Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.IFwPlantingOccurrence[] PlantingOccurrences {
+        public Brimeto.JaldaVik.CropInsurance.Service.IFwPlantingOccurrence[] PlantingOccurrences {
             get {
                 return this.PlantingData;
             }
             set {
-                this.PlantingData = Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.FwData.CopyValueArray<Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.PlantingOccurrence, Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.IFwPlantingOccurrence>(value);
+                this.PlantingData = Brimeto.JaldaVik.CropInsurance.Service.FwData.CopyValueArray<Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.PlantingOccurrence, Brimeto.JaldaVik.CropInsurance.Service.IFwPlantingOccurrence>(value);
             }
         }
 
-        public Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.IFwShareHolder[] ShareHolders {
+        public Brimeto.JaldaVik.CropInsurance.Service.IFwShareHolder[] ShareHolders {
             get {
                 return this.AdditionalShareHolders;
             }
             set {
-                this.AdditionalShareHolders = Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.FwData.CopyValueArray<Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.ShareHolder, Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.IFwShareHolder>(value);
+                this.AdditionalShareHolders = Brimeto.JaldaVik.CropInsurance.Service.FwData.CopyValueArray<Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.ShareHolder, Brimeto.JaldaVik.CropInsurance.Service.IFwShareHolder>(value);
             }
         }
 
@@ -439,8 +439,8 @@ namespace Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService {
             }
         }
 
-        public T CopyValues<T>() where T : Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.IFwData, new() {
-            return Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.FwData.CopyValues<T, Brimeto.JaldaVik.CropInsurance.Service.CaldaVexService.IFwPlantingOccurrence>(this);
+        public T CopyValues<T>() where T : Brimeto.JaldaVik.CropInsurance.Service.IFwData, new() {
+            return Brimeto.JaldaVik.CropInsurance.Service.FwData.CopyValues<T, Brimeto.JaldaVik.CropInsurance.Service.IFwPlantingOccurrence>(this);
         }
 
     }

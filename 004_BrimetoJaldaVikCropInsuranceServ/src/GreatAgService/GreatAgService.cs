@@ -12,17 +12,17 @@ namespace Brimeto.JaldaVik.CropInsurance.Service.GreatAgService
         }
 
         public GreatAgServiceClient(string endpointConfigurationName)
-            : base(endpointConfigurationName)
+            : base(EndpointSettings.GetBinding(endpointConfigurationName), EndpointSettings.GetAddress(endpointConfigurationName))
         {
         }
 
         public GreatAgServiceClient(string endpointConfigurationName, string remoteAddress)
-            : base(endpointConfigurationName, remoteAddress)
+            : base(EndpointSettings.GetBinding(endpointConfigurationName), new System.ServiceModel.EndpointAddress(remoteAddress))
         {
         }
 
         public GreatAgServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress)
-            : base(endpointConfigurationName, remoteAddress)
+            : base(EndpointSettings.GetBinding(endpointConfigurationName), remoteAddress)
         {
         }
 
@@ -145,6 +145,7 @@ namespace Brimeto.JaldaVik.CropInsurance.Service.GreatAgService
             };
 
             var response = SubmitPlantingData(request);
+            responseMessage = response.ResponseMessage;
             return response.responseCode;
         }
     }
