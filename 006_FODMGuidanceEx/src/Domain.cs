@@ -1,6 +1,6 @@
 using System.IO;
 using System.Xml;
-using TorraNor.COM.FODM;
+using MapShots.COM.FODM;
 using FODM.Guidance;
 using FODM.Guidance.Boundaries;
 using FODM.Guidance.Patterns;

@@ -56,20 +56,20 @@ namespace FODM.GuidanceEx
 					fgPatternTypes fgPatternTypes = (fgPatternTypes)Enum.Parse(typeof(fgPatternTypes), namedItem.Value);
 					switch (fgPatternTypes)
 					{
-					case fgPatternTypes.PatternABLine:
+					case fgPatternTypes.AB:
 						fgPattern = new fgABPattern();
 						break;
-					case fgPatternTypes.PatternAPlus:
+					case fgPatternTypes.APlus:
 						fgPattern = new fgAPlusPattern();
 						break;
-					case fgPatternTypes.PatternPivot:
+					case fgPatternTypes.Pivot:
 						fgPattern = new fgPivotPattern();
 						break;
-					case fgPatternTypes.PatternFixedCurve:
+					case fgPatternTypes.FixedCurve:
 						fgPattern = new fgCurvePattern();
 						((fgCurvePattern)fgPattern).SetIsFixed(true);
 						break;
-					case fgPatternTypes.PatternCurve:
+					case fgPatternTypes.AdaptiveCurve:
 						fgPattern = new fgCurvePattern();
 						((fgCurvePattern)fgPattern).SetIsFixed(false);
 						break;

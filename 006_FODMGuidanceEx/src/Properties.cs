@@ -5,13 +5,13 @@ namespace FODM.GuidanceEx
 		//
 		// Summary:
 		//     Assign Value to key
-		public static TorraNor.COM.FODM.IfoProperty Assign(this TorraNor.COM.FODM.IfoProperties properties, string key, string value)
+		public static MapShots.COM.FODM.IfoProperty Assign(this MapShots.COM.FODM.IfoProperties properties, string key, string value)
 		{
 			// An existing key keeps its property object and only its value changes; a new key is
 			// created with the key also used as its name.
-			TorraNor.COM.FODM.IfoProperty ifoProperty = properties[key];
+			MapShots.COM.FODM.IfoProperty ifoProperty = properties[key];
 			bool flag = ifoProperty != null;
-			TorraNor.COM.FODM.IfoProperty result;
+			MapShots.COM.FODM.IfoProperty result;
 			if (flag)
 			{
 				ifoProperty.Value = value;

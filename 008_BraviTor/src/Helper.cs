@@ -4,6 +4,7 @@ namespace BraviTor
     using MapShots.COM.UOM;
     using System;
     using System.Globalization;
+    using System.Linq;
     using System.Reflection;
     using System.Runtime.InteropServices;
     using System.Xml;
@@ -61,6 +62,10 @@ namespace BraviTor
         public static T CreateProgID<T>(string progID)
         {
             var type = Type.GetTypeFromProgID(progID);
+            // Without COM the class is the loaded one whose [ProgId] matches.
+            if (type == null)
+                type = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a => a.GetExportedTypes())
+                    .FirstOrDefault(t => t.GetProgID() == progID);
             if (type == null)
                 throw new ApplicationException("type not found");
 

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using TorraNor.COM.FODM;
+using MapShots.COM.FODM;
 using System.Collections;
 
 namespace FODM.Guidance.Patterns

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using TorraNor.COM.FODM;
+using MapShots.COM.FODM;
 
 namespace FODM.Guidance.Patterns
 {

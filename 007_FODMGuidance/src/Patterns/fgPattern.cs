@@ -1,7 +1,10 @@
 using System;
 using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Xml;
-using TorraNor.COM.FODM;
+using MapShots.COM.FODM;
 
 namespace FODM.Guidance.Patterns
 {
@@ -23,6 +26,10 @@ namespace FODM.Guidance.Patterns
             // The property bag comes from the COM class registered as "FODM.foProperties". If that
             // ProgID is not registered, every pattern constructor fails.
             Type foProperties = Type.GetTypeFromProgID("FODM.foProperties");
+            // Without COM the class is the loaded one whose [ProgId] is "FODM.foProperties".
+            if (foProperties == null)
+                foProperties = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a => a.GetExportedTypes())
+                    .FirstOrDefault(t => t.GetCustomAttribute<ProgIdAttribute>() is ProgIdAttribute p && p.Value == "FODM.foProperties");
             _properties = (IfoProperties)Activator.CreateInstance(foProperties);
         }
         #region IfgPattern Members

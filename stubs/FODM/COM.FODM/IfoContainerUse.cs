@@ -1,0 +1,10 @@
+// Stand-in for the FODM host's COM type library (MapShots.COM.FODM), which can't be had: a container used in a region
+namespace MapShots.COM.FODM
+{
+    /// <summary>
+    /// A container used in a region.
+    /// </summary>
+    public interface IfoContainerUse
+    {
+    }
+}

@@ -1,0 +1,44 @@
+// Stand-in for the host's unit-of-measure COM library (mpsUOMEngine), which can't be had: a value with units.
+using System.Globalization;
+using MapShots.COM.UOM;
+
+namespace mpsUOMEngine
+{
+    /// <summary>
+    /// A value with its units. LoadValue converts nothing: the value takes the units it is loaded with.
+    /// </summary>
+    public class mpsUOMValue : ImpsUOMValue
+    {
+        public mpsUOMValue(MPS_UOM_Units numerator, MPS_UOM_Units denominator)
+        {
+            Numerator = numerator;
+            Denominator = denominator;
+        }
+
+        public double Value { get; set; }
+        public MPS_UOM_Units Numerator { get; private set; }
+        public MPS_UOM_Units Denominator { get; private set; }
+
+        public void LoadValue(double value, MPS_UOM_Units numerator, MPS_UOM_Units denominator)
+        {
+            Value = value;
+            Numerator = numerator;
+            Denominator = denominator;
+        }
+
+        /// <summary>
+        /// A copy, for keeping a value the caller goes on to overwrite.
+        /// </summary>
+        public mpsUOMValue Copy()
+        {
+            var copy = new mpsUOMValue(Numerator, Denominator);
+            copy.Value = Value;
+            return copy;
+        }
+
+        public override string ToString()
+        {
+            return Value.ToString(CultureInfo.InvariantCulture) + " " + new mpsUOM(Numerator, Denominator);
+        }
+    }
+}
