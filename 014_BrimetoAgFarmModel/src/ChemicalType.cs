@@ -17,6 +17,21 @@ namespace Brimeto.Ag.FarmModel
         Insecticide,
         Nematicide,
         Other,
-        Rodenticide
+        Rodenticide,
+
+        /// <summary>Desiccant that dries the crop before harvest.</summary>
+        Desiccant,
+
+        /// <summary>Fertilizer applied as a chemical product.</summary>
+        Fertilizer,
+
+        /// <summary>Lime or micronutrient soil amendment.</summary>
+        Lime,
+
+        /// <summary>Miticide against mites.</summary>
+        Miticide,
+
+        /// <summary>Seed or seed treatment.</summary>
+        Seed,
     }
 }

@@ -56,6 +56,57 @@ namespace Brimeto.Ag.FarmModel
         FieldAccess,
         Storage,
         FieldReferencePoint,
-        Homebase
+        Homebase,
+
+        /// <summary>Dam</summary>
+        Dam,
+
+        /// <summary>Windbreak</summary>
+        Windbreak,
+
+        /// <summary>Lake</summary>
+        Lake,
+
+        /// <summary>Water surface.</summary>
+        WaterSurface,
+
+        /// <summary>Field boundary.</summary>
+        Boundary,
+
+        /// <summary>Canal.</summary>
+        Canal,
+
+        /// <summary>Coop (animal shelter).</summary>
+        Coop,
+
+        /// <summary>Debris.</summary>
+        Debris,
+
+        /// <summary>Dry well.</summary>
+        DryWell,
+
+        /// <summary>Point of interest.</summary>
+        Poi,
+
+        /// <summary>Swale.</summary>
+        Swale,
+
+        /// <summary>Static point obstacle.</summary>
+        StaticPoint,
+
+        /// <summary>Dynamic point obstacle.</summary>
+        DynamicPoint,
+
+        /// <summary>Forward facing line obstacle.</summary>
+        ForwardFacingLine,
+
+        /// <summary>Backward facing line obstacle.</summary>
+        BackwardFacingLine,
+
+        /// <summary>Dotted line obstacle.</summary>
+        DotLine,
+
+        /// <summary>Inverse obstacle area: everything outside the area is an obstacle.</summary>
+        InverseObstacleArea,
     }
 }

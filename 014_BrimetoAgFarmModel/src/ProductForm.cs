@@ -30,5 +30,23 @@ namespace Brimeto.Ag.FarmModel
         /// Granular Seed
         /// </summary>
         GranularSeed = 5,
+
+        /// <summary>Tank mix</summary>
+        TankMix,
+
+        /// <summary>Gas.</summary>
+        Gas,
+
+        /// <summary>Slurry.</summary>
+        Slurry,
+
+        /// <summary>Gel.</summary>
+        Gel,
+
+        /// <summary>Granules.</summary>
+        Granule,
+
+        /// <summary>Powder.</summary>
+        Powder,
     }
 }

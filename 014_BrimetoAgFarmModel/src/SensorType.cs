@@ -513,5 +513,23 @@ namespace Brimeto.Ag.FarmModel
         [DefaultName("Grass Curing")]
         [DefaultUnits(Units.UNKNOWN)]
         GrassCuring,
+
+        /// <summary><see cref="Units.Kg_m3"/></summary>
+        [DefaultName("Density")]
+        [DefaultUnits(Units.Kg_m3)]
+        Density,
+
+        /// <summary><see cref="Units.m"/></summary>
+        [DefaultName("Height")]
+        [DefaultUnits(Units.m)]
+        Height,
+
+        /// <summary>Signal attenuation.</summary>
+        [DefaultName("Attenuation")]
+        Attenuation,
+
+        /// <summary>Target rate of an applied product.</summary>
+        [DefaultName("Target Rate")]
+        ProductTargetRate,
     }
 }

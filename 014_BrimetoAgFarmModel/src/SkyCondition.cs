@@ -43,6 +43,27 @@ namespace Brimeto.Ag.FarmModel
         /// <summary>
         /// Snow in the area of operation.
         /// </summary>
-        SNOWY
+        SNOWY,
+
+        /// <summary>Hail.</summary>
+        HailEvent,
+
+        /// <summary>Haze.</summary>
+        HazeEvent,
+
+        /// <summary>Sleet.</summary>
+        Sleet,
+
+        /// <summary>Chance of rain.</summary>
+        ChanceOfRain,
+
+        /// <summary>Cold.</summary>
+        Cold,
+
+        /// <summary>Hot.</summary>
+        Hot,
+
+        /// <summary>Night (dark).</summary>
+        Night,
     }
 }

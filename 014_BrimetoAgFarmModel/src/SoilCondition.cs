@@ -16,6 +16,12 @@ namespace Brimeto.Ag.FarmModel
 
         VERY_DRY,
 
-        VERY_WET
+        VERY_WET,
+
+        /// <summary>Moist.</summary>
+        Moist,
+
+        /// <summary>Damp.</summary>
+        Damp,
     }
 }

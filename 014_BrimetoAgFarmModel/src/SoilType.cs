@@ -30,6 +30,9 @@ namespace Brimeto.Ag.FarmModel
 
         SILT_LOAM,
 
-        SILTY_CLAY
+        SILTY_CLAY,
+
+        /// <summary>Humus.</summary>
+        Humus,
     }
 }

@@ -24,6 +24,9 @@ namespace Brimeto.Ag.FarmModel
         /// Data contains an invalid reference to a documented
         /// spatial property.
         /// </summary>
-        Warning
+        Warning,
+
+        /// <summary>Error</summary>
+        Error,
     }
 }

@@ -9,6 +9,15 @@ namespace Brimeto.Ag.FarmModel
 
         Quantity,
 
-        Rate
+        Rate,
+
+        /// <summary>Ingredient amounts given per amount of carrier fluid.</summary>
+        Amount_Per_Fluid,
+
+        /// <summary>Ingredients given as percent by volume.</summary>
+        PercentByVolume,
+
+        /// <summary>Grams of each ingredient per kilogram of mix.</summary>
+        GramPerKg,
     }
 }

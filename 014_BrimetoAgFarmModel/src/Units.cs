@@ -263,6 +263,102 @@ namespace Brimeto.Ag.FarmModel
         /// <summary>
         /// Kilograms of Nitrogen
         /// </summary>
-        KgN
+        KgN,
+
+        /// <summary>Milliliters per meter squared</summary>
+        millilitersPerSquareMeter,
+
+        /// <summary>Liters per square kilometer</summary>
+        LitersPerSquareKilometer,
+
+        /// <summary>Kilograms per hectare (TMX rate code)</summary>
+        KG_HA,
+
+        /// <summary>Thousand seeds per hectare (TMX rate code)</summary>
+        KILOSEEDS_HA,
+
+        /// <summary>Bushels per acre, TMX rate code BU_G_AC</summary>
+        BU_G_AC,
+
+        /// <summary>Pounds of anhydrous ammonia per acre (TMX rate code)</summary>
+        ANHYD_LBS_AC,
+
+        /// <summary>Kilograms per acre (TMX rate code)</summary>
+        KG_AC,
+
+        /// <summary>Liters per hectare (TMX rate code)</summary>
+        L_HA,
+
+        /// <summary>Gallons per acre, TMX rate code GAL_G_AC</summary>
+        GAL_G_AC,
+
+        /// <summary>Pounds of nitrogen per acre (TMX rate code)</summary>
+        N_LBS_AC,
+
+        /// <summary>Kilograms of nitrogen per acre (TMX rate code)</summary>
+        N_KG_AC,
+
+        /// <summary>Thousand seeds (TMX product unit)</summary>
+        KILOSEEDS,
+
+        /// <summary>Gallons (TMX product unit)</summary>
+        GALLONS,
+
+        /// <summary>Pounds of nitrogen (TMX product unit)</summary>
+        NITROGEN_POUNDS,
+
+        /// <summary>Thousand seeds per acre (TMX rate code)</summary>
+        SEED_KILOSEEDS_PER_ACRE,
+
+        /// <summary>English (US customary) market units of a crop.</summary>
+        English,
+
+        /// <summary>SI metric market units of a crop.</summary>
+        MetricSI,
+
+        /// <summary>Metric market units with US earth-metric weights (cotton).</summary>
+        MetricUS_EarthMetric,
+
+        /// <summary>Acres.</summary>
+        ac,
+
+        /// <summary>Acres per hour.</summary>
+        ac_hr,
+
+        /// <summary>Hours.</summary>
+        hr,
+
+        /// <summary>Kilometers.</summary>
+        km,
+
+        /// <summary>Grams.</summary>
+        g,
+
+        /// <summary>Milliliters.</summary>
+        mL,
+
+        /// <summary>Fluid ounces.</summary>
+        floz,
+
+        /// <summary>Barrels per acre.</summary>
+        bbl_ac,
+
+        /// <summary>Gas formation potential (gas bubbles).</summary>
+        Bubbles,
+
+        /// <summary>Seed units per hectare.</summary>
+        Seed_ha,
+
+        /// <summary>Grams per second.</summary>
+        GramsPerSecond,
+
+        /// <summary>Milliliters per second.</summary>
+        MilliLitersPerSecond,
+
+        /// <summary>Seeds per second.</summary>
+        SeedsPerSecond,
+
+        /// <summary>Without unit.</summary>
+        Unitless,
     }
 }

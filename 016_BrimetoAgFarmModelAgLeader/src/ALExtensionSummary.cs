@@ -4,7 +4,7 @@ using System.Linq;
 using AgLeader.VersaComponent;
 
 using BaseTypes = AgLeader.VersaComponent.BaseTypes;
-using AgLeaderTypes = AgLeader.VersaComponent.Types;
+using AgLeaderTypes = AgLeader.VersaComponent.BaseTypes;
 
 namespace Brimeto.Ag.FarmModel.AgLeader
 {
@@ -187,7 +187,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                 commodity = new Commodity(commodityKey)
                 {
                     Name = cropData.Name,
-                    Units = Units.Volume,
+                    Units = Units.L,
                     CropGrown = summary.GetOrCreateCrop(alCropType),
                 };
                 summary.Products.Add(commodity);
@@ -214,7 +214,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                     Guid = alProduct.ObjectID,
                     Name = alProduct.Name,
                     Form = productForm,
-                    Units = (productForm == ProductForm.Liquid) ? Units.Volume : Units.Mass,
+                    Units = (productForm == ProductForm.Liquid) ? Units.L : Units.Kg,
                     Crop = summary.GetOrCreateCrop(alProduct.GetCropType()),
                 };
                 summary.Products.Add(seed);

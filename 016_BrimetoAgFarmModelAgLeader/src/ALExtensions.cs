@@ -47,29 +47,29 @@ namespace Brimeto.Ag.FarmModel.AgLeader
 			return name;
 		}
 		/// <summary>
-		/// Operations without a matching task type, including those not listed, give TaskType.None.
+		/// Operations without a matching task type, including those not listed, give TaskType.Unknown.
 		/// </summary>
 		public static TaskType GetTaskType(this AgLVOperationType opType)
 		{
-			TaskType taskType = TaskType.None;
+			TaskType taskType = TaskType.Unknown;
 
 			switch (opType)
 			{
 				case AgLVOperationType.agl_oper_fertilizing:
-					taskType = TaskType.Fertilize;
+					taskType = TaskType.Spreading;
 					break;
 				case AgLVOperationType.agl_oper_harvesting:
 					taskType = TaskType.Harvest;
 					break;
 				case AgLVOperationType.agl_oper_forage_harvest:
 				case AgLVOperationType.agl_oper_grazing:
-					taskType = TaskType.Application;
+					taskType = TaskType.Spraying;
 					break;
 				case AgLVOperationType.agl_oper_seeding:
-					taskType = TaskType.Plant;
+					taskType = TaskType.Planting;
 					break;
 				case AgLVOperationType.agl_oper_tillage:
-					taskType = TaskType.Tillage;
+					taskType = TaskType.LandPrep;
 					break;
 				case AgLVOperationType.agl_oper_THINNING:
 				case AgLVOperationType.agl_oper_LOOPING:
@@ -79,7 +79,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
 				case AgLVOperationType.agl_oper_mowing:
 				case AgLVOperationType.agl_oper_forage_treatment:
 				case AgLVOperationType.agl_oper_Other:
-					taskType = TaskType.None;
+					taskType = TaskType.Unknown;
 					break;
 			}
 
@@ -94,14 +94,14 @@ namespace Brimeto.Ag.FarmModel.AgLeader
 		{
 			var type = alProduct.GetCropType();
 			var cropData = ALCropData.GetCropData(type);
-			cropName = cropData.Type == AgLVProductCropType.agl_crop_unknown ? string.Empty : cropData.Name;
+			cropName = cropData.Type == AgLVProductCropType.Unknown ? string.Empty : cropData.Name;
 
 			return !string.IsNullOrEmpty(cropName);
 		}
 
 		public static AgLVProductCropType GetCropType(this AgLVObjMgmtProduct alProduct)
 		{
-			var type = AgLVProductCropType.agl_crop_unknown;
+			var type = AgLVProductCropType.Unknown;
 
 			if (alProduct != null)
 			{
@@ -137,8 +137,8 @@ namespace Brimeto.Ag.FarmModel.AgLeader
 		{
 			return alAppliedMix != null
 				&& alAppliedMix.CarrierProductID == Guid.Empty
-				&& alAppliedMix.GroupType == AgLVProductGroupType.agl_grptype_fertilizer
-				&& alAppliedMix.UsageType == AgLVProductUsageType.AgLM_ProductUsage_Fertilizer;
+				&& alAppliedMix.GroupType == AgLVProductGroupType.Fertilizer
+				&& alAppliedMix.UsageType == AgLVProductUsageType.Fertilizer;
 		}
 
 		public static Point ToFarmModel(this AgLVGeodeticPoint alPoint)

@@ -62,7 +62,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
 						{
 							if (alFileReader != null)
 							{
-								alFile.Read(alFileReader, summary, this._readerSettings);
+								alFile.Read(alFileReader, summary, (ALReaderSettings)this.UserSettings);
 								// Status reports whether at least one file was read; an exception
 								// later on resets it to false.
 								status = true;

@@ -24,44 +24,44 @@ namespace Brimeto.Ag.FarmModel.AgLeader
           { SensorType.Width, Sensor.CreateSensor("Width", SensorType.Width) },
           { SensorType.Elevation, Sensor.CreateSensor("Elevation", SensorType.Elevation) },
           { SensorType.Heading, Sensor.CreateSensor("Heading", SensorType.Heading) },
-          { SensorType.ExtendedVehiclePerformance_Productivity, Sensor.CreateSensor("ExtendedVehiclePerformance/Productivity", SensorType.ExtendedVehiclePerformance_Productivity) },
-          { SensorType.ExtendedVehiclePerformance_FuelEfficiency, Sensor.CreateSensor("ExtendedVehiclePerformance/FuelEfficiency", SensorType.ExtendedVehiclePerformance_FuelEfficiency) },
-          { SensorType.VehiclePerformance_EngineLoad, Sensor.CreateSensor("VehiclePerformance/EngineLoad", SensorType.VehiclePerformance_EngineLoad) },
-          { SensorType.VehiclePerformance_EnginePower, Sensor.CreateSensor("VehiclePerformance/EnginePower", SensorType.VehiclePerformance_EnginePower) },
-          { SensorType.VehiclePerformance_FuelEconomy, Sensor.CreateSensor("VehiclePerformance/FuelEconomy", SensorType.VehiclePerformance_FuelEconomy) },
-          { SensorType.VehiclePerformance_FuelUsed, Sensor.CreateSensor("VehiclePerformance/FuelUsed", SensorType.VehiclePerformance_FuelUsed) },
-          { SensorType.VehiclePerformance_PTOLoad, Sensor.CreateSensor("VehiclePerformance/PTOLoad", SensorType.VehiclePerformance_PTOLoad) },
-          { SensorType.VehiclePerformance_TransmissionLoad, Sensor.CreateSensor("VehiclePerformance/TransmissionLoad", SensorType.VehiclePerformance_TransmissionLoad) },
-          { SensorType.VehiclePerformance_Slip, Sensor.CreateSensor("VehiclePerformance/Slip", SensorType.VehiclePerformance_Slip) },
-          { SensorType.ExtendedVehiclePerformance_BaseCutterPressure, Sensor.CreateSensor("ExtendedVehiclePerformance/BaseCutterPressure", SensorType.ExtendedVehiclePerformance_BaseCutterPressure) },
-          { SensorType.ExtendedVehiclePerformance_BaseCutterMode, Sensor.CreateSensor("ExtendedVehiclePerformance/BaseCutterMode", SensorType.ExtendedVehiclePerformance_BaseCutterMode) },
-          { SensorType.ExtendedVehiclePerformance_BatteryVoltage, Sensor.CreateSensor("ExtendedVehiclePerformance/BatteryVoltage", SensorType.ExtendedVehiclePerformance_BatteryVoltage) },
-          { SensorType.ExtendedVehiclePerformance_ConveyorRPMs, Sensor.CreateSensor("ExtendedVehiclePerformance/ConveyorRPMs", SensorType.ExtendedVehiclePerformance_ConveyorRPMs) },
-          { SensorType.ExtendedVehiclePerformance_CoolantTemperature, Sensor.CreateSensor("ExtendedVehiclePerformance/CoolantTemperature", SensorType.ExtendedVehiclePerformance_CoolantTemperature) },
-          { SensorType.ExtendedVehiclePerformance_EngineOilPressure, Sensor.CreateSensor("ExtendedVehiclePerformance/EngineOilPressure", SensorType.ExtendedVehiclePerformance_EngineOilPressure) },
-          { SensorType.ExtendedVehiclePerformance_EngineRPMs, Sensor.CreateSensor("ExtendedVehiclePerformance/EngineRPMs", SensorType.ExtendedVehiclePerformance_EngineRPMs) },
-          { SensorType.ExtendedVehiclePerformance_FanSpeedRPMs, Sensor.CreateSensor("ExtendedVehiclePerformance/FanSpeedRPMs", SensorType.ExtendedVehiclePerformance_FanSpeedRPMs) },
-          { SensorType.ExtendedVehiclePerformance_EngineOilLevelLow, Sensor.CreateSensor("ExtendedVehiclePerformance/EngineOilLevelLow", SensorType.ExtendedVehiclePerformance_EngineOilLevelLow) },
-          { SensorType.ExtendedVehiclePerformance_HydraulicOilLevelLow, Sensor.CreateSensor("ExtendedVehiclePerformance/HydraulicOilLevelLow", SensorType.ExtendedVehiclePerformance_HydraulicOilLevelLow) },
-          { SensorType.ExtendedVehiclePerformance_CoolantTemperatureOOR, Sensor.CreateSensor("ExtendedVehiclePerformance/CoolantTemperatureOOR", SensorType.ExtendedVehiclePerformance_CoolantTemperatureOOR) },
-          { SensorType.ExtendedVehiclePerformance_EngineOilPressureOOR, Sensor.CreateSensor("ExtendedVehiclePerformance/EngineOilPressureOOR", SensorType.ExtendedVehiclePerformance_EngineOilPressureOOR) },
-          { SensorType.ExtendedVehiclePerformance_HydraulicOilTemperature, Sensor.CreateSensor("ExtendedVehiclePerformance/HydraulicOilTemperature", SensorType.ExtendedVehiclePerformance_HydraulicOilTemperature) },
-          { SensorType.ExtendedVehiclePerformance_ChopperHydrPress, Sensor.CreateSensor("ExtendedVehiclePerformance/ChopperHydrPress", SensorType.ExtendedVehiclePerformance_ChopperHydrPress) },
-          { SensorType.ExtendedVehiclePerformance_HydraulicOilTemperatureOOR, Sensor.CreateSensor("ExtendedVehiclePerformance/HydraulicOilTemperatureOOR", SensorType.ExtendedVehiclePerformance_HydraulicOilTemperatureOOR) },
-          { SensorType.ExtendedVehiclePerformance_AirFilterStatusOK, Sensor.CreateSensor("ExtendedVehiclePerformance/AirFilterStatusOK", SensorType.ExtendedVehiclePerformance_AirFilterStatusOK) },
-          { SensorType.ExtendedVehiclePerformance_FuelFilterStatusOK, Sensor.CreateSensor("ExtendedVehiclePerformance/FuelFilterStatusOK", SensorType.ExtendedVehiclePerformance_FuelFilterStatusOK) },
-          { SensorType.MachineIdleEvents_IdleDuration, Sensor.CreateSensor("MachineIdleEvents/IdleDuration", SensorType.MachineIdleEvents_IdleDuration) },
-          { SensorType.ExtendedVehiclePerformance_OilFilterStatusOK, Sensor.CreateSensor("ExtendedVehiclePerformance/OilFilterStatusOK", SensorType.ExtendedVehiclePerformance_OilFilterStatusOK) },
-          { SensorType.MachineIdleEvents_IdleReason, Sensor.CreateSensor("MachineIdleEvents/IdleReason", SensorType.MachineIdleEvents_IdleReason) },
-          { SensorType.ExtendedVehiclePerformance_ConcaveSetting, Sensor.CreateSensor("ExtendedVehiclePerformance/ConcaveSetting", SensorType.ExtendedVehiclePerformance_ConcaveSetting) },
-          { SensorType.ExtendedVehiclePerformance_UnloadAugerStatus, Sensor.CreateSensor("ExtendedVehiclePerformance/UnloadAugerStatus", SensorType.ExtendedVehiclePerformance_UnloadAugerStatus) },
-          { SensorType.ExtendedVehiclePerformance_Sieve1Setting, Sensor.CreateSensor("ExtendedVehiclePerformance/Sieve1Setting", SensorType.ExtendedVehiclePerformance_Sieve1Setting) },
-          { SensorType.ExtendedVehiclePerformance_Sieve2Setting, Sensor.CreateSensor("ExtendedVehiclePerformance/Sieve2Setting", SensorType.ExtendedVehiclePerformance_Sieve2Setting) },
-          { SensorType.ExtendedVehiclePerformance_ElevatorStatus, Sensor.CreateSensor("ExtendedVehiclePerformance/ElevatorStatus", SensorType.ExtendedVehiclePerformance_ElevatorStatus) },
-          { SensorType.ExtendedVehiclePerformance_PowerSetting, Sensor.CreateSensor("ExtendedVehiclePerformance/PowerSetting", SensorType.ExtendedVehiclePerformance_PowerSetting) },
-          { SensorType.ExtendedVehiclePerformance_WorkStatus, Sensor.CreateSensor("ExtendedVehiclePerformance/WorkStatus", SensorType.ExtendedVehiclePerformance_WorkStatus) },
-          { SensorType.ExtendedVehiclePerformance_CoolantLevelLow, Sensor.CreateSensor("ExtendedVehiclePerformance/CoolantLevelLow", SensorType.ExtendedVehiclePerformance_CoolantLevelLow) },
-          { SensorType.ExtendedVehiclePerformance_SoftwareEmergencyStopCode, Sensor.CreateSensor("ExtendedVehiclePerformance/SoftwareEmergencyStopCode", SensorType.ExtendedVehiclePerformance_SoftwareEmergencyStopCode) },
+          { SensorType.Productivity, Sensor.CreateSensor("ExtendedVehiclePerformance/Productivity", SensorType.Productivity) },
+          { SensorType.FuelEfficiency, Sensor.CreateSensor("ExtendedVehiclePerformance/FuelEfficiency", SensorType.FuelEfficiency) },
+          { SensorType.EngineLoad, Sensor.CreateSensor("VehiclePerformance/EngineLoad", SensorType.EngineLoad) },
+          { SensorType.EnginePower, Sensor.CreateSensor("VehiclePerformance/EnginePower", SensorType.EnginePower) },
+          { SensorType.FuelEconomy, Sensor.CreateSensor("VehiclePerformance/FuelEconomy", SensorType.FuelEconomy) },
+          { SensorType.FuelUsed, Sensor.CreateSensor("VehiclePerformance/FuelUsed", SensorType.FuelUsed) },
+          { SensorType.PTOLoad, Sensor.CreateSensor("VehiclePerformance/PTOLoad", SensorType.PTOLoad) },
+          { SensorType.TransmissionLoad, Sensor.CreateSensor("VehiclePerformance/TransmissionLoad", SensorType.TransmissionLoad) },
+          { SensorType.WheelSlip, Sensor.CreateSensor("VehiclePerformance/Slip", SensorType.WheelSlip) },
+          { SensorType.BaseCutterPressure, Sensor.CreateSensor("ExtendedVehiclePerformance/BaseCutterPressure", SensorType.BaseCutterPressure) },
+          { SensorType.BaseCutterMode, Sensor.CreateSensor("ExtendedVehiclePerformance/BaseCutterMode", SensorType.BaseCutterMode) },
+          { SensorType.BatteryVoltage, Sensor.CreateSensor("ExtendedVehiclePerformance/BatteryVoltage", SensorType.BatteryVoltage) },
+          { SensorType.ConveyorRPMs, Sensor.CreateSensor("ExtendedVehiclePerformance/ConveyorRPMs", SensorType.ConveyorRPMs) },
+          { SensorType.CoolantTemperature, Sensor.CreateSensor("ExtendedVehiclePerformance/CoolantTemperature", SensorType.CoolantTemperature) },
+          { SensorType.EngineOilPressure, Sensor.CreateSensor("ExtendedVehiclePerformance/EngineOilPressure", SensorType.EngineOilPressure) },
+          { SensorType.EngineRPMs, Sensor.CreateSensor("ExtendedVehiclePerformance/EngineRPMs", SensorType.EngineRPMs) },
+          { SensorType.FanSpeedRPMs, Sensor.CreateSensor("ExtendedVehiclePerformance/FanSpeedRPMs", SensorType.FanSpeedRPMs) },
+          { SensorType.EngineOilLevelLow, Sensor.CreateSensor("ExtendedVehiclePerformance/EngineOilLevelLow", SensorType.EngineOilLevelLow) },
+          { SensorType.HydraulicOilLevelLow, Sensor.CreateSensor("ExtendedVehiclePerformance/HydraulicOilLevelLow", SensorType.HydraulicOilLevelLow) },
+          { SensorType.CoolantTemperatureOOR, Sensor.CreateSensor("ExtendedVehiclePerformance/CoolantTemperatureOOR", SensorType.CoolantTemperatureOOR) },
+          { SensorType.EngineOilPressureOOR, Sensor.CreateSensor("ExtendedVehiclePerformance/EngineOilPressureOOR", SensorType.EngineOilPressureOOR) },
+          { SensorType.HydraulicOilTemperature, Sensor.CreateSensor("ExtendedVehiclePerformance/HydraulicOilTemperature", SensorType.HydraulicOilTemperature) },
+          { SensorType.ChopperHydraulicPressure, Sensor.CreateSensor("ExtendedVehiclePerformance/ChopperHydrPress", SensorType.ChopperHydraulicPressure) },
+          { SensorType.HydraulicOilTemperatureOOR, Sensor.CreateSensor("ExtendedVehiclePerformance/HydraulicOilTemperatureOOR", SensorType.HydraulicOilTemperatureOOR) },
+          { SensorType.AirFilterStatusOK, Sensor.CreateSensor("ExtendedVehiclePerformance/AirFilterStatusOK", SensorType.AirFilterStatusOK) },
+          { SensorType.FuelFilterStatusOK, Sensor.CreateSensor("ExtendedVehiclePerformance/FuelFilterStatusOK", SensorType.FuelFilterStatusOK) },
+          { SensorType.IdleDuration, Sensor.CreateSensor("MachineIdleEvents/IdleDuration", SensorType.IdleDuration) },
+          { SensorType.OilFilterStatusOK, Sensor.CreateSensor("ExtendedVehiclePerformance/OilFilterStatusOK", SensorType.OilFilterStatusOK) },
+          { SensorType.IdleReason, Sensor.CreateSensor("MachineIdleEvents/IdleReason", SensorType.IdleReason) },
+          { SensorType.ConcaveSetting, Sensor.CreateSensor("ExtendedVehiclePerformance/ConcaveSetting", SensorType.ConcaveSetting) },
+          { SensorType.UnloadAugerStatus, Sensor.CreateSensor("ExtendedVehiclePerformance/UnloadAugerStatus", SensorType.UnloadAugerStatus) },
+          { SensorType.Sieve1Setting, Sensor.CreateSensor("ExtendedVehiclePerformance/Sieve1Setting", SensorType.Sieve1Setting) },
+          { SensorType.Sieve2Setting, Sensor.CreateSensor("ExtendedVehiclePerformance/Sieve2Setting", SensorType.Sieve2Setting) },
+          { SensorType.ElevatorStatus, Sensor.CreateSensor("ExtendedVehiclePerformance/ElevatorStatus", SensorType.ElevatorStatus) },
+          { SensorType.PowerSetting, Sensor.CreateSensor("ExtendedVehiclePerformance/PowerSetting", SensorType.PowerSetting) },
+          { SensorType.InWork, Sensor.CreateSensor("ExtendedVehiclePerformance/WorkStatus", SensorType.InWork) },
+          { SensorType.CoolantLevelLow, Sensor.CreateSensor("ExtendedVehiclePerformance/CoolantLevelLow", SensorType.CoolantLevelLow) },
+          { SensorType.SoftwareEmergencyStopCode, Sensor.CreateSensor("ExtendedVehiclePerformance/SoftwareEmergencyStopCode", SensorType.SoftwareEmergencyStopCode) },
           { SensorType.GrainFlow, Sensor.CreateSensor("GrainFlow", SensorType.GrainFlow) },
           { SensorType.GrainMoisture, Sensor.CreateSensor("GrainMoisture", SensorType.GrainMoisture) },
           { SensorType.Singulation, Sensor.CreateSensor("Singulation", SensorType.Singulation) },
@@ -210,12 +210,12 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                         }
                         return logGroupProduct.GetCropType();
                     })
-                    .Where(ct => ct != AgLVProductCropType.None && ct != AgLVProductCropType.Unkown)
+                    .Where(ct => ct != AgLVProductCropType.None && ct != AgLVProductCropType.Unknown)
                     .FirstOrDefault();
 
                 // With no known crop type, FirstOrDefault gives the enum default, which is
                 // normalised to None here.
-                if (sessionCommodityId is AgLVProductCropType.Unkown or AgLVProductCropType.None)
+                if (sessionCommodityId is AgLVProductCropType.Unknown or AgLVProductCropType.None)
                 {
                     sessionCommodityId = AgLVProductCropType.None;
                 }
@@ -231,11 +231,11 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                 switch (_alOperationType)
                 {
                     case AgLVOperationType.Applying:
-                    case AgLVOperationType.Fertilizing:
-                    case AgLVOperationType.Planting:
+                    case AgLVOperationType.agl_oper_fertilizing:
+                    case AgLVOperationType.agl_oper_seeding:
                         ImportSessionApplication(summary, session, alLogContextsInGroup);
                         break;
-                    case AgLVOperationType.Harvesting:
+                    case AgLVOperationType.agl_oper_harvesting:
                         ImportSessionHarvest(summary, session, alLogContextsInGroup);
                         break;
                     default:
@@ -352,11 +352,11 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                         break;
                     case AgLVObjDataLoadAttributeType.SKY_CONDITION:
                         AgLVValueEnum valueEnum = (AgLVValueEnum)alLoadAttribute.AttrValue;
-                        SkyCondition skyCondition = SkyCondition.None;
+                        SkyCondition skyCondition = SkyCondition.UNKNOWN;
                         switch ((AgLVPropertySkyConditionType)valueEnum.Value)
                         {
                             case AgLVPropertySkyConditionType.FOG:
-                                skyCondition = SkyCondition.Mist;
+                                skyCondition = SkyCondition.FOGGY;
                                 break;
                             case AgLVPropertySkyConditionType.HAIL:
                                 skyCondition = SkyCondition.HailEvent;
@@ -365,19 +365,19 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                                 skyCondition = SkyCondition.HazeEvent;
                                 break;
                             case AgLVPropertySkyConditionType.RAIN:
-                                skyCondition = SkyCondition.Rain;
+                                skyCondition = SkyCondition.RAINY;
                                 break;
                             case AgLVPropertySkyConditionType.SLEET:
                                 skyCondition = SkyCondition.Sleet;
                                 break;
                             case AgLVPropertySkyConditionType.SNOW:
-                                skyCondition = SkyCondition.Snow;
+                                skyCondition = SkyCondition.SNOWY;
                                 break;
                             case AgLVPropertySkyConditionType.SUNNY:
-                                skyCondition = SkyCondition.SeverelyStressed;
+                                skyCondition = SkyCondition.SUNNY;
                                 break;
                             default:
-                                skyCondition = SkyCondition.None;
+                                skyCondition = SkyCondition.UNKNOWN;
                                 break;
                         }
 
@@ -466,7 +466,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
 
         private static LandmarkType GetLandmarkType(AgLVLogMarksSample alMarkSample)
         {
-            LandmarkType result = LandmarkType.None;
+            LandmarkType result = LandmarkType.Generic;
             // The first LandmarkType whose lower-case name contains the lower-case mark name wins,
             // so the enum order decides ties. An empty mark name always gives None.
             foreach (var landMarkType in Enum.GetValues(typeof(LandmarkType)))
@@ -505,7 +505,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                         // Settings delays replace the device delays only for harvesting with the
                         // override switched on; every other operation uses the delays logged by
                         // the device controller.
-                        bool override_delays = _alOperationType == AgLVOperationType.Harvesting && _readerSettings.CombineDynamicsSetup.Override;
+                        bool override_delays = _alOperationType == AgLVOperationType.agl_oper_harvesting && _readerSettings.CombineDynamicsSetup.Override;
                         double dataDelay = override_delays ? _readerSettings.CombineDynamicsSetup.YieldDelay : alDataLogStream.DeviceControllerDataDelay.TotalSeconds;
                         double startDelay = override_delays ? _readerSettings.CombineDynamicsSetup.StartDelay : alDataLogStream.DeviceControllerStartDelay.TotalSeconds;
                         double stopDelay = override_delays ? _readerSettings.CombineDynamicsSetup.StopDelay : alDataLogStream.DeviceControllerStopDelay.TotalSeconds;
@@ -582,7 +582,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                 int start = Math.Min(numStartDelayOffsets, tempPassList.Count);
                 tempPassList.RemoveRange(0, start);
 
-                if (numStopDelayOffsets < 0)
+                if (numStopDelayOffsets > 0)
                 {
                     int stop = Math.Min(numStopDelayOffsets, tempPassList.Count);
                     tempPassList.RemoveRange(tempPassList.Count - stop, stop);
@@ -810,7 +810,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                             // Sensors are shared by key, the product form plus "Rate", within one
                             // call, so every dataset of the session reuses the same sensor for the
                             // same form.
-                            Sensor sensor = GetOrCreateSensor(sensorList, product.Form + "Rate", SensorType.Application, productRateUnits);
+                            Sensor sensor = GetOrCreateSensor(sensorList, product.Form + "Rate", SensorType.AppliedRate, productRateUnits);
                             var sectionGroups = spatialSample.SampleSegmentList.GroupBy(seg => seg.SectionNumber);
 
                             // Streams without a channel entry yield null channel uses, which

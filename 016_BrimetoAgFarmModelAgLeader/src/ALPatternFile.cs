@@ -38,13 +38,13 @@ namespace Brimeto.Ag.FarmModel.AgLeader {
             // With an empty field id, or a field or farm that cannot be found, the farm and grower
             // ids stay Guid.Empty.
             if (_fieldId != Guid.Empty) {
-                var alField = (AgLVObjMgmtField)alFileReader.FindObject(_fieldId, AgLVObjectType.kObjMgmtField);
+                var alField = (AgLVObjMgmtField)alFileReader.FindObject(_fieldId, AgLVObjectType.Field);
                 if (alField != null) {
                     _farmId = alField.FarmID;
-                    var alFarm = (AgLVObjMgmtFarm)alFileReader.FindObject(_farmId, AgLVObjectType.kObjMgmtFarm);
+                    var alFarm = (AgLVObjMgmtFarm)alFileReader.FindObject(_farmId, AgLVObjectType.Farm);
                     if (alFarm != null) {
                         _growerId = alFarm.GrowerID;
-                        var alGrower = (AgLVObjMgmtBusiness)alFileReader.FindObject(_growerId, AgLVObjectType.kObjMgmtBusiness);
+                        var alGrower = (AgLVObjMgmtBusiness)alFileReader.FindObject(_growerId, AgLVObjectType.Business);
                     }
                 }
             }
@@ -53,9 +53,9 @@ namespace Brimeto.Ag.FarmModel.AgLeader {
         private void AssignProperties(AgLVFileReader alFileReader) {
             // The grower and farm lookups use the ids InitDomains resolved. When a lookup finds
             // nothing, the GetName calls below receive a null object.
-            var growerObj = (AgLVObjMgmtBusiness)alFileReader.FindObject(_growerId, AgLVObjectType.kObjMgmtBusiness);
-            var farmObj = (AgLVObjMgmtFarm)alFileReader.FindObject(_farmId, AgLVObjectType.kObjMgmtFarm);
-            var fieldObj = (AgLVObjMgmtField)alFileReader.FindObject(_fieldId, AgLVObjectType.kObjMgmtField);
+            var growerObj = (AgLVObjMgmtBusiness)alFileReader.FindObject(_growerId, AgLVObjectType.Business);
+            var farmObj = (AgLVObjMgmtFarm)alFileReader.FindObject(_farmId, AgLVObjectType.Farm);
+            var fieldObj = (AgLVObjMgmtField)alFileReader.FindObject(_fieldId, AgLVObjectType.Field);
             string typesStr = "Pattern";
             // Only the name falls back to "Unknown" when the field is not found; the Field
             // property below does not.
@@ -290,7 +290,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader {
             case AgLVPatternPivotDirection.eUndefined:
 
             default:
-                return FMGuidance.PivotDirection.Undefined;
+                return FMGuidance.PivotDirection.FullCircle;
             }
         }
     }

@@ -119,7 +119,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                         b => b.logContext.LogDataStreamList,
                         (b, logDataStream) => new { b, logDataStream })
                     .Where(
-                        b => b.logDataStream.OperationType == AgLVOperationType.OT_Harvest ||
+                        b => b.logDataStream.OperationType == AgLVOperationType.agl_oper_harvesting ||
                              b.logDataStream.OperationType == AgLVOperationType.OT_Clean ||
                              b.logDataStream.OperationType == AgLVOperationType.OT_Screen ||
                              b.logDataStream.OperationType == AgLVOperationType.OT_Grain ||
@@ -128,7 +128,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                              b.logDataStream.OperationType == AgLVOperationType.OT_Wash ||
                              b.logDataStream.OperationType == AgLVOperationType.OT_Spot ||
                              b.logDataStream.OperationType == AgLVOperationType.OT_Par_10_9)
-                    .Select(b => new { b, field = b.logDataStream.FindLinkedObject(AgLVLogDataStreamObjectType.OT_Field) })
+                    .Select(b => new { b, field = b.logDataStream.FindLinkedObject(AgLVLogDataStreamObjectType.Field) })
                     .Where(b => b.field != null)
                     .Select(b => new { FieldId = b.field.ObjectID, b.b.logDataStream.OperationType })
                     .Distinct();

@@ -693,7 +693,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
         {
             var setupPattern = new AgLVSetupPatternDataPivot
             {
-                PivotDirection = AgLVPatternPivotDirection.Clockwise
+                PivotDirection = AgLVPatternPivotDirection.eClockwise
             };
 
             // B is passed as the first position and its round trip through the local tangent plane
@@ -722,15 +722,15 @@ namespace Brimeto.Ag.FarmModel.AgLeader
         {
             if (pattern is ABLine)
             {
-                return AgLVGuidanceObjectType.ABLine;
+                return AgLVGuidanceObjectType.eLine;
             }
             if (pattern is Curve)
             {
-                return AgLVGuidanceObjectType.Curve;
+                return AgLVGuidanceObjectType.eACP;
             }
             if (pattern is Pivot)
             {
-                return AgLVGuidanceObjectType.Pivot;
+                return AgLVGuidanceObjectType.ePivot;
             }
 
             return AgLVGuidanceObjectType.None;
@@ -877,7 +877,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                         {
                             // An ingredient whose usage is carrier is passed as the dry-weight
                             // flag, following the usage type assigned in GetUsageType.
-                            var isDryWeight = ((AgLVObjMgmtProduct)alIngredient).UsageType == AgLVProductUsageType.FlowDynamicsCarrierCarrier;
+                            var isDryWeight = ((AgLVObjMgmtProduct)alIngredient).UsageType == AgLVProductUsageType.Carrier;
                             var unit = GetManagementUnits(ingredient.MixComponent.Units);
                             setupMix.AddMixEntry(alIngredientMix, ingredient.Quantity, isDryWeight, unit, _errorList);
                         }
@@ -1202,7 +1202,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
             // 65535 wrap around.
             var setupData = new AgLVSetupReferenceDataPltProduct((ushort)width, (ushort)height)
             {
-                CropType = alProducts?.FirstOrDefault()?.CropType ?? AgLVProductCropType.NotSpecified
+                CropType = alProducts?.FirstOrDefault()?.CropType ?? AgLVProductCropType.None
             };
 
             for (ushort y = 0; y < height; y++)
@@ -1313,7 +1313,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
             {
                 // Seed and commodity products counted in units are treated as harvested, and any
                 // other unit is treated as planted.
-                return (product.Units != Units.Count) ? AgLVProductGroupType.Planted : AgLVProductGroupType.Harvested;
+                return (product.Units != Units.count) ? AgLVProductGroupType.Planted : AgLVProductGroupType.Harvested;
             }
             else if ((product is Fertilizer) || (product is Lime))
             {
@@ -1335,7 +1335,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
         {
             if (product is Carrier || product is Water)
             {
-                return AgLVProductUsageType.FlowDynamicsCarrierCarrier;
+                return AgLVProductUsageType.Carrier;
             }
             else if (product is Fertilizer)
             {
@@ -1351,7 +1351,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                         return AgLVProductUsageType.FlowDynamicsCarrierChemicalC3;
                     case ChemicalType.Fungicide:
                         return AgLVProductUsageType.FlowDynamicsCarrierChemicalC4;
-                    case ChemicalType.PGR:
+                    case ChemicalType.Growth_Regulator:
                         return AgLVProductUsageType.FlowDynamicsCarrierChemicalC5;
                     case ChemicalType.Miticide:
                         return AgLVProductUsageType.FlowDynamicsCarrierChemicalC6;
@@ -1384,11 +1384,11 @@ namespace Brimeto.Ag.FarmModel.AgLeader
         {
             switch (units)
             {
-                case Units.Volume:
+                case Units.L:
                     return new AgLVUnit(AgLVUnit.UnitSymbolType.ApplicationLiquidVolUSGal);
-                case Units.Mass:
+                case Units.Kg:
                     return new AgLVUnit(AgLVUnit.UnitSymbolType.ApplicationSolidMassLb_m);
-                case Units.Count:
+                case Units.count:
                     return new AgLVUnit(AgLVUnit.UnitSymbolType.Count);
                 default:
                     return new AgLVUnit();
@@ -1404,11 +1404,11 @@ namespace Brimeto.Ag.FarmModel.AgLeader
         {
             switch (alProduct.ManagementUnits.UnitDimension)
             {
-                case AgLVUnit.UnitDimensionType.Mass:
+                case AgLVUnit.UnitDimensionType.UnitDimension_Mass:
                     return AgLVPrescriptionProductDimensionType.MassPerArea;
-                case AgLVUnit.UnitDimensionType.Volume:
+                case AgLVUnit.UnitDimensionType.UnitDimension_Volume:
                     return AgLVPrescriptionProductDimensionType.VolumePerArea;
-                case AgLVUnit.UnitDimensionType.Count:
+                case AgLVUnit.UnitDimensionType.UnitDimension_Number:
                     return AgLVPrescriptionProductDimensionType.CountPerArea;
                 default:
                     return AgLVPrescriptionProductDimensionType.NotSet;

@@ -70,7 +70,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
 
         public static AgLVMonitorCompatibilityType ToAgLeader(this MonitorCompatibility mc)
         {
-            return mc;
+            return (AgLVMonitorCompatibilityType)mc;
         }
 
         public static AgLVGeodeticPoint ToAgLeader(this Point point)
@@ -102,7 +102,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                             form = ProductForm.Liquid;
                             break;
                         case AgLVUnit.UnitDimensionType.UnitDimension_Mass:
-                            form = ProductForm.Dry;
+                            form = ProductForm.Solid;
                             break;
                         case AgLVUnit.UnitDimensionType.UnitDimension_Number:
                             form = ProductForm.Solid;
@@ -117,9 +117,9 @@ namespace Brimeto.Ag.FarmModel.AgLeader
         {
             switch (usageType)
             {
-                case AgLVProductUsageType.ProductUsageType_Fertilizer:
+                case AgLVProductUsageType.Fertilizer:
                     return ChemicalType.Fertilizer;
-                case AgLVProductUsageType.ProductUsageType_Seed:
+                case AgLVProductUsageType.Seed:
                     return ChemicalType.Seed;
                 case AgLVProductUsageType.ProductUsageType_TypeInsecticide:
                     return ChemicalType.Insecticide;
@@ -128,13 +128,13 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                 case AgLVProductUsageType.ProductUsageType_TypeHerbicide:
                     return ChemicalType.Herbicide;
                 case AgLVProductUsageType.ProductUsageType_TypePGR:
-                    return ChemicalType.PlantGrowthRegulator;
+                    return ChemicalType.Growth_Regulator;
                 case AgLVProductUsageType.ProductUsageType_TypeMicronutrient:
                     return ChemicalType.Lime;
                 case AgLVProductUsageType.ProductUsageType_TypeAdjuvant:
-                    return ChemicalType.Adjuvant;
+                    return ChemicalType.Adjuvent;
                 default:
-                    return ChemicalType.Undefined;
+                    return ChemicalType.UNKNOWN;
             }
         }
 
@@ -143,28 +143,28 @@ namespace Brimeto.Ag.FarmModel.AgLeader
             switch (units.UnitDimension)
             {
                 case AgLVUnit.UnitDimensionType.UnitDimension_Volume:
-                    return Units.LiquidVolume;
+                    return Units.L;
                 case AgLVUnit.UnitDimensionType.UnitDimension_Number:
-                    return Units.Count;
+                    return Units.count;
                 case AgLVUnit.UnitDimensionType.UnitDimension_Mass:
-                    return Units.Mass;
+                    return Units.Kg;
                 default:
-                    return Units.Unknown;
+                    return Units.UNKNOWN;
             }
         }
 
-        public static Units GetProductRateUnits(AgLVUnit units)
+        public static Units GetProductRateUnits(this AgLVUnit units)
         {
             switch (units.UnitDimension)
             {
                 case AgLVUnit.UnitDimensionType.UnitDimension_Volume:
-                    return Units.VolumePerArea;
+                    return Units.L_m2;
                 case AgLVUnit.UnitDimensionType.UnitDimension_Number:
-                    return Units.NumberPerArea;
+                    return Units.count_m2;
                 case AgLVUnit.UnitDimensionType.UnitDimension_Mass:
-                    return Units.MassPerArea;
+                    return Units.Kg_m2;
                 default:
-                    return Units.Unknown;
+                    return Units.UNKNOWN;
             }
         }
 
@@ -179,16 +179,16 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                 case AgLVVehicleType.VehicleType4WDTractor:
                     return VehicleType.Tractor;
                 case AgLVVehicleType.VehicleTypeFertilizerApplicationRig:
-                    return VehicleType.Applicator;
+                    return VehicleType.Application;
                 case AgLVVehicleType.VehicleTypeHarvester:
-                    return VehicleType.Harvester;
+                    return VehicleType.Harvest;
                 case AgLVVehicleType.VehicleTypeChemicalApplicationRig:
                 case AgLVVehicleType.VehicleTypeHighClearanceSprayerMower:
-                    return VehicleType.Sprayer;
+                    return VehicleType.Application;
                 case AgLVVehicleType.VehicleTypeCombine:
                 case AgLVVehicleType.VehicleTypeFromUser:
                 default:
-                    return VehicleType.Combine;
+                    return VehicleType.Harvest;
             }
         }
 

@@ -11,9 +11,9 @@ namespace Brimeto.Ag.FarmModel.Raven
   public class RavenFile : IFile
   {
     private string _filename;
-    private static Sensor _ElevationSensor = Sensor.CreateSensor("Elevation", SensorType.Static, null, null);
+    private static Sensor _ElevationSensor = Sensor.CreateSensor("Elevation", SensorType.Elevation, null, null);
     private static Sensor _HeadingSensor = Sensor.CreateSensor("Heading", SensorType.Heading, null, null);
-    private static Sensor _SpeedSensor = Sensor.CreateSensor("Speed", SensorType.Kinematic, null, null);
+    private static Sensor _SpeedSensor = Sensor.CreateSensor("Speed", SensorType.Speed, null, null);
     private List<Section> _sections;
     private bool _isHarvest;
     private Dictionary<Tuple<string, string>, Product> _ProductLookup;
@@ -523,7 +523,7 @@ namespace Brimeto.Ag.FarmModel.Raven
                 SensorUse = sensor,
                 //if Units is Volume like Gallons then convert that into SI 
                 // Converts Milliliters/hectare to Liters/hectare
-                Value = Convert.ToDouble(values[pair.Item1]) * ((sensor.Sensor.Units != Units.millilitersPerSquareMeter && sensor.Sensor.Units != Units.SeedRate) ? 1.0e-06 : 1)
+                Value = Convert.ToDouble(values[pair.Item1]) * ((sensor.Sensor.Units != Units.millilitersPerSquareMeter && sensor.Sensor.Units != Units.Seed_m2) ? 1.0e-06 : 1)
               }
             };
             sample.SampleValues.Add(value);
@@ -611,7 +611,7 @@ namespace Brimeto.Ag.FarmModel.Raven
               SensorUseValue = new SensorUseValueBuilder
               {
                 SensorUse = dataset.SensorUses.Where(s => s.Sensor == pair.Value).FirstOrDefault(),
-                Value = Convert.ToDouble(values[7]) * (pair.Value.Units != Units.SeedRate ? 1.0e-06 : 1)
+                Value = Convert.ToDouble(values[7]) * (pair.Value.Units != Units.Seed_m2 ? 1.0e-06 : 1)
               }
             });
           }
@@ -651,7 +651,7 @@ namespace Brimeto.Ag.FarmModel.Raven
         case ("D2"):
           {
             // Setup Task – LiquidSetRate = 0x0002 (DD 2, List 1 – setup)
-            createdSensors.Add(ddi, new Sensor("LiquidRate" + idx) { Name = "Liquid Rate", Units = Units.LiquidRate, SensorType = SensorType.Control });
+            createdSensors.Add(ddi, new Sensor("LiquidRate" + idx) { Name = "Liquid Rate", Units = Units.L_m2, SensorType = SensorType.AppliedRate });
             return true;
           }
         case ("D6"):
@@ -662,7 +662,7 @@ namespace Brimeto.Ag.FarmModel.Raven
         case ("D7"):
           {
             // Setup Task – Solid SetRate = 0x0004 (DD 7, List 1, setup)
-            createdSensors.Add(ddi, new Sensor("SolidRate" + idx) { Name = "Solid Rate", Units = Units.SolidRate, SensorType = SensorType.Control });
+            createdSensors.Add(ddi, new Sensor("SolidRate" + idx) { Name = "Solid Rate", Units = Units.Kg_m2, SensorType = SensorType.AppliedRate });
             return true;
           }
         case ("D11"):
@@ -674,13 +674,13 @@ namespace Brimeto.Ag.FarmModel.Raven
           {
             // Setup Task – SingulatedSetRate = 0x0006 (DD 12, List 1 – setup)
 
-            createdSensors.Add(ddi, new Sensor("SeedRate" + idx) { Name = "Seed Rate", Units = Units.SeedRate, SensorType = SensorType.Control });
+            createdSensors.Add(ddi, new Sensor("SeedRate" + idx) { Name = "Seed Rate", Units = Units.Seed_m2, SensorType = SensorType.AppliedRate });
             return true;
           }
         case ("D87"):
           {
             // Yield actual flow = 0x0007 (DD 87, List 2 – measured)
-            createdSensors.Add(ddi, Sensor.CreateSensor("Grain Flow", SensorType.Yield, null, null));
+            createdSensors.Add(ddi, Sensor.CreateSensor("Grain Flow", SensorType.MassYield, null, null));
             return true;
           }
         case ("D90"):
@@ -692,13 +692,13 @@ namespace Brimeto.Ag.FarmModel.Raven
         case ("D99"):
           {
             //Actual moisture = 0x0009 (DD 99, List 2 – measured)
-            createdSensors.Add(ddi, Sensor.CreateSensor("Moisture", SensorType.Moisture, null, null));
+            createdSensors.Add(ddi, Sensor.CreateSensor("Moisture", SensorType.GrainMoisture, null, null));
             return true;
           }
         case ("D121"):
           {
             // We use D121 as density = 0x000C 
-            createdSensors.Add(ddi, new Sensor("Density") { Name = "Density", Units = Units.Density, SensorType = SensorType.System });
+            createdSensors.Add(ddi, new Sensor("Density") { Name = "Density", Units = Units.Kg_m3, SensorType = SensorType.Density });
             return true;
           }
         case ("D197"):
@@ -718,11 +718,11 @@ namespace Brimeto.Ag.FarmModel.Raven
             if (sectionCount <= 2)
             {
               //fertilizer
-              createdSensors.Add(ddi, new Sensor("GranularRate" + idx) { Name = "Granular Rate", Units = Units.SolidRate, SensorType = SensorType.Control });
+              createdSensors.Add(ddi, new Sensor("GranularRate" + idx) { Name = "Granular Rate", Units = Units.Kg_m2, SensorType = SensorType.AppliedRate });
             }
             else
             {
-              createdSensors.Add(ddi, new Sensor("LiquidRate" + idx) { Name = "Liquid Rate", Units = Units.LiquidRate, SensorType = SensorType.Control });
+              createdSensors.Add(ddi, new Sensor("LiquidRate" + idx) { Name = "Liquid Rate", Units = Units.L_m2, SensorType = SensorType.AppliedRate });
               //product
             }
             return true;
@@ -733,7 +733,7 @@ namespace Brimeto.Ag.FarmModel.Raven
           }
         case ("R15"):
           {
-            createdSensors.Add(ddi, new Sensor("LiquidRate" + idx) { Name = "Liquid Rate", Units = Units.LiquidRate, SensorType = SensorType.Control });
+            createdSensors.Add(ddi, new Sensor("LiquidRate" + idx) { Name = "Liquid Rate", Units = Units.L_m2, SensorType = SensorType.AppliedRate });
             return true;
           }
         case ("R16"):
@@ -742,7 +742,7 @@ namespace Brimeto.Ag.FarmModel.Raven
           }
         case ("R17"):
           {
-            createdSensors.Add(ddi, new Sensor("SolidRate" + idx) { Name = "Solid Rate", Units = Units.SolidRate, SensorType = SensorType.Control });
+            createdSensors.Add(ddi, new Sensor("SolidRate" + idx) { Name = "Solid Rate", Units = Units.Kg_m2, SensorType = SensorType.AppliedRate });
             return true;
           }
         case ("R18"):

@@ -133,7 +133,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
         public Guidance.Pattern ToPattern()
         {
             // With no linestring there is nothing to convert, whatever the type.
-            if (Type == IsoGuidancePatternType.EMPTY || Linestring == null)
+            if (Type == IsoGuidancePatternType.UNKNOWN || Linestring == null)
             {
                 return null;
             }

@@ -57,13 +57,13 @@ namespace Brimeto.Ag.FarmModel.TaskData
         protected override void WriteAttributes(XElement element)
         {
             // Writing changes the Type property itself, not just the output value.
-            if (Type == IsoLinestringType.Unknown)
+            if (Type == IsoLinestringType.UNKNOWN)
             {
                 Type = IsoLinestringType.Flag;
             }
 
-            // Before version 4, types beyond PolygonExteriorTrueLineTreatment are written as Flag.
-            if (TaskDataHelper.WriterSettings.IsoVersion < IsoVersionMajorType.Version4 && Type > IsoLinestringType.PolygonExteriorTrueLineTreatment)
+            // Before version 4, types beyond Flag are written as Flag.
+            if (TaskDataHelper.WriterSettings.IsoVersion < IsoVersionMajorType.Version4 && Type > IsoLinestringType.Flag)
             {
                 Type = IsoLinestringType.Flag;
             }

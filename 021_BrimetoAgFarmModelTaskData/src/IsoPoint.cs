@@ -2,7 +2,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
 {
   using System;
   using System.Xml.Linq;
-  using Brimeto.Ag.FarmModel.Spatial;
+  using global::Brimeto.Ag.FarmModel.Spatial;
 
   /// <summary>
   /// ISO point element representation.
@@ -89,16 +89,16 @@ namespace Brimeto.Ag.FarmModel.TaskData
     /// <param name="element">The element to write the attributes to.</param>
     protected override void WriteAttributes(XElement element)
     {
-      // Unspecified is never written; it is stored back as Other, so this write also changes the
+      // UNKNOWN is never written; it is stored back as Other, so this write also changes the
       // in-memory Type.
-      if (Type == IsoPointType.Unspecified)
+      if (Type == IsoPointType.UNKNOWN)
       {
         Type = IsoPointType.Other;
       }
 
       // Before version 4 only the types up to Other are kept; any higher type is turned into Other
       // so the older format stays valid.
-      if (TaskDataHelper.WriterSettings.IsoVersion < IsoVersion.Version4 && Type > IsoPointType.Other)
+      if (TaskDataHelper.WriterSettings.IsoVersion < IsoVersionMajorType.Version4 && Type > IsoPointType.Other)
       {
         Type = IsoPointType.Other;
       }
@@ -141,14 +141,14 @@ namespace Brimeto.Ag.FarmModel.TaskData
     /// Converts the point into a <see cref="Brimeto.Ag.FarmModel.Spatial.Point"/> instance.
     /// </summary>
     /// <returns>The <see cref="Brimeto.Ag.FarmModel.Spatial.Point"/> instance.</returns>
-    internal Brimeto.Ag.FarmModel.Spatial.Point ToPoint()
+    internal global::Brimeto.Ag.FarmModel.Spatial.Point ToPoint()
     {
       // An invalid point yields null rather than a point, so callers have to check the result.
-      Brimeto.Ag.FarmModel.Spatial.Point point = null;
+      global::Brimeto.Ag.FarmModel.Spatial.Point point = null;
 
       if (IsValid())
       {
-        point = new Brimeto.Ag.FarmModel.Spatial.Point();
+        point = new global::Brimeto.Ag.FarmModel.Spatial.Point();
         point.Latitude = Latitude;
         point.Longitude = Longitude;
 

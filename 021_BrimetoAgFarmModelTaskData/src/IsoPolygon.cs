@@ -2,7 +2,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
 {
   using System.Collections.Generic;
   using System.Xml.Linq;
-  using Brimeto.Ag.FarmModel.Spatial;
+  using global::Brimeto.Ag.FarmModel.Spatial;
 
   /// <summary>
   /// ISO polygon element representation.
@@ -82,14 +82,14 @@ namespace Brimeto.Ag.FarmModel.TaskData
     /// <param name="element">The element to write the attributes to.</param>
     protected override void WriteAttributes(XElement element)
     {
-      // Unspecified is written as Other, and types above Other fall back to Other below version 4;
+      // UNKNOWN is written as Other, and types above Other fall back to Other below version 4;
       // both change the in-memory Type as well.
-      if (Type == IsoPolygonType.Unspecified)
+      if (Type == IsoPolygonType.UNKNOWN)
       {
         Type = IsoPolygonType.Other;
       }
 
-      if (TaskDataHelper.WriterSettings.IsoVersion < IsoVersion.Version4 && Type > IsoPolygonType.Other)
+      if (TaskDataHelper.WriterSettings.IsoVersion < IsoVersionMajorType.Version4 && Type > IsoPolygonType.Other)
       {
         Type = IsoPolygonType.Other;
       }

@@ -130,7 +130,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
       {
         // An unspecified type becomes Single on a version 4 write, which also changes the
         // in-memory Type.
-        if (Type == IsoProductType.Unspecified)
+        if (Type == IsoProductType.UNKNOWN)
         {
           Type = IsoProductType.Single;
         }

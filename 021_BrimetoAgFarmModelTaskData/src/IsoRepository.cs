@@ -8,7 +8,6 @@ namespace Brimeto.Ag.FarmModel.TaskData {
     using System.IO;
     using Spatial.Utilities;
     using Rasterization;
-    using Diagnostics;
 
     [IsoXmlElementName("ISO11783_TaskData")]
     internal partial class IsoRepository : IsoXmlElement {
@@ -851,38 +850,38 @@ namespace Brimeto.Ag.FarmModel.TaskData {
             return taskDataSensor;
         }
 
-        protected virtual Sensors.Sensor CreateSensor(TaskDataVariable variable, IsoDeviceElement masterDeviceElement) {
-            Sensors.Sensor sensor = null;
+        protected virtual Sensor CreateSensor(TaskDataVariable variable, IsoDeviceElement masterDeviceElement) {
+            Sensor sensor = null;
             var entity = variable.DeviceProcessData.Entity;
             var deviceElement = masterDeviceElement ?? variable.DeviceElement;
             if (IsDeviceSensor(entity)) {
                 if (entity.DDI == IsoDevice.PGN) {
                     var sensorKey = $"{deviceElement.Id}_{entity.PGN}_{entity.PGNStartBit}_{entity.PGNStopBit}";
-                    if (entity.SensorType != SensorType.UNCLASSIFIED) {
-                        sensor = Sensors.Sensor.CreateSensor(sensorKey, entity.SensorType, null);
+                    if (entity.SensorType != SensorType.UNKNOWN) {
+                        sensor = Sensor.CreateSensor(sensorKey, entity.SensorType, null);
                         if (string.IsNullOrEmpty(sensor.Name)) {
                             sensor.Name = entity.Description;
                         }
-                        if (sensor.Units == Units.UNCLASSIFIED) {
+                        if (sensor.Units == Units.UNKNOWN) {
                             sensor.Units = entity.Unit;
                         }
 
                     } else {
-                        sensor = new Sensors.Sensor(sensorKey);
+                        sensor = new Sensor(sensorKey);
                         sensor.Name = entity.Description;
                         sensor.Units = entity.Unit;
                     }
                 } else {
                     var sensorKey = $"{deviceElement.Id}_{entity.DDI.ToString("X4")}";
-                    if (entity.SensorType != SensorType.UNCLASSIFIED) {
-                        sensor = Sensors.Sensor.CreateSensor(sensorKey, entity.SensorType, null);
-                        if (sensor.Units == Units.UNCLASSIFIED) {
+                    if (entity.SensorType != SensorType.UNKNOWN) {
+                        sensor = Sensor.CreateSensor(sensorKey, entity.SensorType, null);
+                        if (sensor.Units == Units.UNKNOWN) {
                             sensor.Units = entity.Unit;
                         }
                         sensor.Name = (!string.IsNullOrEmpty(variable.DeviceProcessData.Name) ? variable.DeviceProcessData.Name : 
                             (!string.IsNullOrEmpty(sensor.Name) ? sensor.Name : entity.Description));
                     } else {
-                        sensor = new Sensors.Sensor(sensorKey);
+                        sensor = new Sensor(sensorKey);
                         sensor.Name = !string.IsNullOrEmpty(variable.DeviceProcessData.Name) ? variable.DeviceProcessData.Name : entity.Description;
                         sensor.Units = entity.Unit;
                     }
@@ -891,31 +890,31 @@ namespace Brimeto.Ag.FarmModel.TaskData {
             return sensor;
         }
 
-        public Sensors.Sensor GetOrCreateCustomSensor(CustomSensorType type) {
-            Sensors.Sensor sensor = null;
+        public Sensor GetOrCreateCustomSensor(CustomSensorType type) {
+            Sensor sensor = null;
             if (!_customSensors.TryGetValue(type, out sensor)) {
                 var key = type.GetKey();
                 switch (type) {
                     case CustomSensorType.PDOP:
-                        sensor = Sensors.Sensor.CreateSensor(key, SensorType.GNSS_POSITIONAL_DILUTION_OF_PRECISION);
+                        sensor = Sensor.CreateSensor(key, SensorType.PDOP);
                         break;
                     case CustomSensorType.HDOP:
-                        sensor = Sensors.Sensor.CreateSensor(key, SensorType.GNSS_HORIZONTAL_DILUTION_OF_PRECISION);
+                        sensor = Sensor.CreateSensor(key, SensorType.HDOP);
                         break;
                     case CustomSensorType.Width:
-                        sensor = Sensors.Sensor.CreateSensor(key, SensorType.WIDTH);
+                        sensor = Sensor.CreateSensor(key, SensorType.Width);
                         break;
                     case CustomSensorType.Duration:
-                        sensor = Sensors.Sensor.CreateSensor(key, SensorType.DURATION);
+                        sensor = Sensor.CreateSensor(key, SensorType.Duration);
                         break;
                     case CustomSensorType.Engaged:
-                        sensor = Sensors.Sensor.CreateSensor(key, SensorType.ENGAGED);
+                        sensor = Sensor.CreateSensor(key, SensorType.Engaged);
                         break;
                     case CustomSensorType.Distance:
-                        sensor = Sensors.Sensor.CreateSensor(key, SensorType.TOTAL_DISTANCE);
+                        sensor = Sensor.CreateSensor(key, SensorType.Distance);
                         break;
                     case CustomSensorType.GrainMoisture:
-                        sensor = Sensors.Sensor.CreateSensor(key, SensorType.GRAIN_MOISTURE);
+                        sensor = Sensor.CreateSensor(key, SensorType.GrainMoisture);
                         break;
                     case CustomSensorType.UNKNOWN:
                     default:
@@ -962,7 +961,7 @@ namespace Brimeto.Ag.FarmModel.TaskData {
         }
 
         public virtual SensorType GetHarvestSensorType() {
-            return SensorType.MASS_DENSITY;
+            return SensorType.MassYield;
         }
 
         public virtual double GetDefaultDuration() {
@@ -1119,26 +1118,26 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                             }
                             break;
                         case IsoPolygonType.WaterSurface:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.WATER, Geometry = geometry });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.WaterSurface, Geometry = geometry });
                             break;
                         case IsoPolygonType.Building:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.BUILDING, Geometry = geometry });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Building, Geometry = geometry });
                             break;
                         case IsoPolygonType.Road:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.ROAD, Geometry = geometry });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Road, Geometry = geometry });
                             break;
                         case IsoPolygonType.Obstacle:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.OBSTACLE, Geometry = geometry });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Obstacle, Geometry = geometry });
                             break;
                         case IsoPolygonType.Flag:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.FLAG, Geometry = geometry });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Flag, Geometry = geometry });
                             break;
                         case IsoPolygonType.Other:
                         case IsoPolygonType.Mainfield:
                         case IsoPolygonType.Headland:
                         case IsoPolygonType.BufferZone:
                         case IsoPolygonType.Windbreak:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.UNKNOWN, Geometry = geometry });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Generic, Geometry = geometry });
                             break;
                         default:
                             break;
@@ -1160,7 +1159,7 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                     }
                     if (boundaryContainsTrackStart == false) {
                         var key = $"{track_object.Item2}_{track++}";
-                        field.Landmarks.Add(new Landmark(key) { Name = track_object.Item3, Type = LandmarkType.TRACK, Geometry = path });
+                        field.Landmarks.Add(new Landmark(key) { Name = track_object.Item3, Type = LandmarkType.Path, Geometry = path });
                     }
                 }
             }
@@ -1178,19 +1177,19 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                     var objectName = isoLine.Name.GetNonEmptyValue(isoLine.Type.ToString());
                     switch (isoLine.Type) {
                         case IsoLinestringType.Fence:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.FENCE, Geometry = line });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Fence, Geometry = line });
                             break;
                         case IsoLinestringType.Flag:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.FLAG, Geometry = line });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Flag, Geometry = line });
                             break;
                         case IsoLinestringType.TramLine:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.TRAMLINE, Geometry = line });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.TramLine, Geometry = line });
                             break;
                         case IsoLinestringType.SamplingRoute:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.SOIL_SAMPLING, Geometry = line });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.SamplingRoute, Geometry = line });
                             break;
                         case IsoLinestringType.Drainage:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.DRAINAGE, Geometry = line });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Drainage, Geometry = line });
                             break;
                         case IsoLinestringType.GuidancePath: {
                                 var group_key = $"{isoField.Id}:PatternGroup_{pg_count++}";
@@ -1217,13 +1216,13 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                                 break;
                             }
                         case IsoLinestringType.Obstacle:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.OBSTACLE, Geometry = line });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Obstacle, Geometry = line });
                             break;
                         case IsoLinestringType.PolygonExterior:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.UNKNOWN, Geometry = line });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Generic, Geometry = line });
                             break;
                         case IsoLinestringType.PolygonInterior:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.TRACK, Geometry = line });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Path, Geometry = line });
                             break;
                         default:
                             break;
@@ -1241,25 +1240,25 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                     var objectName = isoPoint.Name.GetNonEmptyValue(isoPoint.Type.ToString());
                     switch (isoPoint.Type) {
                         case IsoPointType.Flag:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.FLAG, Geometry = point });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Flag, Geometry = point });
                             break;
                         case IsoPointType.Other:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.UNKNOWN, Geometry = point });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Generic, Geometry = point });
                             break;
                         case IsoPointType.FieldAccess:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.FIELD_ACCESS, Geometry = point });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.FieldAccess, Geometry = point });
                             break;
                         case IsoPointType.Storage:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.STORAGE, Geometry = point });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Storage, Geometry = point });
                             break;
                         case IsoPointType.Obstacle:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.OBSTACLE, Geometry = point });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Obstacle, Geometry = point });
                             break;
                         case IsoPointType.PartfieldReferencePoint:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.FIELD_REFERENCE, Geometry = point });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.FieldReferencePoint, Geometry = point });
                             break;
                         case IsoPointType.Homebase:
-                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.HOMEBASE, Geometry = point });
+                            field.Landmarks.Add(new Landmark(objectKey) { Name = objectName, Type = LandmarkType.Homebase, Geometry = point });
                             break;
                         default:
                             break;
@@ -1338,13 +1337,13 @@ namespace Brimeto.Ag.FarmModel.TaskData {
             }
         }
 
-        public Product GetOrAddProduct(Summary summary, IsoProduct isoProduct, Crop crop, ushort? quantityDDI = null, Units deviceUnits = Units.UNCLASSIFIED) {
+        public Product GetOrAddProduct(Summary summary, IsoProduct isoProduct, Crop crop, ushort? quantityDDI = null, Units deviceUnits = Units.UNKNOWN) {
             var product = summary.Products.FirstOrDefault(o => o.Key == isoProduct.Id);
             if (product == null) {
                 var units = GetUnitsByDDI(isoProduct.QuantityDDI);
-                if (units == Units.UNCLASSIFIED) {
+                if (units == Units.UNKNOWN) {
                     units = GetUnitsByDDI(quantityDDI);
-                    if (units == Units.UNCLASSIFIED) {
+                    if (units == Units.UNKNOWN) {
                         units = deviceUnits;
                     }
                 }
@@ -1366,36 +1365,36 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                 switch (quantityDDI.Value) {
                     case 0x48:
                     case 0x89:
-                        return Units.KilogramPerPass;
+                        return Units.Kg;
                     case 0x4B:
                     case 0x8A:
-                        return Units.Liter;
+                        return Units.L;
                     case 0x4E:
                     case 0x8B:
                         return Units.Seed;
                 }
             }
-            return Units.UNCLASSIFIED;
+            return Units.UNKNOWN;
         }
 
         private Product AddTankMixProduct(Summary summary, IsoProduct isoProduct, Units units) {
             TankMix tankMix = null;
-            if (units != Units.UNCLASSIFIED) {
+            if (units != Units.UNKNOWN) {
                 if (isoProduct.MixtureRecipeQuantity != null) {
                     tankMix = new TankMix(isoProduct.Id);
                     tankMix.Name = isoProduct.Name;
                     tankMix.Units = units;
-                    tankMix.MixFormat = TankMixFormat.PerArea;
+                    tankMix.MixFormat = TankMixFormat.Rate;
                     tankMix.IsTemporary = isoProduct.Type == IsoProductType.TemporaryMixture;
-                    if (units == Units.KilogramPerPass) {
-                        tankMix.Form = ProductForm.Dry;
+                    if (units == Units.Kg) {
+                        tankMix.Form = ProductForm.Solid;
                         tankMix.RecipeQuantity = isoProduct.MixtureRecipeQuantity.Value / 1000.0;
                     }
-                    else if (units == Units.Liter){
+                    else if (units == Units.L){
                         tankMix.Form = ProductForm.Liquid;
                         tankMix.RecipeQuantity = isoProduct.MixtureRecipeQuantity.Value / 1000.0;
                     } else {
-                        tankMix.Form = ProductForm.UNKNOWN;
+                        tankMix.Form = ProductForm.Unknown;
                         tankMix.RecipeQuantity = isoProduct.MixtureRecipeQuantity.Value;
                     }
 
@@ -1405,14 +1404,14 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                             var product = summary.Products.FirstOrDefault(p => p.Key == isoProdRelProduct.Id);
                             if (product == null) {
                                 var prodUnits = GetUnitsByDDI(isoProdRelProduct.QuantityDDI);
-                                if (prodUnits == Units.UNCLASSIFIED) {
+                                if (prodUnits == Units.UNKNOWN) {
                                     prodUnits = units;
                                 }
                                 product = AddSingleProduct(isoProdRelProduct, null, prodUnits);
                             }
                             if (product != null) {
                                 double quantity = isoProductRelation.QuantityValue;
-                                if (product.Units == Units.Liter || product.Units == Units.KilogramPerPass) {
+                                if (product.Units == Units.L || product.Units == Units.Kg) {
                                     quantity = quantity / 1000.0;
                                 }
                                 tankMix.Ingredients.Add(new TankMixIngredient() {
@@ -1440,17 +1439,17 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                     Form = ProductForm.Seed,
                     Crop = crop
                 };
-            } else if (units == Units.Liter) {
+            } else if (units == Units.L) {
                 product = new Product(isoProduct.Id) {
                     Name = isoProduct.Name,
                     Units = units,
                      Form = ProductForm.Liquid
                 };
-            } else if (units == Units.KilogramPerPass) {
+            } else if (units == Units.Kg) {
                 product = new Product(isoProduct.Id) {
                     Name = isoProduct.Name,
                     Units = units,
-                    Form = ProductForm.Dry
+                    Form = ProductForm.Solid
                 };
             }
             
@@ -1559,7 +1558,7 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                     if (tankMix.MixFormat == TankMixFormat.PercentByVolume) {
                         recipeQuantity = recipeQuantity * TankMixRateConversion;
                     }
-                    if (tankMix.Form == ProductForm.Liquid || tankMix.Form == ProductForm.Dry) {
+                    if (tankMix.Form == ProductForm.Liquid || tankMix.Form == ProductForm.Solid) {
                         isoProduct.MixtureRecipeQuantity = (long)Math.Round(recipeQuantity * 1000);
                     } else {
                         isoProduct.MixtureRecipeQuantity = (long)Math.Round(recipeQuantity);
@@ -1574,7 +1573,7 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                             if (tankMix.MixFormat == TankMixFormat.PercentByVolume) {
                                 quantity = quantity * TankMixRateConversion;
                             }
-                            if (ingredient.MixComponent.Form == ProductForm.Liquid || ingredient.MixComponent.Form == ProductForm.Dry) {
+                            if (ingredient.MixComponent.Form == ProductForm.Liquid || ingredient.MixComponent.Form == ProductForm.Solid) {
                                 isoProdRel.QuantityValue = (long)Math.Round(quantity * 1000);
                             } else {
                                 isoProdRel.QuantityValue = (long)Math.Round(quantity);
@@ -1638,17 +1637,17 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                 isoProduct.Id = GetUniqueId(IsoXmlExtensions.GetElementName(typeof(IsoProduct)), _products);
                 isoProduct.Name = product.Name;
                 switch (product.Units) {
-                    case Units.KilogramPerPass:
+                    case Units.Kg:
                         isoProduct.QuantityDDI = (ushort)0x48;
                         break;
-                    case Units.Liter:
-                    case Units.Milliliter:
-                    case Units.FluidOunce:
+                    case Units.L:
+                    case Units.mL:
+                    case Units.floz:
                         isoProduct.QuantityDDI = (ushort)0x4B;
                         break;
                     case Units.Bag:
                     case Units.Seed:
-                    case Units.SeedsPerSquareMeter:
+                    case Units.Seed_m2:
                         isoProduct.QuantityDDI = (ushort)0x4E;
                         break;
                     default:
@@ -1816,19 +1815,19 @@ namespace Brimeto.Ag.FarmModel.TaskData {
             foreach (var landmark in landmarks) {
                 var polyType = IsoPolygonType.UNKNOWN;
                 switch (landmark.Type) {
-                    case LandmarkType.WATER:
+                    case LandmarkType.WaterSurface:
                         polyType = IsoPolygonType.WaterSurface;
                         break;
-                    case LandmarkType.BUILDING:
+                    case LandmarkType.Building:
                         polyType = IsoPolygonType.Building;
                         break;
-                    case LandmarkType.ROAD:
+                    case LandmarkType.Road:
                         polyType = IsoPolygonType.Road;
                         break;
-                    case LandmarkType.OBSTACLE:
+                    case LandmarkType.Obstacle:
                         polyType = IsoPolygonType.Obstacle;
                         break;
-                    case LandmarkType.FLAG:
+                    case LandmarkType.Flag:
                         polyType = IsoPolygonType.Flag;
                         break;
                     default:
@@ -2116,7 +2115,7 @@ namespace Brimeto.Ag.FarmModel.TaskData {
         }
 
         private RxFormat VerifyExportType(RxFormat currentType, RxMap rxMap, int maxZones) {
-            if (currentType == RxFormat.RxFormatRequested) {
+            if (currentType == RxFormat.RxFormatPolygons) {
                 if (TaskDataHelper.RepositoryVersion == IsoVersionMajorType.Version4) {
                     // Detemine Zone Count by Channel
                     // If each Channel has ZoneCount < maxZones, Export Polygons

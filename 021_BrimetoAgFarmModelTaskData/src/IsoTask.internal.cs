@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Brimeto.Ag.FarmModel.Extensions;
-using Brimeto.Ag.FarmModel.Shared.Helpers;
 
 namespace Brimeto.Ag.FarmModel.TaskData
 {
@@ -430,7 +429,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
             {
                 IsoDataLogTrigger dataLogTrigger = TaskDataHelper.IsoRepository.NewDataLogTrigger();
                 dataLogTrigger.DDI = IsoDevice.RDPR;
-                dataLogTrigger.Method = IsoDataLogTriggerMethodType.Time100MsDistance10CmThreshold50CmOnChangeOverThreshold;
+                dataLogTrigger.Method = IsoDataLogTriggerMethodType.Time | IsoDataLogTriggerMethodType.Distance | IsoDataLogTriggerMethodType.Threshold | IsoDataLogTriggerMethodType.OnChange;
                 _dataLogTriggers.Add(dataLogTrigger);
             }
         }

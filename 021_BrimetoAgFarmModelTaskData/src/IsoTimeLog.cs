@@ -618,7 +618,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
                     record.Values.AddRange(baleRecord.Values);
 
                     // Check for totals
-                    var wetWeights = record.Values.FirstOrDefault(v => v.Variable.DeviceProcessData.Entity.SensorType == SensorType.BaleWetWeight);
+                    var wetWeights = record.Values.FirstOrDefault(v => v.Variable.DeviceProcessData.Entity.SensorType == SensorType.BaleWeight);
                     if (wetWeights != null && wetWeights.Value != null)
                         TotalBaleDropWeightWet += wetWeights.Value.Value;
                     var dryWeights = record.Values.FirstOrDefault(v => v.Variable.DeviceProcessData.Entity.SensorType == SensorType.BaleDryWeight);

@@ -183,7 +183,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
         /// </summary>
         protected virtual TaskType GetTaskType()
         {
-            TaskType taskType = TaskType.None;
+            TaskType taskType = TaskType.Unknown;
 
             // Get task type by device class for single device
             if (TaskDataHelper.IsoRepository.Devices.Count() == 1)
@@ -198,14 +198,14 @@ namespace Brimeto.Ag.FarmModel.TaskData
             var deviceAllocations = IsoTask.DeviceAllocations.Where(dan => dan.Allocation != null && dan.Allocation.Type == IsoAllocationStampType.Effective);
 
             // Get task type by device class for multiple devices - check device allocations
-            if (taskType == TaskType.None && deviceAllocations.Any())
+            if (taskType == TaskType.Unknown && deviceAllocations.Any())
             {
                 // The first allocated device with a known class wins; later allocations cannot
                 // override it.
                 foreach (var deviceAllocation in deviceAllocations)
                 {
                     var isoDevice = TaskDataHelper.IsoRepository.Devices.FirstOrDefault(d => d.Id == deviceAllocation.DeviceId);
-                    if (taskType == TaskType.None && isoDevice != null)
+                    if (taskType == TaskType.Unknown && isoDevice != null)
                     {
                         taskType = GetTaskTypeByDeviceClass(isoDevice.DeviceInfo.DeviceClass);
                     }
@@ -213,10 +213,10 @@ namespace Brimeto.Ag.FarmModel.TaskData
             }
 
             // Get task type by DDI values
-            if (taskType == TaskType.None)
+            if (taskType == TaskType.Unknown)
             {
                 taskType = GetTaskTypeByTimes(IsoTask.Times.Where(tim => tim.Type == IsoTimeType.Effective));
-                if (taskType == TaskType.None)
+                if (taskType == TaskType.Unknown)
                 {
                     taskType = GetTaskTypeByTimes(IsoTask.Times);
                 }
@@ -227,12 +227,12 @@ namespace Brimeto.Ag.FarmModel.TaskData
 
         private TaskType GetTaskTypeByTimes(IEnumerable<IsoTime> isoTimes)
         {
-            TaskType taskType = TaskType.None;
+            TaskType taskType = TaskType.Unknown;
 
             foreach (var time in isoTimes)
             {
                 taskType = GetTaskTypeByTime(time);
-                if (taskType != TaskType.None)
+                if (taskType != TaskType.Unknown)
                 {
                     break;
                 }
@@ -243,14 +243,14 @@ namespace Brimeto.Ag.FarmModel.TaskData
 
         private TaskType GetTaskTypeByTime(IsoTime isoTime)
         {
-            TaskType taskType = TaskType.None;
+            TaskType taskType = TaskType.Unknown;
 
             // Only values above zero count, so a logged zero for a harvest DDI does not make the
             // task a harvest.
             foreach (var value in isoTime.Values.Where(o => o.Value > 0))
             {
                 taskType = GetTaskTypeByDDI(value.DDI);
-                if (taskType != TaskType.None)
+                if (taskType != TaskType.Unknown)
                 {
                     break;
                 }
@@ -268,16 +268,16 @@ namespace Brimeto.Ag.FarmModel.TaskData
                 case IsoDeviceClass.AgFor_Forage:
                     return TaskType.Harvest;
                 case IsoDeviceClass.AgFor_Seeders_Planters:
-                    return TaskType.OnlyPlanting;
+                    return TaskType.Planting;
                 case IsoDeviceClass.AgFor_Sprayers:
-                    return TaskType.OnlySpraying;
+                    return TaskType.Spraying;
                 case IsoDeviceClass.AgFor_Tillage:
                 case IsoDeviceClass.AgFor_SecondaryTillage:
-                    return TaskType.OnlyTillage;
+                    return TaskType.LandPrep;
                 case IsoDeviceClass.AgFor_Fertilizers:
-                    return TaskType.OnlyApplication;
+                    return TaskType.Spreading;
                 default:
-                    return TaskType.None;
+                    return TaskType.Unknown;
             }
         }
 
@@ -295,7 +295,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
                 case 183:
                     return TaskType.Harvest;
                 default:
-                    return TaskType.None;
+                    return TaskType.Unknown;
             }
         }
 

@@ -17,17 +17,17 @@ namespace Brimeto.Ag.FarmModel.TaskData
         public long MinRawValue { get; private set; }
         public long MaxRawValue { get; private set; }
 
-        public TaskDataEntity(ushort ddi, string desc, double scale, double offset, Units unit, SensorType sensorType, EntityType entityType, long minRawValue, long maxRawValue)
+        public TaskDataEntity(ushort ddi, string desc, double scale = 1, double offset = 0, Units unit = Units.UNKNOWN, SensorType sensor = SensorType.UNKNOWN, EntityType entityType = EntityType.None, long minimum = long.MinValue, long maximum = long.MaxValue)
         {
             DDI = ddi;
             Description = desc;
             Scale = scale;
             Offset = offset;
             Unit = unit;
-            SensorType = sensorType;
+            SensorType = sensor;
             EntityType = entityType;
-            MinRawValue = minRawValue;
-            MaxRawValue = maxRawValue;
+            MinRawValue = minimum;
+            MaxRawValue = maximum;
         }
 
         /// <summary>
@@ -56,11 +56,11 @@ namespace Brimeto.Ag.FarmModel.TaskData
         }
 
         /// <summary>
-        /// Depends on the EntityType enum order: Bin and every member after it count as sensors.
+        /// Depends on the EntityType enum order: Sensor and every member after it count as sensors.
         /// </summary>
         public bool IsSensor()
         {
-            return (int)EntityType >= (int)EntityType.Bin;
+            return (int)EntityType >= (int)EntityType.Sensor;
         }
 
     }

@@ -128,32 +128,32 @@ namespace Brimeto.Ag.FarmModel.TaskData
         }
 
         /// <summary>
-        /// AreaMetric maps to DDI 1 and AreaImperial to 6. Every other unit maps to 11.
+        /// L_m2 maps to DDI 1 and Kg_m2 to 6. Every other unit maps to 11.
         /// </summary>
         internal static ushort GetDDI(this RxChannel rxChannel)
         {
             switch (rxChannel.Units)
             {
-                case Units.AreaMetric: return 1;
-                case Units.AreaImperial: return 6;
+                case Units.L_m2: return 1;
+                case Units.Kg_m2: return 6;
             }
 
             return 11;
         }
 
         /// <summary>
-        /// Any DDI other than 1 or 6 gives VolumeMetric, so channels with other units do not
+        /// Any DDI other than 1 or 6 gives count_m2, so channels with other units do not
         /// round-trip through GetDDI.
         /// </summary>
         internal static Units GetUnits(this RxChannel rxChannel, ushort ddi)
         {
             switch (ddi)
             {
-                case 1: return Units.AreaMetric;
-                case 6: return Units.AreaImperial;
+                case 1: return Units.L_m2;
+                case 6: return Units.Kg_m2;
             }
 
-            return Units.VolumeMetric;
+            return Units.count_m2;
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
         }
 
         /// <summary>
-        /// Factor from stored integer back to channel units. For AreaMetric it is (1 / 1,000,000) /
+        /// Factor from stored integer back to channel units. For L_m2 it is (1 / 1,000,000) /
         /// 100 = 0.00000001.
         /// </summary>
         internal static double DDIValueToUnitConversion(this RxChannel rxChannel)
@@ -218,7 +218,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
         }
 
         /// <summary>
-        /// For AreaMetric the factor is 1,000,000 × 100 = 100,000,000, so 2.5 is stored as
+        /// For L_m2 the factor is 1,000,000 × 100 = 100,000,000, so 2.5 is stored as
         /// 250,000,000. Results past int range do not fit.
         /// </summary>
         internal static int ToXmlValue(this RxChannel rxChannel, double rawValue)

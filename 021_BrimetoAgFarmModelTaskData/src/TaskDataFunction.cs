@@ -312,14 +312,14 @@ namespace Brimeto.Ag.FarmModel.TaskData
 
 		public Units GetProductRateUnits()
 		{
-			var units = Units.None;
+			var units = Units.UNKNOWN;
 
 			var actualRateSensor = GetRateSensor();
 
 			if (actualRateSensor != null)
 			{
 				// Only the DDIs listed in UnitsByDDI map to a unit. Any other rate DDI gives
-				// Units.None, and the search then moves on to children.
+				// Units.UNKNOWN, and the search then moves on to children.
 				units = UnitsByDDI(actualRateSensor.Sensor.Entity.DDI);
 			}
 			else
@@ -328,19 +328,19 @@ namespace Brimeto.Ag.FarmModel.TaskData
 				{
 					units = child.GetProductRateUnits();
 
-					if (units != Units.None)
+					if (units != Units.UNKNOWN)
 					{
 						break;
 					}
 				}
 
-				if (units == Units.None)
+				if (units == Units.UNKNOWN)
 				{
 					foreach (var child in Functions)
 					{
 						units = child.GetProductRateUnits();
 
-						if (units != Units.None)
+						if (units != Units.UNKNOWN)
 						{
 							break;
 						}
@@ -359,17 +359,17 @@ namespace Brimeto.Ag.FarmModel.TaskData
 				case 22:
 				case 32:
 				case 37:
-					return Units.BulkVolume;
+					return Units.L;
 				case 7:
 				case 27:
 				case 42:
-					return Units.Volume;
+					return Units.Kg;
 				case 12:
 				case 47:
-					return Units.BulkMass;
+					return Units.count;
 			}
 
-			return Units.None;
+			return Units.UNKNOWN;
 		}
 
 		public TaskDataSensorUse GetRateSensor()

@@ -181,7 +181,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
                 var sensorUse = _taskDataSensorUses.FirstOrDefault(
                     s => s.Sensor.Sensor.SensorType == SensorType.DryMatter);
                 var density = _taskDataSensorUses.FirstOrDefault(
-                    s => s.Sensor.Sensor.SensorType == SensorType.Moisture);
+                    s => s.Sensor.Sensor.SensorType == SensorType.GrainMoisture);
                 if (sensorUse != null && density == null)
                 {
                     var sensor = TaskDataHelper.IsoRepository.GetOrCreateCustomSensor(CustomSensorType.GrainMoisture);
@@ -250,7 +250,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
             {
                 return _functionMap[isoDeviceElement].GetProductRateUnits();
             }
-            return Units.None;
+            return Units.UNKNOWN;
         }
 
         /// <summary>

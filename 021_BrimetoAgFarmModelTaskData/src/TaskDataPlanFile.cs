@@ -168,15 +168,15 @@ namespace Brimeto.Ag.FarmModel.TaskData
             this.CreateRxChannels(rxMap, isoTreatmentZone, isoDefaultTreatmentZone, summary, out channelConversions);
 
             // Create the polygons
-            for (int row = 0; row < isoGrid.Rows; row++)
+            for (int row = 0; row < (int)isoGrid.Rows; row++)
             {
-                for (int col = 0; col < isoGrid.Columns; col++)
+                for (int col = 0; col < (int)isoGrid.Columns; col++)
                 {
                     var rxPolygon = this.CreateRxPolygon(row, col, isoGrid);
 
                     // Zone codes are stored row-major, one byte per cell. Example: with 10
                     // columns, row 2 col 3 is index 23.
-                    int ndx = (row * isoGrid.Columns) + col;
+                    int ndx = (row * (int)isoGrid.Columns) + col;
                     // Missing entries give code 0, which only matches a zone that really has code
                     // 0.
                     byte code = isoGrid.GridZoneIds.ElementAtOrDefault(ndx);
@@ -244,9 +244,9 @@ namespace Brimeto.Ag.FarmModel.TaskData
 
             int channelCount = rxMap.Channels.Count;
 
-            for (int row = 0; row < grid.Rows; row++)
+            for (int row = 0; row < (int)grid.Rows; row++)
             {
-                for (int col = 0; col < grid.Columns; col++)
+                for (int col = 0; col < (int)grid.Columns; col++)
                 {
                     var rxPolygon = this.CreateRxPolygon(row, col, grid);
 
@@ -254,7 +254,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
                     {
                         // Values are interleaved per cell. Example: with 4 columns and 2 channels,
                         // row 1 col 2 channel 1 is index 1*4*2 + 2*2 + 1 = 13.
-                        int gridIndex = (row * grid.Columns * channelCount) + (col * channelCount) + chanNdx;
+                        int gridIndex = (row * (int)grid.Columns * channelCount) + (col * channelCount) + chanNdx;
                         // A short value array yields 0 for the missing cells instead of throwing.
                         double rawRate = grid.GridValues.ElementAtOrDefault(gridIndex);
                         double value = (rawRate * channelConversions[chanNdx]);
@@ -370,9 +370,9 @@ namespace Brimeto.Ag.FarmModel.TaskData
                 rxChannel.Name = rxChannel.Product?.Name;
 
                 // FM is interested in seed only :(
-                if ((rxChannel.Product is Seed) && (rxChannel.Units == Units.kUnit_1000_Per_H))
+                if ((rxChannel.Product is Seed) && (rxChannel.Units == Units.KILOSEEDS_HA))
                 {
-                    rxChannel.Units = Units.kUnit_Per_H;
+                    rxChannel.Units = Units.Seed_ha;
                 }
             }
 
@@ -433,20 +433,20 @@ namespace Brimeto.Ag.FarmModel.TaskData
         /// <returns></returns>
         private Units GetProductUnits(UInt16 ddi)
         {
-            // Any DDI other than 1, 6 or 11 maps to kUnit_Off.
+            // Any DDI other than 1, 6 or 11 maps to UNKNOWN.
             switch (ddi)
             {
                 case 1:
-                    return Units.kUnit_Seed;
+                    return Units.Seed;
 
                 case 6:
-                    return Units.kUnit_Chemical;
+                    return Units.L;
 
                 case 11:
-                    return Units.kUnit_Fertilizer;
+                    return Units.Kg;
 
                 default:
-                    return Units.kUnit_Off;
+                    return Units.UNKNOWN;
             }
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using Brimeto.Ag.FarmModel.Shared;
 
@@ -24,10 +25,13 @@ namespace Brimeto.Ag.FarmModel.TaskData
             Files.Clear();
             TaskDataHelper.IsoRepository = null;
 
-            var xmlFolder = Path.Combine(folder, "TaskData.xml");
+            // The names are matched in any case (TaskData.xml, TASKDATA.XML), as on a
+            // case-insensitive file system.
+            var anyCase = new EnumerationOptions { MatchCasing = MatchCasing.CaseInsensitive };
+            var xmlFolder = Directory.EnumerateFiles(folder, "TaskData.xml", anyCase).FirstOrDefault() ?? string.Empty;
             // Looks for TaskData.xml in the folder first, then in a TASKDATA subfolder.
             if (!File.Exists(xmlFolder))
-                xmlFolder = Path.Combine(Path.Combine(folder, "TASKDATA"), "TaskData.xml");
+                xmlFolder = Directory.EnumerateDirectories(folder, "TASKDATA", anyCase).SelectMany(d => Directory.EnumerateFiles(d, "TaskData.xml", anyCase)).FirstOrDefault() ?? string.Empty;
             if (!File.Exists(xmlFolder))
                 throw new Exception("TaskData.xml file is missing.");
 

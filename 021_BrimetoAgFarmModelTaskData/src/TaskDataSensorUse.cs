@@ -7,7 +7,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
 {
     internal class TaskDataSensorUse
     {
-        public TaskDataSensorUse(TaskDataSensor sensor, Boolean isVirtual)
+        public TaskDataSensorUse(TaskDataSensor sensor, Boolean isVirtual = false)
         {
             this.Sensor = sensor;
             this.SensorUseValues = new List<TaskDataSensorUseValue>();
@@ -149,7 +149,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
 
     internal class TaskDataSensorUseValue
     {
-        public TaskDataSensorUseValue(TaskDataFunction function, TaskDataVariable variable, Boolean isSlave)
+        public TaskDataSensorUseValue(TaskDataFunction function, TaskDataVariable variable, Boolean isSlave = false)
         {
             this.Function = function;
             this.Variable = variable;

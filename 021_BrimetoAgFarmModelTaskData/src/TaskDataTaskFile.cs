@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using Brimeto.Ag.FarmModel.AgGPS;
 using Brimeto.Ag.FarmModel.Spatial;
 using Brimeto.Ag.FarmModel.Spatial.Utilities;
-using Brimeto.Ag.FarmModel.TaskData.Turf;
 using Brimeto.Ag.FarmModel.TaskData.IXRAREX;
 using Brimeto.Ag.FarmModel.CombineDynamics;
 
@@ -808,7 +806,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
 					product = new Commodity(_crop.Key)
 					{
 						Name = _crop.Name,
-						Units = Units.Count,
+						Units = Units.count,
 						Form = ProductForm.Seed,
 						CropGrown = _crop
 					};

@@ -249,7 +249,7 @@ namespace Brimeto.Ag.FarmModel.TMX
                 case "KILOGRAMS_PER_HECTARE":
                 case "ANHYDROUS_POUNDS_PER_ACRE":
                 case "ANHYDROUS_KILOGRAMS_PER_HECTARE":
-                    return Units.BUSHELS;
+                    return Units.Bu;
 
                 case "GALLONS_PER_ACRE":
                 case "LITERS_PER_HECTARE":
@@ -260,7 +260,7 @@ namespace Brimeto.Ag.FarmModel.TMX
                     return Units.NITROGEN_POUNDS;
 
                 default:
-                    return Units.NONE;
+                    return Units.UNKNOWN;
             }
         }
 
@@ -270,10 +270,10 @@ namespace Brimeto.Ag.FarmModel.TMX
             switch (productUnit)
             {
                 case Units.KILOSEEDS: return Units.SEED_KILOSEEDS_PER_ACRE;
-                case Units.BUSHELS: return Units.SEED_BUSHELS_PER_ACRE;
-                case Units.GALLONS: return Units.CHEMICAL_GALLONS_PER_ACRE;
-                case Units.NITROGEN_POUNDS: return Units.NH3_POUNDS_PER_ACRE;
-                default: return Units.NONE;
+                case Units.Bu: return Units.bu_ac;
+                case Units.GALLONS: return Units.Gal_Acre;
+                case Units.NITROGEN_POUNDS: return Units.ANHYD_LBS_AC;
+                default: return Units.UNKNOWN;
             }
         }
     }

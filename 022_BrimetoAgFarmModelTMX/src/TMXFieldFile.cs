@@ -81,7 +81,7 @@ namespace Brimeto.Ag.FarmModel.TMX
             catch(Exception e)
             {
                 var idx = this.FileName.IndexOf("AgData", 0, StringComparison.InvariantCultureIgnoreCase);
-                summary.LogMessages.Add(new LogMessage { StatusCode = StatusCode.ERROR, Message = "There was an error processing the .agf file", FileName = this.FileName.Substring(Math.Max(idx, 0)), Exception = e });
+                summary.LogMessages.Add(new LogMessage { StatusCode = StatusCode.Error, Message = "There was an error processing the .agf file", FileName = this.FileName.Substring(Math.Max(idx, 0)), Exception = e });
                 throw;
             }
         }
@@ -128,27 +128,27 @@ namespace Brimeto.Ag.FarmModel.TMX
             {
                 foreach (var guidanceGroupsElement in guidanceGroupsElements)
                 {
-                    Guidance.PatternGroup ptnGrp = new Guidance.PatternGroup(this._xml.GetAttribute(guidanceGroupsElement, ElementNames.UUID), null)
+                    Guidance.PatternGroup ptnGrp = new Guidance.PatternGroup(_xml.GetAttribute(guidanceGroupsElement, ElementNames.UUID), null)
                     {
                         Name = _xml.GetValue(guidanceGroupsElement, ElementNames.NAME),
                         Guid = _xml.GetAttribute(guidanceGroupsElement, ElementNames.UUID).ToGuid(),
-                        UpdatedUTC = this._xml.GetValue(guidanceGroupsElement, ElementNames.TIME).ToDateTime(),
+                        UpdatedUTC = _xml.GetValue(guidanceGroupsElement, ElementNames.TIME).ToDateTime(),
                     };
 
                     var type = _xml.GetValue(guidanceGroupsElement, ElementNames.TYPE);
-                    var refPoint = Helper.ParseGeometry(this._xml.GetValue(guidanceGroupsElement, ElementNames.ORIGIN)) as Point;
+                    var refPoint = Helper.ParseGeometry(_xml.GetValue(guidanceGroupsElement, ElementNames.ORIGIN)) as Point;
 
                     foreach (var lineElement in guidanceGroupsElement.Elements(ElementNames.LINE))
                     {
-                        var line = Helper.ParseGeometry(this._xml.GetValue(lineElement, ElementNames.GEOMETRY)) as Line;
+                        var line = Helper.ParseGeometry(_xml.GetValue(lineElement, ElementNames.GEOMETRY)) as Line;
                         if (line != null)
                         {
-                            var pattern = ToPattern(type, this._xml.GetAttribute(lineElement, ElementNames.UUID), line);
+                            var pattern = ToPattern(type, _xml.GetAttribute(lineElement, ElementNames.UUID), line);
                             if (pattern != null)
                             {
                                 pattern.Name = ptnGrp.Name;
-                                pattern.Guid = this._xml.GetAttribute(lineElement, ElementNames.UUID).ToGuid();
-                                pattern.UpdatedUTC = this._xml.GetValue(lineElement, ElementNames.TIME).ToDateTime();
+                                pattern.Guid = _xml.GetAttribute(lineElement, ElementNames.UUID).ToGuid();
+                                pattern.UpdatedUTC = _xml.GetValue(lineElement, ElementNames.TIME).ToDateTime();
                                 if (refPoint != null)
                                     pattern.Origin = refPoint;
                                 ptnGrp.Patterns.Add(pattern);
@@ -203,17 +203,17 @@ namespace Brimeto.Ag.FarmModel.TMX
             switch (category)
             {
                 case "ROCK":
-                    obj.Type = LandmarkType.ROCK;
+                    obj.Type = LandmarkType.Rocks;
                     return;
                 case "PEST":
-                    obj.Type = LandmarkType.PEST;
+                    obj.Type = LandmarkType.Pest;
                     return;
                 case "OBSTACLE":
-                    obj.Type = LandmarkType.OBSTACLE;
+                    obj.Type = LandmarkType.Obstacle;
                     return;
                 case "GENERIC":
                 default:
-                    obj.Type = LandmarkType.GENERIC;
+                    obj.Type = LandmarkType.Generic;
                     return;
             }
         }

@@ -43,7 +43,7 @@ namespace Brimeto.Ag.FarmModel.TMX
                             double maxRate = _xml.GetValue(root, "target_rate", "maximum").ToDouble() * .0001;
 
                             //for metric convert from metric tonnes to kg
-                            if (product.Units == Units.MetricTons)
+                            if (product.Units == Units.Tonne)
                             {
                                 rate1 *= 1000;
                                 rate2 *= 1000;
@@ -98,7 +98,7 @@ namespace Brimeto.Ag.FarmModel.TMX
             catch (Exception ex)
             {
                 int fileIndex = FileName.IndexOf("AgData", 0, StringComparison.InvariantCultureIgnoreCase);
-                summary.LogMessages.Add(new LogMessage() { StatusCode = StatusCode.Unhandled, Message = "There was an error processing the .agm file", FileName = FileName.Substring(fileIndex), Exception = ex });
+                summary.LogMessages.Add(new LogMessage() { StatusCode = StatusCode.Error, Message = "There was an error processing the .agm file", FileName = FileName.Substring(fileIndex), Exception = ex });
                 
                 throw;
             }
@@ -120,7 +120,7 @@ namespace Brimeto.Ag.FarmModel.TMX
                 case "GRANULAR_SEED":
                     return ProductForm.GranularSeed;
                 case "GRANULAR_FERTILIZER":
-                    return ProductForm.Granular;
+                    return ProductForm.Solid;
                 case "ANHYDROUS":
                     return ProductForm.Anhydrous;
                 default:
@@ -137,24 +137,24 @@ namespace Brimeto.Ag.FarmModel.TMX
             {
                 // Matches the spelling used in the file, which differs from the enum name.
                 case "ADJUVENT":
-                    return ChemicalType.Adjuvant;
+                    return ChemicalType.Adjuvent;
                 case "FUNGICIDE":
-                    return ChemicalType.Fungacide;
+                    return ChemicalType.Fungicide;
                 case "GROWTH_REGULATOR":
-                    return ChemicalType.GrowthRegulator;
+                    return ChemicalType.Growth_Regulator;
                 case "HERBICIDE":
                     return ChemicalType.Herbicide;
                 case "NEMATICIDE":
                     return ChemicalType.Nematicide;
                 case "OTHER_CHEMICAL":
-                    return ChemicalType.OtherChemical;
-                // Insecticide maps to Pesticide; no separate insecticide value is used.
+                    return ChemicalType.Other;
+                // Insecticide maps to the Insecticide type.
                 case "INSECTICIDE":
-                    return ChemicalType.Pesticide;
+                    return ChemicalType.Insecticide;
                 case "RODENTICIDE":
                     return ChemicalType.Rodenticide;
                 default:
-                    return ChemicalType.Unknown;
+                    return ChemicalType.UNKNOWN;
             }
         }
 

@@ -138,7 +138,7 @@ namespace Brimeto.Ag.FarmModel.TMX
                 };
 
                 // Pounds per acre is used unless the layer states prescription units.
-                var units = Units.PoundsPerArce;
+                var units = Units.lb_ac;
 
                 // The prescription unit property overrides the pounds per acre default for every
                 // sample in this layer.
@@ -221,7 +221,7 @@ namespace Brimeto.Ag.FarmModel.TMX
                 string sensorKey = _xml.GetAttribute(prop, "name");
                 var sensorType = GetSensorType(sensorKey);
 
-                if (sensorType == SensorType.ApplicationRate)
+                if (sensorType == SensorType.AppliedRate)
                 {
                     // Application rate keys get the data set key appended, so each coverage data
                     // set gets its own rate sensor and its own units. Other sensor types share one
@@ -241,9 +241,9 @@ namespace Brimeto.Ag.FarmModel.TMX
                     {
                         // Only keys with no known sensor type carry their raw key as a label.
                         // Known types get a null label.
-                        var label = sensorType == SensorType.None ? sensorKey : null;
+                        var label = sensorType == SensorType.UNKNOWN ? sensorKey : null;
                         Units? sensorUnit = null;
-                        if (sensorType == SensorType.ApplicationRate)
+                        if (sensorType == SensorType.AppliedRate)
                         {
                             // The layer product's units take precedence. The prescription units,
                             // or pounds per acre by default, apply only when the layer has no
@@ -273,7 +273,7 @@ namespace Brimeto.Ag.FarmModel.TMX
                         sampleValue.SensorUseValue.Value = doubleValue;
                         sampleValue.SensorUseValue.SensorUse = sensorUse;
 
-                        if (sensorType == SensorType.ApplicationRate)
+                        if (sensorType == SensorType.AppliedRate)
                         {
                             sampleValue.Product = product;
 
@@ -300,13 +300,13 @@ namespace Brimeto.Ag.FarmModel.TMX
             switch (key)
             {
                 case "applied_rate": //generic application rate
-                    return SensorType.ApplicationRate;
+                    return SensorType.AppliedRate;
                 case "moisture":
-                    return SensorType.Moisture;
+                    return SensorType.GrainMoisture;
                 case "hdop":
-                    return SensorType.Hdop;
+                    return SensorType.HDOP;
                 case "vdop":
-                    return SensorType.Vdop;
+                    return SensorType.VDOP;
                 case "pos_quality":
                     return SensorType.GpsQuality;
                 case "speed":
@@ -314,7 +314,7 @@ namespace Brimeto.Ag.FarmModel.TMX
                 case "xte":
                     return SensorType.CrossTrackError;
                 case "nvdi":
-                    return SensorType.Nvdi;
+                    return SensorType.NDVI;
                 case "population":
                     return SensorType.Population;
                 case "singulation":
@@ -326,11 +326,11 @@ namespace Brimeto.Ag.FarmModel.TMX
                 case "height":
                     return SensorType.Height;
                 case "area":
-                    return SensorType.AreaCovered;
+                    return SensorType.Area;
                 case "autosteer":
-                    return SensorType.Autosteer;
+                    return SensorType.Guidance;
                 default:
-                    return SensorType.None;
+                    return SensorType.UNKNOWN;
             }
         }
 
@@ -354,20 +354,20 @@ namespace Brimeto.Ag.FarmModel.TMX
 
         public TaskType GetOperationType(string str)
         {
-            TaskType type = TaskType.Other;
+            TaskType type = TaskType.Unknown;
 
             // Each operation can appear either as its name or as its numeric code. Anything
-            // unrecognized maps to Other, as do swathing, drainage and mapping.
-            if (str == "SPREADING" || str == "0") { type = TaskType.Fertilize; }
-            else if (str == "SPRAYING" || str == "1") { type = TaskType.Chemical; }
-            else if (str == "PLANTING" || str == "2") { type = TaskType.Plant; }
-            else if (str == "SEEDING" || str == "3") { type = TaskType.Plant; }
-            else if (str == "TILLING" || str == "4") { type = TaskType.Tillage; }
+            // unrecognized maps to Unknown, as do swathing, drainage and mapping.
+            if (str == "SPREADING" || str == "0") { type = TaskType.Spreading; }
+            else if (str == "SPRAYING" || str == "1") { type = TaskType.Spraying; }
+            else if (str == "PLANTING" || str == "2") { type = TaskType.Planting; }
+            else if (str == "SEEDING" || str == "3") { type = TaskType.Planting; }
+            else if (str == "TILLING" || str == "4") { type = TaskType.LandPrep; }
             else if (str == "HARVESTING" || str == "5") { type = TaskType.Harvest; }
-            else if (str == "SWATHING" || str == "6") { type = TaskType.Other; }
-            else if (str == "SURFACE_DRAINAGE" || str == "7") { type = TaskType.Other; }
-            else if (str == "SUBSURFACE_DRAINAGE" || str == "8") { type = TaskType.Other; }
-            else if (str == "MAPPING" || str == "9") { type = TaskType.Other; }
+            else if (str == "SWATHING" || str == "6") { type = TaskType.Unknown; }
+            else if (str == "SURFACE_DRAINAGE" || str == "7") { type = TaskType.Unknown; }
+            else if (str == "SUBSURFACE_DRAINAGE" || str == "8") { type = TaskType.Unknown; }
+            else if (str == "MAPPING" || str == "9") { type = TaskType.Unknown; }
 
             return type;
         }

@@ -28,7 +28,7 @@ namespace Brimeto.Ag.FarmModel.TMX
             catch (Exception e)
             {
                 var idx = this.FileName.IndexOf("AgData", 0, StringComparison.InvariantCultureIgnoreCase);
-                summary.LogMessages.Add(new LogMessage { StatusCode = StatusCode.ERROR, Message = "There was an error processing the .agu file", FileName = this.FileName.Substring(Math.Max(idx, 0)), Exception = e });
+                summary.LogMessages.Add(new LogMessage { StatusCode = StatusCode.Error, Message = "There was an error processing the .agu file", FileName = this.FileName.Substring(Math.Max(idx, 0)), Exception = e });
                 throw;
             }
         }

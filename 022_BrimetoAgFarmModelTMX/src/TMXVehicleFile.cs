@@ -89,7 +89,7 @@ namespace Brimeto.Ag.FarmModel.TMX
                 // the path relative to the card; if the path lacks "AgData", IndexOf gives -1 and
                 // Substring throws inside the catch, replacing the original exception.
                 int fileIndex = FileName.IndexOf("AgData", 0, StringComparison.InvariantCultureIgnoreCase);
-                summary.LogMessages.Add(new LogMessage() { StatusCode = StatusCode.Unhandled, Message = "There was an error processing the .agv file", FileName = FileName.Substring(fileIndex), Exception = ex });
+                summary.LogMessages.Add(new LogMessage() { StatusCode = StatusCode.Error, Message = "There was an error processing the .agv file", FileName = FileName.Substring(fileIndex), Exception = ex });
 
                 // Rethrowing stops the whole read: ReadFiles does not catch, so one bad file
                 // aborts all later files.

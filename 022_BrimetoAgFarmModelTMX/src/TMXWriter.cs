@@ -848,38 +848,38 @@ namespace Brimeto.Ag.FarmModel.TMX
 
             switch (type)
             {
-                case LandmarkType.DAM:
-                case LandmarkType.WNDBRK:
-                case LandmarkType.DITCH:
-                case LandmarkType.POND:
-                case LandmarkType.LAKE:
-                case LandmarkType.RIVER:
+                case LandmarkType.Dam:
+                case LandmarkType.Windbreak:
+                case LandmarkType.Ditch:
+                case LandmarkType.Pond:
+                case LandmarkType.Lake:
+                case LandmarkType.River:
                     return_str = "OBSTACLE";
                     break;
-                case LandmarkType.INSECT:
+                case LandmarkType.Insect:
                     return_str = "PEST";
                     break;
-                case LandmarkType.WEED:
+                case LandmarkType.Weed:
                     return_str = "WEED";
                     break;
-                case LandmarkType.HOLE:
+                case LandmarkType.Hole:
                     return_str = "HOLE";
                     break;
-                case LandmarkType.GATE:
+                case LandmarkType.Gate:
                     return_str = "GATE";
                     break;
-                case LandmarkType.RISER:
+                case LandmarkType.Riser:
                     return_str = "RISER";
                     break;
-                case LandmarkType.WELL:
+                case LandmarkType.Well:
                     return_str = "WELL";
                     break;
-                case LandmarkType.TREE:
+                case LandmarkType.Trees:
                     // TREE maps to "INSECT". Types not listed, including the default, map to
                     // "GENERIC".
                     return_str = "INSECT";
                     break;
-                case LandmarkType.ROCK:
+                case LandmarkType.Rocks:
                     return_str = "ROCK";
                     break;
                 default:
@@ -969,7 +969,7 @@ namespace Brimeto.Ag.FarmModel.TMX
                         conversion = 10;
                         return "KILOSEEDS_PER_HECTARE";
                     }
-                case Units.BU_AC:
+                case Units.bu_ac:
                     if (unitSystem == UnitSystem.US)
                     {
                         conversion = M2perAC;
@@ -985,18 +985,18 @@ namespace Brimeto.Ag.FarmModel.TMX
                 case Units.BU_G_AC:
                     return "BUSHELS_PER_ACRE";
                 case Units.ANHYD_LBS_AC:
-                    if (productForm == ProductForm.ANHYDROUS)
+                    if (productForm == ProductForm.Anhydrous)
                         return "ANHYDROUS_POUNDS_PER_ACRE";
                     else
                         return "POUNDS_PER_ACRE";
-                case Units.LBS_AC:
+                case Units.lb_ac:
                 case Units.KG_AC:
                     if (unitSystem == UnitSystem.US)
                     {
                         // Kilograms per square meter are converted to pounds per acre: 2.20462 ×
                         // 4046.86267 ≈ 8921.8, so 0.001 becomes about 8.92.
                         conversion = LBSperKG * M2perAC;
-                        if (productForm == ProductForm.ANHYDROUS)
+                        if (productForm == ProductForm.Anhydrous)
                             return "ANHYDROUS_POUNDS_PER_ACRE";
                         else
                             return "POUNDS_PER_ACRE";
@@ -1004,12 +1004,12 @@ namespace Brimeto.Ag.FarmModel.TMX
                     else
                     {
                         conversion = M2perHA;
-                        if (productForm == ProductForm.ANHYDROUS)
+                        if (productForm == ProductForm.Anhydrous)
                             return "ANHYDROUS_KILOGRAMS_PER_HECTARE";
                         else
                             return "KILOGRAMS_PER_HECTARE";
                     }
-                case Units.GAL_AC:
+                case Units.Gal_Acre:
                     return "GALLONS_PER_ACRE";
                 case Units.L_HA:
                 case Units.GAL_G_AC:
@@ -1041,21 +1041,21 @@ namespace Brimeto.Ag.FarmModel.TMX
                 // Unlisted units keep the factor at 1 and take the label from the product form. An
                 // unknown form yields an empty label.
                 default:
-                    if (productForm == ProductForm.ANHYDROUS)
+                    if (productForm == ProductForm.Anhydrous)
                     {
                         if (unitSystem == UnitSystem.US)
                             return "ANHYDROUS_POUNDS_PER_ACRE";
                         else
                             return "ANHYDROUS_KILOGRAMS_PER_HECTARE";
                     }
-                    else if (productForm == ProductForm.GRANULAR_SEED)
+                    else if (productForm == ProductForm.GranularSeed)
                     {
                         if (unitSystem == UnitSystem.US)
                             return "POUNDS_PER_ACRE";
                         else
                             return "KILOGRAMS_PER_HECTARE";
                     }
-                    else if (productForm == ProductForm.LIQUID)
+                    else if (productForm == ProductForm.Liquid)
                     {
                         if (unitSystem == UnitSystem.US)
                             return "GALLONS_PER_ACRE";
@@ -1063,7 +1063,7 @@ namespace Brimeto.Ag.FarmModel.TMX
                             return "LITERS_PER_HECTARE";
 
                     }
-                    else if (productForm == ProductForm.ROW_CROP_SEED)
+                    else if (productForm == ProductForm.Seed)
                     {
                         if (unitSystem == UnitSystem.US)
                             return "KILOSEEDS_PER_ACRE";
@@ -1071,7 +1071,7 @@ namespace Brimeto.Ag.FarmModel.TMX
                             return "KILOSEEDS_PER_HECTARE";
 
                     }
-                    else if (productForm == ProductForm.GRANULAR_FERTILIZER)
+                    else if (productForm == ProductForm.Solid)
                     {
                         if (unitSystem == UnitSystem.US)
                             return "POUNDS_PER_ACRE";
@@ -1091,7 +1091,7 @@ namespace Brimeto.Ag.FarmModel.TMX
         {
             // Anhydrous form takes precedence over the product's class. A chemical whose type is
             // not listed falls through to "OTHER".
-            if (product.Form == ProductForm.ANHYDROUS)
+            if (product.Form == ProductForm.Anhydrous)
                 return "ANHYDROUS";
 
             if (product is Chemical)
@@ -1099,19 +1099,19 @@ namespace Brimeto.Ag.FarmModel.TMX
                 var chem = (Chemical)product;
                 switch (chem.Type)
                 {
-                    case ChemicalType.ADJUVANT:
+                    case ChemicalType.Adjuvent:
                         return "ADJUVANT";
-                    case ChemicalType.FUNGICIDE:
+                    case ChemicalType.Fungicide:
                         return "FUNGICIDE";
-                    case ChemicalType.GROWTH_REGULATOR:
+                    case ChemicalType.Growth_Regulator:
                         return "GROWTH_REGULATOR";
-                    case ChemicalType.HERBICIDE:
+                    case ChemicalType.Herbicide:
                         return "HERBICIDE";
-                    case ChemicalType.INSECTICIDE:
+                    case ChemicalType.Insecticide:
                         return "INSECTICIDE";
-                    case ChemicalType.NEMATICIDE:
+                    case ChemicalType.Nematicide:
                         return "NEMATICIDE";
-                    case ChemicalType.RODENTICIDE:
+                    case ChemicalType.Rodenticide:
                         return "RODENTICIDE";
                 }
             }
@@ -1134,15 +1134,15 @@ namespace Brimeto.Ag.FarmModel.TMX
         {
             switch (product.Form)
             {
-                case ProductForm.ANHYDROUS:
+                case ProductForm.Anhydrous:
                     return "ANHYDROUS";
-                case ProductForm.GRANULAR_SEED:
+                case ProductForm.GranularSeed:
                     return "GRANULAR_SEED";
-                case ProductForm.LIQUID:
+                case ProductForm.Liquid:
                     return "LIQUID";
-                case ProductForm.ROW_CROP_SEED:
+                case ProductForm.Seed:
                     return "ROW_CROP_SEED";
-                case ProductForm.GRANULAR_FERTILIZER:
+                case ProductForm.Solid:
                     // A granular-fertilizer form on a Seed product is reported as granular seed.
                     if (product is Seed)
                         return "GRANULAR_SEED";

@@ -48,7 +48,7 @@ namespace Brimeto.Ag.FarmModel.Spatial
         /// <param name="pt1">The coordinates of the first point.</param>
         /// <param name="pt2">The coordinates of the second point.</param>
         /// <returns>The distance in meters.</returns>
-        public static double GetDistance(Point pt1, Point pt2)
+        public static double GetDistance(this Point pt1, Point pt2)
         {
             return GetDistanceInRadians(pt1.Longitude, pt1.Latitude, pt2.Longitude, pt2.Latitude) * EarthRadiusInMeters;
         }
@@ -105,7 +105,7 @@ namespace Brimeto.Ag.FarmModel.Spatial
         /// </summary>
         /// <param name="line">The coordinates of the line.</param>
         /// <returns>The length.</returns>
-        public static double GetLength(Line line)
+        public static double GetLength(this Line line)
         {
             double sum = 0;
 
@@ -124,7 +124,7 @@ namespace Brimeto.Ag.FarmModel.Spatial
         /// </summary>
         /// <param name="multiPolygon">a multi polygon</param>
         /// <returns>area in square meters</returns>
-        public static double GetArea(MultiPolygon multiPolygon)
+        public static double GetArea(this MultiPolygon multiPolygon)
         {
             double total = 0;
             foreach (var polygon in multiPolygon)
@@ -140,7 +140,7 @@ namespace Brimeto.Ag.FarmModel.Spatial
         /// </summary>
         /// <param name="polygon">a polygon</param>
         /// <returns>area in square meters</returns>
-        public static double GetArea(Polygon polygon)
+        public static double GetArea(this Polygon polygon)
         {
             double area = 0;
             // The first ring adds its area and every later ring subtracts, so holes are assumed to

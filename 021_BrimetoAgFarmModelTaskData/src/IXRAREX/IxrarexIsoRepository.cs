@@ -13,7 +13,7 @@ namespace Brimeto.Ag.FarmModel.TaskData.IXRAREX
 			if (sensor != null)
 			{
 				// The null check comes first because the base mapping may return no sensor.
-				if (sensor.SensorType == SensorType.GPSGroundSpeed && variable.DeviceProcessData.Entity.DDI == 12)
+				if (sensor.SensorType == SensorType.Speed && variable.DeviceProcessData.Entity.DDI == 12)
 				{
 					sensor = Sensor.CreateSensor(sensor.Key, SensorType.Attenuation, null, null);
 				}

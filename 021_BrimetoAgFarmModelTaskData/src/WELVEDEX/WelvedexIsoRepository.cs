@@ -36,12 +36,12 @@ namespace Brimeto.Ag.FarmModel.TaskData.WELVEDEX
                     if (variable.DeviceProcessData.Entity.DDI == 0x54)
                     {
                         sensor.Name = "Display Yield";
-                        sensor.SensorType = SensorType.WelvedexSensedGrainRate;
+                        sensor.SensorType = SensorType.DisplayYield;
                     }
                     else if (variable.DeviceProcessData.Entity.DDI == 87)
                     {
                         sensor.Name = "Display Capacity";
-                        sensor.SensorType = SensorType.WelvedexGrainFlow;
+                        sensor.SensorType = SensorType.DisplayCapacity;
                     }
                     else if (variable.DeviceProcessData.Entity.DDI == 57632)
                     {

@@ -1,6 +1,6 @@
-using BrateRel.VersaComponent.BaseTypes;
+using AgLeader.VersaComponent.BaseTypes;
 
-namespace Brimeto.Ag.FarmModel.BrateRel
+namespace Brimeto.Ag.FarmModel.AgLeader
 {
     /// <summary>
     /// Extension helper that turns a MessageDDI enum member into the raw ushort code used when

@@ -1,6 +1,6 @@
-using BrateRel.VersaComponent.BaseTypes;
+using AgLeader.VersaComponent.BaseTypes;
 
-namespace Brimeto.Ag.FarmModel.BrateRel
+namespace Brimeto.Ag.FarmModel.AgLeader
 {
     internal static class MessageIdConverter
     {

@@ -1,0 +1,11 @@
+namespace RallaRia.CommonDataFramework.ObjectModel.Utilities
+{
+    /// <summary>
+    /// A byte order.
+    /// </summary>
+    public enum Endian
+    {
+        Little,
+        Big
+    }
+}

@@ -1,0 +1,10 @@
+namespace RallaRia.CommonDataFramework.ObjectModel.Utilities
+{
+    /// <summary>
+    /// Reports the byte order of this machine.
+    /// </summary>
+    public interface IEndian
+    {
+        Endian GetNativeEndian();
+    }
+}

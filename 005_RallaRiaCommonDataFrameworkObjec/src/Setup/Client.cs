@@ -1,0 +1,10 @@
+namespace RallaRia.CommonDataFramework.ObjectModel.Setup
+{
+    /// <summary>
+    /// A grower.
+    /// </summary>
+    public class Client : UniqueEntity
+    {
+
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using RallaRia.Representation.RepresentationSystem;
+
+namespace RallaRia.CommonDataFramework.ObjectModel.Setup
+{
+    /// <summary>
+    /// One value set for an operation.
+    /// </summary>
+    public class OperationValue
+    {
+        public DefinedTypeValue DefinedValue { get; set; }
+
+        public List<UserDefinedTypeInstance> UserDefinedTypeInstance { get; set; }
+
+        public VariableNumber VariableNumber { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using RallaRia.CommonDataFramework.ObjectModel.Log;
+
+namespace RallaRia.CommonDataFramework.ObjectModel.Setup
+{
+    /// <summary>
+    /// Where the tram lines of a track are.
+    /// </summary>
+    public class TramLineAttribute
+    {
+        public Log.Offset Offset { get; set; }
+
+        public int Spacing { get; set; }
+    }
+}

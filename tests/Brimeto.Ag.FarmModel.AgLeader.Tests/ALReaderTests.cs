@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+
+namespace Brimeto.Ag.FarmModel.AgLeader.Tests
+{
+    public class ALReaderTests
+    {
+        private static Sample[] ReadSamples(Summary summary)
+        {
+            return summary.Tasks.Single().Sessions.Single().DataSets.SelectMany(d => d.Samples).ToArray();
+        }
+
+        private static double? Value(Sample sample, SensorType type)
+        {
+            return sample.SampleValues.FirstOrDefault(v => v.SensorUseValue.SensorUse.Sensor.SensorType == type)?.SensorUseValue.Value;
+        }
+
+        [Fact]
+        public void ReadsHarvestLogWithTwoPassesAndDataDelay()
+        {
+            using var folder = new TempFolder();
+            HarvestLog.Write(folder.Path, dataDelaySeconds: 1);
+
+            var folderReader = new ALReader().ValidateFolder(folder.Path);
+            var logFile = Assert.IsType<ALLogFile>(Assert.Single(folderReader.Files));
+            Assert.Equal("North", logFile.Properties["Field"]);
+            using var summary = new Summary();
+            Assert.True(folderReader.ReadFiles(summary));
+
+            var task = summary.Tasks.Single();
+            Assert.Equal("North", task.Field.Name);
+            Assert.Equal("Home Farm", task.Field.Farm.Name);
+            var productUse = task.Sessions.Single().Products.Single();
+            Assert.Equal("Corn", productUse.Product.Name);
+            Assert.Equal(1000, productUse.QuantityTotals.Reported);
+
+            // Sample 9 has no data sample one second later, so it is left out; each active sample
+            // carries the flow logged one sample later, and the inactive pass carries none.
+            var samples = ReadSamples(summary);
+            Assert.Equal(9, samples.Length);
+            Assert.Equal(HarvestLog.Start, samples[0].CreatedUTC);
+            Assert.Equal(10, Value(samples[0], SensorType.GrainFlow));
+            Assert.Equal(40, Value(samples[3], SensorType.GrainFlow));
+            Assert.Null(Value(samples[4], SensorType.GrainFlow));
+            Assert.Equal(0, Value(samples[4], SensorType.Engaged));
+            Assert.Equal(70, Value(samples[6], SensorType.GrainFlow));
+        }
+
+        [Fact]
+        public void OverriddenDelaysDropStartAndStopSamplesOfEachActivePass()
+        {
+            using var folder = new TempFolder();
+            HarvestLog.Write(folder.Path, dataDelaySeconds: 0);
+
+            var folderReader = new ALReader().ValidateFolder(folder.Path);
+            var dynamics = ((ALReaderSettings)folderReader.UserSettings).CombineDynamicsSetup;
+            dynamics.Override = true;
+            dynamics.YieldDelay = 1;
+            dynamics.StartDelay = 1;
+            dynamics.StopDelay = 1;
+            using var summary = new Summary();
+            folderReader.ReadFiles(summary);
+
+            // Passes 0-3, 4-5 and 6-9 (9 has no delayed data): the first and last sample of each
+            // active pass are dropped, the inactive pass stays whole.
+            var seconds = ReadSamples(summary).Select(s => (s.CreatedUTC - HarvestLog.Start).TotalSeconds);
+            Assert.Equal(new double[] { 1, 2, 4, 5, 7 }, seconds);
+        }
+
+        [Fact]
+        public void FolderWithoutExportsListsNothingAndMissingFolderGivesNoReader()
+        {
+            using var folder = new TempFolder();
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder.Path, "broken.agdata"), "not an export");
+
+            Assert.Empty(new ALReader().ValidateFolder(folder.Path).Files);
+            Assert.Null(new ALReader().ValidateFolder(System.IO.Path.Combine(folder.Path, "missing")));
+        }
+    }
+}
