@@ -62,5 +62,10 @@ namespace Brimeto.Ag.FarmModel
         /// TaskType.SoilTest = 512
         /// </summary>
         SoilTest = (1 << 9),
+
+        /// <summary>
+        /// TaskType.SampleLogging = 1024 (yield sample logging)
+        /// </summary>
+        SampleLogging = (1 << 10),
     }
 }

@@ -26,7 +26,7 @@ namespace Brimeto.Ag.FarmModel.TaskData.WELVEDEX
             {
                 // The presence of the task average dry grain DDI identifies a yield sample-logging
                 // task.
-                return TaskType.Harvest;
+                return TaskType.SampleLogging;
             }
 
             return base.GetTaskTypeByDDI(ddi);
@@ -45,7 +45,7 @@ namespace Brimeto.Ag.FarmModel.TaskData.WELVEDEX
             base.AddSessionProperties(session);
             // The serial number is added only for sample logging, and only when a main device with
             // a non-empty serial exists.
-            if (TaskType == TaskType.Harvest && _mainDevice != null && !string.IsNullOrEmpty(_mainDevice.SerialNumber))
+            if (TaskType == TaskType.SampleLogging && _mainDevice != null && !string.IsNullOrEmpty(_mainDevice.SerialNumber))
             {
                 session.Properties.Add(new KeyValuePair<string, object>("MACHINE_SERIAL", _mainDevice.SerialNumber));
             }
@@ -57,7 +57,7 @@ namespace Brimeto.Ag.FarmModel.TaskData.WELVEDEX
                 case 75:
                     // DDI 75 means wet mass only in sample-logging tasks; other task types use the
                     // base key.
-                    if (TaskType == TaskType.Harvest)
+                    if (TaskType == TaskType.SampleLogging)
                         return "YIELD_TOTAL_WET_MASS";
                     return base.GetPropertyKey(ddi);
 
