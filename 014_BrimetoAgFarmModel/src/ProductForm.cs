@@ -48,5 +48,11 @@ namespace Brimeto.Ag.FarmModel
 
         /// <summary>Powder.</summary>
         Powder,
+
+        /// <summary>Slurry with the solids held in suspension.</summary>
+        SlurrySuspended,
+
+        /// <summary>Slurry whose solids are not held in suspension.</summary>
+        SlurryNonsuspended,
     }
 }

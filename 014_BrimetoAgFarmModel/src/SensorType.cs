@@ -531,5 +531,34 @@ namespace Brimeto.Ag.FarmModel
         /// <summary>Target rate of an applied product.</summary>
         [DefaultName("Target Rate")]
         ProductTargetRate,
+
+        /// <summary>Total quantity of product applied.</summary>
+        [DefaultName("Total Quantity Applied")]
+        [DefaultUnits(Units.Kg)]
+        TotalQuantityApplied,
+
+        /// <summary>Bale total in imperial units.</summary>
+        [DefaultName("Bale Total Imperial")]
+        BaleTotalImperial,
+
+        /// <summary>Product applied.</summary>
+        [DefaultName("Product Applied")]
+        ProductApplied,
+
+        /// <summary>Seed variety applied.</summary>
+        [DefaultName("Variety Applied")]
+        VarietyApplied,
+
+        /// <summary>Fertilizer applied.</summary>
+        [DefaultName("Fertilizer")]
+        Fertilizer,
+
+        /// <summary>Chemical applied.</summary>
+        [DefaultName("Chemical")]
+        Chemical,
+
+        /// <summary>Seed applied.</summary>
+        [DefaultName("Seed")]
+        Seed,
     }
 }

@@ -65,5 +65,8 @@ namespace Brimeto.Ag.FarmModel
 
         /// <summary>Night (dark).</summary>
         Night,
+
+        /// <summary>Light rain of fine drops.</summary>
+        Drizzle,
     }
 }

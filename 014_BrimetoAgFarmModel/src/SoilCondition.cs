@@ -23,5 +23,8 @@ namespace Brimeto.Ag.FarmModel
 
         /// <summary>Damp.</summary>
         Damp,
+
+        /// <summary>Frozen soil.</summary>
+        Frozen,
     }
 }

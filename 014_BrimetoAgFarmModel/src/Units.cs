@@ -360,5 +360,23 @@ namespace Brimeto.Ag.FarmModel
 
         /// <summary>Without unit.</summary>
         Unitless,
+
+        /// <summary>Kilograms of anhydrous ammonia per hectare.</summary>
+        KilogramsAnhydrousPerHectare,
+
+        /// <summary>Degrees Fahrenheit.</summary>
+        Fahrenheit,
+
+        /// <summary>Kilometres per hour.</summary>
+        KilometresPerHour,
+
+        /// <summary>Liters per minute.</summary>
+        LitersPerMinute,
+
+        /// <summary>Gallons per second.</summary>
+        GallonsPerSecond,
+
+        /// <summary>Kilopascals.</summary>
+        KPa,
     }
 }

@@ -273,7 +273,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
       var obj = new TankMix(product.SUID)
       {
         Name = product.Name,
-        MixFormat = TankMixFormat.TotalQuantity,
+        MixFormat = TankMixFormat.Quantity,
         RecipeQuantity = product.MixTotalAmount,
         Form = IXRAREXInfo.GetProductForm(product.Form)
       };

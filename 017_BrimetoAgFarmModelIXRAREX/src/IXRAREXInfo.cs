@@ -194,23 +194,23 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
                 case CNHV2OperationType.CNHV2OperationTypeCottonHarvester:
                     return TaskType.Harvest;
                 case CNHV2OperationType.CNHV2OperationTypeSpreading:
-                    return TaskType.Spread;
+                    return TaskType.Spreading;
                 case CNHV2OperationType.CNHV2OperationTypeFertilizingDry:
-                    return TaskType.Spread;
+                    return TaskType.Spreading;
                 case CNHV2OperationType.CNHV2OperationTypeFertilizingLiquid:
-                    return TaskType.SprayHerbicide;
+                    return TaskType.Spraying;
                 case CNHV2OperationType.CNHV2OperationTypePlanting:
                 case CNHV2OperationType.CNHV2OperationTypeSeeding:
                 case CNHV2OperationType.CNHV2OperationTypeDrilling:
-                    return TaskType.Seed;
+                    return TaskType.Planting;
                 case CNHV2OperationType.CNHV2OperationTypeTilling:
-                    return TaskType.Conditioning;
+                    return TaskType.LandPrep;
                 case CNHV2OperationType.CNHV2OperationTypeSpraying:
-                    return TaskType.SprayHerbicide;
+                    return TaskType.Spraying;
                 case CNHV2OperationType.CNHV2OperationTypeSoilSampling:
-                    return TaskType.CollectSoilSample;
+                    return TaskType.SoilTest;
                 case CNHV2OperationType.CNHV2OperationTypeCondition:
-                    return TaskType.Conditioning;
+                    return TaskType.LandPrep;
                 case CNHV2OperationType.CNHV2OperationTypeHauling:
                 case CNHV2OperationType.CNHV2OperationTypeRoading:
                     return TaskType.Transport;
@@ -579,24 +579,24 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
                 case CNHV2ProductForm.CNHV2ProductFormGas:
                 case CNHV2ProductForm.CNHV2ProductFormLiquid:
                     {
-                        return Units.Liters;
+                        return Units.L;
                     }
 
                 // Slurry is the only form given US customary units, both here and in the rate
                 // units.
                 case CNHV2ProductForm.CNHV2ProductFormSlurry:
                     {
-                        return Units.GallonsUS;
+                        return Units.GALLONS;
                     }
 
                 case CNHV2ProductForm.CNHV2ProductFormDryLooseSli:
                 case CNHV2ProductForm.CNHV2ProductFormDryLooseRg:
                     {
-                        return Units.Kilograms;
+                        return Units.Kg;
                     }
             }
 
-            return Units.Unknown;
+            return Units.UNKNOWN;
         }
 
         /// <summary>
@@ -612,22 +612,22 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
                 case CNHV2ProductForm.CNHV2ProductFormGas:
                 case CNHV2ProductForm.CNHV2ProductFormLiquid:
                     {
-                        return Units.LitersPerHectare;
+                        return Units.L_HA;
                     }
 
                 case CNHV2ProductForm.CNHV2ProductFormSlurry:
                     {
-                        return Units.GallonsUSPerAcre;
+                        return Units.Gal_Acre;
                     }
 
                 case CNHV2ProductForm.CNHV2ProductFormDryLooseSli:
                 case CNHV2ProductForm.CNHV2ProductFormDryLooseRg:
                     {
-                        return Units.KilogramsPerHectare;
+                        return Units.KG_HA;
                     }
             }
 
-            return Units.Unknown;
+            return Units.UNKNOWN;
         }
 
         /// <summary>
@@ -667,9 +667,9 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             switch (item.ObstacleSubType)
             {
                 case CNHV2BoundaryObstacleType.CNHV2BoundaryObstacleTypeObstacleArea:
-                    return LandmarkType.ObstacleArea;
+                    return LandmarkType.Obstacle;
                 case CNHV2BoundaryObstacleType.CNHV2BoundaryObstacleTypeFlags:
-                    return LandmarkType.Reference;
+                    return LandmarkType.FieldReferencePoint;
                 case CNHV2BoundaryObstacleType.CNHV2BoundaryObstacleTypeStatic:
                     return LandmarkType.StaticPoint;
                 case CNHV2BoundaryObstacleType.CNHV2BoundaryObstacleTypeDynamic:
@@ -685,7 +685,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
                 case CNHV2BoundaryObstacleType.CNHV2BoundaryObstacleTypeBoundary:
                     return LandmarkType.Boundary;
                 default:
-                    return LandmarkType.Unknown;
+                    return LandmarkType.Generic;
             }
         }
 

@@ -177,6 +177,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
     private void ValidateVaultFolder(IFolderReader reader, string folder)
     {
       // In vault mode every "*.cn1" folder at any depth becomes its own entry.
+      _card = new IXRAREXRepository();
       foreach (var path in Directory.EnumerateDirectories(folder, "*.cn1", SearchOption.AllDirectories))
       {
         reader.Files.Add(new IXRAREXCardFile(path));

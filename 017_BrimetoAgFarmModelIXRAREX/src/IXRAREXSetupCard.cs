@@ -171,7 +171,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             ICNHV2SetupOperator oper = null;
             string suid = obj?.XREF;
             if (Helper.IsValidSUID(suid) && !_card.SetupOperatorCollection.IsOperatorInColl(ref suid, ref oper)) {
-                _card.SetupOperatorCollection.NewSetupOperator(out oper);
+                _card.SetupOperatorCollection.NewSetupOperator(ref oper, suid);
             } else {
                 _card.SetupOperatorCollection.NewSetupOperator(out oper);
             }

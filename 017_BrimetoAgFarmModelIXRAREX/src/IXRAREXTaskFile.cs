@@ -5,6 +5,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
     using System.Linq;
     using Brimeto.Ag.FarmModel.Extensions;
     using Brimeto.Ag.FarmModel.Spatial;
+    using CyleTo2;
 
     public class IXRAREXTaskFile : IXRAREXFile
     {
@@ -21,7 +22,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             { SensorType.Heading, Sensor.CreateSensor("Heading", SensorType.Heading, null, null) },
 
             { SensorType.Engaged, Sensor.CreateSensor("Engaged", SensorType.Engaged, null, null) },
-            { SensorType.MachineGpsData, Sensor.CreateSensor("MachineGpsData/GPSQuality", SensorType.MachineGpsData, null, null) },
+            { SensorType.GpsQuality, Sensor.CreateSensor("MachineGpsData/GPSQuality", SensorType.GpsQuality, null, null) },
             { SensorType.Productivity, Sensor.CreateSensor("ExtendedVehiclePerformance/Productivity", SensorType.Productivity, null, null) },
             { SensorType.FuelEfficiency, Sensor.CreateSensor("ExtendedVehiclePerformance/FuelEfficiency", SensorType.FuelEfficiency, null, null) },
             { SensorType.EngineLoad, Sensor.CreateSensor("VehiclePerformance/EngineLoad", SensorType.EngineLoad, null, null) },
@@ -30,7 +31,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             { SensorType.FuelUsed, Sensor.CreateSensor("VehiclePerformance/FuelUsed", SensorType.FuelUsed, null, null) },
             { SensorType.PTOLoad, Sensor.CreateSensor("VehiclePerformance/PTOLoad", SensorType.PTOLoad, null, null) },
             { SensorType.TransmissionLoad, Sensor.CreateSensor("VehiclePerformance/TransmissionLoad", SensorType.TransmissionLoad, null, null) },
-            { SensorType.Slip, Sensor.CreateSensor("VehiclePerformance/Slip", SensorType.Slip, null, null) },
+            { SensorType.WheelSlip, Sensor.CreateSensor("VehiclePerformance/Slip", SensorType.WheelSlip, null, null) },
             { SensorType.BaseCutterPressure, Sensor.CreateSensor("ExtendedVehiclePerformance/BaseCutterPressure", SensorType.BaseCutterPressure, null, null) },
             { SensorType.BaseCutterMode, Sensor.CreateSensor("ExtendedVehiclePerformance/BaseCutterMode", SensorType.BaseCutterMode, null, null) },
             { SensorType.BatteryVoltage, Sensor.CreateSensor("ExtendedVehiclePerformance/BatteryVoltage", SensorType.BatteryVoltage, null, null) },
@@ -44,7 +45,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             { SensorType.CoolantTemperatureOOR, Sensor.CreateSensor("ExtendedVehiclePerformance/CoolantTemperatureOOR", SensorType.CoolantTemperatureOOR, null, null) },
             { SensorType.EngineOilPressureOOR, Sensor.CreateSensor("ExtendedVehiclePerformance/EngineOilPressureOOR", SensorType.EngineOilPressureOOR, null, null) },
             { SensorType.HydraulicOilTemperature, Sensor.CreateSensor("ExtendedVehiclePerformance/HydraulicOilTemperature", SensorType.HydraulicOilTemperature, null, null) },
-            { SensorType.ChopperHydrPress, Sensor.CreateSensor("ExtendedVehiclePerformance/ChopperHydrPress", SensorType.ChopperHydrPress, null, null) },
+            { SensorType.ChopperHydraulicPressure, Sensor.CreateSensor("ExtendedVehiclePerformance/ChopperHydrPress", SensorType.ChopperHydraulicPressure, null, null) },
             { SensorType.HydraulicOilTemperatureOOR, Sensor.CreateSensor("ExtendedVehiclePerformance/HydraulicOilTemperatureOOR", SensorType.HydraulicOilTemperatureOOR, null, null) },
             { SensorType.AirFilterStatusOK, Sensor.CreateSensor("ExtendedVehiclePerformance/AirFilterStatusOK", SensorType.AirFilterStatusOK, null, null) },
             { SensorType.FuelFilterStatusOK, Sensor.CreateSensor("ExtendedVehiclePerformance/FuelFilterStatusOK", SensorType.FuelFilterStatusOK, null, null) },
@@ -57,7 +58,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             { SensorType.Sieve2Setting, Sensor.CreateSensor("ExtendedVehiclePerformance/Sieve2Setting", SensorType.Sieve2Setting, null, null) },
             { SensorType.ElevatorStatus, Sensor.CreateSensor("ExtendedVehiclePerformance/ElevatorStatus", SensorType.ElevatorStatus, null, null) },
             { SensorType.PowerSetting, Sensor.CreateSensor("ExtendedVehiclePerformance/PowerSetting", SensorType.PowerSetting, null, null) },
-            { SensorType.WorkStatus, Sensor.CreateSensor("ExtendedVehiclePerformance/WorkStatus", SensorType.WorkStatus, null, null) },
+            { SensorType.InWork, Sensor.CreateSensor("ExtendedVehiclePerformance/WorkStatus", SensorType.InWork, null, null) },
             { SensorType.CoolantLevelLow, Sensor.CreateSensor("ExtendedVehiclePerformance/CoolantLevelLow", SensorType.CoolantLevelLow, null, null) },
             { SensorType.SoftwareEmergencyStopCode, Sensor.CreateSensor("ExtendedVehiclePerformance/SoftwareEmergencyStopCode", SensorType.SoftwareEmergencyStopCode, null, null) },
             { SensorType.GrainFlow, Sensor.CreateSensor("GrainFlow", SensorType.GrainFlow, null, null) },
@@ -87,7 +88,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             { CyleTo2.CNHV2AttributeType.CNHV2A_FuelUsed, SensorType.FuelUsed },
             { CyleTo2.CNHV2AttributeType.CNHV2A_PtoPercentLoad, SensorType.PTOLoad },
             { CyleTo2.CNHV2AttributeType.CNHV2A_TransmissionPercentLoad, SensorType.TransmissionLoad },
-            { CyleTo2.CNHV2AttributeType.CNHV2A_WheelSlip, SensorType.Slip },
+            { CyleTo2.CNHV2AttributeType.CNHV2A_WheelSlip, SensorType.WheelSlip },
 
             // Extended vehicle performance
             { CyleTo2.CNHV2AttributeType.CNHV2A_BaseCutterPressure, SensorType.BaseCutterPressure },
@@ -103,7 +104,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             { CyleTo2.CNHV2AttributeType.CNHV2A_CoolantTemperatureOOR, SensorType.CoolantTemperatureOOR },
             { CyleTo2.CNHV2AttributeType.CNHV2A_EngineOilPressureOOR, SensorType.EngineOilPressureOOR },
             { CyleTo2.CNHV2AttributeType.CNHV2A_HydraulicOilTemperature, SensorType.HydraulicOilTemperature },
-            { CyleTo2.CNHV2AttributeType.CNHV2A_ChopperHydrPress, SensorType.ChopperHydrPress },
+            { CyleTo2.CNHV2AttributeType.CNHV2A_ChopperHydrPress, SensorType.ChopperHydraulicPressure },
             { CyleTo2.CNHV2AttributeType.CNHV2A_uint16_t_MAX, SensorType.FuelEfficiency },
             { CyleTo2.CNHV2AttributeType.CNHV2A_HydraulicOilTemperatureOOR, SensorType.HydraulicOilTemperatureOOR },
             { CyleTo2.CNHV2AttributeType.CNHV2A_AirFilterStatusOK, SensorType.AirFilterStatusOK },
@@ -117,7 +118,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             { CyleTo2.CNHV2AttributeType.CNHV2A_Sieve2Setting, SensorType.Sieve2Setting },
             { CyleTo2.CNHV2AttributeType.CNHV2A_ElevatorStatus, SensorType.ElevatorStatus },
             { CyleTo2.CNHV2AttributeType.CNHV2A_PowerSetting, SensorType.PowerSetting },
-            { CyleTo2.CNHV2AttributeType.CNHV2A_WorkStatus, SensorType.WorkStatus },
+            { CyleTo2.CNHV2AttributeType.CNHV2A_WorkStatus, SensorType.InWork },
             { CyleTo2.CNHV2AttributeType.CNHV2A_CoolantLevelLow, SensorType.CoolantLevelLow },
             { CyleTo2.CNHV2AttributeType.CNHV2A_SoftwareEmergyCode, SensorType.SoftwareEmergencyStopCode },
 
@@ -141,22 +142,22 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
         /// </summary>
         private static readonly IDictionary<ProductForm, Sensor> RateSensorLookup = new Dictionary<ProductForm, Sensor>
         {
-            { ProductForm.Liquid, Sensor.CreateSensor("Liquid_Rate", SensorType.ProductRate, Units.MilliLitersPerSecond, "Liquid Rate") },
-            { ProductForm.Dry, Sensor.CreateSensor("Mass_Rate", SensorType.ProductRate, Units.GramsPerSecond, "Mass Rate") },
-            { ProductForm.Anhydrous, Sensor.CreateSensor("Anhydrous_Rate", SensorType.ProductRate, Units.KilogramsPerSecond, "Anhydrous Rate") },
-            { ProductForm.SingleSeed, Sensor.CreateSensor("Seed_Rate", SensorType.SeedRate, Units.SeedsPerSecond, "Seed Rate") },
-            { ProductForm.GranularSeed, Sensor.CreateSensor("GranularSeed_Rate", SensorType.ProductRate, Units.GramsPerSecond, "Seed Rate") },
-            { ProductForm.Unknown, Sensor.CreateSensor("Unknown_Rate", SensorType.ProductRate, Units.Unknown, "Rate") }
+            { ProductForm.Liquid, Sensor.CreateSensor("Liquid_Rate", SensorType.AppliedRate, Units.MilliLitersPerSecond, "Liquid Rate") },
+            { ProductForm.Solid, Sensor.CreateSensor("Mass_Rate", SensorType.AppliedRate, Units.GramsPerSecond, "Mass Rate") },
+            { ProductForm.Anhydrous, Sensor.CreateSensor("Anhydrous_Rate", SensorType.AppliedRate, Units.Kg_s, "Anhydrous Rate") },
+            { ProductForm.Seed, Sensor.CreateSensor("Seed_Rate", SensorType.SeedRate, Units.SeedsPerSecond, "Seed Rate") },
+            { ProductForm.GranularSeed, Sensor.CreateSensor("GranularSeed_Rate", SensorType.AppliedRate, Units.GramsPerSecond, "Seed Rate") },
+            { ProductForm.Unknown, Sensor.CreateSensor("Unknown_Rate", SensorType.AppliedRate, Units.UNKNOWN, "Rate") }
         };
 
         private static readonly IDictionary<ProductForm, Sensor> TargetRateSensorLookup = new Dictionary<ProductForm, Sensor>
         {
             { ProductForm.Liquid, Sensor.CreateSensor("Liquid_TargetRate", SensorType.ProductTargetRate, Units.MilliLitersPerSecond, "Liquid Target Rate") },
-            { ProductForm.Dry, Sensor.CreateSensor("Mass_TargetRate", SensorType.ProductTargetRate, Units.GramsPerSecond, "Mass Target Rate") },
-            { ProductForm.Anhydrous, Sensor.CreateSensor("Anhydrous_TargetRate", SensorType.ProductTargetRate, Units.KilogramsPerSecond, "Anhydrous Target Rate") },
-            { ProductForm.SingleSeed, Sensor.CreateSensor("Seed_TargetRate", SensorType.SeedTargetRate, Units.SeedsPerSecond, "Seed Target Rate") },
+            { ProductForm.Solid, Sensor.CreateSensor("Mass_TargetRate", SensorType.ProductTargetRate, Units.GramsPerSecond, "Mass Target Rate") },
+            { ProductForm.Anhydrous, Sensor.CreateSensor("Anhydrous_TargetRate", SensorType.ProductTargetRate, Units.Kg_s, "Anhydrous Target Rate") },
+            { ProductForm.Seed, Sensor.CreateSensor("Seed_TargetRate", SensorType.SeedTargetRate, Units.SeedsPerSecond, "Seed Target Rate") },
             { ProductForm.GranularSeed, Sensor.CreateSensor("GranularSeed_TargetRate", SensorType.ProductTargetRate, Units.GramsPerSecond, "Seed Target Rate") },
-            { ProductForm.Unknown, Sensor.CreateSensor("Unknown_TargetRate", SensorType.ProductTargetRate, Units.Unknown, "Target Rate") }
+            { ProductForm.Unknown, Sensor.CreateSensor("Unknown_TargetRate", SensorType.ProductTargetRate, Units.UNKNOWN, "Target Rate") }
         };
         /// <summary>
         /// Sensor uses are cached per file instance, so a sensor is reused across the sessions this
@@ -221,7 +222,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             return IXRAREXInfo.GetOperationName(IXRAREXInfo.GetOperationType(task));
         }
 
-        public override void Read(Brimeto.Ag.FarmModel.Summary summary, Brimeto.Ag.FarmModel.ICard card)
+        public override void Read(Brimeto.Ag.FarmModel.Summary summary, ICard card)
         {
             // Read reloads farm, field and task by SUID from the given card. The card must be a
             // IXRAREXCard or the cast throws.
@@ -601,7 +602,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
                     totalArea /= 10000;
 
                     // Convert seeds/cm to seeds/m
-                    if (product.Units == Units.Seeds)
+                    if (product.Units == Units.Seed)
                     {
                         // Seed totals are scaled by 1000 to match the per-metre seed units. A
                         // SeedSpacing sensor use is only created for seed products.
@@ -889,14 +890,14 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             if (fieldNote != null)
             {
                 // push all field notes to other notes...
-                Brimeto.Ag.FarmModel.SkyCondition skyCondition = Brimeto.Ag.FarmModel.SkyCondition.Unknown;
+                Brimeto.Ag.FarmModel.SkyCondition skyCondition = Brimeto.Ag.FarmModel.SkyCondition.UNKNOWN;
                 switch (fieldNote.SkyCondition)
                 {
                     case CyleTo2.CNHV2SkyCondition.CNHV2SC_Dark:
                         skyCondition = Brimeto.Ag.FarmModel.SkyCondition.Night;
                         break;
                     case CyleTo2.CNHV2SkyCondition.CNHV2SC_Cloudy:
-                        skyCondition = Brimeto.Ag.FarmModel.SkyCondition.Clouds;
+                        skyCondition = Brimeto.Ag.FarmModel.SkyCondition.CLOUDY;
                         break;
                     case CyleTo2.CNHV2SkyCondition.CNHV2SC_Cold:
                         skyCondition = Brimeto.Ag.FarmModel.SkyCondition.Cold;
@@ -905,17 +906,17 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
                         skyCondition = Brimeto.Ag.FarmModel.SkyCondition.Hot;
                         break;
                     case CyleTo2.CNHV2SkyCondition.CNHV2SC_Sunny:
-                        skyCondition = Brimeto.Ag.FarmModel.SkyCondition.Clear;
+                        skyCondition = Brimeto.Ag.FarmModel.SkyCondition.SUNNY;
                         break;
                     case CyleTo2.CNHV2SkyCondition.CNHV2SC_Rainy:
-                        skyCondition = Brimeto.Ag.FarmModel.SkyCondition.Rainy;
+                        skyCondition = Brimeto.Ag.FarmModel.SkyCondition.RAINY;
                         break;
                     case CyleTo2.CNHV2SkyCondition.CNHV2SC_ChanceRain:
                         skyCondition = Brimeto.Ag.FarmModel.SkyCondition.ChanceOfRain;
                         break;
                     case CyleTo2.CNHV2SkyCondition.CNHV2SC_Foggy:
                     case CyleTo2.CNHV2SkyCondition.CNHV2SC_uint16_t_MAX:
-                        skyCondition = Brimeto.Ag.FarmModel.SkyCondition.Unknown;
+                        skyCondition = Brimeto.Ag.FarmModel.SkyCondition.UNKNOWN;
                         break;
                 }
 
@@ -956,70 +957,70 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
                 }
 
                 session.Conditions.WindDirectionDEG = windDirDeg;
-                Brimeto.Ag.FarmModel.SoilCondition soilCondition = Brimeto.Ag.FarmModel.SoilCondition.Unknown;
+                Brimeto.Ag.FarmModel.SoilCondition soilCondition = Brimeto.Ag.FarmModel.SoilCondition.UNKNOWN;
                 switch (fieldNote.MoistureCondition)
                 {
                     case CyleTo2.CNHV2MoistureCondition.CNHV2MC_Dry:
-                        soilCondition = Brimeto.Ag.FarmModel.SoilCondition.Dry;
+                        soilCondition = Brimeto.Ag.FarmModel.SoilCondition.DRY;
                         break;
                     case CyleTo2.CNHV2MoistureCondition.CNHV2MC_Moist:
                         soilCondition = Brimeto.Ag.FarmModel.SoilCondition.Moist;
                         break;
                     case CyleTo2.CNHV2MoistureCondition.CNHV2MC_Saturated:
-                        soilCondition = Brimeto.Ag.FarmModel.SoilCondition.Saturated;
+                        soilCondition = Brimeto.Ag.FarmModel.SoilCondition.VERY_WET;
                         break;
                     case CyleTo2.CNHV2MoistureCondition.CNHV2MC_Wet:
-                        soilCondition = Brimeto.Ag.FarmModel.SoilCondition.Wet;
+                        soilCondition = Brimeto.Ag.FarmModel.SoilCondition.WET;
                         break;
                     case CyleTo2.CNHV2MoistureCondition.CNHV2MC_Damp:
                         soilCondition = Brimeto.Ag.FarmModel.SoilCondition.Damp;
                         break;
                     case CyleTo2.CNHV2MoistureCondition.CNHV2MC_uint16_t_MAX:
                     case CyleTo2.CNHV2MoistureCondition.CNHV2MC_Standing:
-                        soilCondition = Brimeto.Ag.FarmModel.SoilCondition.Unknown;
+                        soilCondition = Brimeto.Ag.FarmModel.SoilCondition.UNKNOWN;
                         break;
                 }
 
                 session.Conditions.SoilCondition = soilCondition;
                 // Soil textures without a case stay at Others.
-                Brimeto.Ag.FarmModel.SoilType soilType = Brimeto.Ag.FarmModel.SoilType.Others;
+                Brimeto.Ag.FarmModel.SoilType soilType = Brimeto.Ag.FarmModel.SoilType.UNKNOWN;
                 switch (fieldNote.SoilTexture)
                 {
                     case CyleTo2.CNHV2SoilTexture.CNHV2ST_Sand:
-                        soilType = Brimeto.Ag.FarmModel.SoilType.Sand;
+                        soilType = Brimeto.Ag.FarmModel.SoilType.SANDY;
                         break;
                     case CyleTo2.CNHV2SoilTexture.CNHV2ST_SiltyClay:
-                        soilType = Brimeto.Ag.FarmModel.SoilType.SiltyClay;
+                        soilType = Brimeto.Ag.FarmModel.SoilType.SILTY_CLAY;
                         break;
                     case CyleTo2.CNHV2SoilTexture.CNHV2ST_Clay:
-                        soilType = Brimeto.Ag.FarmModel.SoilType.Clay;
+                        soilType = Brimeto.Ag.FarmModel.SoilType.CLAY;
                         break;
                     case CyleTo2.CNHV2SoilTexture.CNHV2ST_Silt:
-                        soilType = Brimeto.Ag.FarmModel.SoilType.Silt;
+                        soilType = Brimeto.Ag.FarmModel.SoilType.SILT;
                         break;
                     case CyleTo2.CNHV2SoilTexture.CNHV2ST_ClayLoam:
-                        soilType = Brimeto.Ag.FarmModel.SoilType.ClayLoam;
+                        soilType = Brimeto.Ag.FarmModel.SoilType.CLAY_LOAM;
                         break;
                     case CyleTo2.CNHV2SoilTexture.CNHV2ST_SiltyClayLoam:
-                        soilType = Brimeto.Ag.FarmModel.SoilType.SiltyClayLoam;
+                        soilType = Brimeto.Ag.FarmModel.SoilType.SILT_CLAY_LOAM;
                         break;
                     case CyleTo2.CNHV2SoilTexture.CNHV2ST_SandyClayLoam:
-                        soilType = Brimeto.Ag.FarmModel.SoilType.SandyClayLoam;
+                        soilType = Brimeto.Ag.FarmModel.SoilType.SANDY_CLAY_LOAM;
                         break;
                     case CyleTo2.CNHV2SoilTexture.CNHV2ST_Loam:
-                        soilType = Brimeto.Ag.FarmModel.SoilType.Clay;
+                        soilType = Brimeto.Ag.FarmModel.SoilType.CLAY;
                         break;
                     case CyleTo2.CNHV2SoilTexture.CNHV2ST_Humus:
                         soilType = Brimeto.Ag.FarmModel.SoilType.Humus;
                         break;
                     case CyleTo2.CNHV2SoilTexture.CNHV2ST_LoamySand:
-                        soilType = Brimeto.Ag.FarmModel.SoilType.LoamySand;
+                        soilType = Brimeto.Ag.FarmModel.SoilType.LOAMY_SAND;
                         break;
                     case CyleTo2.CNHV2SoilTexture.CNHV2ST_SandyLoam:
-                        soilType = Brimeto.Ag.FarmModel.SoilType.SandyLoam;
+                        soilType = Brimeto.Ag.FarmModel.SoilType.SANDY_LOAM;
                         break;
                     case CyleTo2.CNHV2SoilTexture.CNHV2ST_SandyClay:
-                        soilType = Brimeto.Ag.FarmModel.SoilType.SandyClay;
+                        soilType = Brimeto.Ag.FarmModel.SoilType.SANDY_CLAY;
                         break;
                 }
 
@@ -1207,33 +1208,33 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
                 return;
             }
 
-            Brimeto.Ag.FarmModel.GPSQuality quality = Brimeto.Ag.FarmModel.GPSQuality.NominalPrecise;
+            Brimeto.Ag.FarmModel.GPSQuality quality = Brimeto.Ag.FarmModel.GPSQuality.Unknown;
             switch (info.Sample.GPSFixStatus)
             {
                 case CyleTo2.CNHV2GPSFixStatus.CNHV2GFS_DGPS:
-                    quality = Brimeto.Ag.FarmModel.GPSQuality.Differential;
+                    quality = Brimeto.Ag.FarmModel.GPSQuality.DGPS;
                     break;
                 case CyleTo2.CNHV2GPSFixStatus.CNHV2GFS_SimulationMode:
-                    quality = Brimeto.Ag.FarmModel.GPSQuality.Simulation;
+                    quality = Brimeto.Ag.FarmModel.GPSQuality.Simulator;
                     break;
                 case CyleTo2.CNHV2GPSFixStatus.CNHV2GFS_SPS:
-                    quality = Brimeto.Ag.FarmModel.GPSQuality.Autonomous;
+                    quality = Brimeto.Ag.FarmModel.GPSQuality.GPSFix;
                     break;
                 case CyleTo2.CNHV2GPSFixStatus.CNHV2GFS_RTK:
-                    quality = Brimeto.Ag.FarmModel.GPSQuality.FloatRtk;
+                    quality = Brimeto.Ag.FarmModel.GPSQuality.FloatRTK;
                     break;
                 case CyleTo2.CNHV2GPSFixStatus.CNHV2GFS_FixedRTK:
-                    quality = Brimeto.Ag.FarmModel.GPSQuality.FixedRtk;
+                    quality = Brimeto.Ag.FarmModel.GPSQuality.FixedRTK;
                     break;
                 case CyleTo2.CNHV2GPSFixStatus.CNHV2GFS_Init:
                 case CyleTo2.CNHV2GPSFixStatus.CNHV2GFS_uint16_t_MAX:
                 default:
-                    quality = Brimeto.Ag.FarmModel.GPSQuality.NominalPrecise;
+                    quality = Brimeto.Ag.FarmModel.GPSQuality.Unknown;
                     break;
             }
 
             // The GPS quality is stored as its enum integer value.
-            AddSampleValue<double>(sample, (int) quality, SensorType.MachineGpsData);
+            AddSampleValue<double>(sample, (int) quality, SensorType.GpsQuality);
         }
 
         private void ImportVehiclePerformance(Brimeto.Ag.FarmModel.SampleBuilder sample, IEnumerable<IXRAREXSample> infos)

@@ -4,10 +4,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 
-using Brimeto.Ag.FarmModel.IXRAREX.XML;
 using Brimeto.Ag.FarmModel.Shared;
 
-using CyleTo2 = IXRAREXCsFarmInterop.CyleTo2;
 
 using Microsoft.VisualBasic.FileIO;
 
@@ -55,10 +53,10 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 			{ "ambient temperature", new WeatherSensor("AmbientTemperature", SensorType.AmbientTemperature, 5.0f / 9.0f, 1, -32) },
 			{ "delta t", new WeatherSensor("DeltaT", SensorType.DeltaT, 5.0f / 9.0f, 1.0, -32.0) },
 			{ "air humidity", new WeatherSensor("AirHumidity", SensorType.AirHumidity)},
-			{ "wind speed apparent", new WeatherSensor("WindSpeed_Apparent", SensorType.WindSpeedApparent, 0.44704, 0.27778)},
+			{ "wind speed apparent", new WeatherSensor("WindSpeed_Apparent", SensorType.ApparentWindSpeed, 0.44704, 0.27778)},
 			{ "yaw angle", new WeatherSensor("YawAngle", SensorType.YawAngle)},
 			{ "fire index", new WeatherSensor("FireIndex", SensorType.FireIndex)},
-			{ "grass curing", new WeatherSensor("GrassCuring", SensorType.GrassCurring)},
+			{ "grass curing", new WeatherSensor("GrassCuring", SensorType.GrassCuring)},
 		};
 
 		private const string TIMESTAMP_FORMAT = "yyyy/MM/dd-hh:mm:ss";

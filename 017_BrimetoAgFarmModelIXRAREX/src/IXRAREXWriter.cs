@@ -58,7 +58,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             // Hands the maps over through a field because this path has no summary. ExportRxs
             // reads the field and then clears it.
             _rxMaps = rxMaps;
-            WriteFiles(null, path, WriterFlags.Rx);
+            WriteFiles(null, path, WriterFlags.Prescriptions);
         }
 
         /// <summary>
@@ -229,11 +229,11 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
                     return CNHV2BoundaryObstacleType.csCNHV2BOTPOI;
                 case LandmarkType.Swale:
                     return CNHV2BoundaryObstacleType.csCNHV2BOTSwale;
-                case LandmarkType.Construction:
+                case LandmarkType.Building:
                     return CNHV2BoundaryObstacleType.csCNHV2BOTBuilding;
                 case LandmarkType.Canal:
                     return CNHV2BoundaryObstacleType.csCNHV2BOTCanal;
-                case LandmarkType.NoSpray:
+                case LandmarkType.Exclusion:
                     return CNHV2BoundaryObstacleType.csCNHV2BOTNoSpray;
                 case LandmarkType.Debris:
                     return CNHV2BoundaryObstacleType.csCNHV2BOTDebris;
@@ -668,7 +668,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
         /// </summary>
         private void ExportRxs(ICollection<RxMap> rxMaps, WriterFlags writeFlags)
         {
-            if (!writeFlags.HasFlag(WriterFlags.Rx))
+            if (!writeFlags.HasFlag(WriterFlags.Prescriptions))
             {
                 return;
             }
@@ -829,7 +829,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 
         private void ExportVarietyZones(VarietyMap varietyMap, ICNHV2SetupField field, WriterFlags writeFlags)
         {
-            if (!writeFlags.HasFlag(WriterFlags.VarietyMap))
+            if (!writeFlags.HasFlag(WriterFlags.VarietyMaps))
             {
                 return;
             }

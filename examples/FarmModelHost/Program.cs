@@ -21,6 +21,7 @@ namespace FarmModelHost
             ("TMX", () => new Brimeto.Ag.FarmModel.TMX.TMXReader(), () => new Brimeto.Ag.FarmModel.TMX.TMXWriter()),
             ("TaskData", () => new Brimeto.Ag.FarmModel.TaskData.TaskDataReader(), () => new Brimeto.Ag.FarmModel.TaskData.TaskDataWriter()),
             ("AgLeader", () => new Brimeto.Ag.FarmModel.AgLeader.ALReader(), () => new Brimeto.Ag.FarmModel.AgLeader.ALWriter()),
+            ("IXRAREX", () => new Brimeto.Ag.FarmModel.IXRAREX.IXRAREXReader(), () => new Brimeto.Ag.FarmModel.IXRAREX.IXRAREXWriter()),
         };
 
         public static int Main(string[] args)
@@ -57,7 +58,15 @@ namespace FarmModelHost
                 writer.Application = "FarmModelHost";
                 writer.ApplicationVersion = "1.0";
                 writer.Context = context;
-                writer.WriteFiles(summary, args[3]);
+                try
+                {
+                    writer.WriteFiles(summary, args[3]);
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine(writerFormat.Name + " refused: " + e.Message);
+                    return 1;
+                }
                 Console.WriteLine("Written with " + writerFormat.Name + " to " + args[3]);
                 return 0;
             }
@@ -73,13 +82,16 @@ namespace FarmModelHost
         public static Summary Read(IReader reader, string folder, string context)
         {
             // A reader refuses a folder that is not of its format by returning null or throwing.
+            // A reader that takes a context before validating (e.g. "Vault Import") gets it here.
+            reader.GetType().GetProperty("Context")?.SetValue(reader, context);
             IFolderReader folderReader;
             try
             {
                 folderReader = reader.ValidateFolder(folder);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Console.Error.WriteLine(reader.GetType().Name + " refused the folder: " + e.Message);
                 return null;
             }
             if (folderReader == null)

@@ -106,7 +106,7 @@ namespace Brimeto.Ag.FarmModel.Rasterization
             return res;
         }
 
-        public static Nullable<Double>[,,] Rasterize(RxMap rx, Double minLon, Double minLat, Int32 numRows, Int32 numColumns, Double rowSize, Double columnSize)
+        public static Nullable<Double>[,,] Rasterize(this RxMap rx, Double minLon, Double minLat, Int32 numRows, Int32 numColumns, Double rowSize, Double columnSize)
         {
             Dictionary<Int32, IList<Double>> unusedUniqueValues = new Dictionary<int, IList<double>>();
             return Rasterize(rx, minLon, minLat, numRows, numColumns, rowSize, columnSize, unusedUniqueValues);
@@ -116,7 +116,7 @@ namespace Brimeto.Ag.FarmModel.Rasterization
         /// uniqueValues is cleared first and then filled per channel with the distinct non-null
         /// values, in first-seen order.
         /// </summary>
-        public static Nullable<Double>[,,] Rasterize(RxMap rx, Double minLon, Double minLat, Int32 numRows, Int32 numColumns, Double rowSize, Double columnSize, IDictionary<Int32, IList<Double>> uniqueValues)
+        public static Nullable<Double>[,,] Rasterize(this RxMap rx, Double minLon, Double minLat, Int32 numRows, Int32 numColumns, Double rowSize, Double columnSize, IDictionary<Int32, IList<Double>> uniqueValues)
         {
             uniqueValues.Clear();
 
@@ -168,7 +168,7 @@ namespace Brimeto.Ag.FarmModel.Rasterization
         /// <summary>
         /// Cells with no matching polygon stay null.
         /// </summary>
-        public static Product[,] Rasterize(VarietyMap vr, Double minLon, Double minLat, Int32 numRows, Int32 numColumns, Double rowSize, Double columnSize)
+        public static Product[,] Rasterize(this VarietyMap vr, Double minLon, Double minLat, Int32 numRows, Int32 numColumns, Double rowSize, Double columnSize)
         {
             Dictionary<VarietyPolygon, Rectangle> bounds = CalculateBounds(vr.Polygons, p => p.Polygon);
             Product[,] result = new Product[numRows, numColumns];
@@ -391,7 +391,7 @@ namespace Brimeto.Ag.FarmModel.Rasterization
         /// <param name="list">Collection of items.</param>
         /// <param name="getPolygon">Delegate to retrieve polygone from collection members.</param>
         /// <returns>Bounding rectangle.</returns>
-        public static Rectangle GetBoundingRect<T>(IEnumerable<T> list, Func<T, Polygon> getPolygon)
+        public static Rectangle GetBoundingRect<T>(this IEnumerable<T> list, Func<T, Polygon> getPolygon)
         {
             // Starts inverted; with no items or no points it comes back inverted.
             Rectangle bounding = new Rectangle(Double.MaxValue, Double.MaxValue, Double.MinValue, Double.MinValue);
