@@ -3,10 +3,12 @@ using System.Collections.Generic;
 namespace RallaRia.CommonDataFramework.ObjectModel.Log
 {
     /// <summary>
-    /// The product allocations of a session.
+    /// The product allocations and the crop season of a session.
     /// </summary>
     public class OperationsContext
     {
         public IEnumerable<ProductAllocation> ProductAllocations { get; set; }
+
+        public CropSeason CropSeason { get; set; }
     }
 }

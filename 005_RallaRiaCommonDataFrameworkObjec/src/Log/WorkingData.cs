@@ -21,7 +21,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
 
         public uint Ddi { get; set; }
 
-        public long CalibrationDataId { get; set; }
+        public uint? CalibrationDataId { get; set; }
 
         public DateTime LastModified { get; set; }
 

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using RallaRia.Representation.RepresentationSystem;
 
 namespace RallaRia.CommonDataFramework.ObjectModel.Setup
@@ -10,7 +9,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     {
         public DefinedTypeValue DefinedValue { get; set; }
 
-        public List<UserDefinedTypeInstance> UserDefinedTypeInstance { get; set; }
+        public UserDefinedTypeInstance UserDefinedTypeInstance { get; set; }
 
         public VariableNumber VariableNumber { get; set; }
     }

@@ -40,5 +40,17 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
                 .Concat(ProductMixes)
                 .FirstOrDefault(x => x != null && x.Id == id);
         }
+
+        /// <summary>
+        /// Looks the name up in the same order as FindProduct(Guid); null when none has it.
+        /// </summary>
+        public UniqueEntity FindProduct(string name)
+        {
+            return Chemicals.Cast<UniqueEntity>()
+                .Concat(Fertilizers)
+                .Concat(CropVarieties)
+                .Concat(ProductMixes)
+                .FirstOrDefault(x => x != null && x.Name == name);
+        }
     }
 }

@@ -1,5 +1,3 @@
-using RallaRia.CommonDataFramework.ObjectModel.Log;
-
 namespace RallaRia.CommonDataFramework.ObjectModel.Setup
 {
     /// <summary>
@@ -7,7 +5,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     /// </summary>
     public class TramLineAttribute
     {
-        public Log.Offset Offset { get; set; }
+        public int Offset { get; set; }
 
         public int Spacing { get; set; }
     }

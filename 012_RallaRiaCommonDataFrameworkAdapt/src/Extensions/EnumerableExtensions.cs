@@ -8,7 +8,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Extensions
         /// <summary>
         /// Keeps the first item for each key, in source order, and evaluates lazily.
         /// </summary>
-        public static IEnumerable<TSource> DistinctBy<TSource, TKey>(this IEnumerable<TSource> source,
+        public static IEnumerable<TSource> DistinctBy<TSource, TKey>(IEnumerable<TSource> source,
                                                             Func<TSource, TKey> selector)
         {
             var distinctKeys = new HashSet<TKey>();

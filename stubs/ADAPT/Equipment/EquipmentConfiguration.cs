@@ -14,6 +14,6 @@ namespace AgGateway.ADAPT.ApplicationDataModel.Equipment
 
         public int Connector1Id { get; set; }
 
-        public int Connector2Id { get; set; }
+        public int? Connector2Id { get; set; }
     }
 }

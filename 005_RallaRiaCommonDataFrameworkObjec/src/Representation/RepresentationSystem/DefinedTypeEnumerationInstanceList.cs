@@ -33,5 +33,6 @@ namespace RallaRia.Representation.RepresentationSystem
         public static readonly EnumerationMember dtiFrontRigidThreePoint = new EnumerationMember { DomainId = "dtiFrontRigidThreePoint", DomainTag = 25, Description = "Front rigid three point" };
         public static readonly EnumerationMember dtiRearTwoPoint = new EnumerationMember { DomainId = "dtiRearTwoPoint", DomainTag = 26, Description = "Rear two point" };
         public static readonly EnumerationMember dtiRearPivotWagonHitch = new EnumerationMember { DomainId = "dtiRearPivotWagonHitch", DomainTag = 27, Description = "Rear pivot wagon hitch" };
+        public static readonly EnumerationMember dtiSignalTypeBoundary = new EnumerationMember { DomainId = "dtiSignalTypeBoundary", DomainTag = 5131, Description = "Signal type of a written field boundary" };
     }
 }

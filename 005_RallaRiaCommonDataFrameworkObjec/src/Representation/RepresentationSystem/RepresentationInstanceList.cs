@@ -71,7 +71,7 @@ namespace RallaRia.Representation.RepresentationSystem
         public static readonly DefinedRepresentation dtHitchType = Defined("dtHitchType", 1011, "Hitch type",
             DefinedTypeEnumerationInstanceList.dtiDrawbar, DefinedTypeEnumerationInstanceList.dtiThreePoint, DefinedTypeEnumerationInstanceList.dtiFrontRigidThreePoint, DefinedTypeEnumerationInstanceList.dtiRearTwoPoint, DefinedTypeEnumerationInstanceList.dtiRearPivotWagonHitch);
         public static readonly DefinedRepresentation dtSignalType = Defined("dtSignalType", 1028, "GPS signal type",
-            DefinedTypeEnumerationInstanceList.dtiSignalTypeUnknown, DefinedTypeEnumerationInstanceList.dtiSignalTypeNoDiff, DefinedTypeEnumerationInstanceList.dtiSignalTypeDigitized, DefinedTypeEnumerationInstanceList.dtiSignalTypeWAAS, DefinedTypeEnumerationInstanceList.dtiSignalTypeSF1, DefinedTypeEnumerationInstanceList.dtiSignalTypeSF2, DefinedTypeEnumerationInstanceList.dtiSignalTypeRTK, DefinedTypeEnumerationInstanceList.dtiSignalTypeRTKX);
+            DefinedTypeEnumerationInstanceList.dtiSignalTypeUnknown, DefinedTypeEnumerationInstanceList.dtiSignalTypeNoDiff, DefinedTypeEnumerationInstanceList.dtiSignalTypeDigitized, DefinedTypeEnumerationInstanceList.dtiSignalTypeWAAS, DefinedTypeEnumerationInstanceList.dtiSignalTypeSF1, DefinedTypeEnumerationInstanceList.dtiSignalTypeSF2, DefinedTypeEnumerationInstanceList.dtiSignalTypeRTK, DefinedTypeEnumerationInstanceList.dtiSignalTypeRTKX, DefinedTypeEnumerationInstanceList.dtiSignalTypeBoundary);
 
         private static VariableRepresentation Variable(string domainId, int domainTag, string description, params string[] unitCodes)
         {

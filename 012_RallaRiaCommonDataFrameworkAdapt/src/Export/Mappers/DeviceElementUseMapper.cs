@@ -11,6 +11,7 @@ using AgGateway.ADAPT.Representation.UnitSystem;
 using AgGateway.ADAPT.Representation.UnitSystem.ExtensionMethods;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
+using WorkingData = RallaRia.CommonDataFramework.ObjectModel.Log.WorkingData;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 {

@@ -1,6 +1,7 @@
 using AgGateway.ADAPT.ApplicationDataModel.Representations;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.CommonDataFramework.AdaptMapper.Export.Representation;
+using EnumerationMember = AgGateway.ADAPT.ApplicationDataModel.Representations.EnumerationMember;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 {

@@ -9,6 +9,7 @@ using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.Representation.RepresentationSystem;
 using MITEVEXCatalog = AgGateway.ADAPT.ApplicationDataModel.MITEVEX.Catalog;
+using EnumerationMember = RallaRia.Representation.RepresentationSystem.EnumerationMember;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 {

@@ -61,7 +61,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
                     // A product-index representation in the working data means one operation's
                     // rows hold values for several products. Each product is then tagged with the
                     // working function id so it can be matched back to that operation.
-                    if (productAllocation.WorkingFunction?.WorkingData != null && productAllocation.WorkingFunction.WorkingData.Any(x => x.Representation == Representation.RepresentationSystem.RepresentationInstanceList.vrProductIndex)) //operation can be for multiple products
+                    if (productAllocation.WorkingFunction?.WorkingData != null && productAllocation.WorkingFunction.WorkingData.Any(x => x.Representation == RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrProductIndex)) //operation can be for multiple products
                     {
                         foreach (var p in products)
                         {
@@ -81,7 +81,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
                 {
                     // Allocations with no products still yield an operation, so their records are
                     // not dropped.
-                    yield return Map(catalog, sessionContext.Id, productAllocation, null, startTime, frames);
+                    yield return Map(catalog, sessionContext.Id, productAllocation, (List<Product>)null, startTime, frames);
                 }
             }
         }

@@ -12,6 +12,9 @@ using AgGateway.ADAPT.Representation.RepresentationSystem.ExtensionMethods;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.ObjectModel.Setup.Gis;
+using Field = AgGateway.ADAPT.ApplicationDataModel.Logistics.Field;
+using Product = AgGateway.ADAPT.ApplicationDataModel.Products.Product;
+using CropVariety = RallaRia.CommonDataFramework.ObjectModel.Setup.CropVariety;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 {

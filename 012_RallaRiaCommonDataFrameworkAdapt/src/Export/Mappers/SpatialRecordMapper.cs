@@ -10,6 +10,10 @@ using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
+using EnumerationMember = AgGateway.ADAPT.ApplicationDataModel.Representations.EnumerationMember;
+using WorkingData = AgGateway.ADAPT.ApplicationDataModel.LoggedData.WorkingData;
+using DefinedTypeEnumerationInstanceList = AgGateway.ADAPT.Representation.RepresentationSystem.DefinedTypeEnumerationInstanceList;
+using RepresentationInstanceList = AgGateway.ADAPT.Representation.RepresentationSystem.RepresentationInstanceList;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using AgGateway.ADAPT.ApplicationDataModel.MITEVEX;
 using AgGateway.ADAPT.ApplicationDataModel.Guidance;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
-using RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers.Interfaces;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.ObjectModel.Setup.Gis;
 using RallaRia.Representation.RepresentationSystem;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using AgGateway.ADAPT.ApplicationDataModel.Logistics;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
-using RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers.Interfaces;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers

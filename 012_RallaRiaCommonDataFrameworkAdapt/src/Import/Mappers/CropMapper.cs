@@ -1,4 +1,3 @@
-using RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers.Interfaces;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;

@@ -3,7 +3,6 @@ using System.Linq;
 using AgGateway.ADAPT.ApplicationDataModel.MITEVEX;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.AdaptMapper.Import.Converters;
-using RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers.Interfaces;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using AdaptProducts = AgGateway.ADAPT.ApplicationDataModel.Products;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AgGateway.ADAPT.ApplicationDataModel.Common;
-using RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers.Interfaces;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

@@ -7,7 +7,7 @@ using AgGateway.ADAPT.ApplicationDataModel.Logistics;
 using AgGateway.ADAPT.ApplicationDataModel.LoggedData;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using AdaptWorkItem = AgGateway.ADAPT.ApplicationDataModel.Documents.WorkItem;
-using Documentation = RallaRia.CommonDataFramework.ObjectModel.Log.Documentation;
+using Documentation = RallaRia.CommonDataFramework.AdaptMapper.Documentation;
 using IDocumentation = RallaRia.CommonDataFramework.ObjectModel.Log.IDocumentation;
 using Task = RallaRia.CommonDataFramework.ObjectModel.Setup.Task;
 

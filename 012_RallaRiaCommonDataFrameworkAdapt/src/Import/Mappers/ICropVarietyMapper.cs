@@ -3,6 +3,8 @@ using AgGateway.ADAPT.ApplicationDataModel.MITEVEX;
 using AgGateway.ADAPT.ApplicationDataModel.Products;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using Adapt = AgGateway.ADAPT.ApplicationDataModel;
+using CropVariety = RallaRia.CommonDataFramework.ObjectModel.Setup.CropVariety;
+using Product = AgGateway.ADAPT.ApplicationDataModel.Products.Product;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

@@ -1,6 +1,7 @@
 using AgGateway.ADAPT.ApplicationDataModel.Shapes;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using System.Collections.Generic;
+using Polygon = AgGateway.ADAPT.ApplicationDataModel.Shapes.Polygon;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

@@ -2,6 +2,8 @@ using AgGateway.ADAPT.ApplicationDataModel.MITEVEX;
 using AgGateway.ADAPT.ApplicationDataModel.Products;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using System.Collections.Generic;
+using Product = AgGateway.ADAPT.ApplicationDataModel.Products.Product;
+using ProductMix = RallaRia.CommonDataFramework.ObjectModel.Setup.ProductMix;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

@@ -2,6 +2,7 @@ using AgGateway.ADAPT.ApplicationDataModel.MITEVEX;
 using AgGateway.ADAPT.ApplicationDataModel.Products;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using System.Collections.Generic;
+using Product = AgGateway.ADAPT.ApplicationDataModel.Products.Product;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

@@ -2,6 +2,7 @@ using AgGateway.ADAPT.ApplicationDataModel.LoggedData;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
 using System;
 using System.Collections.Generic;
+using WorkingData = AgGateway.ADAPT.ApplicationDataModel.LoggedData.WorkingData;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

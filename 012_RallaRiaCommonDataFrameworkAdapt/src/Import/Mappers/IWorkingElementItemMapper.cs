@@ -5,6 +5,7 @@ using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using System;
 using System.Collections.Generic;
+using WorkingData = AgGateway.ADAPT.ApplicationDataModel.LoggedData.WorkingData;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

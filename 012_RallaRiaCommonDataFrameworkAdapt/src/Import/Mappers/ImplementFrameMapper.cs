@@ -13,6 +13,7 @@ using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.Representation.RepresentationSystem;
 using NumericRepresentation = AgGateway.ADAPT.Representation.RepresentationSystem.NumericRepresentation;
 using RepresentationInstanceList = AgGateway.ADAPT.Representation.RepresentationSystem.RepresentationInstanceList;
+using ReferencePoint = AgGateway.ADAPT.ApplicationDataModel.Equipment.ReferencePoint;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

@@ -6,6 +6,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
     using RallaRia.CommonDataFramework.ObjectModel.Setup;
 
     using RepresentationInstanceList = AgGateway.ADAPT.Representation.RepresentationSystem.RepresentationInstanceList;
+    using ReferencePoint = RallaRia.CommonDataFramework.ObjectModel.Setup.ReferencePoint;
 
     public class ImplementOffsetsMapper : IImplementOffsetsMapper
     {

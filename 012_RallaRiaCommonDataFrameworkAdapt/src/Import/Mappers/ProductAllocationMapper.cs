@@ -8,6 +8,7 @@ using RallaRia.CommonDataFramework.AdaptMapper.Import.Converters;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using Crop = RallaRia.CommonDataFramework.ObjectModel.Setup.Crop;
+using CropVariety = AgGateway.ADAPT.ApplicationDataModel.Products.CropVariety;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

@@ -4,6 +4,9 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
     using AgGateway.ADAPT.ApplicationDataModel.MITEVEX;
     using AgGateway.ADAPT.ApplicationDataModel.Products;
     using RallaRia.CommonDataFramework.ObjectModel.Setup;
+    using Product = AgGateway.ADAPT.ApplicationDataModel.Products.Product;
+    using CropVariety = RallaRia.CommonDataFramework.ObjectModel.Setup.CropVariety;
+    using ProductMix = RallaRia.CommonDataFramework.ObjectModel.Setup.ProductMix;
 
     /// <summary>
     ///     Responsible for mapping all product types.

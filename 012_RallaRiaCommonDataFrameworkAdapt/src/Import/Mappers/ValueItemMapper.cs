@@ -4,6 +4,7 @@ using System.Linq;
 using AgGateway.ADAPT.ApplicationDataModel.LoggedData;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.ObjectModel.Log;
+using WorkingData = AgGateway.ADAPT.ApplicationDataModel.LoggedData.WorkingData;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {

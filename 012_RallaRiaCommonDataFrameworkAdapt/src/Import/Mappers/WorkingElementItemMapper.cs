@@ -20,6 +20,7 @@ using RallaRia.Representation.RepresentationSystem;
 using Product = AgGateway.ADAPT.ApplicationDataModel.Products.Product;
 using RepresentationInstanceList = AgGateway.ADAPT.Representation.RepresentationSystem.RepresentationInstanceList;
 using DefinedTypeEnumerationInstanceList = AgGateway.ADAPT.Representation.RepresentationSystem.DefinedTypeEnumerationInstanceList;
+using WorkingData = AgGateway.ADAPT.ApplicationDataModel.LoggedData.WorkingData;
 
 namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 {
