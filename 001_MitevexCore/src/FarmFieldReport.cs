@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Mitevex.Core.DataModel;
-using Mitevex.Core.Business;
 
 namespace Mitevex.Core
 {

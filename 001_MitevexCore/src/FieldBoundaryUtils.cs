@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Mitevex.Core.ViewModel;
 using Mitevex.Core.KML;
-using GeoAPI.Geometries;
 using NetTopologySuite.Geometries;
 using System.Linq;
 
@@ -625,7 +624,7 @@ namespace Mitevex.Core
 			}
 			// Union of all holes; only shell coordinates are kept, so any holes inside the union
 			// result are dropped.
-			IGeometry geom = new MultiPolygon(Pgons).Union();
+			Geometry geom = new MultiPolygon(Pgons).Union();
 			if (geom is Polygon)
 			{
 				Polygon FinalPolygon = (Polygon)geom;
@@ -706,7 +705,7 @@ namespace Mitevex.Core
 
 			try
 			{
-				IGeometry FinalPolygon = Polygon.Difference(p1);
+				Geometry FinalPolygon = Polygon.Difference(p1);
 				// A result that is neither Polygon nor MultiPolygon, such as an empty geometry,
 				// yields an empty list, yet isValid is still true.
 				if (FinalPolygon is Polygon)

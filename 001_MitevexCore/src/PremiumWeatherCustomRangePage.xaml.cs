@@ -13,13 +13,15 @@ namespace Mitevex.Core
 
         private void InitializeUI()
         {
+            // The times are set first: setting a date raises DateSelected, whose handler stores
+            // the date with the end picker's time. With no stored start, the time comes from a
+            // date-only picker value, so it is midnight. With a stored start, the stored time of
+            // day is kept.
+            startTimePicker.Time = (ViewModelBag.PremiumWeatherPolygonStartDate ?? startDatePicker.Date.AddDays(-15)).TimeOfDay;
+            endTimePicker.Time = (ViewModelBag.PremiumWeatherPolygonEndDate ?? endDatePicker.Date.AddDays(-1)).TimeOfDay;
             // set default dates
             startDatePicker.Date = ViewModelBag.PremiumWeatherPolygonStartDate ?? startDatePicker.Date.AddDays(-15);
             endDatePicker.Date = ViewModelBag.PremiumWeatherPolygonEndDate ?? endDatePicker.Date.AddDays(-1);
-            // With no stored start, the time comes from a date-only picker value, so it is
-            // midnight. With a stored start, the stored time of day is kept.
-            startTimePicker.Time = (ViewModelBag.PremiumWeatherPolygonStartDate ?? startDatePicker.Date.AddDays(-15)).TimeOfDay;
-            endTimePicker.Time = (ViewModelBag.PremiumWeatherPolygonEndDate ?? endDatePicker.Date.AddDays(-1)).TimeOfDay;
 
             // The time handlers are attached only after the initial times are set, so those
             // assignments do not write into ViewModelBag.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using Mitevex.Core.Business;
 using Mitevex.Core.DataModel;
 
 namespace Mitevex.Core

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using AgGateway.ADAPT.ApplicationDataModel.MITEVEX;
+using RallaRia.CommonDataFramework.AdaptMapper.Export;
 using RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers;
 using RallaRia.CommonDataFramework.AdaptMapper.Extensions;
 using RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Mitevex.Core.DataModel;
 using SQLite;
 using System.Linq;
-using Mitevex.Core.DataService;
 
 using Mitevex.Core.ViewModel;
 

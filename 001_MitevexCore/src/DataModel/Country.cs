@@ -27,19 +27,19 @@ namespace Mitevex.Core.DataModel
 		{
 			// Indexing the first row throws when no country has this id; callers get no null
 			// result.
-			var item = Database.Instance.Query<Country> ("Select * from Country where cnt_id = ?", id);
+			var item = Database.SystemInstance.Query<Country> ("Select * from Country where cnt_id = ?", id);
 			return item[0];
 		}
 
 		public static List<Country> GetAll ()
 		{
-			var list = Database.Instance.Query<Country> ("Select * from Country");
+			var list = Database.SystemInstance.Query<Country> ("Select * from Country");
 			return list;
 		}
 
 		public void Insert ()
 		{
-			// Writes to the system database, unlike the reads in this class.
+			// Writes to the system database, where the reads in this class look too.
 			Database.SystemInstance.Insert (this);
 		}
 

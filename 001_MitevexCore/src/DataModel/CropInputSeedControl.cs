@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using SQLite;
 using Mitevex.Core.ViewModel;
 using System.Linq;
-using Mitevex.Core.DataService;
 
 namespace Mitevex.Core.DataModel
 {
@@ -118,7 +117,7 @@ namespace Mitevex.Core.DataModel
 			if(!orgId.HasValue)
 				return new List<CropInputSeedControl>();
 
-			var mType = (int)MaterialType.CropInput;
+			var mType = (int)MaterialType.Seed;
 			var form = (int)MaterialForm.Seed;
 			// The enum values are passed as integers because Material stores type and form as
 			// numbers; retired materials are skipped.

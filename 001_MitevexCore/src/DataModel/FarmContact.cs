@@ -84,7 +84,7 @@ namespace Mitevex.Core.DataModel
 
             List<FarmContactListViewModel> list = Database.Instance.Query<FarmContactListViewModel>(@"
 					Select a.fcn_id, a.fcn_fname,  a.fcn_lname,  a.fcn_home_phone, a.fcn_cell_phone, a.fcn_work_phone,fcn_picture, c.ctr_tts_id,c.ctr_end_time,
-					sum( strftime(""%s"",ifnull(b.ctr_end_time,datetime('now','localtime'))) - strftime(""%s"",b.ctr_start_time)) as sum  From FarmContact a
+					sum( strftime('%s',ifnull(b.ctr_end_time,datetime('now','localtime'))) - strftime('%s',b.ctr_start_time)) as sum  From FarmContact a
 					left join ContactTimeTracker  b on a.fcn_id = b.ctr_fcn_id 
 					and strftime('%Y-%m-%d', b.ctr_start_time)= strftime('%Y-%m-%d',(select ctr_start_time from ContactTimeTracker where ctr_fcn_id = a.fcn_id order by ctr_start_time desc limit 1)) 
 					left join ContactTimeTracker  c on c.ctr_id = (select ctr_id from ContactTimeTracker where ctr_fcn_id = a.fcn_id order by ctr_start_time desc limit 1)

@@ -115,8 +115,8 @@ namespace Mitevex.Core.DataModel
         {
             return Database.Instance.Query<FarmExpense>(
             @"select fex_id id, prd_type product_group_desc, prd_id product_id, fex_product_desc product_desc, prd_density product_density, 
-                                                        (fex_quantity * fex_unit_size) quantity, fex_unit quantity_uofm, IfNull(fex_total_invoiced, 0) total_invoiced_sum, IfNull(fex_invoice_no, "") invoice_no, 
-                                                        fex_date date, IfNull(fex_purchase_from, "") purchased_from, fex_taxes taxes,
+                                                        (fex_quantity * fex_unit_size) quantity, fex_unit quantity_uofm, IfNull(fex_total_invoiced, 0) total_invoiced_sum, IfNull(fex_invoice_no, '') invoice_no, 
+                                                        fex_date date, IfNull(fex_purchase_from, '') purchased_from, fex_taxes taxes,
                                                         CASE
                                                             WHEN ((fex_total_invoiced is not null) and (fex_quantity is not null) and (fex_unit_size is not null)) THEN (fex_total_invoiced / (fex_quantity * fex_unit_size)) ELSE 0
                                                         END unit_price

@@ -11,6 +11,28 @@ namespace Mitevex.Core.DataModel
 	/// </summary>
 	public class Material : IDataModel
 	{
+		/// <summary>
+		/// Material type ids of the connected-farm cloud (the same numbers as MaterialType).
+		/// </summary>
+		public enum CfMaterialTypes
+		{
+			Seed = 1,
+			Fertilizer = 2,
+			Pesticide = 4
+		}
+
+		/// <summary>
+		/// Material form ids of the connected-farm cloud (the same numbers as MaterialForm);
+		/// Fertilizer is the gas form of anhydrous ammonia.
+		/// </summary>
+		public enum CfMaterialForms
+		{
+			Liquid = 1,
+			Dry = 2,
+			Seed = 3,
+			Fertilizer = 4
+		}
+
 		[SQLite.PrimaryKey] public long ID { get; set; }
 		public long OrgID { get; set; }
 		public int TypeID { get; set; }

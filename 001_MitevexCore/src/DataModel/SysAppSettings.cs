@@ -1,5 +1,4 @@
 using System.Linq;
-using Mitevex.Core.DataProcess;
 using SQLite;
 namespace Mitevex.Core.DataModel
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Mitevex.Core.DataProcess;
 using SQLite;
 
 namespace Mitevex.Core.DataModel

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using SQLite;
 using Mitevex.Core.DatabasePatches;
-using Mitevex.Core.Helper;
 
 namespace Mitevex.Core.DataModel
 {

@@ -44,15 +44,18 @@ namespace Mitevex.Core.KML
                     stop = value.Length;
                 }
 
-                // A tuple written as "lon,lat,alt" puts the altitude into the latitude text, and
-                // double.Parse then throws.
+                // A tuple written as "lon,lat,alt" ends the latitude text at the second comma; the
+                // altitude is dropped.
                 int comma = value.IndexOf(',', start);
                 if (comma != -1)
                 {
+                    int latEnd = value.IndexOf(',', comma + 1);
+                    if (latEnd == -1 || latEnd > stop)
+                        latEnd = stop;
                     // Invariant culture keeps '.' as the decimal point whatever the device locale
                     // is.
                     double x = double.Parse(value.Substring(start, comma - start), CultureInfo.InvariantCulture);
-                    double y = double.Parse(value.Substring(comma + 1, stop - comma - 1), CultureInfo.InvariantCulture);
+                    double y = double.Parse(value.Substring(comma + 1, latEnd - comma - 1), CultureInfo.InvariantCulture);
 
                     // Start moves on only when a comma is found; a segment with no comma leaves
                     // start where it was.

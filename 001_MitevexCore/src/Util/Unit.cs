@@ -692,7 +692,7 @@ namespace Mitevex.Core.Util
         /// Returns 0 whenever the factor cannot be found, including when either unit is unknown or
         /// their domains differ and no density is given.
         /// </summary>
-        public static double GetConversionFactor(string purchaseUnit, string appliedUnit, double? density)
+        public static double GetConversionFactor(string purchaseUnit, string appliedUnit, double? density = null)
         {
             double conversionFactor = 0;
             double ferltConversion = 0;

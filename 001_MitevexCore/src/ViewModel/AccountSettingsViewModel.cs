@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Mitevex.Core.DataModel;
-using Mitevex.Core.Feature.ImportExport;
 
 namespace Mitevex.Core.ViewModel
 {

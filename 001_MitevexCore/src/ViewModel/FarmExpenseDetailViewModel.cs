@@ -149,14 +149,12 @@ namespace Mitevex.Core.ViewModel
         }
 
         /// <summary>
-        /// The IDataModel overload copies nothing, so this returns an unpopulated
-        /// FarmExpenseDetail.
+        /// FarmExpenseDetail is a read-only row shape, not a data model, so there is none to
+        /// return.
         /// </summary>
         public IDataModel FromViewModel()
         {
-            var dataModel = new FarmExpenseDetail();
-            FromViewModel(dataModel);
-            return dataModel;
+            return null;
         }
         #endregion
 

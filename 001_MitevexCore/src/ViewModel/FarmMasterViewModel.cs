@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Mitevex.Core.DataModel;
-using Mitevex.Core.Reporting;
 using Mitevex.Core.Util;
 using Xamarin.Forms.Maps;
 
@@ -830,7 +829,7 @@ namespace Mitevex.Core.ViewModel
 				foreach(FieldDetailLight field in grower.FieldDetailsForFarmMaster.ToArray()) {
 					// Only fields where the current account has some access level other than None
 					// count toward the total.
-					if (am.CheckResourceAccess(-1,ViewModelBag.AccountName,ViewModelBag.CropYear,ViewModelBag.FarmMasterId,field.fld_id) != AccessLevels.None){
+					if (am.CheckResourceAccess(-1,ViewModelBag.AccountName,ViewModelBag.CropYear,ViewModelBag.FarmMasterId,field.fld_id) != AccessType.None){
 						// Fields with no recorded area are skipped rather than treated as 0.
 						if (field.fld_area != null) { 
 							totalArea += Convert.ToDecimal(field.fld_area);

@@ -1,13 +1,10 @@
 using Mitevex.Core.DataModel;
-using Mitevex.Core.Localization;
-using Mitevex.Core.TelerikNative;
 using Mitevex.Core.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Mitevex.Core.KML;
-using Mitevex.Core.Attributes;
 using System.Diagnostics.Contracts;
 
 namespace Mitevex.Core.ViewModel

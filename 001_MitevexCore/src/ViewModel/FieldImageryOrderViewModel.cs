@@ -108,6 +108,23 @@ namespace Mitevex.Core.ViewModel
             this.ToViewModel(model);
         }
 
+        public void Insert()
+        {
+            this.FromViewModel(this.model);
+            this.model.Insert();
+        }
+
+        public void Update()
+        {
+            this.FromViewModel(this.model);
+            this.model.Update();
+        }
+
+        public void Delete()
+        {
+            this.model.Delete();
+        }
+
         /// <summary>
         /// Returns an empty list for field id 0 or when the lookup gives null, never null itself.
         /// </summary>

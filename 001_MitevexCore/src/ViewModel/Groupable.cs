@@ -6,7 +6,7 @@ namespace Mitevex.Core.ViewModel
     /// <summary>
     /// Attribute decorator to help identify what property of a searchable item to group by
     /// </summary>
-    [System.AttributeUsageAttribute(System.AttributeTargets.Field)]
+    [System.AttributeUsageAttribute(System.AttributeTargets.Field | System.AttributeTargets.Property)]
     public class Groupable : Attribute
     {
         /// <summary>

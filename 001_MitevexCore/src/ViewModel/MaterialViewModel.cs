@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Mitevex.Core.DataModel;
-using Mitevex.Core.Feature.ImportExport;
 
 namespace Mitevex.Core.ViewModel
 {

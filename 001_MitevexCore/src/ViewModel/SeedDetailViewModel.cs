@@ -346,7 +346,7 @@ namespace Mitevex.Core.ViewModel
         public bool IsObjectDeleted()
         {
             // Counts as deleted when no row exists any longer for this Id.
-            SeedDetail dbol = new SeedDetail().Get(this.Id);
+            SeedDetail dbol = (SeedDetail)new SeedDetail().Get(this.Id);
 
             if (dbol == null)
                 return true;

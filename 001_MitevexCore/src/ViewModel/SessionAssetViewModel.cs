@@ -136,6 +136,12 @@ namespace Mitevex.Core.ViewModel
             return model;
         }
 
+        public void Get(int id)
+        {
+            this.model = new SessionAsset().Get(id);
+            this.ToViewModel(this.model);
+        }
+
         public void Insert()
         {
             if (this.model == null)

@@ -142,6 +142,12 @@ namespace Mitevex.Core.ViewModel
             this.ToViewModel(this.model);
         }
 
+        public void Get(int id)
+        {
+            this.model = new SessionCondition().Get(id);
+            this.ToViewModel(this.model);
+        }
+
         public void Insert()
         {
             if (this.model == null)

@@ -129,6 +129,12 @@ namespace Mitevex.Core.ViewModel
             return model;
         }
 
+        public void Get(int id)
+        {
+            this.model = new SessionImplement().Get(id);
+            this.ToViewModel(this.model);
+        }
+
         public void Insert()
         {
             if (this.model == null)

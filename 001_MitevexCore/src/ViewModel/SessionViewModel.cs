@@ -1135,7 +1135,7 @@ namespace Mitevex.Core.ViewModel
             DataModel.UnitOfMeasure uom = DataModel.UnitOfMeasure.GetByAbbrev(unitApplied);
             if (uom != null)
             {
-                if (uom.DomainID == (int)Unit.MeasurementDomain.Mass)
+                if (uom.DomainID == UnitDomain.Mass)
                 {
                     formId = (int)Material.CfMaterialForms.Dry;
                 }

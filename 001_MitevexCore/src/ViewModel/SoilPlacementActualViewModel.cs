@@ -13,6 +13,17 @@ namespace Mitevex.Core.ViewModel
     public class SoilPlacementActualViewModel : IViewModel, ISearchable
     {
         /// <summary>
+        /// Fertilizer type ids (FertilizerTypeId) that a session maps to a material form; the same
+        /// ids as FertilizerTypes, with anhydrous ammonia as the next one.
+        /// </summary>
+        public enum FerilizerType
+        {
+            Liquid = FertilizerTypes.Liquid,
+            Dry = FertilizerTypes.Dry,
+            NH3 = 4
+        }
+
+        /// <summary>
         /// Compared with FertilizerTypeId. Rates of this type go through Density when converting to
         /// and from display units.
         /// </summary>
@@ -632,7 +643,7 @@ namespace Mitevex.Core.ViewModel
         {
             if (!this.FertilizerTypeId.HasValue)
             {
-                this.FertilizerTypeId = (int)FertilizerTypeEnum.Dry;
+                this.FertilizerTypeId = (int)FertilizerTypes.Dry;
                 this.FertilizerTypeString = "Dry";
             }
 
@@ -747,7 +758,7 @@ namespace Mitevex.Core.ViewModel
                         }
                     }
                 }
-                else if (this.FertilizerTypeId == WeightFertilizerTypeId || this.FertilizerTypeId == (int)FertilizerTypeEnum.Dry)
+                else if (this.FertilizerTypeId == WeightFertilizerTypeId || this.FertilizerTypeId == (int)FertilizerTypes.Dry)
                 {
                     ApplicationUnitsOfMeasure pUnit = ViewModelBag.ApplicationUnitsOfMeasures.FirstOrDefault(x => x.aum_id == this.ActualUnitOfMeasureId.GetValueOrDefault());
                     if (pUnit != null)
@@ -803,7 +814,7 @@ namespace Mitevex.Core.ViewModel
                         }
                     }
                 }
-                else if (this.FertilizerTypeId == WeightFertilizerTypeId || this.FertilizerTypeId == (int)FertilizerTypeEnum.Dry)
+                else if (this.FertilizerTypeId == WeightFertilizerTypeId || this.FertilizerTypeId == (int)FertilizerTypes.Dry)
                 {
                     ApplicationUnitsOfMeasure pUnit = ViewModelBag.ApplicationUnitsOfMeasures.FirstOrDefault(x => x.aum_id == this.ActualUnitOfMeasureId.GetValueOrDefault());
                     if (pUnit != null)

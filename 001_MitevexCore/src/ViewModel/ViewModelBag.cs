@@ -1,6 +1,5 @@
 using System;
 using Mitevex.Core.DataModel;
-using Mitevex.Core.Utilities;
 using System.Collections.Generic;
 using System.Text;
 using System.Linq;

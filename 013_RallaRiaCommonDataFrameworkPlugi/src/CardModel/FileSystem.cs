@@ -62,5 +62,10 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel
         {
             return Directory.GetFiles(directoryPath, searchPattern, searchOption);
         }
+
+        public void DeleteDirectory(string directoryPath)
+        {
+            Directory.Delete(directoryPath, true);
+        }
     }
 }

@@ -8,11 +8,4 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel
         public TramLineAttribute TramLineAttribute { get; set; }
         public UniqueEntity TaggedEntity{ get; set; }
     }
-    public enum TramLineAttribute
-    {
-        Unknown,
-        Boundary,
-        Marking,
-        Swath
-    }
 }

@@ -1,4 +1,3 @@
-using RallaRia.CommonDataFramework.ObjectModel.Models.Spatial.Shape;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Converters;
-using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Interfaces;
 using SetupModels = RallaRia.CommonDataFramework.ObjectModel.Setup;
 using CardModels = RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models;
 

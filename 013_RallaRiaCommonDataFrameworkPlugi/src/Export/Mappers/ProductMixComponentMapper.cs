@@ -39,7 +39,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Ma
 
             return new ProductMixComponent
             {
-                Product = MapProduct(productMixComponent.Product),
+                Product = MapProduct((EpaProduct)productMixComponent.Product),
                 SolutionRate = VariableNumberConverter.Convert(productMixComponent.SolutionRate)
             };
         }

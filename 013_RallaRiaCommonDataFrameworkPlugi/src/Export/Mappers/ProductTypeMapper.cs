@@ -1,4 +1,3 @@
-using RallaRia.CommonDataFramework.AssemblyInformation;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models;
 using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
 
@@ -7,13 +6,6 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Ma
     using System.Collections.Generic;
     using System.Linq;
     using ProductType = Setup.ProductType;
-
-    public interface IProductTypeMapper
-    {
-        RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.ProductType Map(ProductType productType);
-
-        List<RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.ProductType> Map(List<ProductType> productTypes);
-    }
 
     /// <summary>
     /// Maps setup product types to the card model. Only the unique-entity and reference ids are

@@ -1,4 +1,3 @@
-using RallaRia.CommonDataFramework.AssemblyInformation;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models;
 using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
 
@@ -7,11 +6,6 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Ma
     using System.Collections.Generic;
     using System.Linq;
     using ProductUse = Setup.ProductUse;
-
-    public interface IProductUseMapper
-    {
-        RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.ProductUse Map(ProductUse productUse);
-    }
 
     /// <summary>
     /// Builds a card-model product use from a product and its optional product info. Both products

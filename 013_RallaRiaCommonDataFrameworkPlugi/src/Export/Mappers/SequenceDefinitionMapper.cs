@@ -1,4 +1,3 @@
-using RallaRia.CommonDataFramework.AssemblyInformation;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models;
 using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
 
@@ -7,13 +6,6 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Ma
     using System.Collections.Generic;
     using System.Linq;
     using SequenceDefinition = Setup.SequenceDefinition;
-
-    public interface ISequenceDefinitionMapper
-    {
-        RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.SequenceDefinition Map(SequenceDefinition sequenceDefinition);
-
-        List<RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.SequenceDefinition> Map(List<SequenceDefinition> sequenceDefinitions);
-    }
 
     /// <summary>
     /// Maps sequence definitions. Ids come from the unique-entity mapper, and function definitions

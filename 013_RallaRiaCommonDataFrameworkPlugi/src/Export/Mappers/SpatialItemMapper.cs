@@ -1,5 +1,5 @@
 using System;
-using RallaRia.CommonDataFramework.AssemblyInformation;
+using System.Collections.Generic;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Converters;
 using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial.Wkb;
@@ -8,28 +8,14 @@ using SpatialItem = RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Mappers
 {
-    public interface ISpatialItemMapper
-    {
-        /// <summary>
-        /// Maps a CDF <paramref name="spatialItem"/> to an ADAPT SpatialItem.
-        /// </summary>
-        /// <typeparam name="TFrom">The expected (source) type of the <paramref name="spatialItem"/>.</typeparam>
-        /// <typeparam name="TTo">The expected (target) type to which the <see cref="SpatialItem"/> should be mapped into.</typeparam>
-        /// <param name="spatialItem">The <see cref="Setup.SpatialItem"/> to be mapped.</param>
-        /// <returns>The mapped SpatialItem.</returns>
-        TTo Map<TFrom, TTo>(TFrom spatialItem)
-            where TFrom : Setup.SpatialItem
-            where TTo : SpatialItem, new();
-    }
-
     public class SpatialItemMapper : ISpatialItemMapper
     {
         private readonly IUniqueEntityMapper _uniqueEntityMapper;
-        private readonly IWkbConverter _wkbConverter;
+        private readonly IWkbConverter<IEnumerable<Setup.Geometry>> _wkbConverter;
 
-        public SpatialItemMapper() : this(new UniqueEntityMapper(), new WkbConverter()) { }
+        public SpatialItemMapper() : this(new UniqueEntityMapper(), new GeometriesWkbConverter()) { }
 
-        public SpatialItemMapper(IUniqueEntityMapper uniqueEntityMapper, IWkbConverter wkbConverter)
+        public SpatialItemMapper(IUniqueEntityMapper uniqueEntityMapper, IWkbConverter<IEnumerable<Setup.Geometry>> wkbConverter)
         {
             _uniqueEntityMapper = uniqueEntityMapper;
             _wkbConverter = wkbConverter;

@@ -1,15 +1,9 @@
-using RallaRia.CommonDataFramework.AssemblyInformation;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Converters;
 using SpatialProjection = RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.SpatialProjection;
 using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Mappers
 {
-    public interface ISpatialProjectionMapper
-    {
-        SpatialProjection Map(Setup.SpatialProjection spatialProjection);
-    }
-
     public class SpatialProjectionMapper : ISpatialProjectionMapper
     {
         /// <summary>

@@ -1,17 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using RallaRia.CommonDataFramework.AssemblyInformation;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models;
 using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Mappers
 {
     using TankFillCalculatorMix = Setup.TankFillCalculatorMix;
-
-    public interface ITankFillCalculatorMixMapper
-    {
-        List<RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.TankFillCalculatorMix> Map(List<TankFillCalculatorMix> tankFillCalculatorMixes);
-    }
 
     public class TankFillCalculatorMixMapper : ITankFillCalculatorMixMapper
     {

@@ -1,23 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using RallaRia.CommonDataFramework.AssemblyInformation;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models;
 using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Mappers
 {
     using Task = Setup.Task;
-
-    public interface ITaskMapper
-    {
-        List<TTo> Map<TFrom, TTo>(List<TFrom> tasks)
-            where TFrom : Task
-            where TTo : CardModel.Models.Task, new();
-
-        TTo Map<TFrom, TTo>(TFrom task)
-            where TFrom : Task
-            where TTo : CardModel.Models.Task, new();
-    }
 
     public class TaskMapper : ITaskMapper
     {

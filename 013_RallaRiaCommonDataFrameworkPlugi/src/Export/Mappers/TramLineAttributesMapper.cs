@@ -1,15 +1,9 @@
-using RallaRia.CommonDataFramework.AssemblyInformation;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models;
 using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Mappers
 {
     using TramLineAttribute = Setup.TramLineAttribute;
-
-    public interface ITramLineAttributesMapper
-    {
-        RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.TramLineAttribute Map(TramLineAttribute tramLineAttribute);
-    }
 
     public class TramLineAttributesMapper : ITramLineAttributesMapper
     {

@@ -1,19 +1,10 @@
 using System;
-using RallaRia.CommonDataFramework.AssemblyInformation;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models;
 using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Mappers
 {
     using UniqueEntity = Setup.UniqueEntity;
-
-    public interface IUniqueEntityMapper
-    {
-        TTo Map<TFrom, TTo>(TFrom uniqueEntity)
-            where TFrom : UniqueEntity
-            where TTo : CardModel.Models.UniqueEntity, new();
-
-    }
 
     public class UniqueEntityMapper : IUniqueEntityMapper
     {

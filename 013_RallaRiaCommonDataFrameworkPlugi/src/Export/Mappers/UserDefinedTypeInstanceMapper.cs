@@ -1,4 +1,3 @@
-using RallaRia.CommonDataFramework.AssemblyInformation;
 using System.Collections.Generic;
 using System.Linq;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models;
@@ -7,11 +6,6 @@ using Setup = RallaRia.CommonDataFramework.ObjectModel.Setup;
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Mappers
 {
     using UserDefinedTypeInstance = Setup.UserDefinedTypeInstance;
-
-    public interface IUserDefinedTypeInstanceMapper
-    {
-        List<RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.UserDefinedTypeInstance> Map(List<UserDefinedTypeInstance> userDefinedTypeInstances);
-    }
 
     public class UserDefinedTypeInstanceMapper : IUserDefinedTypeInstanceMapper
     {

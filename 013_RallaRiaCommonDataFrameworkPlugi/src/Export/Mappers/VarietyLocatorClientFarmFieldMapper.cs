@@ -1,5 +1,4 @@
 using System;
-using RallaRia.CommonDataFramework.AssemblyInformation;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Mappers

@@ -2,6 +2,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
 {
     using ObjectModel.Setup;
     using CardModel.Models.Protobuf;
+    using Crop = RallaRia.CommonDataFramework.ObjectModel.Setup.Crop;
 
     public class CropVarietyMapper : ICropVarietyMapper
     {

@@ -5,6 +5,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
     using CardModel.Models.Protobuf;
     using Extensions;
     using ObjectModel.Log;
+    using ProductAllocation = RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.ProductAllocation;
 
     public class EquipmentModelMapper : IEquipmentModelMapper
     {

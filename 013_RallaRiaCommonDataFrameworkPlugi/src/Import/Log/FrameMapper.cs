@@ -7,6 +7,7 @@ using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Mod
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Converters;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Log.Extensions;
 using RallaRia.Representation.RepresentationSystem;
+using ProductAllocation = RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.ProductAllocation;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Log
 {

@@ -119,9 +119,9 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
                 var item = new LocationItem(0)
                 {
                     SessionElapsedTime = (int) cumlativeTime,
-                    Accuracy = VariableNumberConverter.Convert(accuracy, RepresentationSystem.RepresentationInstanceList.vrGPSAccuracy, "prcnt"),
+                    Accuracy = VariableNumberConverter.Convert(accuracy, RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrGPSAccuracy, "prcnt"),
                     DifferentialType = CreateDifferentialType(latLonStream.differential_type[i]),
-                    Distance = VariableNumberConverter.Convert(distance * MilliToMeters, RepresentationSystem.RepresentationInstanceList.vrDistanceTraveled, "m"),
+                    Distance = VariableNumberConverter.Convert(distance * MilliToMeters, RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrDistanceTraveled, "m"),
                     InReverse = latLonStream.in_reverse[i],
                     Location = CreateLocation(elevation, heading, longitude, latitude, verticalAccuracy),
                     Speed = CreateSpeed(speed)
@@ -137,7 +137,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
         /// </summary>
         private VariableNumber CreateSpeed(double? speedMPerSecScale1E3)
         {
-            return VariableNumberConverter.Convert(speedMPerSecScale1E3*Reverse1E3, RepresentationSystem.RepresentationInstanceList.vrVehicleSpeed, "km1hr-1");
+            return VariableNumberConverter.Convert(speedMPerSecScale1E3*Reverse1E3, RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrVehicleSpeed, "km1hr-1");
         }
 
         /// <summary>
@@ -147,15 +147,15 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
         private SpatialLocation CreateLocation(double? elevation, double? heading, double? longitude, double? latitude, double? verticalAccuracy)
         {
             var spatialLocation = new SpatialLocation();
-            spatialLocation.Elevation = VariableNumberConverter.Convert(elevation * Reverse1E3, RepresentationSystem.RepresentationInstanceList.vrElevation, "m");
-            spatialLocation.Heading = VariableNumberConverter.Convert(heading * Reverse1E1, RepresentationSystem.RepresentationInstanceList.vrHeading, "arcdeg"); ;
+            spatialLocation.Elevation = VariableNumberConverter.Convert(elevation * Reverse1E3, RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrElevation, "m");
+            spatialLocation.Heading = VariableNumberConverter.Convert(heading * Reverse1E1, RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrHeading, "arcdeg"); ;
             // The Point cannot take nulls, so a missing coordinate becomes 0 rather than null.
             spatialLocation.Point = new Point
             {
                 Longitude = longitude.GetValueOrDefault() * Reverse1E9,
                 Latitude = latitude.GetValueOrDefault() * Reverse1E9
             };
-            spatialLocation.VerticalAccuracy = VariableNumberConverter.Convert(verticalAccuracy * MilliToMeters, RepresentationSystem.RepresentationInstanceList.vrGPSVerticalAccuracy, "m");
+            spatialLocation.VerticalAccuracy = VariableNumberConverter.Convert(verticalAccuracy * MilliToMeters, RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrGPSVerticalAccuracy, "m");
             return spatialLocation;
         }
 
@@ -207,7 +207,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
                     SessionElapsedTime = startTime,
                     Accuracy = CreateAccuracy(latLonStream.start_accuracy),
                     DifferentialType = CreateDifferentialType(latLonStream.start_differential_type),
-                    Distance = VariableNumberConverter.Convert(latLonStream.start_delta_distance_mm * MilliToMeters, RepresentationSystem.RepresentationInstanceList.vrDistanceTraveled, "m"),
+                    Distance = VariableNumberConverter.Convert(latLonStream.start_delta_distance_mm * MilliToMeters, RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrDistanceTraveled, "m"),
                     InReverse = latLonStream.start_in_reverse.GetValueOrDefault(),
                     Location = CreateLocation(latLonStream.start_elevation_mm, latLonStream.start_heading_arcdeg_scale10,
                                             latLonStream.start_longitude_arcdeg_scale1E9, latLonStream.start_latitude_arcdeg_scale1E9,
@@ -220,7 +220,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
 
         private VariableNumber CreateAccuracy(int? startAccuracy)
         {
-            return VariableNumberConverter.Convert(startAccuracy.GetValueOrDefault(), RepresentationSystem.RepresentationInstanceList.vrGPSAccuracy, "prcnt");
+            return VariableNumberConverter.Convert(startAccuracy.GetValueOrDefault(), RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrGPSAccuracy, "prcnt");
         }
 
         /// <summary>

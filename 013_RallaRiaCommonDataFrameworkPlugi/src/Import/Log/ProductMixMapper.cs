@@ -11,6 +11,10 @@ using ProductMixComponent = RallaRia.CommonDataFramework.ObjectModel.Setup.Produ
 using ProductType = RallaRia.CommonDataFramework.ObjectModel.Setup.ProductType;
 using Chemical = RallaRia.CommonDataFramework.ObjectModel.Setup.Chemical;
 using Fertilizer = RallaRia.CommonDataFramework.ObjectModel.Setup.Fertilizer;
+using EpaProduct = RallaRia.CommonDataFramework.ObjectModel.Setup.EpaProduct;
+using Products = RallaRia.CommonDataFramework.ObjectModel.Setup.Products;
+using CropVariety = RallaRia.CommonDataFramework.ObjectModel.Setup.CropVariety;
+using TankFillCalculatorMix = RallaRia.CommonDataFramework.ObjectModel.Setup.TankFillCalculatorMix;
 using SolutionRate = RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.SolutionRate;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Log

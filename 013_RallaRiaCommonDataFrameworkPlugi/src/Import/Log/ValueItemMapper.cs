@@ -8,9 +8,15 @@ using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Ser
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Converters;
 using RallaRia.Representation.RepresentationSystem;
 using RallaRia.Representation.UnitSystem;
+using Fertilizer = RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.Fertilizer;
+using Chemical = RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.Chemical;
+using ProductMix = RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.ProductMix;
+using ValueStream = RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.ValueStream;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Log
 {
+  using Representation = RallaRia.Representation.RepresentationSystem.Representation;
+
   /// <summary>
   /// Rebuilds a working-data channel's time-stamped values from the compressed deltas in the card's
   /// time-space chunks, and resolves product-index values to the product in use.

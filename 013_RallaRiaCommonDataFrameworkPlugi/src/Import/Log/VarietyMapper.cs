@@ -1,4 +1,3 @@
-using RallaRia.CommonDataFramework.ObjectModel.Crop;
 using RallaRia.CommonDataFramework.ObjectModel.Setup;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf;
 

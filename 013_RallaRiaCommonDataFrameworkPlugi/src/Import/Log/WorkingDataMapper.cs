@@ -7,6 +7,8 @@ using RallaRia.Representation.UnitSystem;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Log
 {
+    using Representation = RallaRia.Representation.RepresentationSystem.Representation;
+
     public class WorkingDataMapper : IWorkingDataMapper
     {
         /// <summary>
@@ -39,7 +41,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
         {
             var model = new WorkingData
             {
-                Id = workingData.data_id,
+                Id = (int)workingData.data_id,
                 Representation = GetRepresentation(workingData.rep_domain_id, workingData.uom),
                 Uom = workingData.uom == IncorrectSeedsPerMeterSquared ? CorrectSeedsPerMeterSquared : workingData.uom,
                 OffSet = workingData.offset ?? 0,
@@ -49,7 +51,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
                 IsProductData =
                     RepresentationInstanceList.vrProductIndex.DomainTag == workingData.rep_domain_id,
                 ScaleFactor = workingData.scale_factor ?? 0,
-                SampleRate = workingData.sample_rate_ms ?? 0,
+                SampleRate = (int)(workingData.sample_rate_ms ?? 0),
                 AppliedLatency =
                     workingData.applied_latency != null
                         ? new VariableNumber(RepresentationInstanceList.vrLatency,
@@ -89,7 +91,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
                 return RepresentationInstanceList.vrHarvestWetMassFlow;
             }
             // The indexer throws if the domain id is not registered.
-            return RepresentationManager.Instance.Representations[domainTag.Value];
+            return RepresentationManager.Instance.Representations[(int)domainTag.Value];
         }
     }
 }

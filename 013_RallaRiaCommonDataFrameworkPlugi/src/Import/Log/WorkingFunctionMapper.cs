@@ -7,6 +7,7 @@ using RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial;
 using RallaRia.Representation.RepresentationSystem;
 using System.Collections.Generic;
 using System.Linq;
+using ProductAllocation = RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.ProductAllocation;
 using ReferenceDataContext = RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.ReferenceDataContext;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Log

@@ -5,7 +5,6 @@ using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Serializers;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Models;
-using RallaRia.CommonDataFramework.Plugins.Raw.WithPathKeys;
 using RallaRia.CommonDataFramework.ObjectModel.Utilities.Raw;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Raw.Factories

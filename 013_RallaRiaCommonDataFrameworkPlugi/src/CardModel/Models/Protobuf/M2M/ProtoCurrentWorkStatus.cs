@@ -21,7 +21,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel
         /// Every new instance starts as ST_2630, while the other messages in this namespace default
         /// to ST_GSix. Set this explicitly when another source applies.
         /// </summary>
-        private ESourceType? _source_type = global::RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.M2M.ESourceType.ST_2630;
+        private ESourceType? _source_type = global::RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.ESourceType.ST_2630;
         private string _display_serial_number;
         private string _display_software_version;
         private string _job_guid;

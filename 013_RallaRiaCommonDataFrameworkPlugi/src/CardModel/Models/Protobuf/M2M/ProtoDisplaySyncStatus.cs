@@ -15,7 +15,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel
         /// <summary>
         /// Starts as ST_GSix, so an unset source type is still sent as that value.
         /// </summary>
-        private ESourceType? _source_type = global::RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.M2M.ESourceType.ST_GSix;
+        private ESourceType? _source_type = global::RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.ESourceType.ST_GSix;
         /// <summary>
         /// All three timestamps are optional and independent, and any of them may be null. No
         /// ordering between them is enforced here.

@@ -13,7 +13,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel
         /// <summary>
         /// Defaults to ST_GSix, so an unset source type still goes on the wire as that value.
         /// </summary>
-        private ESourceType? _source_type = global::RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.M2M.ESourceType.ST_GSix;
+        private ESourceType? _source_type = global::RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.ESourceType.ST_GSix;
         private string _job_guid;
         private IExtension extensionObject;
         [ProtoMember(1, IsRequired = false, Name = @"display_serial_number", DataFormat = DataFormat.Default)]

@@ -13,7 +13,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel
         /// <summary>
         /// Defaults to ST_GSix whenever the caller does not set it.
         /// </summary>
-        private ESourceType? _source_type = global::RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.M2M.ESourceType.ST_GSix;
+        private ESourceType? _source_type = global::RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.ESourceType.ST_GSix;
         private string _work_contrib_guid;
         private string _last_known_nickname;
         private long? _contribution_added_timestamp;

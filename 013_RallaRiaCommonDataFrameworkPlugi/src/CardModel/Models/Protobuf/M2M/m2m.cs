@@ -137,7 +137,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel
         /// <summary>
         /// ST_2630 is the default source type; change it only together with the peer.
         /// </summary>
-        private ESourceType? _source_type = global::RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.M2M.ESourceType.ST_2630;
+        private ESourceType? _source_type = global::RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf.ESourceType.ST_2630;
         /// <summary>
         /// ZigZag-encoded on the wire. The 0 default is still sent unless it is set to null.
         /// </summary>

@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Mitevex.Core.DataModel;
+using Mitevex.Core.ViewModel;
+using Xamarin.Forms;
+using Xamarin.Forms.Maps;
+
+namespace Mitevex.Core.Tests
+{
+    /// <summary>
+    /// Each page and view opened with no screen over an in-memory farm database, showing the
+    /// data given and doing what its handlers do.
+    /// </summary>
+    public class PageTests
+    {
+        const int FarmId = 11;
+
+        static readonly Type[] Tables =
+        {
+            typeof(AccountSettings), typeof(ApplicationSettings), typeof(AssetSettings), typeof(Asset), typeof(AssetGroup),
+            typeof(AssetType), typeof(AssetStatus), typeof(AssetIcon), typeof(ModuleAccessView), typeof(SysAppSettings)
+        };
+
+        public PageTests()
+        {
+            new TestDatabase(Tables);
+            DependencyService.Register<ITranslateService, BracketTranslator>();
+            ViewModelBag.FarmMasterId = FarmId;
+            ViewModelBag.CurrentFarm = new FarmMasterViewModel { Id = FarmId };
+            new AssetGroup { sys_row_id = Guid.NewGuid(), ag_id = 1, ag_frm_id = FarmId, ag_name = "Tractors" }.Insert();
+            new AssetGroup { sys_row_id = Guid.NewGuid(), ag_id = 2, ag_frm_id = FarmId, ag_name = "Trucks" }.Insert();
+            new AssetType { sys_row_id = Guid.NewGuid(), ast_id = 4, ast_name = "Tractor" }.Insert();
+            new AssetType { sys_row_id = Guid.NewGuid(), ast_id = 5, ast_name = "Truck" }.Insert();
+            new Asset { sys_row_id = Guid.NewGuid(), as_id = 21, as_frm_id = FarmId, as_ass_id = 31, as_ag_id = 1, as_typeID = 4, as_name = "Red tractor" }.Insert();
+            new Asset { sys_row_id = Guid.NewGuid(), as_id = 22, as_frm_id = FarmId, as_ass_id = 32, as_ag_id = 2, as_typeID = 5, as_name = "Grain truck" }.Insert();
+            new AssetStatus { sys_row_id = Guid.NewGuid(), ass_id = 31, ass_frm_id = FarmId, ass_latitude = 50.5f, ass_longitude = -100.25f, ass_status = "Moving" }.Insert();
+        }
+
+        /// <summary>
+        /// Calls a handler that the XAML wires to a gesture, a toolbar item or a list tap.
+        /// </summary>
+        static void Handler(object target, string name, object sender, EventArgs e)
+        {
+            target.GetType().GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)
+                .Invoke(target, new[] { sender, e });
+        }
+
+        static AssetViewModel Tractor()
+        {
+            var asset = new AssetViewModel();
+            asset.Get(21);
+            return asset;
+        }
+
+        [Fact]
+        public void FleetCustomRangePageSetsTheHistoryWindow()
+        {
+            LocationHistoryMapView.FleetLocationHistoryDuration = 3;
+            LocationHistoryMapView.FleetLocationHistoryDate = new DateTime(2026, 5, 1, 6, 0, 0);
+            var page = new FleetCustomRangePage();
+            var closed = false;
+            page.PageClosed += (s, e) => closed = true;
+            var picker = page.FindByName<Picker>("DurationPicker");
+
+            Assert.Equal(8, picker.Items.Count);
+            Assert.Equal(2, picker.SelectedIndex);
+            Assert.Equal("3 [hours]", page.FindByName<Label>("DurationPickerLabel").Text);
+
+            picker.SelectedIndex = 0;
+            page.FindByName<TimePicker>("TimePicker").Time = new TimeSpan(8, 30, 0);
+            page.FindByName<DatePicker>("startDatePicker").Date = new DateTime(2026, 5, 3);
+            page.SendAppearing();
+            page.SendDisappearing();
+
+            Assert.Equal(1, LocationHistoryMapView.FleetLocationHistoryDuration);
+            Assert.Equal("1 [unit_hour]", page.FindByName<Label>("DurationPickerLabel").Text);
+            Assert.Equal(new DateTime(2026, 5, 3, 8, 30, 0), LocationHistoryMapView.FleetLocationHistoryDate);
+            Assert.True(closed);
+        }
+
+        [Fact]
+        public void PremiumWeatherRangeRejectsAStartAfterTheEnd()
+        {
+            ViewModelBag.PremiumWeatherPolygonStartDate = new DateTime(2026, 3, 1, 6, 0, 0);
+            ViewModelBag.PremiumWeatherPolygonEndDate = new DateTime(2026, 3, 5, 18, 0, 0);
+            var page = new PremiumWeatherCustomRangePage();
+            var start = page.FindByName<DatePicker>("startDatePicker");
+            var end = page.FindByName<DatePicker>("endDatePicker");
+            Assert.Equal(new DateTime(2026, 3, 1), start.Date);
+            Assert.Equal(new TimeSpan(18, 0, 0), page.FindByName<TimePicker>("endTimePicker").Time);
+
+            start.Date = new DateTime(2026, 3, 9);
+            Assert.Equal(new DateTime(2026, 3, 1), start.Date);
+            Assert.Equal(new DateTime(2026, 3, 1, 6, 0, 0), ViewModelBag.PremiumWeatherPolygonStartDate);
+
+            end.Date = new DateTime(2026, 2, 20);
+            Assert.Equal(new DateTime(2026, 3, 5), end.Date);
+
+            end.Date = new DateTime(2026, 3, 7);
+            start.Date = new DateTime(2026, 3, 2);
+            page.FindByName<TimePicker>("startTimePicker").Time = new TimeSpan(9, 0, 0);
+            Assert.Equal(new DateTime(2026, 3, 2, 9, 0, 0), ViewModelBag.PremiumWeatherPolygonStartDate);
+            Assert.Equal(new DateTime(2026, 3, 7, 18, 0, 0), ViewModelBag.PremiumWeatherPolygonEndDate);
+        }
+
+        [Fact]
+        public void LegendInfoViewNamesTheOverlay()
+        {
+            var view = new LegendInfoView();
+            var name = view.FindByName<Label>("legendNameLabel");
+
+            view.InitializeUI(null);
+            Assert.Equal("[notAvailable]", name.Text);
+
+            ViewModelBag.CurrentPremiumWeatherOverlay = Constants.PremiumWeatherTemperatureOverlays[1];
+            view.InitializeUI(new List<PremiumWeatherViewModel.Polygon>());
+            Assert.Equal("[low] [temperature]", name.Text);
+        }
+
+        [Fact]
+        public void FleetVehicleListGroupsSearchesAndCollapses()
+        {
+            var page = new FleetVehicleListPage();
+            var list = page.FindByName<ListView>("groupedVehicleListView");
+            List<AssetGroupModel> Shown() => ((IEnumerable<AssetGroupModel>)list.ItemsSource).ToList();
+
+            Assert.Equal(new[] { "Tractors", "Trucks" }, Shown().Select(g => g.Title));
+            Assert.All(Shown(), g => Assert.Empty(g));
+            Assert.False(page.FindByName<Label>("noVehicles").IsVisible);
+
+            Handler(page, "HeaderTapped", new MitevexLabel { ItemTappedParameter = Shown()[0] }, EventArgs.Empty);
+            Assert.Equal("Red tractor", Shown()[0].Single().Name);
+
+            Page pushed = null;
+            page.PushHandler += (s, e) => pushed = ((PushEventArgs)e).page;
+            Handler(page, "Handle_ItemTapped", list, new ItemTappedEventArgs(Shown()[0], Shown()[0][0], 0));
+            Assert.IsType<FarmMasterMapView>(pushed);
+
+            page.FindByName<SearchBar>("searchBar").Text = "grain";
+            Assert.Equal("Trucks", Shown().Single().Title);
+            Handler(page, "HeaderTapped", new MitevexLabel { ItemTappedParameter = Shown()[0] }, EventArgs.Empty);
+            Assert.Equal("Grain truck", Shown().Single().Single().Name);
+        }
+
+        [Fact]
+        public void MapSettingsFilterPicksGroupsAndTypes()
+        {
+            var settings = new AssetSettingsViewModel();
+            settings.GetByFarmId(FarmId);
+            settings.SelectedTypes = "5";
+            settings.ShowAssets = true;
+            var page = new FarmMapSettingsTabbedPage(settings, true);
+            FarmMapsFilterPageCloseEventArgs closed = null;
+            page.Closed += (s, e) => closed = e;
+
+            Assert.Equal("[action_filter]", page.Title);
+            var filterView = page.FindByName<FarmMapFilterView>("farmMapFilterPage");
+            var filter = (FarmMapFilterPageViewModel)filterView.BindingContext;
+            Assert.Equal(new[] { "Tractors", "Trucks" }, filter.AssetGroups.Select(g => g.Item.Name));
+            Assert.Equal(new[] { false, true }, filter.AssetTypes.Select(t => t.IsSelected));
+            Assert.False(filterView.FindByName<StackLayout>("showAssetsLayout").IsVisible);
+
+            filter.AssetGroups[0].IsSelected = true;
+            page.SendAppearing();
+            page.SendDisappearing();
+
+            Assert.Equal("Tractors", closed.SelectedAssetGroups.Single().Name);
+            Assert.Equal("Truck", closed.SelectedAssetTypes.Single().Name);
+            Assert.True(closed.ShowAssetsOnMap);
+        }
+
+        [Fact]
+        public void MapTypeViewStoresThePickedMapType()
+        {
+            var settings = new AssetSettingsViewModel();
+            settings.GetByFarmId(FarmId);
+            settings.SelectedMapType = "Satellite";
+            settings.Insert();
+            var view = new FarmMapTypeView { ViewModel = settings };
+            var model = (FarmMapTypePageViewModel)view.BindingContext;
+            Assert.True(model.MapTypes.Single(m => m.Item == MapType.Satellite).IsSelected);
+            Assert.False(view.FindByName<StackLayout>("weatherOverlaysStack").IsVisible);
+
+            var list = (ListView)((StackLayout)view.Content).Children[0];
+            list.SelectedItem = model.MapTypes.Single(m => m.Item == MapType.Street);
+
+            var stored = new AssetSettingsViewModel();
+            stored.GetByFarmId(FarmId);
+            Assert.Equal("Street", stored.SelectedMapType);
+            Assert.False(model.MapTypes.Single(m => m.Item == MapType.Satellite).IsSelected);
+        }
+
+        [Fact]
+        public void VehicleViewsShowTheAssetAndRaiseTheirEvents()
+        {
+            var data = new AssetData { AssetId = 21, Name = "Red tractor", Status = "Moving" };
+            var selection = new VehicleSelectionContentView { AssetList = new List<AssetData> { data } };
+            AssetData picked = null;
+            selection.AssetSelectedEvent += (s, e) => picked = e.Asset;
+            var list = selection.FindByName<ListView>("assetList");
+            Assert.Same(data, list.ItemsSource.Cast<AssetData>().Single());
+            list.SelectedItem = data;
+            Assert.Same(data, picked);
+            selection.ResetSelection();
+            Assert.Null(list.SelectedItem);
+
+            var info = new VehicleInfoContentView { BindingContext = Tractor() };
+            var closed = false;
+            info.CloseClicked += (s, e) => closed = true;
+            Assert.Equal("Red tractor", info.FindByName<Label>("nameLabel").Text);
+            Assert.Equal("Moving", info.FindByName<Label>("statusLabel").Text);
+            info.adjustForOrientation(false);
+            Assert.Equal(StackOrientation.Vertical, info.FindByName<StackLayout>("infoLayout").Orientation);
+            ((Button)info.FindByName<StackLayout>("buttonLayout").Children.Last()).SendClicked();
+            Assert.True(closed);
+        }
+
+        [Fact]
+        public void LocationHistoryShowsTheVehicleWhereItIs()
+        {
+            var page = new LocationHistoryMapView(Tractor());
+            Assert.Equal("Red tractor", page.FindByName<Label>("vehicleName").Text);
+            Assert.Equal("[locationhistory]", page.Title);
+
+            var map = page.FindByName<MitevexMapView>("locationMapView");
+            ((IMapReadyCallBack)map).OnMapReadyHandler();
+
+            Assert.Equal(MapType.Hybrid, map.MapType);
+            Assert.Equal(50.5, map.VisibleRegion.Center.Latitude, 4);
+            Assert.Equal("Red tractor", map.AssetAnnotations.Single().Pin.Label);
+            Assert.Equal(1, LocationHistoryMapView.FleetLocationHistoryDuration);
+        }
+
+        [Fact]
+        public void FarmMapShowsFilteredAssetsAndTheVehiclePanel()
+        {
+            foreach (var table in new[] { typeof(FieldDetail), typeof(CodeCropType), typeof(GeoFileLayer), typeof(GrowerFarm), typeof(FieldLocation), typeof(SeedDetail) })
+                Database.Instance.CreateTable(table);
+            ViewModelBag.CropYear = 2025;
+            var page = new FarmMasterMapView();
+            var map = page.FindByName<MitevexMapView>("mapView");
+            Assert.Equal("2025 [farmMap]", page.Title);
+
+            ((IMapReadyCallBack)map).OnMapReadyHandler();
+            Assert.Equal(new[] { "Grain truck", "Red tractor" }, map.AssetAnnotations.Select(a => a.Name).OrderBy(n => n));
+            var tractor = map.AssetAnnotations.Single(a => a.AssetId == 21);
+            Assert.Equal(-100.25, tractor.Pin.Position.Longitude, 4);
+
+            ((IAssetSelected)map).OnAssetSelectedHandler(tractor);
+            Assert.True(page.IsShowingVehicleInfo);
+            Assert.True(page.FindByName<StackLayout>("vehicleInfoStack").IsVisible);
+            Assert.Equal("Red tractor", ((AssetViewModel)page.FindByName<VehicleInfoContentView>("vehicleInfoView").BindingContext).Name);
+            Assert.Equal(50.5, map.VisibleRegion.Center.Latitude, 4);
+
+            Handler(page, "OnCloseVehicleInfo", null, EventArgs.Empty);
+            Assert.False(page.FindByName<StackLayout>("vehicleInfoStack").IsVisible);
+
+            var trucks = new List<AssetGroupViewModel> { new AssetGroupViewModel(new AssetGroup { ag_id = 2, ag_name = "Trucks" }) };
+            Handler(page, "OnFilterUpdated", null, new FarmMapsFilterPageCloseEventArgs(trucks, new List<AssetTypeViewModel>(), true));
+            Handler(page, "markerButtonClicked", null, EventArgs.Empty);
+            Assert.Equal("Grain truck", map.AssetAnnotations.Single().Name);
+            var stored = new AssetSettingsViewModel();
+            stored.GetByFarmId(FarmId);
+            Assert.Equal("2", stored.SelectedGroups);
+        }
+    }
+}
