@@ -12,6 +12,7 @@ using Mitevex.Core.DataModel;
 
 using Newtonsoft.Json;
 using CalraTro.Models;
+using FileInfo = CalraTro.Models.FileInfo;
 
 namespace CalraTro
 {

@@ -1,4 +1,3 @@
-using SQLite.Net;
 using System;
 using System.Linq;
 using System.Net.Http.Headers;

@@ -9,6 +9,7 @@ using ModernHttpClient;
 using Mitevex.Core.DataModel;
 
 using CalraTro.Models;
+using FileInfo = CalraTro.Models.FileInfo;
 
 namespace CalraTro
 {

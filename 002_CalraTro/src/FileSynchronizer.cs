@@ -1,5 +1,4 @@
 using Mitevex.Core.DataModel;
-using Mitevex.Core.Service;
 using Mitevex.Core.ViewModel;
 using CalraTro.Models;
 using System;

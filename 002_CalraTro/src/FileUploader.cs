@@ -1,6 +1,7 @@
 using Mitevex.Core.DataModel;
 using Mitevex.Core.ViewModel;
 using CalraTro.Models;
+using FileInfo = CalraTro.Models.FileInfo;
 using PCLStorage;
 using System.IO;
 using System.Net.Http;

@@ -3,7 +3,6 @@ using System.Net;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 
-using Mitevex.Core.ServiceModel;
 using Mitevex.Core.DataModel;
 
 namespace CalraTro

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 
 using Mitevex.Core.DataModel;
-using Mitevex.Core.ServiceModel;
-using Mitevex.Core.Predicate;
-using Mitevex.Core.Logging;
 
 using CalraTro.Models;
 

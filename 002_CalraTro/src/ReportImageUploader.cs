@@ -1,6 +1,7 @@
 using Mitevex.Core.DataModel;
 using CalraTro.Infrastructure;
 using CalraTro.Models;
+using FileInfo = CalraTro.Models.FileInfo;
 using PCLStorage;
 using System;
 using System.Collections;

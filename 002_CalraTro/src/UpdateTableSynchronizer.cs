@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Mitevex.Core.DataModel;
-using Mitevex.Core.ServiceModel;
-using Mitevex.Core.Predicate;
-using Mitevex.Core.Logging;
 
 using CalraTro.Models;
 

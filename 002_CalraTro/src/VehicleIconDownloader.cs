@@ -10,6 +10,11 @@ namespace CalraTro
     {
         protected HttpMessageInvoker _client;
 
+        /// <summary>
+        /// Where the icons are served; the icon's path is appended.
+        /// </summary>
+        public string IconServerUrl { get; set; } = "https://www.icon-host.example/dist/assets";
+
         public VehicleIconDownloader(HttpMessageInvoker client)
         {
             _client = client;
@@ -34,7 +39,7 @@ namespace CalraTro
 
             }
 
-            var url = "https://www.icon-host.example/dist/assets" + path;
+            var url = IconServerUrl + path;
 
             using (var request = new HttpRequestMessage(HttpMethod.Get, url))
             using (var response = await _client.SendAsync(request, CancellationToken.None))

@@ -22,7 +22,7 @@ namespace CalraTro
     public class CalraTrohronizer : IDisposable
     {
         public string LastError { get; private set; }
-        private string _syncServerUrl = "https://sync.example";
+        public string SyncServerUrl { get; set; } = "https://sync.example";
 
         private string _accessToken = null;
         private int? _farmId = null;
@@ -95,7 +95,7 @@ namespace CalraTro
                     Database.SetInstance(new MitevexDatabase(dbLocation));
                 }
 
-                _cloudSync = new CloudSynchronizer(Database.Instance, dataFolder, _syncServerUrl, null, null, null, null, null);
+                _cloudSync = new CloudSynchronizer(Database.Instance, dataFolder, SyncServerUrl, null, null, null, null, null);
 
                 // Sign-in happens after the local file is opened, so a failed sign-in still runs
                 // the catch path and closes the store.

@@ -59,7 +59,7 @@ namespace CalraTro
 
         public int CreateTable(Type type)
         {
-            return GetConnection().CreateTable(type);
+            return (int)GetConnection().CreateTable(type);
         }
 
         public int Delete<T>(object pk)

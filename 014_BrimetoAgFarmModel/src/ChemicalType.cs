@@ -33,5 +33,14 @@ namespace Brimeto.Ag.FarmModel
 
         /// <summary>Seed or seed treatment.</summary>
         Seed,
+
+        /// <summary>Additive.</summary>
+        Additive,
+
+        /// <summary>Carrier (water or other fluid that a mix is made up in).</summary>
+        Carrier,
+
+        /// <summary>Nitrogen stabilizer.</summary>
+        NitrogenStabilizer,
     }
 }

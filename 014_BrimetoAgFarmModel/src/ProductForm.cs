@@ -54,5 +54,17 @@ namespace Brimeto.Ag.FarmModel
 
         /// <summary>Slurry whose solids are not held in suspension.</summary>
         SlurryNonsuspended,
+
+        /// <summary>Chemical.</summary>
+        Chemical,
+
+        /// <summary>Pellets or prills.</summary>
+        Pellet_Prill,
+
+        /// <summary>Solid coated with oil.</summary>
+        Solid_with_Oil,
+
+        /// <summary>Plants (transplants).</summary>
+        Plants,
     }
 }

@@ -560,5 +560,10 @@ namespace Brimeto.Ag.FarmModel
         /// <summary>Seed applied.</summary>
         [DefaultName("Seed")]
         Seed,
+
+        /// <summary>Volumetric flow of a liquid product.</summary>
+        [DefaultName("Liquid Flow")]
+        [DefaultUnits(Units.L_s)]
+        LiquidFlow,
     }
 }

@@ -26,5 +26,8 @@ namespace Brimeto.Ag.FarmModel
 
         /// <summary>Frozen soil.</summary>
         Frozen,
+
+        /// <summary>Stubble.</summary>
+        Stubble,
     }
 }

@@ -28,5 +28,8 @@ namespace Brimeto.Ag.FarmModel
 
         /// <summary>Error</summary>
         Error,
+
+        /// <summary>Critical error.</summary>
+        Critical,
     }
 }

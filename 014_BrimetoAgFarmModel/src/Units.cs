@@ -378,5 +378,17 @@ namespace Brimeto.Ag.FarmModel
 
         /// <summary>Kilopascals.</summary>
         KPa,
+
+        /// <summary>Ounces per square meter.</summary>
+        ozm2,
+
+        /// <summary>Pounds per square meter.</summary>
+        lbsm2,
+
+        /// <summary>US fluid ounces per square meter.</summary>
+        flozUSm2,
+
+        /// <summary>Thousand seeds per square meter.</summary>
+        thousandseedsm2,
     }
 }

@@ -57,6 +57,9 @@ namespace Brimeto.Ag.FarmModel
         /// Hay equipment. Unknown is 0 and is the default, and members are numbered by order, so
         /// new kinds belong at the end.
         /// </summary>
-        Hay
+        Hay,
+
+        /// <summary>Self-propelled implement.</summary>
+        Implement,
     }
 }

@@ -597,7 +597,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                           Product = null,
                           SensorUseValue = new SensorUseValueBuilder()
                           {
-                            SensorUse = fmDataSet.SensorUses.FirstOrDefault(s => s.Sensor.SensorType == SensorType.ApplicationStatus),
+                            SensorUse = fmDataSet.SensorUses.FirstOrDefault(s => s.Sensor.SensorType == SensorType.Engaged),
                             Value = onStatus ? 1 : 0
                           }
                         });
@@ -609,7 +609,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                     if (prod != null)
                     {
                         var massWd = workingDatas.FirstOrDefault(wd => wd.Representation.Code == "vrYieldWetMass");
-                        var moistureWd = workingDatas.FirstOrDefault(wd => wd.Representation.Code == Extensions.GetDomainId(SensorType.Moisture));
+                        var moistureWd = workingDatas.FirstOrDefault(wd => wd.Representation.Code == Extensions.GetDomainId(SensorType.GrainMoisture));
                         // The yield quantity is only summed when both wet mass and moisture are
                         // logged.
                         if (massWd != null && moistureWd != null)
@@ -644,7 +644,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                                 domainId = "vrAppRateVolumeActual";
                                 uom = "l1[m2]-1";
                                 break;
-                            case ProductForm.Granular:
+                            case ProductForm.Granule:
                             case ProductForm.Solid:
                                 domainId = "vrAppRateMassActual";
                                 uom = "kg1[m2]-1";
@@ -822,19 +822,19 @@ namespace Brimeto.Ag.FarmModel.ADAPT
             switch (opType)
             {
                 case OperationTypeEnum.CropProtection:
-                    return TaskType.APPLIED;
+                    return TaskType.Spraying;
                 case OperationTypeEnum.Harvesting:
-                    return TaskType.HARVESTED;
+                    return TaskType.Harvest;
                 case OperationTypeEnum.SowingAndPlanting:
-                    return TaskType.PLANTED;
+                    return TaskType.Planting;
                 case OperationTypeEnum.Mowing:
-                    return TaskType.MOWED;
+                    return TaskType.Harvest;
                 case OperationTypeEnum.Fertilizing:
-                    return TaskType.FERTILIZED;
+                    return TaskType.Spreading;
                 case OperationTypeEnum.Tillage:
-                    return TaskType.TILLED;
+                    return TaskType.LandPrep;
                 case OperationTypeEnum.Transport:
-                    return TaskType.TRANSPORT;
+                    return TaskType.Transport;
                 default:
                     return TaskType.Unknown;
             }
@@ -905,18 +905,18 @@ namespace Brimeto.Ag.FarmModel.ADAPT
             switch (val)
             {
                 case 5020:
-                    return SkyCondition.Clear;
+                    return SkyCondition.SUNNY;
                 case 5019:
-                    return SkyCondition.Cloudy;
+                    return SkyCondition.MOSTLY_CLOUDY;
                 case 5023:
                     return SkyCondition.Drizzle;
                 case 5021:
-                    return SkyCondition.Overcast;
+                    return SkyCondition.CLOUDY;
                 case 5022:
-                    return SkyCondition.Rainy;
+                    return SkyCondition.RAINY;
             }
 
-            return SkyCondition.Unknown;
+            return SkyCondition.UNKNOWN;
         }
 
         /// <summary>
@@ -927,16 +927,16 @@ namespace Brimeto.Ag.FarmModel.ADAPT
             switch (val)
             {
                 case 5037:
-                    return SoilCondition.Wet;
+                    return SoilCondition.WET;
                 case 5036:
                     return SoilCondition.Moist;
                 case 5038:
-                    return SoilCondition.Dry;
+                    return SoilCondition.DRY;
                 case 5034:
                     return SoilCondition.Frozen;
             }
 
-            return SoilCondition.Unknown;
+            return SoilCondition.UNKNOWN;
         }
     }
 }

@@ -9,7 +9,6 @@ using AdaptEquipment = AgGateway.ADAPT.ApplicationDataModel.Equipment;
 using AdaptFields = AgGateway.ADAPT.ApplicationDataModel.Logistics;
 using AdapPlanning = AgGateway.ADAPT.ApplicationDataModel.LoggedData;
 using AdaptRepresentation = AgGateway.ADAPT.ApplicationDataModel.Representations;
-using AdaptShared = AgGateway.ADAPT.ApplicationDataModel.Shared;
 
 namespace Brimeto.Ag.FarmModel.ADAPT
 {
@@ -40,7 +39,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
         public IFolderReader ValidateFolder(string folder)
         {
             var assemblyPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            var adapterPluginPath = Path.Combine(assemblyPath, "ADAPT\\Plugins");
+            var adapterPluginPath = Path.Combine(assemblyPath, "ADAPT", "Plugins");
 
             var pluginFactory = new AgGateway.ADAPT.PluginManager.PluginFactory(adapterPluginPath);
             if (pluginFactory.AvailablePlugins.Count == 0)

@@ -4,11 +4,8 @@ using System.Linq;
 using AgGateway.ADAPT.ApplicationDataModel.Common;
 using AgGateway.ADAPT.ApplicationDataModel.Products;
 using Brimeto.Ag.FarmModel.Guidance;
-using Brimeto.Ag.FarmModel.Products;
-using Brimeto.Ag.FarmModel.Resources;
 using AgGateway.ADAPT.Representation.UnitSystem;
 using AgGateway.ADAPT.Representation.UnitSystem.ExtensionMethods;
-using Brimeto.Ag.FarmModel.Validation;
 
 namespace Brimeto.Ag.FarmModel.ADAPT
 {
@@ -240,7 +237,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                 commodity = new Commodity(key)
                 {
                     Name = name,
-                    Units = Units.Weight,
+                    Units = Units.Kg,
                     CropGrown = fmCrop
                 };
                 fmSummary.Products.Add(commodity);
@@ -482,7 +479,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                 case ProductFormEnum.Solid:
                     return ProductForm.Solid;
                 default:
-                    return ProductForm.Other;
+                    return ProductForm.Unknown;
             }
         }
 
@@ -494,11 +491,11 @@ namespace Brimeto.Ag.FarmModel.ADAPT
             switch (value)
             {
                 case 6037:
-                    return VehicleType.Sprayer;
+                    return VehicleType.Application;
                 case 6045:
-                    return VehicleType.Applicator;
+                    return VehicleType.Application;
                 case 6046:
-                    return VehicleType.SeedingEquipment;
+                    return VehicleType.PlantSeed;
                 default:
                     return VehicleType.Unknown;
             }

@@ -18,6 +18,7 @@ using AgGateway.ADAPT.PluginManager;
 using Brimeto.Ag.FarmModel.Rasterization;
 using Brimeto.Ag.FarmModel.Spatial.Utilities;
 using AgGateway.ADAPT.Representation.RepresentationSystem;
+using NumericRepresentation = AgGateway.ADAPT.ApplicationDataModel.Representations.NumericRepresentation;
 
 namespace Brimeto.Ag.FarmModel.ADAPT
 {
@@ -79,7 +80,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                 // The plugin folder is resolved from the process working directory, not the
                 // assembly location, so exports depend on where the host was started from. Context
                 // selects which format plugin is loaded.
-                IPlugin plugin = new PluginFactory(Directory.GetCurrentDirectory() + "\\ADAPT\\Plugins\\").GetPlugin(Context);
+                IPlugin plugin = new PluginFactory(Path.Combine(Directory.GetCurrentDirectory(), "ADAPT", "Plugins")).GetPlugin(Context);
 
                 // The model is built before the plugin is initialized, so a mapping failure is
                 // reported before any plugin state is touched.
@@ -233,8 +234,8 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                 FieldIds = model.Catalog.Fields.Select(f => f.Id).GetReferenceIdAsList(fmField?.Guid),
                 RowCount = nbrRows,
                 ColumnCount = nbrCols,
-                CellHeight = rowHeight.GetNumericRepresentationValue(Units.MeterDecimal, RepresentationInstanceList.vrVerticalProfileGridSize),
-                CellWidth = colWidth.GetNumericRepresentationValue(Units.MeterDecimal, RepresentationInstanceList.vrHorizontalProfileGridSize)
+                CellHeight = rowHeight.GetNumericRepresentationValue(Units.m, RepresentationInstanceList.vrVerticalProfileGridSize),
+                CellWidth = colWidth.GetNumericRepresentationValue(Units.m, RepresentationInstanceList.vrHorizontalProfileGridSize)
             };
 
             // Distinct relies on Seed equality, so each seed maps to one catalog product and one
@@ -282,7 +283,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
             // Area is in square meters; with tillable unset and mappable 40000, the reported area
             // is 40000.
             var area = field.TillableArea ?? field.MappableArea ?? field.LegalArea ?? 0;
-            return area.GetNumericRepresentationValue(Units.SquareMeter, RepresentationInstanceList.vrReportedFieldArea);
+            return area.GetNumericRepresentationValue(Units.m2, RepresentationInstanceList.vrReportedFieldArea);
         }
 
         /// <summary>
@@ -473,7 +474,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
             if (tankMix == null)
             {
                 // Solid mixes are measured in kilograms, all others in liters.
-                var mixUnits = mix.Form == ProductForm.Solid ? Units.KilogramsDecimal : Units.LitersDecimal;
+                var mixUnits = mix.Form == ProductForm.Solid ? Units.Kg : Units.L;
                 tankMix = new ProductMix
                 {
                     Description = mix.Name,
@@ -486,7 +487,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                 
                 foreach (var ingredient in mix.Ingredients)
                 {
-                    var rateUnits = ingredient.MixComponent.Form == ProductForm.Solid ? Units.KilogramsDecimal : Units.LitersDecimal;
+                    var rateUnits = ingredient.MixComponent.Form == ProductForm.Solid ? Units.Kg : Units.L;
                     // Note the dimension pairing: solid ingredients get VolumePerArea and the
                     // others get Mass, while the units chosen above are kilograms for solids and
                     // liters for the rest.
@@ -614,8 +615,8 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                 {
                     Description = adaptImplement.Description,
                     DeviceElementId = adaptImplement.Id.ReferenceId,
-                    Width = implement.Width.GetNumericRepresentationValue(Units.MeterDecimal, RepresentationInstanceList.vrEquipmentWidth),
-                    YOffset = implement.LROffset.GetNumericRepresentationValue(Units.MeterDecimal, RepresentationInstanceList.vrLateralOffset)
+                    Width = implement.Width.GetNumericRepresentationValue(Units.m, RepresentationInstanceList.vrEquipmentWidth),
+                    YOffset = implement.LROffset.GetNumericRepresentationValue(Units.m, RepresentationInstanceList.vrLateralOffset)
                 };
                 model.Catalog.DeviceElementConfigurations.Add(adaptImplementConfig);
             }
@@ -908,11 +909,11 @@ namespace Brimeto.Ag.FarmModel.ADAPT
         {
             // Flags are checked in a fixed priority, so a task with both spray and fertilizer
             // flags is reported as crop protection.
-            if (type.HasFlag(TaskType.SprayBoomTank))
+            if (type.HasFlag(TaskType.Spraying))
             {
                 return OperationTypeEnum.CropProtectionApplication;
             }
-            else if (type.HasFlag(TaskType.Fertilizer))
+            else if (type.HasFlag(TaskType.Spreading))
             {
                 return OperationTypeEnum.FertilizerApplication;
             }
@@ -920,15 +921,15 @@ namespace Brimeto.Ag.FarmModel.ADAPT
             {
                 return OperationTypeEnum.Planting;
             }
-            else if (type.HasFlag(TaskType.Harvesting))
+            else if (type.HasFlag(TaskType.Harvest))
             {
                 return OperationTypeEnum.Harvesting;
             }
-            else if (type.HasFlag(TaskType.Tillage))
+            else if (type.HasFlag(TaskType.LandPrep))
             {
                 return OperationTypeEnum.Tillage;
             }
-            else if (type.HasFlag(TaskType.Protection))
+            else if (type.HasFlag(TaskType.Scouting))
             {
                 // The Protection flag maps to Scouting.
                 return OperationTypeEnum.Scouting;
@@ -1001,7 +1002,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                     GrowerId = workItem.GrowerId,
                     FarmIds = workItem.FarmId.HasValue ? new List<int>{ workItem.FarmId.Value } : new List<int>() ,
                     FieldIds = workItem.FieldId.HasValue ? new List<int> { workItem.FieldId.Value } : new List<int>(),
-                    EstimatedArea = fmWorkOrder.Field?.MappableArea?.GetNumericRepresentationValue(Units.SquareMeter, UnitOfMeasureDimensionEnum.Area),
+                    EstimatedArea = fmWorkOrder.Field?.MappableArea?.GetNumericRepresentationValue(Units.m2, UnitOfMeasureDimensionEnum.Area),
                     CropIds = model.Catalog.Crops.Select(c => c.Id).GetReferenceIds(rxMapChannelCropsGuids),
                     PersonRoleIds = personRoleIds,
                     TimeScopes = new List<TimeScope>
@@ -1054,7 +1055,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                     adaptRx.RxProductLookups.Add(new RxProductLookup
                     {
                         ProductId = adaptProduct.Id.ReferenceId,
-                        Representation = SensorType.Rate.GetNumericRepresentation(fmProduct.Units.ToRateUnits()),
+                        Representation = SensorType.ProductTargetRate.GetNumericRepresentation(fmProduct.Units.ToRateUnits()),
                         UnitOfMeasure = fmProduct.Units.ToAdapt()
                     });
                 }

@@ -17,6 +17,7 @@ using ADAPT = AgGateway.ADAPT.ApplicationDataModel.Equipment;
 using RepresentationSystem = AgGateway.ADAPT.Representation.RepresentationSystem;
 using Shapes = AgGateway.ADAPT.ApplicationDataModel.Shapes;
 using UnitOfMeasure = AgGateway.ADAPT.ApplicationDataModel.Common.UnitOfMeasure;
+using Brimeto.Ag.FarmModel.Rasterization;
 
 namespace Brimeto.Ag.FarmModel.ADAPT
 {
@@ -269,7 +270,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 		public static NumericRepresentationValue GetNumericRepresentationValue(this double value, Units units, UnitOfMeasureDimensionEnum dimension)
 		{
 			// The unit is built directly from the domain id with Scale 1.0 instead of being looked
-			// up in the unit system. A value of 5 with Units.Kilograms is therefore stored as 5
+			// up in the unit system. A value of 5 with Units.Kg is therefore stored as 5
 			// "kg".
 			var ADAPTUom = new UnitOfMeasure
 			{
@@ -440,6 +441,21 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 		}
 
 		/// <summary>
+		/// Bounding box of Brimeto FarmModel polygons, in degrees of longitude (X) and latitude (Y)
+		/// </summary>
+		public static BoundingBox GetBoundingBox(this IEnumerable<Spatial.Polygon> polygons)
+		{
+			var rect = polygons.GetBoundingRect(p => p);
+			return new BoundingBox
+			{
+				MinX = rect.Left.GetNumericRepresentationValue(Units.Deg, UnitOfMeasureDimensionEnum.Angle),
+				MinY = rect.Bottom.GetNumericRepresentationValue(Units.Deg, UnitOfMeasureDimensionEnum.Angle),
+				MaxX = rect.Right.GetNumericRepresentationValue(Units.Deg, UnitOfMeasureDimensionEnum.Angle),
+				MaxY = rect.Top.GetNumericRepresentationValue(Units.Deg, UnitOfMeasureDimensionEnum.Angle)
+			};
+		}
+
+		/// <summary>
 		/// Convert from Brimeto FarmModel Point to ADAPT Point
 		/// </summary>
 		public static Shapes.Point ConvertPoint(this Spatial.Point pt)
@@ -489,7 +505,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 			}
 			// Unknown sensor types are skipped here. The overload below has no such check and will
 			// add them.
-			if (sensor.SensorType == SensorType.Unknown)
+			if (sensor.SensorType == SensorType.UNKNOWN)
 			{
 				return null;
 			}
@@ -525,22 +541,22 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 			switch (representationCode)
 			{
 				case "vrYieldMass":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.Yield);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.Mass);
 					break;
 				case "softwareEmergencyStopCode":
 					sensor = Sensor.CreateSensor(representationCode, SensorType.SoftwareEmergencyStopCode);
 					break;
 				case "vrFanSpeedActual":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.FanSpeedActual);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.FanSpeedRPMs);
 					break;
 				case "vrEngineCoolantTemperature":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.EngineCoolantTemperature);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.CoolantTemperature);
 					break;
 				case "vrEquipmentWidth":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.EquipmentWidth);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.Width);
 					break;
 				case "vrDistanceTraveled":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.DistanceTraveled);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.Distance);
 					break;
 				case "vrHeading":
 					sensor = Sensor.CreateSensor(representationCode, SensorType.Heading);
@@ -549,55 +565,55 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 					sensor = Sensor.CreateSensor(representationCode, SensorType.Elevation);
 					break;
 				case "vrVehicleSpeed":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.VehicleSpeed);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.Speed);
 					break;
 				case "vrPlantingSingulation":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.PlantingSingulation);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.Singulation);
 					break;
 				case "vrTotalOperationTime":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.TotalOperationTime);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.Duration);
 					break;
 				case "vrPlantingSkipsCount":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.PlantingSkipsCount);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.Skips);
 					break;
 				case "vrPlantingDoublesCount":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.PlantingDoublesCount);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.Doubles);
 					break;
 				case "vrHarvestMoisture":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.HarvestMoisture);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.GrainMoisture);
 					break;
 				case "vrSeedRateMassActual":
 					// For Application sensors, the units given here decide which domain id
 					// GetDomainId produces. KilogramsPerHectare maps back to
 					// "vrAppRateMassActual", not to "vrSeedRateMassActual".
-					sensor = Sensor.CreateSensor(representationCode, SensorType.Application, Units.KilogramsPerHectare, "Granular Seed Rate");
+					sensor = Sensor.CreateSensor(representationCode, SensorType.AppliedRate, Units.KG_HA, "Granular Seed Rate");
 					break;
 				case "vrSeedRateSeedsActual":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.AppliedSeedRate);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.SeedRate);
 					break;
 				case "vrAppRateVolumeActual":
 				// Both liquid codes produce the same sensor, and that sensor maps back to
 				// "vrAppRateVolumeActual".
 				case "vrSolutionRateLiquid":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.Application, Units.LitersPerHectare, "Liquid Rate");
+					sensor = Sensor.CreateSensor(representationCode, SensorType.AppliedRate, Units.L_HA, "Liquid Rate");
 					break;
 				case "vrAppRateMassActual":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.Application, Units.KilogramsPerHectare, "Solid Rate");
+					sensor = Sensor.CreateSensor(representationCode, SensorType.AppliedRate, Units.KG_HA, "Solid Rate");
 					break;
 				case "vrTotalAreaCovered":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.TotalAreaCovered);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.Area);
 					break;
 				case "vrTotalQuantityAppliedMass":
 					sensor = Sensor.CreateSensor(representationCode, SensorType.TotalQuantityApplied);
 					break;
 				case "vrYieldWetMassPerArea":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.WetMassPerArea);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.MassYield);
 					break;
 				case "vrDownForceMargin":
 					sensor = Sensor.CreateSensor(representationCode, SensorType.DownForceMargin);
 					break;
 				case "vrDownForceApplied":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.DownForceApplied);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.DownForce);
 					break;
 				case "vrGroundContact":
 					sensor = Sensor.CreateSensor(representationCode, SensorType.GroundContact);
@@ -606,10 +622,10 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 					sensor = Sensor.CreateSensor(representationCode, SensorType.Turnout);
 					break;
 				case "vrEngineLoadCurrentSpeed":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.EngineLoadCurrentSpeed);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.EngineLoad);
 					break;
 				case "vrFuelTotal":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.FuelTotal);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.FuelUsed);
 					break;
 				case "vrEngineOilPressure":
 					sensor = Sensor.CreateSensor(representationCode, SensorType.EngineOilPressure);
@@ -621,16 +637,16 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 					sensor = Sensor.CreateSensor(representationCode, SensorType.HydraulicOilTemperature);
 					break;
 				case "vrFuelProductivity":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.FuelProductivity);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.FuelEfficiency);
 					break;
 				case "vrAreaProductivity":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.AreaProductivity);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.Productivity);
 					break;
 				case "vrYieldWetMassFlow":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.WetMassFlow);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.GrainFlow);
 					break;
 				case "vrYieldCalibration":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.YieldCalibration);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.CalibrationFactor);
 					break;
 				case "vrPitchAngle":
 					sensor = Sensor.CreateSensor(representationCode, SensorType.PitchAngle);
@@ -639,7 +655,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 					sensor = Sensor.CreateSensor(representationCode, SensorType.RollAngle);
 					break;
 				case "vrBaleTotal":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.BaleTotal, Units.Quantity);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.BaleCount, Units.count);
 					break;
 				case "vrWindSpeed":
 					sensor = Sensor.CreateSensor(representationCode, SensorType.WindSpeed);
@@ -648,13 +664,13 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 					sensor = Sensor.CreateSensor(representationCode, SensorType.SeedSpacing);
 					break;
 				case "vrActualSeedSpacingCV":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.ActualSeedSpacingCV);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.SpacingCV);
 					break;
 				case "vrSeedRateSeedsTarget":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.SeedRateSeedsTarget);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.SeedTargetRate);
 					break;
 				case "anhydrousRate":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.Application, Units.KilogramsAnhydrousPerHectare, "Anhydrous Rate");
+					sensor = Sensor.CreateSensor(representationCode, SensorType.AppliedRate, Units.KilogramsAnhydrousPerHectare, "Anhydrous Rate");
 					break;
 				case "population":
 					sensor = Sensor.CreateSensor(representationCode, SensorType.Population);
@@ -667,10 +683,10 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 					break;
 				case "appliedRate":
 					// With no units, an Application sensor maps back to "appliedRate".
-					sensor = Sensor.CreateSensor(representationCode, SensorType.Application);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.AppliedRate);
 					break;
 				case "gpsQuality":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.GPSQuality);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.GpsQuality);
 					break;
 				case "oilPressure":
 					sensor = Sensor.CreateSensor(representationCode, SensorType.OilPressure);
@@ -789,7 +805,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 				case "dtRecordingStatus":
 				// Both codes produce DTRecordingStatus, which GetDomainId maps to "engaged".
 				case "engaged":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.DTRecordingStatus);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.Engaged);
 					break;
 				case "displayYield":
 					sensor = Sensor.CreateSensor(representationCode, SensorType.DisplayYield);
@@ -810,7 +826,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 					sensor = Sensor.CreateSensor(representationCode, SensorType.GrainBinAvgMoisture);
 					break;
 				case "seperatorHours":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.SeperatorHours);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.SeparatorHours);
 					break;
 				case "grainFlowVolume":
 					sensor = Sensor.CreateSensor(representationCode, SensorType.GrainFlowVolume);
@@ -873,7 +889,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 					sensor = Sensor.CreateSensor(representationCode, SensorType.BaleTargetApplicationRate);
 					break;
 				case "baleAcutalApplicationRate":
-					sensor = Sensor.CreateSensor(representationCode, SensorType.BaleAcutalApplicationRate);
+					sensor = Sensor.CreateSensor(representationCode, SensorType.BaleActualApplicationRate);
 					break;
 				case "chafferClearance":
 					sensor = Sensor.CreateSensor(representationCode, SensorType.ChafferClearance);
@@ -909,7 +925,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 				default:
 					// A null code gets the key "UNKNOWN" so the sensor still has a key. The
 					// Unknown type makes GetOrCreateSensorUse(DataSet, Sensor) return null for it.
-					sensor = Sensor.CreateSensor(representationCode ?? "UNKNOWN", SensorType.Unknown);
+					sensor = Sensor.CreateSensor(representationCode ?? "UNKNOWN", SensorType.UNKNOWN);
 					break;
 			}
 
@@ -920,60 +936,60 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 		{
 			switch (sensorType)
 			{
-				case SensorType.Application:
+				case SensorType.AppliedRate:
 					// Only Application sensors depend on units. For example, Application with
 					// LitersPerHectare gives "vrAppRateVolumeActual", and Application with null or
 					// unlisted units gives "appliedRate".
 					switch (sensorUnits)
 					{
 						// Seed population shares its id with AppliedSeedRate.
-						case Units.Population1000PerHectar:
+						case Units.KILOSEEDS_HA:
 							return "vrSeedRateSeedsActual";
-						case Units.LitersPerHectare:
+						case Units.L_HA:
 							return "vrAppRateVolumeActual";
-						case Units.KilogramsPerHectare:
+						case Units.KG_HA:
 							return "vrAppRateMassActual";
 						case Units.KilogramsAnhydrousPerHectare:
 							return "anhydrousRate";
 					}
 					return "appliedRate";
-				case SensorType.HarvestMoisture:
+				case SensorType.GrainMoisture:
 					return "vrHarvestMoisture";
 				case SensorType.CrossTrackError:
 					return "XTE";
-				case SensorType.GPSQuality:
+				case SensorType.GpsQuality:
 					return "gpsQuality";
 				case SensorType.Elevation:
 					return "vrElevation";
-				case SensorType.TotalAreaCovered:
+				case SensorType.Area:
 					return "vrTotalAreaCovered";
-				case SensorType.VehicleSpeed:
+				case SensorType.Speed:
 					return "vrVehicleSpeed";
 				case SensorType.NDVI:
 					return "NDVI";
-				case SensorType.AppliedSeedRate:
+				case SensorType.SeedRate:
 					return "vrSeedRateSeedsActual";
 				case SensorType.Population:
 					return "population";
-				case SensorType.PlantingSingulation:
+				case SensorType.Singulation:
 					return "vrPlantingSingulation";
-				case SensorType.PlantingSkipsCount:
+				case SensorType.Skips:
 					return "vrPlantingSkipsCount";
-				case SensorType.PlantingDoublesCount:
+				case SensorType.Doubles:
 					return "vrPlantingDoublesCount";
-				case SensorType.TotalOperationTime:
+				case SensorType.Duration:
 					return "vrTotalOperationTime";
 				case SensorType.TotalQuantityApplied:
 					return "vrTotalQuantityAppliedMass";
-				case SensorType.WetMassPerArea:
+				case SensorType.MassYield:
 					return "vrYieldWetMassPerArea";
 				case SensorType.Heading:
 					return "vrHeading";
-				case SensorType.DistanceTraveled:
+				case SensorType.Distance:
 					return "vrDistanceTraveled";
-				case SensorType.EquipmentWidth:
+				case SensorType.Width:
 					return "vrEquipmentWidth";
-				case SensorType.DownForceApplied:
+				case SensorType.DownForce:
 					return "vrDownForceApplied";
 				case SensorType.DownForceMargin:
 					return "vrDownForceMargin";
@@ -981,33 +997,33 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 					return "vrGroundContact";
 				case SensorType.Turnout:
 					return "vrTurnout";
-				case SensorType.EngineLoadCurrentSpeed:
+				case SensorType.EngineLoad:
 					return "vrEngineLoadCurrentSpeed";
-				case SensorType.FuelTotal:
+				case SensorType.FuelUsed:
 					return "vrFuelTotal";
 				case SensorType.BatteryVoltage:
 					return "vrBatteryVoltage";
-				case SensorType.EngineCoolantTemperature:
+				case SensorType.CoolantTemperature:
 					return "vrEngineCoolantTemperature";
 				case SensorType.EngineOilPressure:
 					return "vrEngineOilPressure";
-				case SensorType.FanSpeedActual:
+				case SensorType.FanSpeedRPMs:
 					return "vrFanSpeedActual";
 				case SensorType.HydraulicOilTemperature:
 					return "vrHydraulicOilTemperature";
-				case SensorType.FuelProductivity:
+				case SensorType.FuelEfficiency:
 					return "vrFuelProductivity";
-				case SensorType.AreaProductivity:
+				case SensorType.Productivity:
 					return "vrAreaProductivity";
-				case SensorType.WetMassFlow:
+				case SensorType.GrainFlow:
 					return "vrYieldWetMassFlow";
-				case SensorType.YieldCalibration:
+				case SensorType.CalibrationFactor:
 					return "vrYieldCalibration";
 				case SensorType.PitchAngle:
 					return "vrPitchAngle";
 				case SensorType.RollAngle:
 					return "vrRollAngle";
-				case SensorType.BaleTotal:
+				case SensorType.BaleCount:
 				// The metric and imperial bale totals share one domain id, so the unit system has
 				// to be carried separately.
 				case SensorType.BaleTotalImperial:
@@ -1016,16 +1032,16 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 					return "vrWindSpeed";
 				case SensorType.SeedSpacing:
 					return "vrSeedSpacing";
-				case SensorType.ActualSeedSpacingCV:
-				case SensorType.ActualSeedSpacingCVC:
+				case SensorType.SpacingCV:
+				case SensorType.SpacingVariation:
 					return "vrActualSeedSpacingCV";
-				case SensorType.SeedRateSeedsTarget:
+				case SensorType.SeedTargetRate:
 					return "vrSeedRateSeedsTarget";
-				case SensorType.Yield:
+				case SensorType.Mass:
 					return "vrYieldMass";
 				// Returns a non-empty id, so Unknown sensors are not stopped by the empty-id
 				// checks in the representation lookups.
-				case SensorType.Unknown:
+				case SensorType.UNKNOWN:
 					return "unknown";
 				case SensorType.OilPressure:
 					return "oilPressure";
@@ -1105,7 +1121,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 					return "idleReason";
 				case SensorType.IdleDuration:
 					return "idleDuration";
-				case SensorType.DTRecordingStatus:
+				case SensorType.Engaged:
 					return "engaged";
 				case SensorType.DisplayYield:
 					return "displayYield";
@@ -1119,7 +1135,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 					return "cylinderSpeed";
 				case SensorType.GrainBinAvgMoisture:
 					return "grainBinAvgMoisture";
-				case SensorType.SeperatorHours:
+				case SensorType.SeparatorHours:
 					return "seperatorHours";
 				case SensorType.GrainFlowVolume:
 					return "grainFlowVolume";
@@ -1161,7 +1177,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 					return "baleTargetLength";
 				case SensorType.BaleTargetApplicationRate:
 					return "baleTargetApplicationRate";
-				case SensorType.BaleAcutalApplicationRate:
+				case SensorType.BaleActualApplicationRate:
 					return "baleAcutalApplicationRate";
 				case SensorType.ChafferClearance:
 					return "chafferClearance";
@@ -1200,17 +1216,17 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 			// a caller must convert the number itself. Any other unit gives Unknown.
 			switch (units)
 			{
-				case Units.LitersPerHectare:
-				case Units.Liters:
-					return Units.LitersPerHectare;
-				case Units.Kilograms:
-				case Units.KilogramsPerHectare:
-					return Units.KilogramsPerHectare;
+				case Units.L_HA:
+				case Units.L:
+					return Units.L_HA;
+				case Units.Kg:
+				case Units.KG_HA:
+					return Units.KG_HA;
 				case Units.KilogramsAnhydrousPerHectare:
-				case Units.PoundsAnhydrousPerAcre:
+				case Units.ANHYD_LBS_AC:
 					return Units.KilogramsAnhydrousPerHectare;
 			}
-			return Units.Unknown;
+			return Units.UNKNOWN;
 		}
 
 		public static UnitOfMeasure ToAdapt(this Units units)
@@ -1226,65 +1242,65 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 		{
 			switch (unit)
 			{
-				case Units.SquareMetres:
+				case Units.m2:
 					return "m2";
-				case Units.Kilograms:
+				case Units.Kg:
 					return "kg";
-				case Units.Metres:
+				case Units.m:
 					return "m";
-				case Units.LitersPerHectare:
+				case Units.L_HA:
 					return "l1[m2]-1";
-				case Units.KilogramsPerHectare:
+				case Units.KG_HA:
 					return "kg1[m2]-1";
 				// Both seed units produce the same code, so the original unit cannot be recovered
 				// from the code.
-				case Units.Seeds10000PerMetre:
+				case Units.Seed_ha:
 					return "seeds1[m2]-1";
-				case Units.Population1000PerHectar:
+				case Units.KILOSEEDS_HA:
 					return "seeds1[m2]-1";
-				case Units.Seconds:
+				case Units.s:
 					return "sec";
-				case Units.Percent:
+				case Units.Per:
 					return "prcnt";
 				case Units.Fahrenheit:
 					return "C";
-				case Units.MetresPerSecond:
+				case Units.m_s:
 					return "m1sec-1";
 				case Units.KilometresPerHour:
 					return "count1sec-1";
-				case Units.KilogramsPerSecond:
+				case Units.Kg_s:
 					return "kg1sec-1";
 				case Units.LitersPerMinute:
 					return "l1sec-1";
 				case Units.GallonsPerSecond:
 					return "l1hr-1";
-				case Units.Liters:
+				case Units.L:
 					return "l";
-				case Units.Degrees:
+				case Units.Deg:
 					return "arcdeg";
-				case Units.Newtons:
+				case Units.N:
 					return "N";
 				case Units.KPa:
 					return "Pa";
-				case Units.Count:
+				case Units.count:
 					return "count";
-				case Units.BusheslCW:
+				case Units.Bu:
 					return "count";
-				case Units.Rpm:
+				case Units.rpm:
 					return "rpm";
-				case Units.HectaresPerLiter:
+				case Units.ha_L:
 					return "[m2]1l-1";
-				case Units.HectaresPerH:
+				case Units.m2_hr:
 					return "[m2]1hr-1";
 				case Units.Hz:
 					return "hz";
-				case Units.KilogramsPerCubicMetre:
+				case Units.Kg_m3:
 					return "kg1[m3]-1";
-				case Units.LitersPerCubicMetre:
+				case Units.L_m3:
 					return "l1[m3]-1";
-				case Units.LitersPerKilogram:
+				case Units.L_Kg:
 					return "l1kg-1";
-				case Units.MetresPerSeed:
+				case Units.m_Seed:
 					return "m1seeds-1";
 				default:
 					// Units with no mapping fall back to "count", so this method never returns an
@@ -1346,11 +1362,11 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 			{
 				case ProductForm.Solid:
 				case ProductForm.Gas:
-					return Units.Kilograms;
+					return Units.Kg;
 				case ProductForm.Liquid:
-					return Units.Liters;
+					return Units.L;
 				default:
-					return Units.Unknown;
+					return Units.UNKNOWN;
 			}
 		}
 		#endregion

@@ -52,7 +52,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
             {
                 Application = Application,
                 ApplicationVersion = ApplicationVersion,
-                Context = "GS4_4600Plugin"
+                Context = "Welvelia-GS4_4600"
             };
 
             adaptWriter.WriteFiles(summary, folder);

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.RepresentationSystem;
-using RallaRia.UnitSystem;
+using RallaRia.Representation.RepresentationSystem;
+using RallaRia.Representation.UnitSystem;
 using Brimeto.Ag.FarmModel.Spatial;
 
 namespace Brimeto.Ag.FarmModel.RallaRia

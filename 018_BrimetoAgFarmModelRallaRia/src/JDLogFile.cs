@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using RallaRia.EIC.Models;
-using RallaRia.RepresentationSystem;
+using RallaRia.Representation.RepresentationSystem;
 using Brimeto.Ag.FarmModel.Spatial;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Log;
 using RallaRia.EIC.Models.RCD.Setup;
-using RallaRia.UnitSystem;
+using RallaRia.Representation.UnitSystem;
 using RallaRia.EIC.SpatialTools.Interfaces;
 using RallaRia.EIC.Models.RCD.Enums;
 using JDSection = RallaRia.EIC.Models.RCD.Log.ISection;
@@ -237,8 +237,8 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                         if (logBlock.ConfigBlock.Setup.Crops.Any(c => c.LegacyTag == 48) && _jdSensors.All(s => s.Sensor.Key != "LintYield"))
                         {
                             const double conversionFactor = 1d;
-                            var sensor = Sensor.CreateSensor("LintYield", SensorType.ConnectionOptional,
-                                Units.msu_kg, "Lint Yield");
+                            var sensor = Sensor.CreateSensor("LintYield", SensorType.Mass,
+                                Units.Kg, "Lint Yield");
                             _jdSensors.Add(new JDSensor(sensor, UnitSystemManager.Instance.UnitOfMeasures["kg"],
                                 conversionFactor, JDSensorType.Sensor));
                         }
@@ -770,7 +770,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
             var jdTempMix             = new TankMixProductUse();
             jdTempMix.Product         = TemporaryMix;
             jdTempMix.Carrier         = carrier;
-            jdTempMix.MixFormat       = TankMixFormat.PerArea;
+            jdTempMix.MixFormat       = TankMixFormat.Rate;
             jdTempMix.Form            = SummaryExtensions.GetSolutionRateForm(tempTankMix.SolutionRate);
             jdTempMix.RecipeQuantity  = SummaryExtensions.GetSolutionRateValue(tempTankMix.SolutionRate);
 
@@ -960,12 +960,12 @@ namespace Brimeto.Ag.FarmModel.RallaRia
         {
             switch (val.EnumerationMember.DomainTag)
             {
-                case 5020: return SkyCondition.Clear;
-                case 5019: return SkyCondition.Cloudy;
-                case 5023: return SkyCondition.LightRain;
-                case 5021: return SkyCondition.HeavyRain;
-                case 5022: return SkyCondition.Snow;
-                default: return SkyCondition.Unknown;
+                case 5020: return SkyCondition.SUNNY;
+                case 5019: return SkyCondition.MOSTLY_CLOUDY;
+                case 5023: return SkyCondition.Drizzle;
+                case 5021: return SkyCondition.RAINY;
+                case 5022: return SkyCondition.SNOWY;
+                default: return SkyCondition.UNKNOWN;
             }
         }
 
@@ -973,11 +973,11 @@ namespace Brimeto.Ag.FarmModel.RallaRia
         {
             switch (val.EnumerationMember.DomainTag)
             {
-                case 5037: return SoilCondition.Dry;
+                case 5037: return SoilCondition.DRY;
                 case 5036: return SoilCondition.Damp;
-                case 5038: return SoilCondition.Wet;
+                case 5038: return SoilCondition.WET;
                 case 5034: return SoilCondition.Stubble;
-                default: return SoilCondition.Unknown;
+                default: return SoilCondition.UNKNOWN;
             }
         }
 
@@ -1052,7 +1052,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
             var product = _summary.GetOrCreateProduct(mixComponent.Product);
             if (product != null)
             {
-                if (product.Form == ProductForm.Unknown || product.Units == Units.msu_Unknown)
+                if (product.Form == ProductForm.Unknown || product.Units == Units.UNKNOWN)
                 {
                     // 31 is read as a liquid rate and 32 as a solid rate. Known units are then
                     // overridden so the product matches the mix rate.
@@ -1060,24 +1060,24 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                     {
                         //mL/kg
                         product.Form = ProductForm.Liquid;
-                        product.Units = Units.msu_mL;
+                        product.Units = Units.mL;
                     }
                     else if (mixComponent.SolutionRate.Representation.DomainTag == 32)
                     {
                         //kg/L
                         product.Form = ProductForm.Solid;
-                        product.Units = Units.msu_kg;
+                        product.Units = Units.Kg;
                     }
                 }
-                if (mixComponent.SolutionRate.Representation.DomainTag == 31 && product.Units != Units.msu_mL)
+                if (mixComponent.SolutionRate.Representation.DomainTag == 31 && product.Units != Units.mL)
                 {
                     product.Form = ProductForm.Liquid;
-                    product.Units = Units.msu_mL;
+                    product.Units = Units.mL;
                 }
-                else if (mixComponent.SolutionRate.Representation.DomainTag == 32 && product.Units != Units.msu_kg)
+                else if (mixComponent.SolutionRate.Representation.DomainTag == 32 && product.Units != Units.Kg)
                 {
                     product.Form = ProductForm.Solid;
-                    product.Units = Units.msu_kg;
+                    product.Units = Units.Kg;
                 }
             }
             return product;
@@ -1087,7 +1087,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
         {
             if (operationType.HasFlag(OperationType.Drill))
             {
-                return ProductForm.Vector;
+                return ProductForm.Seed;
             }
 
             return operationType.HasFlag(OperationType.Plant) ? ProductForm.Plants : ProductForm.Unknown;
@@ -1102,7 +1102,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
             var product = _summary.GetOrCreateProduct(jdProduct);
             if (product != null && jdMeters != null)
             {
-                if (product.Form == ProductForm.Unknown || product.Units == Units.msu_Unknown)
+                if (product.Form == ProductForm.Unknown || product.Units == Units.UNKNOWN)
                 {
                     SetProductFormAndUnits(product, jdMeters);
                 }
@@ -1131,7 +1131,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
 
                     var form = SummaryExtensions.GetProductForm(rep);
                     var unit = SummaryExtensions.GetProductUnits(rep);
-                    if (form != ProductForm.Unknown && unit != Units.msu_Unknown)
+                    if (form != ProductForm.Unknown && unit != Units.UNKNOWN)
                     {
                         prod.Form = form;
                         prod.Units = unit;

@@ -19,7 +19,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
             Create(ChemicalType.Fungicide, new Guid("7C1D277E-C1B0-4a76-94E1-AC53A630F4B1"));
 
         public static readonly JDOutOfBoxType ChemicalType_GrowthRegulator =
-            Create(ChemicalType.GrowthRegulator, new Guid("E443333A-E60B-4363-87F8-ACC7FCD4ECA5"));
+            Create(ChemicalType.Growth_Regulator, new Guid("E443333A-E60B-4363-87F8-ACC7FCD4ECA5"));
 
         public static readonly JDOutOfBoxType ChemicalType_Herbicide =
             Create(ChemicalType.Herbicide, new Guid("CA0687E8-8C87-4bac-8F65-20B124B82A70"));

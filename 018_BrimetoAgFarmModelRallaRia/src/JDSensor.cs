@@ -1,5 +1,5 @@
 using RallaRia.EIC.Models.RCD.Log;
-using RallaRia.UnitSystem;
+using RallaRia.Representation.UnitSystem;
 
 namespace Brimeto.Ag.FarmModel.RallaRia
 {
@@ -37,8 +37,8 @@ namespace Brimeto.Ag.FarmModel.RallaRia
         { 
             switch (Sensor.SensorType)
             {
-               case SensorType.VarietyRate:
-               case SensorType.ProductRate:
+               case SensorType.SeedRate:
+               case SensorType.AppliedRate:
                   return true;
                 default:
                   return false;
@@ -51,7 +51,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
         public bool IsProductSensor()
         {
             return IsRateSensor()
-                  || Sensor.SensorType == SensorType.AppliedProduct;
+                  || Sensor.SensorType == SensorType.ProductApplied;
         }
     }
 

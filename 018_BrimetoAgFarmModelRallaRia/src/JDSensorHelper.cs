@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using RallaRia.EIC.Models.RCD.Log;
-using RallaRia.RepresentationSystem;
-using RallaRia.UnitSystem;
+using RallaRia.Representation.RepresentationSystem;
+using RallaRia.Representation.UnitSystem;
 
 namespace Brimeto.Ag.FarmModel.RallaRia
 {
@@ -56,7 +56,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
             // The domain ID is used as the cache key, so rate and applied tags that share a domain
             // ID map to one sensor.
             var domainTag = representation.DomainTag;
-            var domainID = representation.DomainID;
+            var domainID = representation.DomainId;
             Sensor adaptSensor = null;
             UnitOfMeasure conversionUnit = null;
             double conversionFactor = 1.0;
@@ -68,7 +68,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                 case 49:
                     name = "Liquid Rate";
                     // The cache key is a string, so the domain ID is passed as one here.
-                    adaptSensor = GetOrCreateSensor(domainID, SensorType.ProductRate, Units.l_m2, name);
+                    adaptSensor = GetOrCreateSensor(domainID, SensorType.AppliedRate, Units.L_m2, name);
                     conversionUnit = UnitSystemManager.Instance.UnitOfMeasures[JDUnits.Liters_m2];
                     break;
 
@@ -77,14 +77,14 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                 case 44:
                 case 45:
                     name = "Solid Rate";
-                    adaptSensor = GetOrCreateSensor(domainID, SensorType.ProductRate, Units.kg_m2, name);
+                    adaptSensor = GetOrCreateSensor(domainID, SensorType.AppliedRate, Units.Kg_m2, name);
                     conversionUnit = UnitSystemManager.Instance.UnitOfMeasures[JDUnits.Kilograms_m2];
                     break;
 
                 case 54:
                 case 55:
                     name = "Rate";
-                    adaptSensor = GetOrCreateSensor(domainID, SensorType.ProductRate, Units.kg_m2, name);
+                    adaptSensor = GetOrCreateSensor(domainID, SensorType.AppliedRate, Units.Kg_m2, name);
                     conversionUnit = UnitSystemManager.Instance.UnitOfMeasures[JDUnits.Kilograms_m2];
                     break;
 
@@ -93,13 +93,13 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                 case 58:
                 case 59:
                     name = "Seed Rate";
-                    adaptSensor = GetOrCreateSensor(domainID, SensorType.VarietyRate, Units.seeds_m2, name);
+                    adaptSensor = GetOrCreateSensor(domainID, SensorType.SeedRate, Units.Seed_m2, name);
                     conversionUnit = UnitSystemManager.Instance.UnitOfMeasures[JDUnits.Seeds_m2];
                     break;
 
                 // Force = 287
                 case 287:
-                    adaptSensor = GetOrCreateSensor(domainID, SensorType.Power, null, name);
+                    adaptSensor = GetOrCreateSensor(domainID, SensorType.NetAppliedForce, null, name);
                     conversionUnit = UnitSystemManager.Instance.UnitOfMeasures[JDUnits.Newtons];
                     // Newtons are converted to kilograms-force: 1 N × 0.101971621 ≈ 0.102 kg, so
                     // 1000 N becomes about 102 kg.
@@ -108,7 +108,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
 
                 // ArticleWeight = 6
                 case 6:
-                    adaptSensor = GetOrCreateSensor(domainID, SensorType.Moisture, null, name);
+                    adaptSensor = GetOrCreateSensor(domainID, SensorType.GrainMoisture, null, name);
                     conversionUnit = UnitSystemManager.Instance.UnitOfMeasures[JDUnits.Percent];
                     break;
 
@@ -121,7 +121,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                 case 186:
                 case 195:
                     // Do not set name so it gets the name of the enumeration representation DomainID
-                    adaptSensor = GetOrCreateSensor(domainID, SensorType.AppliedProduct, null, name);
+                    adaptSensor = GetOrCreateSensor(domainID, SensorType.ProductApplied, null, name);
                     conversionUnit = UnitSystemManager.Instance.UnitOfMeasures[JDUnits.Kilograms];
                     break;
 
@@ -170,12 +170,12 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                 case JDSensorType.Heading:
                     // The sensor type name serves as the cache key, so every call returns one
                     // shared sensor for each type.
-                    adaptSensor = GetOrCreateSensor(JDSensorType.Heading.ToString(), SensorType.Compass, null, null);
+                    adaptSensor = GetOrCreateSensor(JDSensorType.Heading.ToString(), SensorType.Heading, null, null);
                     conversionUnit = UnitSystemManager.Instance.UnitOfMeasures[JDUnits.Degrees];
                     break;
 
                 case JDSensorType.Elevation:
-                    adaptSensor = GetOrCreateSensor(JDSensorType.Elevation.ToString(), SensorType.Altitude, null, null);
+                    adaptSensor = GetOrCreateSensor(JDSensorType.Elevation.ToString(), SensorType.Elevation, null, null);
                     conversionUnit = UnitSystemManager.Instance.UnitOfMeasures[JDUnits.Meters];
                     break;
 
@@ -185,7 +185,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                     break;
 
                 case JDSensorType.Duration:
-                    adaptSensor = GetOrCreateSensor(JDSensorType.Duration.ToString(), SensorType.Timestamp, null, null);
+                    adaptSensor = GetOrCreateSensor(JDSensorType.Duration.ToString(), SensorType.Duration, null, null);
                     conversionUnit = UnitSystemManager.Instance.UnitOfMeasures[JDUnits.Seconds];
                     break;
 

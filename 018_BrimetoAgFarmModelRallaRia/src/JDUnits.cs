@@ -1,4 +1,4 @@
-using RallaRia.UnitSystem;
+using RallaRia.Representation.UnitSystem;
 
 namespace Brimeto.Ag.FarmModel.RallaRia
 {

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using RallaRia.RepresentationSystem;
-using RallaRia.UnitSystem;
+using RallaRia.Representation.RepresentationSystem;
+using RallaRia.Representation.UnitSystem;
 using RallaRia.EIC.Models;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Enums;
@@ -35,7 +35,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
 
         public void WriteFiles(Summary summary, string folder)
         {
-            WriteFiles(summary, folder, WriterFlags.WriteAll);
+            WriteFiles(summary, folder, WriterFlags.All);
         }
 
         #endregion IWriter
@@ -64,7 +64,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
             _rxMaps = rxMaps;
             // WritePrescriptions passes a null summary, so WriteSummary and WriteWorkOrders return
             // early and WriteLayers takes its else branch using the _rxMaps set just above.
-            WriteFiles(null, path, WriterFlags.WriteRx);
+            WriteFiles(null, path, WriterFlags.Prescriptions);
         }
 
         private void WriteFiles(Summary summary, string folder, WriterFlags writeFlags)
@@ -378,7 +378,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                         jdCrop.LastModified = DateTime.Now;
                         jdCrop.Active = true;
                         var density = gs3Crop.Density;
-                        var composite = UnitSystemManager.Instance.UnitOfMeasures[gs3Crop.Units] as UnitOfMeasureComposite;
+                        var composite = UnitSystemManager.Instance.UnitOfMeasures[gs3Crop.Units] as CompositeUnitOfMeasure;
                         var standardMoisture = gs3Crop.Moisture;
                         // Commodity values override the crop defaults. Density and its unit are
                         // replaced together, and moisture is replaced on its own.
@@ -391,12 +391,12 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                             }
                             if (referenceCommodity.StandardMoisture != null) standardMoisture = (double)referenceCommodity.StandardMoisture;
                         }
-                        var components = composite?.UnitOfMeasureComponents?.Cast<UnitOfMeasureComponent>().ToList();
+                        var components = composite?.Components?.Cast<UnitOfMeasureComponent>().ToList();
                         // Only densities per bushel or per bale are accepted. For example, kg1bu-1
                         // passes, while kg1count-1 leads to the warning below and the crop is not
                         // added.
-                        var isBushels = components?.Any(c => c.Denominator && c.UnitOfMeasure == UnitSystemManager.Instance.UnitOfMeasures["bu"]) ?? false;
-                        var isBales = components?.Any(c => c.Denominator && c.UnitOfMeasure == UnitSystemManager.Instance.UnitOfMeasures["bale"]) ?? false;
+                        var isBushels = components?.Any(c => c.Denominator && c.Unit == UnitSystemManager.Instance.UnitOfMeasures["bu"]) ?? false;
+                        var isBales = components?.Any(c => c.Denominator && c.Unit == UnitSystemManager.Instance.UnitOfMeasures["bale"]) ?? false;
                         if (isBushels || isBales)
                         {
                             // Tag 7 is used for bales and tag 8 for bushels.
@@ -414,25 +414,25 @@ namespace Brimeto.Ag.FarmModel.RallaRia
             return jdCrop;
         }
 
-        private UnitOfMeasureComposite GetDensityUnit(Units commodityUnit)
+        private CompositeUnitOfMeasure GetDensityUnit(Units commodityUnit)
         {
             switch (commodityUnit)
             {
-                case Units.bu:
-                    return UnitSystemManager.Instance.UnitOfMeasures["kg1bu-1"] as UnitOfMeasureComposite;
-                case Units.bale:
-                    return UnitSystemManager.Instance.UnitOfMeasures["kg1bale-1"] as UnitOfMeasureComposite;
+                case Units.Bu:
+                    return UnitSystemManager.Instance.UnitOfMeasures["kg1bu-1"] as CompositeUnitOfMeasure;
+                case Units.Bale:
+                    return UnitSystemManager.Instance.UnitOfMeasures["kg1bale-1"] as CompositeUnitOfMeasure;
                 case Units.count:
-                    return UnitSystemManager.Instance.UnitOfMeasures["kg1count-1"] as UnitOfMeasureComposite;
-                case Units.bag:
-                    return UnitSystemManager.Instance.UnitOfMeasures["kg1bag-1"] as UnitOfMeasureComposite;
-                case Units.sqm:
-                    return UnitSystemManager.Instance.UnitOfMeasures["kg1[m2]-1"] as UnitOfMeasureComposite;
-                case Units.cum:
-                    return UnitSystemManager.Instance.UnitOfMeasures["kg1[m3]-1"] as UnitOfMeasureComposite;
+                    return UnitSystemManager.Instance.UnitOfMeasures["kg1count-1"] as CompositeUnitOfMeasure;
+                case Units.Bag:
+                    return UnitSystemManager.Instance.UnitOfMeasures["kg1bag-1"] as CompositeUnitOfMeasure;
+                case Units.m2:
+                    return UnitSystemManager.Instance.UnitOfMeasures["kg1[m2]-1"] as CompositeUnitOfMeasure;
+                case Units.m3:
+                    return UnitSystemManager.Instance.UnitOfMeasures["kg1[m3]-1"] as CompositeUnitOfMeasure;
             }
             // Units with no case here fall back to per-bushel density.
-            return UnitSystemManager.Instance.UnitOfMeasures["kg1bu-1"] as UnitOfMeasureComposite;
+            return UnitSystemManager.Instance.UnitOfMeasures["kg1bu-1"] as CompositeUnitOfMeasure;
         }
 
         private void WriteProducts(GS3ModelFactory factory, ISetup setup)
@@ -510,7 +510,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                     case ChemicalType.Insecticide:
                         chemicalType = setup.FindChemicalType(JDOutOfBoxType.ChemicalType_Insecticide.Id);
                         break;
-                    case ChemicalType.Adjuvant:
+                    case ChemicalType.Adjuvent:
                         name = "Adjuvent";
                         break;
                     case ChemicalType.Nematicide:
@@ -598,7 +598,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                 var solutionRateUnits = GetSolutionRateUnits(tankMix.Units, tankMix.Form);
                 // Per-acre mixes use the recipe quantity as the solution rate; other mixes use the
                 // default rate.
-                var solutionRate = tankMix.MixFormat == TankMixFormat.PerAcre ? tankMix.RecipeQuantity : tankMix.DefaultRate;
+                var solutionRate = tankMix.MixFormat == TankMixFormat.Rate ? tankMix.RecipeQuantity : tankMix.DefaultRate;
                 var solutionRateValue = new VariableNumber(solutionRateTag, new BaseNumber(solutionRate, solutionRateUnits));
                 var list = new List<IProductMixComponent>();
 
@@ -614,7 +614,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                         // For mixes that are not per acre, the ingredient is scaled to the
                         // solution rate. Recipe 100, ingredient 5 and default rate 20 give 5 / 100
                         // * 20 = 1.
-                        var quantity = tankMix.MixFormat == TankMixFormat.PerAcre ? tankMixIngredient.Quantity : tankMixIngredient.Quantity / tankMix.RecipeQuantity * solutionRate;
+                        var quantity = tankMix.MixFormat == TankMixFormat.Rate ? tankMixIngredient.Quantity : tankMixIngredient.Quantity / tankMix.RecipeQuantity * solutionRate;
                         var componentRate = new VariableNumber(componentRateTag, new BaseNumber(quantity, componentRateUnits));
                         var productMixComponent = factory.CreateProductMixComponent(componentProduct, componentRate);
                         list.Add(productMixComponent);
@@ -642,7 +642,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                 case ProductForm.Liquid:
                     return MaterialClassification.Mixture;
                 case ProductForm.Solid_with_Oil:
-                case ProductForm.Granular:
+                case ProductForm.Granule:
                 case ProductForm.Pellet_Prill:
                     return MaterialClassification.Dry;
                 case ProductForm.Gas:
@@ -655,7 +655,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
         {
             // Tag 31 is used for liquid forms and per-area volume units; tag 32 is used for
             // everything else.
-            return form == ProductForm.Liquid || units == Units.flozUSm2 || units == Units.Lm2 ? 31 : 32;
+            return form == ProductForm.Liquid || units == Units.flozUSm2 || units == Units.L_m2 ? 31 : 32;
         }
 
         private UnitOfMeasure GetSolutionRateUnits(Units unit, ProductForm form)
@@ -666,7 +666,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                 case Units.ozm2:
                     return UnitSystemManager.Instance.UnitOfMeasures["kg1[m2]-1"];
                 case Units.flozUSm2:
-                case Units.Lm2:
+                case Units.L_m2:
                     return UnitSystemManager.Instance.UnitOfMeasures["l1[m2]-1"];
                 default:
                     // Units with no case here pick volume or mass per area based on the product
@@ -699,7 +699,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
         private void WriteWorkOrders(GS3ModelFactory factory, ISetup setup, WriterFlags writeFlags)
         {
             // Work orders are written only when their flag is set and a summary exists.
-            if (!writeFlags.HasFlag(WriterFlags.WriteWorkOrders)) return;
+            if (!writeFlags.HasFlag(WriterFlags.WorkOrders)) return;
             if (_summary == null) return;
             foreach (var workOrder in _summary.WorkOrders)
             {
@@ -719,7 +719,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
         private void WriteLayers(GS3ModelFactory factory, ISetup setup, WriterFlags writeFlags)
         {
             // When none of the layer flags are set, no layers are written.
-            if ((writeFlags & (WriterFlags.WriteWorkOrders | WriterFlags.WriteRx | WriterFlags.WriteVarietyMaps)) == 0) return;
+            if ((writeFlags & (WriterFlags.WorkOrders | WriterFlags.Prescriptions | WriterFlags.VarietyMaps)) == 0) return;
 
             if (_summary != null)
             {
@@ -744,19 +744,19 @@ namespace Brimeto.Ag.FarmModel.RallaRia
 
         private void WriteFieldLayers(Field field, GS3ModelFactory factory, ISetup setup, WriterFlags writeFlags)
         {
-            if ((writeFlags & (WriterFlags.WriteWorkOrders | WriterFlags.WriteRx | WriterFlags.WriteVarietyMaps)) == 0) return;
+            if ((writeFlags & (WriterFlags.WorkOrders | WriterFlags.Prescriptions | WriterFlags.VarietyMaps)) == 0) return;
 
             // A field export stream is opened only when there is at least one prescription or a
             // variety map to write.
             if ((_rxMaps?.Any() ?? false) || field?.VarietyMap != null)
             {
                 var stream = factory.CreateFieldExportStream(field?.Guid ?? Guid.Empty);
-                if ((writeFlags & (WriterFlags.WriteWorkOrders | WriterFlags.WriteRx)) != 0)
+                if ((writeFlags & (WriterFlags.WorkOrders | WriterFlags.Prescriptions)) != 0)
                 {
                     foreach (var rxMap in _rxMaps) WriteRxMap(field?.Guid, rxMap, factory, stream, setup);
                 }
 
-                if (writeFlags.HasFlag(WriterFlags.WriteVarietyMaps) && field.VarietyMap != null) WriteVarietyMap(field?.Guid, field.VarietyMap, factory, stream);
+                if (writeFlags.HasFlag(WriterFlags.VarietyMaps) && field.VarietyMap != null) WriteVarietyMap(field?.Guid, field.VarietyMap, factory, stream);
             }
         }
 
@@ -939,7 +939,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                     rxType = PrescriptionType.Rate;
                     break;
 
-                case ProductForm.Granular:
+                case ProductForm.Granule:
                     rxType = PrescriptionType.DryFlowRate;
                     break;
 
@@ -957,7 +957,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
             var unitString = "";
             switch (units)
             {
-                case Units.Lm2:
+                case Units.L_m2:
                     unitString = "l1[m2]-1";
                     break;
 
@@ -965,7 +965,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                     unitString = "kg1[m2]-1";
                     break;
 
-                case Units.seeds:
+                case Units.Seed:
                 case Units.thousandseedsm2:
                     unitString = "seeds1[m2]-1";
                     break;

@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using RallaRia.EIC.Models;
-using RallaRia.EIC.Models.ECD;
-using RallaRia.EIC.Models.ECD.CommandPayload;
 using RallaRia.EIC.Models.RCD;
-using RallaRia.EIC.Models.RCD.PayloadResults;
-using RallaRia.RepresentationSystem;
-using RallaRia.EIC.Spatial.Geometry;
-using RallaRia.UnitSystem;
+using RallaRia.Representation.RepresentationSystem;
+using RallaRia.Representation.UnitSystem;
 using Brimeto.Ag.FarmModel.Spatial;
 using Brimeto.Ag.FarmModel.ADAPT;
-using RallaRia.EIC.Models.Common;
-using RallaRia.EIC.Models.RCD.Fields;
 using RallaRia.EIC.Models.RCD.Setup;
 
 

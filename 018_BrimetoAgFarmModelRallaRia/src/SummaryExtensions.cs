@@ -3,10 +3,10 @@ using System.Linq;
 using System.Collections.Generic;
 using Brimeto.Ag.FarmModel;
 using Brimeto.Ag.FarmModel.Spatial;
-using RallaRia.UnitSystem;
+using RallaRia.Representation.UnitSystem;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models.RCD.Enums;
-using RallaRia.RepresentationSystem;
+using RallaRia.Representation.RepresentationSystem;
 
 
 namespace Brimeto.Ag.FarmModel.RallaRia
@@ -142,7 +142,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                 {
                     Name = cropName,
                     CropGrown = fmSummary.Crops.FirstOrDefault(c => c.Key == jdCrop.ID.ToString()),
-                    Units = Units.Mass
+                    Units = Units.Kg
                 };
                 fmSummary.Products.Add(fmCommodity);
 
@@ -190,8 +190,8 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                     Guid = jdCropVariety.ID,
                     Name = jdCropVariety.Name,
                     Crop = jdCrop == null ? null : fmSummary.Crops.FirstOrDefault(o => o.Key == jdCrop.ID.ToString()),
-                    Form = fmProductForm ?? ProductForm.Undefined,
-                    Units = fmProductForm.HasValue ? fmProductForm.Value == ProductForm.CarrierOrMix ? Units.Mass : Units.Count : Units.Undefined
+                    Form = fmProductForm ?? ProductForm.Unknown,
+                    Units = fmProductForm.HasValue ? fmProductForm.Value == ProductForm.TankMix ? Units.Kg : Units.count : Units.UNKNOWN
                 };
                 fmSummary.Products.Add(fmSeed);
             }
@@ -317,7 +317,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                     Guid = jdProductMix.ID,
                     Name = jdProductMix.Name,
                     UpdatedUTC = jdProductMix.LastModified,
-                    MixFormat = TankMixFormat.Ingredients,
+                    MixFormat = TankMixFormat.Quantity,
                     Carrier = fmSummary.GetOrCreateProduct(jdProductMix.MixCarrier.Product),
                     Form = GetSolutionRateForm(jdProductMix.SolutionRate),
                     Units = GetSolutionRateUnits(jdProductMix.SolutionRate),
@@ -523,7 +523,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
         }
         public static ProductForm GetProductForm(MaterialClassification materialClassification)
         {
-            var fmProductForm = ProductForm.Undefined;
+            var fmProductForm = ProductForm.Unknown;
             switch (materialClassification)
             {
                 case MaterialClassification.Solid:
@@ -536,7 +536,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                     fmProductForm = ProductForm.Gas;
                     break;
                 default:
-                    fmProductForm = ProductForm.Undefined;
+                    fmProductForm = ProductForm.Unknown;
                     break;
             }
             return fmProductForm;
@@ -547,7 +547,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
         /// </summary>
         public static ProductForm GetProductForm(int domainTag)
         {
-            var fmProductForm = ProductForm.Undefined;
+            var fmProductForm = ProductForm.Unknown;
             switch (domainTag)
             {
                 case 44:
@@ -560,34 +560,34 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                     break;
                 case 54:
                 case 55:
-                    fmProductForm = ProductForm.CarrierOrMix;
+                    fmProductForm = ProductForm.TankMix;
                     break;
                 case 58:
                 case 59:
                     fmProductForm = ProductForm.Chemical;
                     break;
                 default:
-                    fmProductForm = ProductForm.Undefined;
+                    fmProductForm = ProductForm.Unknown;
                     break;
             }
             return fmProductForm;
         }
         public static Units GetProductUnits(MaterialClassification materialClassification)
         {
-            var fmUnits = Units.Undefined;
+            var fmUnits = Units.UNKNOWN;
             switch (materialClassification)
             {
                 case MaterialClassification.Solid:
-                    fmUnits = Units.Mass;
+                    fmUnits = Units.Kg;
                     break;
                 case MaterialClassification.Liquid:
-                    fmUnits = Units.Volume;
+                    fmUnits = Units.L;
                     break;
                 case MaterialClassification.Gas:
-                    fmUnits = Units.Mass;
+                    fmUnits = Units.Kg;
                     break;
                 default:
-                    fmUnits = Units.Undefined;
+                    fmUnits = Units.UNKNOWN;
                     break;
             }
             return fmUnits;
@@ -598,27 +598,27 @@ namespace Brimeto.Ag.FarmModel.RallaRia
         /// </summary>
         public static Units GetProductUnits(int domainTag)
         {
-            var fmUnits = Units.Undefined;
+            var fmUnits = Units.UNKNOWN;
             switch (domainTag)
             {
                 case 44:
                 case 45:
-                    fmUnits = Units.Mass;
+                    fmUnits = Units.Kg;
                     break;
                 case 48:
                 case 49:
-                    fmUnits = Units.Volume;
+                    fmUnits = Units.L;
                     break;
                 case 54:
                 case 55:
-                    fmUnits = Units.Mass;
+                    fmUnits = Units.Kg;
                     break;
                 case 58:
                 case 59:
-                    fmUnits = Units.Count;
+                    fmUnits = Units.count;
                     break;
                 default:
-                    fmUnits = Units.Undefined;
+                    fmUnits = Units.UNKNOWN;
                     break;
             }
             return fmUnits;
@@ -630,9 +630,9 @@ namespace Brimeto.Ag.FarmModel.RallaRia
         {
             if (solutionRate.Representation.DomainTag == 32)
             { // TankMixSolutionRate
-                return Units.Mass;
+                return Units.Kg;
             }
-            return Units.Volume;
+            return Units.L;
         }
         /// <summary>
         /// Paired with GetSolutionRateUnits: tag 32 gives Solid with mass, anything else Liquid
@@ -673,10 +673,10 @@ namespace Brimeto.Ag.FarmModel.RallaRia
             switch (jdMachine.EquipmentType.RefID)
             {
                 case 1: // Generic
-                    return VehicleType.Machine;
+                    return VehicleType.Other;
 
                 case 2: // Tractor
-                    return VehicleType.Towing;
+                    return VehicleType.Tractor;
 
                 case 3: // GenericSPMW
                 case 4: // SeedingTractor
@@ -687,13 +687,13 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                 case 7: // Combine
                 case 8: // Forager
                 case 9: // CottonPicker
-                    return VehicleType.CombinedImplement;
+                    return VehicleType.Harvest;
 
                 case 10:
                     return VehicleType.Implement;
 
                 default:
-                    return VehicleType.Undefined;
+                    return VehicleType.Unknown;
             }
         }
         #endregion

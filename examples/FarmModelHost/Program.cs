@@ -22,6 +22,9 @@ namespace FarmModelHost
             ("TaskData", () => new Brimeto.Ag.FarmModel.TaskData.TaskDataReader(), () => new Brimeto.Ag.FarmModel.TaskData.TaskDataWriter()),
             ("AgLeader", () => new Brimeto.Ag.FarmModel.AgLeader.ALReader(), () => new Brimeto.Ag.FarmModel.AgLeader.ALWriter()),
             ("IXRAREX", () => new Brimeto.Ag.FarmModel.IXRAREX.IXRAREXReader(), () => new Brimeto.Ag.FarmModel.IXRAREX.IXRAREXWriter()),
+            ("JD", () => new Brimeto.Ag.FarmModel.RallaRia.JDReader(), () => new Brimeto.Ag.FarmModel.RallaRia.JDWriter()),
+            ("JDGs4", null, () => new Brimeto.Ag.FarmModel.RallaRia.JDGs4Writer()),
+            ("ADAPT", () => new Brimeto.Ag.FarmModel.ADAPT.AdaptReader(), () => new Brimeto.Ag.FarmModel.ADAPT.AdaptWriter()),
         };
 
         public static int Main(string[] args)

@@ -39,7 +39,8 @@ namespace FODM.Tests
                 var harvest = loader.Regions["TSK1:North:Hay:Harvest:1"];
                 Assert.Equal(2, harvest.Sites.Count);
                 Assert.Equal(new DateTimeOffset(2024, 7, 15, 10, 0, 21, TimeSpan.Zero).ToUnixTimeSeconds(), harvest.Sites[0].UTC);
-                Assert.Equal(5, harvest.Sites[0].TimeSpent.Value);
+                Assert.Equal(5 / 3600.0, harvest.Sites[0].TimeSpent.Value, 12);
+                Assert.Equal((harvest.Region.Extent.Stop - harvest.Region.Extent.Start) / 3600, harvest.MachineUses.Single().TimeTotals.Reported.Value, 12);
                 Assert.Equal(450, harvest.Sites[0].SensorValues["SN1:Harvest/BaleWeight"], 6);
                 Assert.Equal(2, harvest.Sites[1].SensorValues["SN1:Harvest/BaleCount"]);
                 Assert.Equal("2", harvest.Region.UserProperties["TotalBales"].Value);

@@ -8,7 +8,7 @@ namespace CalraTro.Models
         /// Reads the first 8 bytes as big-endian, whatever the platform's byte order. The array
         /// must hold at least 8 bytes.
         /// </summary>
-        public static long ToInt64(byte[] rowVersion)
+        public static long ToInt64(this byte[] rowVersion)
         {
             if (BitConverter.IsLittleEndian)
             {
@@ -54,7 +54,7 @@ namespace CalraTro.Models
         /// Returns null only when both inputs are null. Values compare as signed 64-bit numbers,
         /// and the result is a new array.
         /// </summary>
-        public static byte[] MaxRowVersion(byte[] rowVersion1, byte[] rowVersion2)
+        public static byte[] MaxRowVersion(this byte[] rowVersion1, byte[] rowVersion2)
         {
             if (rowVersion1 == null)
             {

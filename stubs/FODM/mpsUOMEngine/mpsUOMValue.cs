@@ -5,7 +5,9 @@ using MapShots.COM.UOM;
 namespace mpsUOMEngine
 {
     /// <summary>
-    /// A value with its units. LoadValue converts nothing: the value takes the units it is loaded with.
+    /// A value with its units. LoadValue takes the value in the base units of its dimension (seconds, metres,
+    /// square metres, kilograms, cubic metres) and keeps it converted to the units it is loaded with: 5400
+    /// seconds loaded as hours are 1.5.
     /// </summary>
     public class mpsUOMValue : ImpsUOMValue
     {
@@ -21,7 +23,7 @@ namespace mpsUOMEngine
 
         public void LoadValue(double value, MPS_UOM_Units numerator, MPS_UOM_Units denominator)
         {
-            Value = value;
+            Value = mpsUOM.FromBase(value, numerator, denominator);
             Numerator = numerator;
             Denominator = denominator;
         }

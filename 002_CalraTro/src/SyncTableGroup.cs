@@ -1,0 +1,11 @@
+namespace CalraTro
+{
+    /// <summary>
+    /// Which registered tables a database sync covers.
+    /// </summary>
+    public enum SyncTableGroup
+    {
+        All,
+        FarmFiles
+    }
+}

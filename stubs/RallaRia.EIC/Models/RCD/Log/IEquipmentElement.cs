@@ -1,0 +1,27 @@
+// Stand-in for the display maker's card SDK (RallaRia.EIC), which is not served: an element (measured, metered, control or target) of a meter.
+// Written from the callers in part 018; the card model is kept in a JSON file of its own.
+
+using RallaRia.EIC.Models.RCD.Enums;
+using RallaRia.EIC.Models.RCD.Setup;
+using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.Representation.RepresentationSystem;
+using System.Collections.Generic;
+using System;
+
+namespace RallaRia.EIC.Models.RCD.Log
+{
+    public interface IEquipmentElement
+    {
+        global::RallaRia.Representation.RepresentationSystem.Representation Representation { get; set; }
+
+        bool IsDTColumn { get; set; }
+
+        bool IsVRColumn { get; set; }
+
+        ISpatialColumn DTSpatialColumn { get; set; }
+
+        ISpatialColumn VRSpatialColumn { get; set; }
+
+        VariableNumber Turnout { get; set; }
+    }
+}

@@ -1,0 +1,33 @@
+// Stand-in for the display maker's card SDK (RallaRia.EIC), which is not served: a logged operation.
+// Written from the callers in part 018; the card model is kept in a JSON file of its own.
+
+using RallaRia.EIC.Models.RCD.Enums;
+using RallaRia.EIC.Models.RCD.Setup;
+using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.Representation.RepresentationSystem;
+using System.Collections.Generic;
+using System;
+
+namespace RallaRia.EIC.Models.RCD.Log
+{
+    public interface ILogOperation
+    {
+        OperationType Type { get; set; }
+
+        IProduct Product { get; set; }
+
+        ICrop Crop { get; set; }
+
+        ICropVariety CropVariety { get; set; }
+
+        VariableNumber SolutionRate { get; set; }
+
+        ILoad Load { get; set; }
+
+        IList<IMeter> Meters { get; set; }
+
+        IProductInfoUse ProductInfoUse { get; set; }
+
+        IProductMixUse ProductMixUse { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the display maker's card SDK (RallaRia.EIC), which is not served: a section of logged equipment.
+// Written from the callers in part 018; the card model is kept in a JSON file of its own.
+
+using RallaRia.EIC.Models.RCD.Enums;
+using RallaRia.EIC.Models.RCD.Setup;
+using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.Representation.RepresentationSystem;
+using System.Collections.Generic;
+using System;
+
+namespace RallaRia.EIC.Models.RCD.Log
+{
+    public interface ISection
+    {
+        int ID { get; set; }
+
+        VariableNumber Width { get; set; }
+
+        VariableNumber InlineOffset { get; set; }
+
+        VariableNumber LateralOffset { get; set; }
+
+        VariableNumber VerticalOffset { get; set; }
+
+        RecordingState RecordingState { get; set; }
+
+        List<IMeter> ReferringMeters { get; set; }
+    }
+}

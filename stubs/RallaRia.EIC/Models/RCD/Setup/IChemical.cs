@@ -1,0 +1,18 @@
+// Stand-in for the display maker's card SDK (RallaRia.EIC), which is not served: a chemical.
+// Written from the callers in part 018; the card model is kept in a JSON file of its own.
+
+using RallaRia.Representation.RepresentationSystem;
+using System.Collections.Generic;
+using System;
+
+namespace RallaRia.EIC.Models.RCD.Setup
+{
+    public interface IChemical : IProduct
+    {
+        string EPARegistrationNumber { get; set; }
+
+        string Brand { get; set; }
+
+        IProductType ChemicalType { get; set; }
+    }
+}

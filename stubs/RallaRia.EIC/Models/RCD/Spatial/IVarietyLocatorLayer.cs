@@ -1,0 +1,25 @@
+// Stand-in for the display maker's card SDK (RallaRia.EIC), which is not served: a variety locator layer.
+// Written from the callers in part 018; the card model is kept in a JSON file of its own.
+
+using RallaRia.EIC.Models.RCD.Enums;
+using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.EIC.SpatialTools;
+using RallaRia.Representation.RepresentationSystem;
+using System.Collections.Generic;
+using System;
+
+namespace RallaRia.EIC.Models.RCD.Spatial
+{
+    public interface IVarietyLocatorLayer
+    {
+        Guid FieldID { get; set; }
+
+        IMBR MBR { get; set; }
+
+        GeometryType GeometryType { get; set; }
+
+        IVarietyData Data { get; set; }
+
+        ISpatialRasterLayer RasterLayer { get; set; }
+    }
+}

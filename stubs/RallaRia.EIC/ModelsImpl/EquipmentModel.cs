@@ -1,0 +1,12 @@
+// Stand-in for the display maker's card SDK (RallaRia.EIC), which is not served: an equipment model.
+// Written from the callers in part 018; the card model is kept in a JSON file of its own.
+
+using RallaRia.EIC.Models.RCD.Setup;
+
+namespace RallaRia.EIC.ModelsImpl
+{
+    public class EquipmentModel : IEquipmentModel
+    {
+        public string Name { get; set; }
+    }
+}

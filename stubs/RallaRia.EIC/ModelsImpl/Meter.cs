@@ -1,0 +1,28 @@
+// Stand-in for the display maker's card SDK (RallaRia.EIC), which is not served: a meter of logged equipment.
+// Written from the callers in part 018; the card model is kept in a JSON file of its own.
+
+using RallaRia.EIC.Models.RCD.Enums;
+using RallaRia.EIC.Models.RCD.Log;
+using RallaRia.EIC.Models.RCD.Setup;
+using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.Representation.RepresentationSystem;
+using System.Collections.Generic;
+using System;
+
+namespace RallaRia.EIC.ModelsImpl
+{
+    public class Meter : IMeter
+    {
+        public IEquipmentElement MeasuredElement { get; set; }
+
+        public IEquipmentElement MeteredElement { get; set; }
+
+        public IEquipmentElement ControlElement { get; set; }
+
+        public IEquipmentElement TargetElement { get; set; }
+
+        public bool HasRates { get; set; }
+
+        public List<ISection> Sections { get; set; } = new List<ISection>();
+    }
+}

@@ -1,0 +1,22 @@
+// Stand-in for the display maker's card SDK (RallaRia.EIC), which is not served: the logged use of a product mix.
+// Written from the callers in part 018; the card model is kept in a JSON file of its own.
+
+using RallaRia.EIC.Models.RCD.Enums;
+using RallaRia.EIC.Models.RCD.Log;
+using RallaRia.EIC.Models.RCD.Setup;
+using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.Representation.RepresentationSystem;
+using System.Collections.Generic;
+using System;
+
+namespace RallaRia.EIC.ModelsImpl
+{
+    public class ProductMixUse : IProductMixUse
+    {
+        public List<IProductMixComponent> Components { get; set; } = new List<IProductMixComponent>();
+
+        public IProductMixComponent MixCarrier { get; set; }
+
+        public VariableNumber SolutionRate { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the display maker's card SDK (RallaRia.EIC), which is not served: a numeric spatial value.
+// Written from the callers in part 018; the card model is kept in a JSON file of its own.
+
+using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.Representation.RepresentationSystem;
+
+namespace RallaRia.EIC.ModelsImpl
+{
+    public class SpatialValueRepresentationNumber : ISpatialValueRepresentationNumber
+    {
+        public VariableNumber Value { get; set; }
+    }
+}

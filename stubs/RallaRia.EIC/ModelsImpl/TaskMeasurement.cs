@@ -1,0 +1,20 @@
+// Stand-in for the display maker's card SDK (RallaRia.EIC), which is not served: a task measurement.
+// Written from the callers in part 018; the card model is kept in a JSON file of its own.
+
+using RallaRia.EIC.Models.RCD.Enums;
+using RallaRia.EIC.Models.RCD.Log;
+using RallaRia.EIC.Models.RCD.Setup;
+using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.Representation.RepresentationSystem;
+using System.Collections.Generic;
+using System;
+
+namespace RallaRia.EIC.ModelsImpl
+{
+    public class TaskMeasurement : ITaskMeasurement
+    {
+        public IMeter Meter { get; set; }
+
+        public TaskMeasurementType Type { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the display maker's card SDK (RallaRia.EIC), which is not served: a column of a logged spatial layer.
+// Written from the callers in part 018; the card model is kept in a JSON file of its own.
+
+namespace RallaRia.EIC.SpatialTools.Interfaces
+{
+    public interface ISpatialColumn
+    {
+        /// <summary>The value at the layer's current shape.</summary>
+        ISpatialValue Value { get; }
+    }
+}

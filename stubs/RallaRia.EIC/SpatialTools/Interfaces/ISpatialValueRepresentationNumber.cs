@@ -1,0 +1,12 @@
+// Stand-in for the display maker's card SDK (RallaRia.EIC), which is not served: a numeric spatial value.
+// Written from the callers in part 018; the card model is kept in a JSON file of its own.
+
+using RallaRia.Representation.RepresentationSystem;
+
+namespace RallaRia.EIC.SpatialTools.Interfaces
+{
+    public interface ISpatialValueRepresentationNumber : ISpatialValue
+    {
+        VariableNumber Value { get; }
+    }
+}

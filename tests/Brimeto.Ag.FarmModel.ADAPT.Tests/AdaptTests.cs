@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using System.Linq;
+using Brimeto.Ag.FarmModel;
+using Brimeto.Ag.FarmModel.ADAPT;
+using Brimeto.Ag.FarmModel.Spatial;
+using RallaRia.CommonDataFramework.ObjectModel.Licensing;
+
+namespace Brimeto.Ag.FarmModel.ADAPT.Tests
+{
+    public class AdaptTests
+    {
+        private static Summary MakeSummary()
+        {
+            var summary = new Summary();
+            var client = new Client("c1") { Name = "Grower A" };
+            var farm = new Farm("f1") { Name = "Home Farm", Client = client };
+            var ring = new Line(new[] { new Point(-93.0, 42.0), new Point(-92.99, 42.0), new Point(-92.99, 42.01), new Point(-93.0, 42.0) });
+            var field = new Field("fd1") { Name = "North 40", Farm = farm, Boundary = new MultiPolygon { new Polygon { ring } } };
+            summary.Clients.Add(client);
+            summary.Farms.Add(farm);
+            summary.Fields.Add(field);
+            summary.Crops.Add(new Crop("corn") { Name = "Corn", MasterCrop = MasterCrop.Corn });
+            summary.Operators.Add(new Operator("o1") { Name = "Pat" });
+            var task = new Task("t1") { Name = "Spraying", Field = field, Type = TaskType.Spraying };
+            task.Sessions.Add(new Session("s1") { Name = "Morning", StartUTC = new DateTime(2024, 5, 1, 8, 0, 0, DateTimeKind.Utc), EndUTC = new DateTime(2024, 5, 1, 9, 0, 0, DateTimeKind.Utc) });
+            summary.Tasks.Add(task);
+            return summary;
+        }
+
+        [Fact]
+        public void WriteSummaryBuildsTheCatalog()
+        {
+            var model = new AdaptWriter().WriteSummary(MakeSummary());
+
+            var grower = model.Catalog.Growers.Single();
+            Assert.Equal("Grower A", grower.Name);
+            var farm = model.Catalog.Farms.Single();
+            Assert.Equal(grower.Id.ReferenceId, farm.GrowerId);
+            var field = model.Catalog.Fields.Single();
+            Assert.Equal("North 40", field.Description);
+            Assert.Equal(farm.Id.ReferenceId, field.FarmId);
+            Assert.Equal(field.Id.ReferenceId, model.Catalog.FieldBoundaries.Single().FieldId);
+            Assert.Equal("Corn", model.Catalog.Crops.Single().Name);
+            Assert.Single(model.Catalog.Persons);
+        }
+
+        [Fact]
+        public void ModelIsMappedIntoASummary()
+        {
+            var source = MakeSummary();
+            var model = new AdaptWriter().WriteSummary(source);
+
+            var summary = new Summary();
+            AdaptResources.MapClients(model.Catalog.Growers, summary);
+            AdaptResources.MapFarms(model.Catalog, summary);
+            AdaptResources.MapFieldData(model.Catalog.FieldBoundaries, model.Catalog, summary);
+            AdaptResources.MapCrops(model.Catalog.Crops, summary);
+            AdaptResources.MapOperators(model.Catalog.Persons, summary);
+            var logFile = new AdaptLogFile(model, model.Documents.LoggedData);
+            logFile.Read(summary);
+
+            var client = summary.Clients.Single();
+            Assert.Equal(source.Clients.Single().Guid, client.Guid);
+            Assert.Same(client, summary.Farms.Single().Client);
+            var field = summary.Fields.Single();
+            Assert.Equal("North 40", field.Name);
+            Assert.Equal("Home Farm", field.Farm.Name);
+            Assert.Equal(42.01, field.Boundary.Single().Single()[2].Latitude, 9);
+            Assert.Equal("Corn", summary.Crops.Single().Name);
+            Assert.Equal("Pat", summary.Operators.Single().Name);
+            var task = summary.Tasks.Single();
+            Assert.Equal("Grower A/Home Farm/North 40", task.Key);
+            Assert.Same(field, task.Field);
+            Assert.Equal("Morning 2024-05-01 08:00 -- 2024-05-01 09:00", task.Sessions.Single().Name);
+        }
+
+        [Fact]
+        public void PluginPathEndsInTheLicenceRefusal()
+        {
+            // The build puts the card plug-in into ADAPT/Plugins beside the program.
+            var card = Path.Combine(Path.GetTempPath(), "adaptcard-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(card);
+            try
+            {
+                Assert.Throws<LicenseRequiredException>(() => new AdaptReader().ValidateFolder(card));
+            }
+            finally
+            {
+                Directory.Delete(card, true);
+            }
+        }
+    }
+}
