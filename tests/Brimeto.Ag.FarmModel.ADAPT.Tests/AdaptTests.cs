@@ -5,6 +5,7 @@ using Brimeto.Ag.FarmModel;
 using Brimeto.Ag.FarmModel.ADAPT;
 using Brimeto.Ag.FarmModel.Spatial;
 using RallaRia.CommonDataFramework.ObjectModel.Licensing;
+using Importer = RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers.Importer;
 
 namespace Brimeto.Ag.FarmModel.ADAPT.Tests
 {
@@ -73,6 +74,23 @@ namespace Brimeto.Ag.FarmModel.ADAPT.Tests
             Assert.Equal("Grower A/Home Farm/North 40", task.Key);
             Assert.Same(field, task.Field);
             Assert.Equal("Morning 2024-05-01 08:00 -- 2024-05-01 09:00", task.Sessions.Single().Name);
+        }
+
+        [Fact]
+        public void WrittenProductsMapIntoTheCardModelWithTheirTypes()
+        {
+            // As the card plug-in's export joins them: the written model is mapped into the card's
+            // object model, which holds a type for every chemical and fertilizer.
+            var summary = MakeSummary();
+            summary.Products.Add(new Chemical("ch1") { Name = "Weed Off", Form = ProductForm.Liquid, Type = ChemicalType.Herbicide });
+            summary.Products.Add(new Fertilizer("fe1") { Name = "UAN 28", Form = ProductForm.Liquid });
+
+            var products = new Importer().Map(new AdaptWriter().WriteSummary(summary)).SetupModel.Products;
+
+            var chemical = products.Chemicals.Single();
+            Assert.Equal("Weed Off", chemical.Name);
+            Assert.NotNull(chemical.ChemicalType);
+            Assert.Equal("Fertilizer", products.Fertilizers.Single().FertilizerType.Name);
         }
 
         [Fact]

@@ -44,7 +44,8 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Tests
 
             Assert.Equal("Carrier", converter.ConvertProductType(new CropProtectionProduct { Category = CategoryEnum.Herbicide }, true).Name);
             Assert.Equal("Manure", converter.ConvertProductType(new FertilizerProduct { IsManure = true }).Name);
-            Assert.Null(converter.ConvertProductType(new CropProtectionProduct { Category = CategoryEnum.Unknown }));
+            Assert.Equal("Unknown", converter.ConvertProductType(new CropProtectionProduct { Category = CategoryEnum.Unknown }).Name);
+            Assert.Equal("Fertilizer", converter.ConvertProductType(new FertilizerProduct()).Name);
             // A crop that is not built in is mapped as a crop of its own.
             Assert.Equal("Oats", converter.ConvertCrop(new Crop { Name = "Oats" }).Name);
             Assert.Equal(0, converter.ConvertCrop(new Crop { Name = "Oats" }).Id);

@@ -19,6 +19,8 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Converters
     {
         private const string CarrierName = "Carrier";
         private const string ManureName = "Manure";
+        private const string FertilizerName = "Fertilizer";
+        private const string UnknownName = "Unknown";
 
         private readonly ICropMapper _cropMapper;
 
@@ -33,8 +35,9 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Converters
 
         /// <summary>
         /// Fertilizers are looked up in the fertilizer types and every other product in the
-        /// chemical types. A carrier, or a product whose category has no built-in type, gives the
-        /// carrier type or null.
+        /// chemical types. A carrier gives the carrier type; a product whose category has no
+        /// built-in type gives the plain type of its list (Fertilizer, or Unknown for the others),
+        /// so every mapped chemical and fertilizer has a type.
         /// </summary>
         public CDF.ProductType ConvertProductType(Product product, bool isCarrier = false)
         {
@@ -60,7 +63,8 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Converters
                 name = GetCategoryName(product.Category);
             }
 
-            return name == null ? null : productTypes.FirstOrDefault(x => x.Name == name);
+            return productTypes.FirstOrDefault(x => x.Name == name)
+                ?? productTypes.FirstOrDefault(x => x.Name == (isFertilizer ? FertilizerName : UnknownName));
         }
 
         public CDF.ImplementType ConvertImplementType(EnumeratedValue deviceElementType)

@@ -31,8 +31,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
         }
 
         /// <summary>
-        /// Only CropProtectionProduct instances are mapped. An instance whose ProductType is not
-        /// CropProtection still yields a null entry from the overload below.
+        /// Only CropProtectionProduct instances are mapped, whatever ProductType they carry.
         /// </summary>
         public List<Chemical> Map(Catalog catalog, List<Product> products)
         {
@@ -46,13 +45,11 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
         /// </summary>
         public Chemical Map(Catalog catalog, Product product, bool isCarrier = false)
         {
-            if (product == null || product.ProductType != ProductTypeEnum.CropProtection)
+            if (!(product is CropProtectionProduct))
             {
                 return null;
             }
 
-            // The cast relies on the ProductType check above matching the runtime type. A product
-            // that claims CropProtection but is another class throws here.
             var cropProtectionProduct = (CropProtectionProduct) product;
 
             return new Chemical
