@@ -84,7 +84,10 @@ namespace Mitevex.Core.Tests
         public async Task ImageDownloaderFetchesLegendFromImageServer()
         {
             var png = new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3 };
-            using (var server = new ImageServer(png))
+            var images = Directory.CreateTempSubdirectory("tiles").FullName;
+            Directory.CreateDirectory(Path.Combine(images, "ndvi"));
+            File.WriteAllBytes(Path.Combine(images, "ndvi", "legend.png"), png);
+            using (var server = new TileImageServer.ImageServer(images))
             {
                 SetTileServer(server.BaseUrl);
                 new FieldImageryOrder { fio_order_item_id = 7, fio_order_id = 70, fio_fld_id = 3, fio_crop_season_id = 2 }.Insert();

@@ -6,8 +6,7 @@ using Mitevex.Core.ViewModel;
 namespace Mitevex.Core.DataModel
 {
 	/// <summary>
-	/// Country rows are inserted through the system database but read back through the main
-	/// database, so both connections must hold this table for an inserted row to be found.
+	/// Country rows live in the system database: they are inserted and read back through it.
 	/// </summary>
 	public class Country : ISystemModel
 	{
