@@ -75,7 +75,9 @@ namespace MitevexAppStart
 
                     var fleet = new FleetVehicleListPage();
                     var groups = (IEnumerable<AssetGroupModel>)fleet.FindByName<ListView>("groupedVehicleListView").ItemsSource;
-                    foreach (var group in groups)
+                    if (groups == null)
+                        Console.WriteLine("Fleet: {0}", fleet.FindByName<Label>("noVehicles").Text);
+                    foreach (var group in groups ?? Enumerable.Empty<AssetGroupModel>())
                     {
                         var vehicles = Asset.GetByGroupId(group.AssetGroupId).Select(x => x.as_name);
                         Console.WriteLine("Fleet group {0}: {1}", group.Title, string.Join(", ", vehicles));
@@ -85,7 +87,7 @@ namespace MitevexAppStart
                     var map = mapPage.FindByName<MitevexMapView>("mapView");
                     ((IMapReadyCallBack)map).OnMapReadyHandler();
                     Console.WriteLine("Page: {0}", mapPage.Title);
-                    foreach (var annotation in map.AssetAnnotations.OrderBy(x => x.Name))
+                    foreach (var annotation in (map.AssetAnnotations ?? new List<AssetData>()).OrderBy(x => x.Name))
                     {
                         Console.WriteLine("Map vehicle {0} at {1:0.####}, {2:0.####}", annotation.Name, annotation.Pin.Position.Latitude, annotation.Pin.Position.Longitude);
                     }

@@ -148,7 +148,9 @@ namespace CalraTroSyncServer
                     ["fil_ref_id"] = int.Parse((string)values["reference"]),
                     ["fil_filename"] = file.FileName,
                     ["fil_file_size"] = file.Length,
-                    ["fil_description"] = (string)form["file_comment"],
+                    // The client sends the comment as a part with a file name, so it comes among
+                    // the files.
+                    ["fil_description"] = form.Files["file_comment"] != null ? Encoding.UTF8.GetString(await Bytes(form.Files["file_comment"])) : (string)form["file_comment"],
                     ["fil_date"] = DateTime.UtcNow
                 });
                 context.Response.StatusCode = 201;
@@ -189,8 +191,11 @@ namespace CalraTroSyncServer
 
             app.MapGet("/v1/{table}", context => Table(context, async (account, table) =>
             {
+                // The version is read before the rows, so a change made in between is sent again
+                // next time rather than skipped.
+                var version = _state.Version;
                 var rows = _state.GetRows(account, table, RowVersion(context));
-                context.Response.Headers["sys_row_version"] = Convert.ToBase64String(ServerState.ToRowVersion(_state.Version));
+                context.Response.Headers["sys_row_version"] = Convert.ToBase64String(ServerState.ToRowVersion(version));
                 await Json(context, 200, new JArray(rows));
             }));
             app.MapPost("/v1/{table}", context => Table(context, async (account, table) =>

@@ -38,6 +38,7 @@ namespace CalraTro.Tests
                 var photo = Path.Combine(Directory.CreateDirectory(Path.Combine(f.DataFolder, "1", "reports")).FullName, "weeds.jpg");
                 File.WriteAllText(photo, "weed-photo");
                 FarmFile.InsertForReport(1, 10, 600, photo, "50.5", "-100.25");
+                Database.Instance.Execute("update FarmFile set fil_description = ?", "Weeds by the slough");
 
                 var cloud = f.Cloud();
                 Assert.True((await cloud.SynchronizeFilesUploadAsync(f.SignIn(cloud))).IsSuccess);
@@ -50,6 +51,7 @@ namespace CalraTro.Tests
                 var fileRow = Database.Instance.Query<FarmFile>("select * from FarmFile").Single();
                 Assert.Equal(1, fileRow.fil_id);
                 Assert.Equal(600, fileRow.fil_ref_id);
+                Assert.Equal("Weeds by the slough", fileRow.fil_description);
                 Assert.Empty(Database.Instance.Query<Models.SysFileEvent>("select * from SysFileEvent"));
             }
         }
