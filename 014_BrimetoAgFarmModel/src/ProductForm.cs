@@ -66,5 +66,8 @@ namespace Brimeto.Ag.FarmModel
 
         /// <summary>Plants (transplants).</summary>
         Plants,
+
+        /// <summary>Any other form (a known form that no member above names).</summary>
+        Other,
     }
 }

@@ -277,9 +277,6 @@ namespace Brimeto.Ag.FarmModel
         /// <summary>Thousand seeds per hectare (TMX rate code)</summary>
         KILOSEEDS_HA,
 
-        /// <summary>Bushels per acre, TMX rate code BU_G_AC</summary>
-        BU_G_AC,
-
         /// <summary>Pounds of anhydrous ammonia per acre (TMX rate code)</summary>
         ANHYD_LBS_AC,
 
@@ -288,9 +285,6 @@ namespace Brimeto.Ag.FarmModel
 
         /// <summary>Liters per hectare (TMX rate code)</summary>
         L_HA,
-
-        /// <summary>Gallons per acre, TMX rate code GAL_G_AC</summary>
-        GAL_G_AC,
 
         /// <summary>Pounds of nitrogen per acre (TMX rate code)</summary>
         N_LBS_AC,

@@ -479,7 +479,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                 case ProductFormEnum.Solid:
                     return ProductForm.Solid;
                 default:
-                    return ProductForm.Unknown;
+                    return ProductForm.Other;
             }
         }
 

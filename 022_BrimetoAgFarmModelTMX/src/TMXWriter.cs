@@ -982,8 +982,6 @@ namespace Brimeto.Ag.FarmModel.TMX
                     }
                 // These cases keep the factor at 1 and write the acre label whatever the unit
                 // system.
-                case Units.BU_G_AC:
-                    return "BUSHELS_PER_ACRE";
                 case Units.ANHYD_LBS_AC:
                     if (productForm == ProductForm.Anhydrous)
                         return "ANHYDROUS_POUNDS_PER_ACRE";
@@ -1012,7 +1010,6 @@ namespace Brimeto.Ag.FarmModel.TMX
                 case Units.Gal_Acre:
                     return "GALLONS_PER_ACRE";
                 case Units.L_HA:
-                case Units.GAL_G_AC:
                     if (unitSystem == UnitSystem.US)
                     {
                         // Liters per square meter are converted to gallons per acre: 0.264172 ×

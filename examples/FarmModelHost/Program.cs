@@ -29,6 +29,11 @@ namespace FarmModelHost
 
         public static int Main(string[] args)
         {
+            // A desktop host runs in its program folder, where the ADAPT writer looks for its plug-ins.
+            if (args.Length >= 2) args[1] = System.IO.Path.GetFullPath(args[1]);
+            if (args.Length >= 4 && args[0] == "write") args[3] = System.IO.Path.GetFullPath(args[3]);
+            System.IO.Directory.SetCurrentDirectory(AppContext.BaseDirectory);
+
             if (args.Length >= 2 && args[0] == "read")
             {
                 foreach (var format in Formats.Where(f => f.Reader != null))
