@@ -41,12 +41,14 @@ namespace ServiceClients
                 return 1;
             }
             VarioDocJobState state;
+            // A job for an inactive tractor stays queued: the state is asked for a few times only.
+            int polls = 0;
             do
             {
                 state = handler.GetJobState(jobId);
                 Console.WriteLine("Job {0}: {1}", jobId, state);
             }
-            while (state == VarioDocJobState.Queued || state == VarioDocJobState.Processing);
+            while ((state == VarioDocJobState.Queued || state == VarioDocJobState.Processing) && ++polls < 5);
             var files = handler.GetFiles();
             foreach (VarioDocFile result in files)
             {

@@ -31,7 +31,9 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Tests
             Assert.Equal(model.Session.Id, loggedData.Id.FindRallaRiaId());
             Assert.Equal(field.Id.ReferenceId, loggedData.FieldId);
             var operation = loggedData.OperationData.Single();
-            Assert.Equal(2, operation.GetSpatialRecords().Count());
+            var records = operation.GetSpatialRecords().ToList();
+            Assert.Equal(2, records.Count);
+            Assert.Equal(1000, (records[1].Timestamp - records[0].Timestamp).TotalMilliseconds);
 
             var disposable = Assert.IsType<DisposableLoggedData>(loggedData);
             disposable.ReleaseSpatialData();

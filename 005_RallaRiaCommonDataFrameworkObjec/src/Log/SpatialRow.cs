@@ -15,7 +15,13 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Log
 
         public long Time { get; set; }
 
-        public double CumulativeTime { get; set; }
+        /// <summary>
+        /// The row's time in milliseconds from the start of its session (the same value as Time).
+        /// </summary>
+        public double CumulativeTime
+        {
+            get { return Time; }
+        }
 
         public VariableNumber DistanceTraveled { get; set; }
 
