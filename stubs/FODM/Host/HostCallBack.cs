@@ -1,5 +1,4 @@
 // Recording stand-in for the FODM desktop host, which can't be had: the progress display.
-using System.Collections.Generic;
 using MapShots.COM.FODM;
 
 namespace FODM.Host
@@ -12,28 +11,21 @@ namespace FODM.Host
         public HostCallBack()
         {
             CancelAfter = -1;
-            Started = new List<FODM_ProgressTypes>();
         }
 
         /// <summary>
         /// The number of Progress calls answered true before the cancel; -1 never cancels.
         /// </summary>
         public int CancelAfter { get; set; }
-        public List<FODM_ProgressTypes> Started { get; private set; }
         public int ProgressCalls { get; private set; }
-        public double LastValue { get; private set; }
-        public double Maximum { get; private set; }
         public int Ended { get; private set; }
 
         public void StartProgress(FODM_ProgressTypes type, double min, double max)
         {
-            Started.Add(type);
-            Maximum = max;
         }
 
         public bool Progress(double value)
         {
-            LastValue = value;
             return CancelAfter < 0 || ProgressCalls++ < CancelAfter;
         }
 

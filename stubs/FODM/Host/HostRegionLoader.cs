@@ -12,26 +12,20 @@ namespace FODM.Host
     /// </summary>
     public class HostRegionLoader : IfoRegionLoader
     {
-        public HostRegionLoader(string key, int index, HostDomain cropZone, string activity)
+        public HostRegionLoader(string key, string activity)
         {
             Key = key;
-            Index = index;
-            CropZone = cropZone;
             Activity = activity;
             Region = new HostRegion();
             MachineUses = new List<HostMachineUse>();
-            ProductUses = new List<HostProductUse>();
             ContainerProductUses = new List<HostContainerProductUse>();
             Sites = new List<HostSite>();
         }
 
         public string Key { get; private set; }
-        public int Index { get; private set; }
-        public HostDomain CropZone { get; private set; }
         public string Activity { get; private set; }
         public HostRegion Region { get; private set; }
         public List<HostMachineUse> MachineUses { get; private set; }
-        public List<HostProductUse> ProductUses { get; private set; }
         public List<HostContainerProductUse> ContainerProductUses { get; private set; }
         public List<HostSite> Sites { get; private set; }
 
@@ -57,9 +51,7 @@ namespace FODM.Host
 
         public IfoProductUse AddProductUse(IfoProduct product)
         {
-            var productUse = new HostProductUse((HostProduct)product);
-            ProductUses.Add(productUse);
-            return productUse;
+            return new HostProductUse((HostProduct)product);
         }
 
         public IfoContainerProductUse LinkProductToContainer(IfoProductUse productUse, IfoContainerUse containerUse, int index)

@@ -13,7 +13,7 @@ namespace FODM.Host
         public HostSensorUse(HostSensor sensor)
         {
             Sensor = sensor;
-            Value = sensor.DefaultValue.Copy();
+            Value = mpsUOMValue.Copy(sensor.DefaultValue);
         }
 
         public HostSensor Sensor { get; private set; }

@@ -20,10 +20,10 @@ namespace FODM.Host
             IsWorking = isWorking;
             Heading = heading;
             // The driver reuses its value objects for every site, so each is copied.
-            TimeSpent = Copy(timeSpent);
-            Distance = Copy(distance);
-            Direction = Copy(direction);
-            Elevation = Copy(elevation);
+            TimeSpent = mpsUOMValue.Copy(timeSpent);
+            Distance = mpsUOMValue.Copy(distance);
+            Direction = mpsUOMValue.Copy(direction);
+            Elevation = mpsUOMValue.Copy(elevation);
             SensorValues = new Dictionary<string, double>();
         }
 
@@ -38,12 +38,5 @@ namespace FODM.Host
         public mpsUOMValue Direction { get; private set; }
         public mpsUOMValue Elevation { get; private set; }
         public Dictionary<string, double> SensorValues { get; private set; }
-
-        private static mpsUOMValue Copy(ImpsUOMValue value)
-        {
-            var copy = new mpsUOMValue(value.Numerator, value.Denominator);
-            copy.Value = value.Value;
-            return copy;
-        }
     }
 }

@@ -28,11 +28,7 @@ namespace FODM.Host
 
         public void UpdateDeviceProperty(string key, string value)
         {
-            var property = DeviceProperties[key];
-            if (property != null)
-                property.Value = value;
-            else
-                DeviceProperties.Create(key, key, value);
+            DeviceProperties.Create(key, key, value);
         }
 
         public IfoDomain AddDomainEx(string key, string name, FODM_DomainTypes type, string parentKey, string description, string externalKey)
@@ -89,7 +85,7 @@ namespace FODM.Host
         /// </summary>
         public IfoRegionLoader GetRegion(string key, int index, IfoCropZone cropZone, string activity)
         {
-            return Regions[key] ?? Regions.Add(key, new HostRegionLoader(key, index, (HostDomain)cropZone, activity));
+            return Regions[key] ?? Regions.Add(key, new HostRegionLoader(key, activity));
         }
 
         /// <summary>

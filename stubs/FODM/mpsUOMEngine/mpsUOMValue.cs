@@ -31,10 +31,10 @@ namespace mpsUOMEngine
         /// <summary>
         /// A copy, for keeping a value the caller goes on to overwrite.
         /// </summary>
-        public mpsUOMValue Copy()
+        public static mpsUOMValue Copy(ImpsUOMValue value)
         {
-            var copy = new mpsUOMValue(Numerator, Denominator);
-            copy.Value = Value;
+            var copy = new mpsUOMValue(value.Numerator, value.Denominator);
+            copy.Value = value.Value;
             return copy;
         }
 
