@@ -34,11 +34,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         /// </summary>
         public UniqueEntity FindProduct(Guid id)
         {
-            return Chemicals.Cast<UniqueEntity>()
-                .Concat(Fertilizers)
-                .Concat(CropVarieties)
-                .Concat(ProductMixes)
-                .FirstOrDefault(x => x != null && x.Id == id);
+            return AllProducts().FirstOrDefault(x => x != null && x.Id == id);
         }
 
         /// <summary>
@@ -46,11 +42,15 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
         /// </summary>
         public UniqueEntity FindProduct(string name)
         {
+            return AllProducts().FirstOrDefault(x => x != null && x.Name == name);
+        }
+
+        private IEnumerable<UniqueEntity> AllProducts()
+        {
             return Chemicals.Cast<UniqueEntity>()
                 .Concat(Fertilizers)
                 .Concat(CropVarieties)
-                .Concat(ProductMixes)
-                .FirstOrDefault(x => x != null && x.Name == name);
+                .Concat(ProductMixes);
         }
     }
 }

@@ -71,7 +71,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
                 Active = true,
                 LastModified = referenceLayer.TimeScopes.GetLastModified(),
                 Mbr = _mbrMapper.Map(referenceLayer.BoundingPolygon),
-                TaggedEntity = field != null ? _fieldMapper.Map(catalog, field) : null,
+                TaggedEntity = _fieldMapper.Map(catalog, field),
                 GeometryCollection = geometries,
                 Varieties = MapVarieties(catalog, geometries)
             };
