@@ -150,14 +150,7 @@ namespace Mitevex.Core.Util
                 ? area ?? 0
                 : Unit.Convert(areaUnit, rateArea, area ?? 0);
 
-            var productRate = new ProductRate
-            {
-                RateUnit = rateUnit,
-                Rate = rate ?? 0,
-                Density = density ?? 0,
-                UnitsAtRate = areaInRateUnits
-            };
-            return productRate.ToUnit();
+            return Unit.FromRate(rateUnit, rate, density, areaInRateUnits);
         }
 
         /// <summary>
