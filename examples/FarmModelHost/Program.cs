@@ -93,21 +93,21 @@ namespace FarmModelHost
             // A reader that takes a context before validating (e.g. "Vault Import") gets it here.
             reader.GetType().GetProperty("Context")?.SetValue(reader, context);
             IFolderReader folderReader;
+            var summary = new Summary();
             try
             {
                 folderReader = reader.ValidateFolder(folder);
+                if (folderReader == null)
+                    return null;
+
+                folderReader.Context = context;
+                folderReader.ReadFiles(summary);
             }
             catch (Exception e)
             {
                 Console.Error.WriteLine(reader.GetType().Name + " refused the folder: " + e.Message);
                 return null;
             }
-            if (folderReader == null)
-                return null;
-
-            folderReader.Context = context;
-            var summary = new Summary();
-            folderReader.ReadFiles(summary);
 
             var found = folderReader.Files.Count + summary.Clients.Count + summary.Farms.Count + summary.Fields.Count + summary.Tasks.Count +
                 summary.Products.Count + summary.WorkOrders.Count + summary.RxMaps.Count + summary.LogMessages.Count;

@@ -70,9 +70,10 @@ namespace ServiceClients
                 Username = args.Length > 5 ? args[4] : "grower",
                 Password = args.Length > 5 ? args[5] : "pw123",
             };
+            bool succeeded;
             using (var client = new GreatAg.GreatAgServiceClient("BasicHttpBinding_GreatAgService"))
             {
-                QueryAndSubmit("GreatAg", client, greatAgAccount, polygon);
+                succeeded = QueryAndSubmit("GreatAg", client, greatAgAccount, polygon);
             }
             var caldaVexAccount = new CaldaVex.Identity
             {
@@ -83,20 +84,32 @@ namespace ServiceClients
             polygon.RMACropCode = "0081";
             using (var client = new CaldaVex.PrecisionAgServiceClient("BasicHttpBinding_PrecisionAgService"))
             {
-                QueryAndSubmit("CaldaVex", client, caldaVexAccount, polygon);
+                succeeded &= QueryAndSubmit("CaldaVex", client, caldaVexAccount, polygon);
             }
-            return 0;
+            return succeeded ? 0 : 1;
         }
 
-        private static void QueryAndSubmit(string insurer, IFwServiceClient client, IFwAccount account, IFwPlantingPolygon polygon)
+        /// <summary>
+        /// Queries and submits with one insurer; prints the insurer's fault and returns false when one is met.
+        /// </summary>
+        private static bool QueryAndSubmit(string insurer, IFwServiceClient client, IFwAccount account, IFwPlantingPolygon polygon)
         {
-            foreach (IFwCrop crop in client.Query(account, 2026))
+            try
             {
-                Console.WriteLine("{0} insured crop {1} in {2}-{3} for {4}", insurer, crop.RMACropCode, crop.FIPSStateCode, crop.FIPSCountyCode, crop.IntendedHarvestYear);
+                foreach (IFwCrop crop in client.Query(account, 2026))
+                {
+                    Console.WriteLine("{0} insured crop {1} in {2}-{3} for {4}", insurer, crop.RMACropCode, crop.FIPSStateCode, crop.FIPSCountyCode, crop.IntendedHarvestYear);
+                }
+                string message;
+                int code = client.Submit(account, new[] { polygon }, out message);
+                Console.WriteLine("{0} submit: {1} {2}", insurer, code, message);
             }
-            string message;
-            int code = client.Submit(account, new[] { polygon }, out message);
-            Console.WriteLine("{0} submit: {1} {2}", insurer, code, message);
+            catch (Exception e)
+            {
+                Console.WriteLine("{0} fault: {1}", insurer, e.GetBaseException().Message);
+                return false;
+            }
+            return true;
         }
     }
 }
