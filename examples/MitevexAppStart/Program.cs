@@ -69,7 +69,9 @@ namespace MitevexAppStart
                     var farm = Database.Instance.Query<FarmMaster>("select * from FarmMaster where frm_cf_org_id = ?", orgId).FirstOrDefault()
                         ?? Database.Instance.Query<FarmMaster>("select * from FarmMaster order by frm_id").First();
                     ViewModelBag.FarmMasterId = farm.frm_id;
-                    ViewModelBag.CropYear = DateTime.Now.Year;
+                    // The latest crop year of the farm's fields in the store, so the map shows the synced year.
+                    ViewModelBag.CropYear = Database.Instance.ExecuteScalar<int?>("select max(fld_crop_year) from FieldDetail where fld_frm_id = ?", farm.frm_id) ?? DateTime.Now.Year;
+                    ViewModelBag.GetCurrentFarm();
                     Console.WriteLine("Farm {0}: {1}", farm.frm_id, farm.frm_farm_name);
                     Console.WriteLine("Asset sync: {0}", DependencyService.Get<ICalraTroService>().SyncAssetData(farm.frm_id).Result);
 
@@ -87,6 +89,8 @@ namespace MitevexAppStart
                     var map = mapPage.FindByName<MitevexMapView>("mapView");
                     ((IMapReadyCallBack)map).OnMapReadyHandler();
                     Console.WriteLine("Page: {0}", mapPage.Title);
+                    Console.WriteLine("Map centred at {0:0.####}, {1:0.####} ({2:0.####} by {3:0.####} degrees)", map.VisibleRegion.Center.Latitude, map.VisibleRegion.Center.Longitude,
+                        map.VisibleRegion.LatitudeDegrees, map.VisibleRegion.LongitudeDegrees);
                     foreach (var annotation in (map.AssetAnnotations ?? new List<AssetData>()).OrderBy(x => x.Name))
                     {
                         Console.WriteLine("Map vehicle {0} at {1:0.####}, {2:0.####}", annotation.Name, annotation.Pin.Position.Latitude, annotation.Pin.Position.Longitude);

@@ -84,6 +84,13 @@ namespace CalraTro.Tests
                 var page = new FleetVehicleListPage();
                 var groups = (IEnumerable<AssetGroupModel>)page.FindByName<ListView>("groupedVehicleListView").ItemsSource;
                 Assert.Equal(new[] { "Tractors", "Trucks" }, groups.Select(x => x.Title));
+
+                ViewModelBag.CropYear = 2026;
+                ViewModelBag.GetCurrentFarm();
+                var map = new FarmMasterMapView().FindByName<MitevexMapView>("mapView");
+                ((IMapReadyCallBack)map).OnMapReadyHandler();
+                Assert.Equal(50.5, map.VisibleRegion.Center.Latitude, 4);
+                Assert.Equal(-100.245, map.VisibleRegion.Center.Longitude, 4);
             }
         }
     }

@@ -46,12 +46,16 @@ namespace Mitevex.Core.ViewModel
         }
 
         /// <summary>
-        /// Loads the field's legal land locations of the crop year into Locations.
+        /// Loads the field's legal land locations of the crop year into Locations, with their lat
+        /// and lon set from the GPS texts.
         /// </summary>
         public void GetAllLocations()
         {
             var locations = FieldLocation.GetByFieldIdAndCropYear(this.Id, this.CropYear);
             this.Locations = locations == null ? new List<FieldLocationViewModel>() : locations.Select(x => new FieldLocationViewModel(x)).ToList();
+            // The map reads lat and lon, which FieldLocationViewModel fills only in its ShortGpsLat
+            // and ShortGpsLon getters; they are parsed the same way here.
+            this.Locations.ForEach(x => { Decimal.TryParse(x.GpsLat, out x.lat); Decimal.TryParse(x.GpsLong, out x.lon); });
         }
 
         public static List<FieldDetailLightViewModel> GetAllByFarmIdAndYearLight(int farmId, int year)
