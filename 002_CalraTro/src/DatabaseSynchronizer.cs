@@ -146,8 +146,12 @@ namespace CalraTro
                         var local = sysSyncPoints.FirstOrDefault(x => x.syn_table == synchronizer.GetTypeName);
                         var localVersion = local != null ? local.syn_row_version : new byte[8];
                         var server = serverSyncPoints.FirstOrDefault(x => x.table_name == synchronizer.GetTypeName);
+                        // A table with no change keeps its row version but takes this sync's time.
                         if (local != null && (server == null || SysRowUtility.ToInt64(server.sys_row_version) <= SysRowUtility.ToInt64(localVersion)))
+                        {
+                            syncDb.Execute("update SysSyncPoint set syn_date = ? where syn_id = ?", DateTime.UtcNow, local.syn_id);
                             continue;
+                        }
 
                         var serverDeletes = await _deleteReaders[synchronizer](localVersion);
                         var deleteCount = synchronizer.CompleteSynchronizeDownloadDelete(syncDb, sysSyncPoints, serverDeletes);

@@ -135,10 +135,10 @@ namespace CalraTro
             var synchronizer = new  CloudSynchronizer(Database.Instance, databasePath, SysAppSettings.GetSettings().SyncServerUrl, ViewModelBag.GetUserAgent(0), 0m, 0m, SysAppSettings.GetSettings().DataCenterUrl,SysAppSettings.GetSettings().CFSyncUrl);
 
             var settings = new AssetSettingsViewModel();
-            // The farm id only selects the asset settings whose BearerToken is sent with the sync.
+            // The timer's farm is synced, with the BearerToken of that farm's asset settings.
             settings.GetByFarmId(farmId);
 
-            synchronizer.SynchronizeCFRealTimeDataAsync(ViewModelBag.AccountKey, settings.BearerToken, ViewModelBag.FarmMasterId);
+            synchronizer.SynchronizeCFRealTimeDataAsync(ViewModelBag.AccountKey, settings.BearerToken, farmId);
         }
     }
 

@@ -362,15 +362,14 @@ namespace CalraTro
             if (farmId != null)
                 sysSyncPoint.syn_frm_id = farmId.Value;
             // A syn_id of 0 means the point has never been stored, so it is inserted. Otherwise
-            // only the row version is written back, and the date and farm id changes stay in
-            // memory.
+            // the row version and date are written back, and the farm id change stays in memory.
             if (sysSyncPoint.syn_id == 0)
             {
                 database.Insert(sysSyncPoint);
             }
             else
             {
-                database.Execute("update SysSyncPoint set syn_row_version = ? where syn_id = ?", sysSyncPoint.syn_row_version, sysSyncPoint.syn_id);
+                database.Execute("update SysSyncPoint set syn_row_version = ?, syn_date = ? where syn_id = ?", sysSyncPoint.syn_row_version, sysSyncPoint.syn_date, sysSyncPoint.syn_id);
             }
         }
     }

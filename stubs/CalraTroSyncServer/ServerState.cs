@@ -295,6 +295,22 @@ namespace CalraTroSyncServer
             }
         }
 
+        /// <summary>
+        /// Sets one column of the row with this key and gives the row the next row version.
+        /// </summary>
+        public void SetValue(string table, long key, string column, JToken value)
+        {
+            lock (_lock)
+            {
+                var row = Rows(table).FirstOrDefault(x => (long?)x[_keys[table]] == key);
+                if (row != null)
+                {
+                    row[column] = value;
+                    row["sys_row_version"] = NextVersion();
+                }
+            }
+        }
+
         public bool DeleteRow(string table, Guid sysRowId)
         {
             lock (_lock)

@@ -118,7 +118,12 @@ namespace CalraTroSyncServer
                     await Text(context, 400, "No file");
                     return;
                 }
-                _state.PutFile("ContactImage/" + context.Request.RouteValues["farm"] + "/" + context.Request.RouteValues["contact"], await Bytes(file));
+                var contact = (string)context.Request.RouteValues["contact"];
+                _state.PutFile("ContactImage/" + context.Request.RouteValues["farm"] + "/" + contact, await Bytes(file));
+                // The client renames the photo to the contact id plus its extension (e.g. 5.jpg)
+                // only in its own store, so the contact row records that name here, with a new
+                // row version that other devices download.
+                _state.SetValue("FarmContact", long.Parse(contact), "fcn_picture", contact + Path.GetExtension(file.FileName));
                 context.Response.StatusCode = 201;
             }));
             app.MapGet("/v1/File/{farm:int}/{year:int}/{field:int}/thumb", context => Authorized(context, account =>

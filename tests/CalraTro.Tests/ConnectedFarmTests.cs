@@ -44,7 +44,8 @@ namespace CalraTro.Tests
             {
                 var cloud = f.Cloud();
                 ViewModelBag.AccountKey = f.SignIn(cloud);
-                ViewModelBag.FarmMasterId = 1;
+                // The timer's farm is not the current one.
+                ViewModelBag.FarmMasterId = 2;
                 await cloud.RefreshADSToken(ViewModelBag.AccountKey, 1);
                 Assert.Empty(AssetStatus.GetAll(1));
 

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using CalraTroSyncServer;
 using Mitevex.Core.DataModel;
 
 namespace CalraTro.Tests
@@ -32,20 +33,24 @@ namespace CalraTro.Tests
             using (f.Open())
             {
                 var contacts = Directory.CreateDirectory(Path.Combine(f.DataFolder, "1", "contacts")).FullName;
-                File.WriteAllText(Path.Combine(contacts, "new.jpg"), "new-face");
+                File.WriteAllText(Path.Combine(contacts, "new.png"), "new-face");
                 var contact = Database.Instance.Query<FarmContact>("select * from FarmContact where fcn_id = 5").Single();
-                Database.Instance.TriggerFileEvent("FarmContact", "U", "new.jpg", contact.sys_row_id);
+                Database.Instance.TriggerFileEvent("FarmContact", "U", "new.png", contact.sys_row_id);
                 var photo = Path.Combine(Directory.CreateDirectory(Path.Combine(f.DataFolder, "1", "reports")).FullName, "weeds.jpg");
                 File.WriteAllText(photo, "weed-photo");
                 FarmFile.InsertForReport(1, 10, 600, photo, "50.5", "-100.25");
                 Database.Instance.Execute("update FarmFile set fil_description = ?", "Weeds by the slough");
 
+                var before = f.Server.State.Version;
                 var cloud = f.Cloud();
                 Assert.True((await cloud.SynchronizeFilesUploadAsync(f.SignIn(cloud))).IsSuccess);
 
                 Assert.Equal("new-face", Encoding.UTF8.GetString(f.Server.State.GetFile("ContactImage/1/5")));
-                Assert.Equal("new-face", File.ReadAllText(Path.Combine(contacts, "5.jpg")));
-                Assert.Equal("5.jpg", Database.Instance.Query<FarmContact>("select * from FarmContact where fcn_id = 5").Single().fcn_picture);
+                Assert.Equal("new-face", File.ReadAllText(Path.Combine(contacts, "5.png")));
+                Assert.Equal("5.png", Database.Instance.Query<FarmContact>("select * from FarmContact where fcn_id = 5").Single().fcn_picture);
+                var serverContact = f.ServerRows("FarmContact").Single(x => (int)x["fcn_id"] == 5);
+                Assert.Equal("5.png", (string)serverContact["fcn_picture"]);
+                Assert.True(ServerState.FromRowVersion((string)serverContact["sys_row_version"]) > before);
                 Assert.Equal("weed-photo", Encoding.UTF8.GetString(f.Server.State.GetFile("File/1/0/10/image/600/weeds.jpg")));
                 Assert.False(File.Exists(photo));
                 var fileRow = Database.Instance.Query<FarmFile>("select * from FarmFile").Single();

@@ -95,6 +95,7 @@ namespace CalraTro.Tests
                 canola["cct_name"] = "Canola (Argentine)";
                 f.Server.State.UpdateRow("CodeCropType", (Guid)canola["sys_row_id"], canola, out _);
 
+                var started = DateTime.UtcNow;
                 Assert.True((await cloud.SynchronizeDatabaseAsync(f.SignIn(cloud))).IsSuccess);
 
                 var info = f.Server.State.SyncInfos.Last();
@@ -103,7 +104,12 @@ namespace CalraTro.Tests
                 Assert.Equal(f.Server.State.Version, sync.GetLastRowVersion());
                 var status = cloud.GetSyncStatus();
                 Assert.Equal(0, status.CurrentChangeCount);
-                Assert.True(DateTime.UtcNow - status.LastSyncDateTime < TimeSpan.FromMinutes(1));
+                Assert.True(status.LastSyncDateTime >= started);
+
+                // A sync with nothing to download moves the time too.
+                started = DateTime.UtcNow;
+                Assert.True((await cloud.SynchronizeDatabaseAsync(f.SignIn(cloud))).IsSuccess);
+                Assert.True(cloud.GetSyncStatus().LastSyncDateTime >= started);
             }
         }
 
