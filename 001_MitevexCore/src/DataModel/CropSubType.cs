@@ -62,9 +62,9 @@ namespace Mitevex.Core.DataModel
 		public IDataModel Get (int id, int cmpId)
 		{
 			var item = Database.Instance.Query<CropSubType> ("Select * from CropSubType where cst_id = ? and cst_cmp_id = ? ", id, cmpId);
-			// Throws when no row matches, since the first element is read without checking the
-			// count.
-			return item [0];
+			// Returns null when no row matches, since the count is checked before the first
+			// element is read.
+			return item.Count > 0 ? item [0] : null;
 		}
 
 		public static List<CropSubType> GetAll (int cmpId)
