@@ -65,7 +65,7 @@ namespace Mitevex.Core.DataModel
 		{
 
 			var item = Database.Instance.Query<CropVariety> ("Select * from CropVariety where cvr_id = ? and cvr_cmp_id = ?", id, cmpId);
-			return item [0];
+			return item.Count > 0 ? item [0] : null;
 		}
 
 		public static List<CropVariety> GetAll (int cmpId)
@@ -103,21 +103,21 @@ namespace Mitevex.Core.DataModel
 
 		public static List<CropVariety> GetAllOnCodeCropTypeName (String name, int cmpId, int farmId)
 		{
-			// The second half adds varieties tied to this farm by cvr_frm_id, and it does not
-			// filter on deleted flags. Because it is union all, a variety that matches both halves
-			// is listed twice. Only cvr_name and cvr_id are filled in; cvr_name holds the combined
+			// The second half adds varieties tied to this farm by cvr_frm_id, skipping deleted
+			// rows. Because it is union, a variety that matches both halves is listed once. Only
+			// cvr_name and cvr_id are filled in; cvr_name holds the combined
 			// label, for example "Variety (SubType)".
 			var list = Database.Instance.Query<CropVariety> (@"select cvr.cvr_name || ' (' || cst.cst_name || ')' cvr_name, cvr_id  from CropVariety cvr
                                                           join cropsubtype cst on cst.cst_id = cvr.cvr_cst_id
                                                           join CodeCropType cct on cst.cst_cct_id = cct.cct_id
                                                           where cct.cct_name = ? and cct_cmp_id = ? and cvr_cmp_id = ? and cst_cmp_id = ? and cst_deleted is null and cvr_deleted is null
         
-                                                          union all
+                                                          union
 
                                                           select cvr.cvr_name || ' (' || cst.cst_name || ')' cvr_name, cvr_id from CropVariety cvr
                                                           join CropSubtype cst on cst.cst_id = cvr.cvr_cst_id
                                                           join CodeCropType cct on cst.cst_cct_id = cct.cct_id
-                                                          where cvr.cvr_frm_id = ? and cct.cct_name = ? and cct.cct_cmp_id = ?
+                                                          where cvr.cvr_frm_id = ? and cct.cct_name = ? and cct.cct_cmp_id = ? and cst.cst_deleted is null and cvr.cvr_deleted is null
                                                           order by cvr_name", name, cmpId, cmpId, cmpId, farmId, name, cmpId);
 			return list;            
 		}
