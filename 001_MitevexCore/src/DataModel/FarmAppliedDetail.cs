@@ -108,7 +108,7 @@ namespace Mitevex.Core.DataModel
 				Left Join FieldZoneDetail f on a.spa_zon_id = f.zon_id
 	            WHERE a.spa_frm_id = ?
 	            and a.spa_crop_year = ?
-	            and (a.spa_type = 'A' or a.spa_type = null)
+	            and (a.spa_type = 'A' or a.spa_type is null)
 	            and (e.aum_cmp_id = ?)
 	            Order by product_id ", farmId, cropYear, cmpId);
             }
@@ -142,7 +142,7 @@ namespace Mitevex.Core.DataModel
 				Left Join FieldZoneDetail f on a.spa_zon_id = f.zon_id
 	            WHERE a.spa_frm_id = ?
 	            and a.spa_crop_year = ?
-	            and (a.spa_type = 'A' or a.spa_type = null)
+	            and (a.spa_type = 'A' or a.spa_type is null)
 	            and (e.aum_cmp_id = ?)
                 and prd_id = ? 
 	            Order by product_id ", farmId, cropYear, cmpId, productId);
@@ -183,7 +183,7 @@ namespace Mitevex.Core.DataModel
 	            JOIN FieldDetail d on a.pta_fld_id = fld_id and a.pta_crop_year = fld_crop_year
 	            WHERE a.pta_frm_id = ?
 	            and a.pta_crop_year = ?
-	            and (a.pta_type = 'A' or a.pta_type = null)
+	            and (a.pta_type = 'A' or a.pta_type is null)
 	            Order by product_id ", farmId, cropYear);
             }
             else
@@ -211,7 +211,7 @@ namespace Mitevex.Core.DataModel
 	            JOIN FieldDetail d on a.pta_fld_id = fld_id and a.pta_crop_year = fld_crop_year
 	            WHERE a.pta_frm_id = ?
 	            and a.pta_crop_year = ?
-	            and (a.pta_type = 'A' or a.pta_type = null)
+	            and (a.pta_type = 'A' or a.pta_type is null)
                 and (b.pst_id = ? or b.pst_id=0)
 	            Order by product_id ", farmId, cropYear, productId);
             }
@@ -252,7 +252,7 @@ namespace Mitevex.Core.DataModel
 	            JOIN CropVariety f on e.cst_id = f.cvr_cst_id
 	            WHERE fld_frm_id = ?
 	            and fld_crop_year = ?
-	            and (a.sed_type = 'A' or a.sed_type = null)
+	            and (a.sed_type = 'A' or a.sed_type is null)
 	            and b.cct_cmp_id = ? 
 	            and c.yum_cmp_id = ? 
 	            and e.cst_cmp_id = ? 
@@ -286,7 +286,7 @@ namespace Mitevex.Core.DataModel
 	            JOIN CropVariety f on e.cst_id = f.cvr_cst_id
 	            WHERE fld_frm_id = ?
 	            and fld_crop_year = ?
-	            and (a.sed_type = 'A' or a.sed_type = null)
+	            and (a.sed_type = 'A' or a.sed_type is null)
 	            and b.cct_cmp_id = ? 
 	            and c.yum_cmp_id = ? 
 	            and e.cst_cmp_id = ? 
