@@ -333,7 +333,9 @@ namespace Mitevex.Core.DataModel
                 // later per-area average from counting totals that have no area.
                 if (areaSum > decimal.Zero)
                 {
-                    result.applied_total += product.actuals.Sum(actual => actual.applied_total);
+                    result.applied_total += product.actuals.Sum(actual => Unit.CanConvert(actual.applied_total_unit, result.applied_total_unit)
+                        ? Unit.FromAmount(actual.applied_total_unit, actual.applied_total, (decimal?)actual.applied_density).ToUnit(result.applied_total_unit).Amount
+                        : actual.applied_total);
                     result.applied_display_area_sum += areaSum;
                 }
 
