@@ -23,6 +23,8 @@ namespace Mitevex.Core.DataModel
 
             if (result.Count > 0)
             {
+                bool hasZeroTarget = false;
+
                 foreach (FarmCommodityFieldInfo info in result)
                 {
                     retVal.HasFieldsAssigned = true;
@@ -35,6 +37,7 @@ namespace Mitevex.Core.DataModel
                     if (info.TargetYield == 0)
                     {
                         retVal.IsFullyHarvested = false;
+                        hasZeroTarget = true;
                     }
                 }
 
@@ -44,9 +47,9 @@ namespace Mitevex.Core.DataModel
                     retVal.TargetYield = retVal.TargetYield / retVal.ActualArea;
                 }
 
-                // IsFullyHarvested ends up true exactly when the weighted target is positive; the
-                // reset inside the loop is overwritten here.
-                if(retVal.TargetYield > 0)
+                // IsFullyHarvested ends up true exactly when the weighted target is positive and no
+                // field has a zero target.
+                if(retVal.TargetYield > 0 && !hasZeroTarget)
                 {
                     retVal.IsFullyHarvested = true;
                 }
