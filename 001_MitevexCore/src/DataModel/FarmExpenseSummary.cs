@@ -144,8 +144,8 @@ namespace Mitevex.Core.DataModel {
 			}
 
     
-		     // Reached whenever unit is not empty, so both cvr_id and fex_unit are bound here,
-		     // including when productId is 0.
+		     // Reached whenever unit is not empty, so fex_unit is always filtered here and
+		     // cvr_id only when productId is not 0.
 		     return Database.Instance.Query<FarmExpenseSummary>(@"Select cvr_id as product_id, 
                     cvr_name as product_desc, c.cct_name as product_group_desc,
                     SUM(fex_quantity * fex_unit_size) as quantity_sum, fex_unit as quantity_sum_unit,
@@ -159,12 +159,12 @@ namespace Mitevex.Core.DataModel {
                     and cct_cmp_id = ? 
 	                and cst_cmp_id = ? 
 	                and (cvr_cmp_id = ? OR cvr_frm_id = ?)
-                    and cvr_id = ? and fex_unit = ?
-                    GROUP BY cvr_name, cvr_id, c.cct_name, fex_unit ", farmId, cropYear, cmpId, cmpId, cmpId, farmId, productId, unit);
+                    and (? = 0 OR cvr_id = ?) and fex_unit = ?
+                    GROUP BY cvr_name, cvr_id, c.cct_name, fex_unit ", farmId, cropYear, cmpId, cmpId, cmpId, farmId, productId, productId, unit);
 		}
                 /// <summary>
                 /// A productId of 0 with an empty unit returns every pesticide; the narrowed query
-                /// filters on product id alone.
+                /// filters on product id and unit wherever each is given.
                 /// </summary>
                 public static List<FarmExpenseSummary> GetPesticideExpenseSummary(int farmId, int cropYear, int productId = 0, string unit = "") {
 		
@@ -187,8 +187,8 @@ namespace Mitevex.Core.DataModel {
                 GROUP BY b.pst_name, b.pst_id, fex_unit", farmId, cropYear);
 		}	
 
-                // Reached with a nonzero productId or a non-empty unit; the unit is bound as well,
-                // but the SQL reads only three parameters.
+                // Reached with a nonzero productId or a non-empty unit; each filter applies only
+                // when its value is given.
                 return Database.Instance.Query<FarmExpenseSummary>(@"Select b.pst_id as product_id, 
                 b.pst_name as product_desc,
                 c.psl_name as product_group_desc,
@@ -200,8 +200,8 @@ namespace Mitevex.Core.DataModel {
                 JOIN Pesticide b on fep_pst_id = b.pst_id
 	            JOIN (Select a.* from Pesticide a where a.pst_id in (Select MAX(b.pst_id) from Pesticide b group by pst_pst_id_parent)) a on a.pst_pst_id_parent = b.pst_pst_id_parent
                 left JOIN PesticideType c on a.pst_type = c.psl_type
-                Where fex_type = 3 and fex_frm_id = ? and fex_crop_year = ? and b.pst_id = ?
-                GROUP BY b.pst_name, b.pst_id, fex_unit", farmId, cropYear, productId, unit);
+                Where fex_type = 3 and fex_frm_id = ? and fex_crop_year = ? and (? = 0 OR b.pst_id = ?) and (? = '' OR fex_unit = ?)
+                GROUP BY b.pst_name, b.pst_id, fex_unit", farmId, cropYear, productId, productId, unit, unit);
 		}
             
         
