@@ -80,9 +80,9 @@ namespace Mitevex.Core.DataModel
         /// </summary>
         public static decimal? GetTotalScoreByQuestionIdAndFieldReportId(int questionId, int fieldReportId)
         {
-            var scores = Database.Instance.Query<decimal?>("select sum(fqa_score) from FieldReportQuestionAnswer where fqa_fqu_id = ? and fqa_frp_id = ?", questionId, fieldReportId);
+            var scores = Database.Instance.Query<FieldReportQuestionAnswer>("select sum(fqa_score) as fqa_score from FieldReportQuestionAnswer where fqa_fqu_id = ? and fqa_frp_id = ?", questionId, fieldReportId);
 
-            return scores[0];
+            return scores[0].fqa_score;
         }
     }
 }
