@@ -137,9 +137,8 @@ namespace Mitevex.Core.DataModel
             // AddMonths clamps to the end of a shorter month. For example, March 31 becomes
             // February 28 or 29.
             DateTime oneMonthAgo = System.DateTime.Now.AddMonths(-1);
-            // The cutoff is passed as DateTime.ToString(), which depends on the culture. It is
-            // compared as text against the stored dates, so the filter is only correct if both use
-            // the same sortable format. There is no space before "from", which gives
+            // The cutoff is passed as a DateTime, so the connection binds it in the same form it
+            // uses for stored dates. There is no space before "from", which gives
             // "MAX(startdate)from".
             return Database.Instance.Query<Pesticide>("select pst_id, pst_name, MAX(startdate)" +
                                                         "from (" +
@@ -158,7 +157,7 @@ namespace Mitevex.Core.DataModel
                                                         "where fr.frp_date > ? and pa.pta_crop_year= ? and pa.pta_frm_id= ? and pa.pta_type = 'R' " +
                                                         ") t " +
                                                         "group by t.pst_id, t.pst_name " +
-                                                        "order by pst_name", oneMonthAgo.ToString(), cropYear, farmId, oneMonthAgo.ToString(), cropYear, farmId);
+                                                        "order by pst_name", oneMonthAgo, cropYear, farmId, oneMonthAgo, cropYear, farmId);
         }
 
         /// <summary>
