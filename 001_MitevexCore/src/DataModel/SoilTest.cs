@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using SQLite;
 
 namespace Mitevex.Core.DataModel
@@ -98,12 +99,12 @@ namespace Mitevex.Core.DataModel
         public decimal? sol_percent_moisture { get; set; }
 
         /// <summary>
-        /// Indexing [0] throws when no test has this sol_id. When several match, the first is
+        /// Returns null when no test has this sol_id. When several match, the first is
         /// returned.
         /// </summary>
         public IDataModel Get(int id)
         {
-            return Database.Instance.Query<SoilTest>("Select * from SoilTest where sol_id = ?", new object[]{id})[0];
+            return Database.Instance.Query<SoilTest>("Select * from SoilTest where sol_id = ?", new object[]{id}).FirstOrDefault();
         }
 
         public void Insert()
