@@ -49,7 +49,7 @@ namespace Mitevex.Core.DataModel
 
         /// <summary>
         /// The version is saved only when the patch ran without throwing. On failure the error text
-        /// is built into an ErrorLog and the stored version stays unchanged, so the patch is tried
+        /// is saved as an ErrorLog and the stored version stays unchanged, so the patch is tried
         /// again the next time.
         /// </summary>
         public void ApplyPatch(SysDBVersion version)
@@ -75,6 +75,7 @@ namespace Mitevex.Core.DataModel
                 log.ErrorMessage = "Patch " + version + " could not be applied: " + ex.Message;
                 log.ErrorTime = DateTime.Now;
                 log.StackTrace = ex.StackTrace;
+                log.Insert();
             }
             if (committed)
             {
