@@ -91,9 +91,10 @@ namespace Mitevex.Core
             mapView.MapType = assetSettings.SelectedMapType.MapTypeValue();
 
 			// Applies the stored filter once at startup so SelectedAssets is set before the first
-			// LoadAssets. The event is built with ShowAssetsOnMap = true, so the stored ShowAssets
-			// flag is overwritten with true here.
-			OnFilterUpdated(this, new FarmMapsFilterPageCloseEventArgs(selectedGroups, selectedTypes, true));
+			// LoadAssets. The event is built with the stored ShowAssets flag, so that setting is
+			// kept; a farm with no stored settings yet shows its assets.
+			OnFilterUpdated(this, new FarmMapsFilterPageCloseEventArgs(selectedGroups, selectedTypes,
+				assetSettings.ShowAssets || new AssetSettings().GetByFarmId(ViewModelBag.FarmMasterId) == null));
 
 			// Centres the map on the current crop year's fields and records farmCropYear.
 			// InitUIForAppearing uses farmCropYear to detect a crop-year change and redo this
