@@ -356,6 +356,11 @@ namespace Mitevex.Core
 					PolarCoord offsetLinepolarcoord = new PolarCoord(offsetLine);
 					actAngle = (int)Math.Round(GeoUtils.RadianToDegrees(actLinepolarcoord.dAngle));
 					prevAngle = (int)Math.Round(GeoUtils.RadianToDegrees(offsetLinepolarcoord.dAngle));
+					// Bring both angles to the same side of the 0/360 wrap before comparing.
+					if (prevAngle - actAngle > 180)
+						prevAngle -= 360;
+					else if (actAngle - prevAngle > 180)
+						prevAngle += 360;
 					if (i == aPointsList.Count())
 					{
 						if (Math.Abs(actAngle - prevAngle) >= 15)
@@ -463,6 +468,11 @@ namespace Mitevex.Core
 					{
 						currindex--;
 						aPointsList.Remove(aPointsList[currindex]);
+						if (aPointsList.Count() == 2)
+						{
+							aPointsList.Clear();
+							return;
+						}
 						currindex--;
 						boundaryPnt[2] = aPointsList[currindex];
 						boundaryPnt[0] = aPointsList[0];
@@ -516,6 +526,7 @@ namespace Mitevex.Core
 				return ExistingBoundaries;
 			}
 			List<BoundaryPolygon> AddPolygons = new List<BoundaryPolygon>();
+			List<BoundaryPolygon> RemovePolygons = new List<BoundaryPolygon>();
 			isValid = true;
 
 			foreach (BoundaryPolygon BndryPoly in ExistingBoundaries)
@@ -533,6 +544,9 @@ namespace Mitevex.Core
 					// isValid is overwritten per boundary, so only the last difference decides the
 					// result.
 					List<List<BoundaryPoint>> differenceCoordinate = PolyonDifference(BndryPoly.OuterPolygonPoints, SubtractedPolygon, out isValid);
+					// A boundary fully covered by the cut leaves nothing and is removed.
+					if (differenceCoordinate.All(points => points.Count == 0))
+						RemovePolygons.Add(BndryPoly);
 					for (int index = 0; index < differenceCoordinate.Count; index++)
 					{
 						// The first piece of the difference replaces the original outer ring;
@@ -550,6 +564,8 @@ namespace Mitevex.Core
 					}
 				}
 			}
+			foreach (BoundaryPolygon removedPolygon in RemovePolygons)
+				ExistingBoundaries.Remove(removedPolygon);
 			if (AddPolygons.Count > 0)
 				ExistingBoundaries.AddRange(AddPolygons);
 
