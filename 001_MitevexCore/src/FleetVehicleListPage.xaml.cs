@@ -123,7 +123,14 @@ namespace Mitevex.Core
             // Wait blocks only this worker thread while the sync runs, so the UI stays responsive.
             // Rebuilding the list touches controls, so it is sent back to the main thread.
             Task.Run(() => {
-                DependencyService.Get<ICalraTroService>().SyncAssetData(_farmId).Wait();
+                try
+                {
+                    DependencyService.Get<ICalraTroService>().SyncAssetData(_farmId).Wait();
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Debug.WriteLine(ex);
+                }
 
                 Device.BeginInvokeOnMainThread(() => RefreshAssetGroupList());
 
