@@ -226,9 +226,9 @@ namespace Mitevex.Core.KML
             double maxLat = 0;
             double minLon = 0;
             double maxLon = 0;
+            bool found = false;
 
-            // Each polygon resets the min and max values, so only the last polygon with points
-            // decides the result.
+            // The min and max values span the points of every polygon.
             for (int i = 0; i < polys.polygons.Count; i++)
             {
                 KmlBoundary p = polys.polygons[i];
@@ -236,11 +236,15 @@ namespace Mitevex.Core.KML
                 {
                     if (p.OuterBoundary.Coordinates != null && p.OuterBoundary.Coordinates.Count > 0)
                     {
-                        minLat = p.OuterBoundary.Coordinates[0].Latitude;
-                        maxLat = p.OuterBoundary.Coordinates[0].Latitude;
-                        minLon = p.OuterBoundary.Coordinates[0].Longitude;
-                        maxLon = p.OuterBoundary.Coordinates[0].Longitude;
-                        for (int c = 1; c < p.OuterBoundary.Coordinates.Count; c++)
+                        if (!found)
+                        {
+                            minLat = p.OuterBoundary.Coordinates[0].Latitude;
+                            maxLat = p.OuterBoundary.Coordinates[0].Latitude;
+                            minLon = p.OuterBoundary.Coordinates[0].Longitude;
+                            maxLon = p.OuterBoundary.Coordinates[0].Longitude;
+                            found = true;
+                        }
+                        for (int c = 0; c < p.OuterBoundary.Coordinates.Count; c++)
                         {
                             if (p.OuterBoundary.Coordinates[c].Latitude < minLat) minLat = p.OuterBoundary.Coordinates[c].Latitude;
                             if (p.OuterBoundary.Coordinates[c].Latitude > maxLat) maxLat = p.OuterBoundary.Coordinates[c].Latitude;
