@@ -222,8 +222,14 @@ namespace Mitevex.Core
         {
             var historyDate = FleetLocationHistoryDate ?? DateTime.Now;
             var size = legendView.Bounds;
-            // Asks for the legend at three times the on-screen width. Bounds may still be zero
-            // before the first layout, which gives a width of 0.
+            // Asks for the legend at three times the on-screen width. Bounds are still zero
+            // before the first layout, so the request waits until the legend view has a size.
+            if (size.Width <= 0)
+            {
+                legendView.SizeChanged -= OnLegendViewSizeChanged;
+                legendView.SizeChanged += OnLegendViewSizeChanged;
+                return;
+            }
             var width = (uint)(size.Width * 3);
 
             var fleetLegendUrl = new CFFleetHistoryTileServerConfig(null, token, VehicleId, historyDate, FleetLocationHistoryDuration)
@@ -239,6 +245,14 @@ namespace Mitevex.Core
                 // The lambda returns the same stream object each time it is called.
                 legendView.Source = ImageSource.FromStream(() => inputStream);
             }
+        }
+
+        private void OnLegendViewSizeChanged(object sender, EventArgs e)
+        {
+            if (legendView.Width <= 0)
+                return;
+            legendView.SizeChanged -= OnLegendViewSizeChanged;
+            UpdateLegendView();
         }
 
         /// <summary>
