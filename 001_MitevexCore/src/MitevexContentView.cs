@@ -44,7 +44,7 @@ namespace Mitevex.Core
 			object element = this;
 			while (!(element is Page))
 			{
-				element = (element as VisualElement).Parent;
+				element = (element as Element).Parent;
 				if (element == null)
 				{
 					break;
