@@ -303,7 +303,11 @@ namespace Mitevex.Core
         public override bool Equals(object obj)
         {
             bool isEqual = false;
-            if (obj == null || obj == this || !(obj is AssetData))
+            if (obj == this)
+            {
+                return true;
+            }
+            if (obj == null || !(obj is AssetData))
             {
                 return false;
             }
