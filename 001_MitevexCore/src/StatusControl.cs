@@ -37,7 +37,7 @@ namespace Mitevex.Core
 			get { return(string)GetValue(TextProperty); }
 			set {
 				SetValue(TextProperty, value);
-				changeStatusTo (value);
+				changeStatusTo (value ?? "");
 			} 
 		}
 
