@@ -16,6 +16,7 @@ namespace Talbebex.PclTimer
         private TimeSpan _startTime;
         private TimeSpan _countDownTime;
         private bool _timerRunning;
+        private int _runGeneration;
 
         public event EventHandler IntervalPassed;
         public event EventHandler TimeElapsed;
@@ -71,6 +72,7 @@ namespace Talbebex.PclTimer
             if (IsTimerStopped)
             {
                 _timerRunning = true;
+                _runGeneration++;
                 RunTimer();
             }
         }
@@ -88,11 +90,12 @@ namespace Talbebex.PclTimer
 
         private async void RunTimer()
         {
-            while (_timerRunning)
+            int generation = _runGeneration;
+            while (_timerRunning && generation == _runGeneration)
             {
                 await Task.Delay(_interval);
                 // A Stop during the delay skips this tick.
-                if (_timerRunning)
+                if (_timerRunning && generation == _runGeneration)
                     CountDown();
             }
         }
