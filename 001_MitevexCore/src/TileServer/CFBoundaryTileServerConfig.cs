@@ -33,9 +33,9 @@ namespace Mitevex.Core.TileServer
                 attributes.Add("oc", hexBorderColor);
             
             // l is show label
-            string shouldLabelsBeShown = "true";
-            // Labels are turned off only when showLabels is true and the threshold lies strictly
-            // between 1 and 18. Otherwise "true" is sent, even when showFieldLabels is false.
+            string shouldLabelsBeShown = showLabels ? "true" : "false";
+            // Labels are turned off when showLabels is false, or when the threshold lies strictly
+            // between 1 and 18. Otherwise "true" is sent.
             if (showLabels && zoomLevelToTurnOffLabels > 1 && zoomLevelToTurnOffLabels < 18)
             {
                 // since there could be more than one boundary on a given Google tile, we are going to turn off all 
