@@ -309,7 +309,7 @@ namespace Mitevex.Core.Util
 				var c = int.Parse (sp2);
 				var d = int.Parse (sp1);
 				if (c >= 5) {
-					return d + 1;
+					return value < 0 ? d - 1 : d + 1;
 				}
 				return d;
 			} else {
