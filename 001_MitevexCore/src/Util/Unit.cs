@@ -293,6 +293,8 @@ namespace Mitevex.Core.Util
                 if (string.Equals(toUnit, "ml", StringComparison.OrdinalIgnoreCase))
                     return GalToMl(value);
 
+                fromUnit = "gal";
+
             }
 
             // Density is taken as pounds per gallon. Example: 100 gal at 10 lb/gal gives 1000 lb,
