@@ -32,8 +32,7 @@ namespace Mitevex.Core.ViewModel
         {
             applicationSettings = new ApplicationSettings();
             // Every instance made this way points at the single application settings row with id
-            // 1. The constructor that takes a model does not set it and does not create
-            // applicationSettings either.
+            // 1. The constructor that takes a model does not set it.
             ViewModelBag.AppSettingsId = 1;
             
             // Populate dropdown lists
@@ -93,6 +92,7 @@ namespace Mitevex.Core.ViewModel
         /// <param name="model">Model.</param>
         public AccountSettingsViewModel (IDataModel model)
         {
+            applicationSettings = new ApplicationSettings();
             this.model = model;
             ToViewModel(model);
         }
