@@ -65,9 +65,9 @@ namespace Mitevex.Core.ViewModel
             if (model == null)
                 model = new DataModel.AssetType();
 
-            // The next negative id is computed from table "AssetType" using column "as_id". The
+            // The next negative id is computed from table "AssetType" using column "ast_id". The
             // model's key field is ast_id.
-            Id = DataModel.Database.Instance.GetNextNegativeId ("AssetType", "as_id");
+            Id = DataModel.Database.Instance.GetNextNegativeId ("AssetType", "ast_id");
             FromViewModel(model);
             model.Insert();
         }
