@@ -145,6 +145,7 @@ namespace Mitevex.Core.ViewModel
             }
             // Set before FromViewModel copies the fields into the record.
             this.Id = DataModel.Database.Instance.GetNextNegativeId("Asset", "as_id");
+            this.As_Id = this.Id;
             FromViewModel(model);
             model.Insert();
         }
