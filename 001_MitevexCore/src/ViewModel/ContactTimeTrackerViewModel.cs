@@ -233,12 +233,12 @@ namespace Mitevex.Core.ViewModel
         }
 
 		/// <summary>
-		/// The contact is looked up from the signed-in account and current farm, not from FcnId, so
-		/// every record shows the logged-in user's details.
+		/// The contact is looked up from FcnId, so each record shows the details of its own
+		/// farm contact.
 		/// </summary>
 		public void GetFarmContact()
         {
-            var fctId = FarmContactViewModel.GetFarmContactIdByLoginId(ViewModelBag.AccountId, ViewModelBag.FarmMasterId);
+            var fctId = this.FcnId;
             var fcnt = new FarmContactViewModel();
 
 			fcnt.Get(fctId);
