@@ -85,13 +85,22 @@ namespace Mitevex.Core.ViewModel
         /// The order matters. The light row is copied into the properties, then a full model is
         /// built from them, then the stored row id and version are copied over. This lets Update
         /// and Delete act on the stored row. Fields the light row lacks (Grade, Weight, Other,
-        /// VecSrc, Usr, FromYear) are null in that model, so saving it writes those columns as
-        /// null.
+        /// VecSrc, Usr, FromYear) are read from the stored row so saving keeps them.
         /// </summary>
         public FarmBinTransactionViewModel(FarmBinTransactionLight model)
         {
             this.model = new FarmBinTransaction();
             this.ToViewModelFromLight(model);
+            var stored = model != null ? new FarmBinTransaction().Get(model.fbt_id) as FarmBinTransaction : null;
+            if (stored != null)
+            {
+                Grade = stored.fbt_Grade;
+                Weight = stored.fbt_Weight;
+                Other = stored.fbt_Other;
+                VecSrc = stored.fbt_vec_src;
+                Usr = stored.fbt_usr;
+                FromYear = stored.fbt_FromYear;
+            }
             this.model = this.FromViewModel();
             this.model.sys_row_id = model.sys_row_id;
             this.model.sys_row_version = model.sys_row_version;
@@ -507,7 +516,7 @@ namespace Mitevex.Core.ViewModel
 
         /// <summary>
         /// The id comes from the database helper as a negative number. Note that Insert replaces Id
-        /// with the model's own fbt_id.
+        /// with the model's own fbt_id when that is non-zero.
         /// </summary>
         public void LeaseNewId()
         {
@@ -522,9 +531,12 @@ namespace Mitevex.Core.ViewModel
             {
                 model = new FarmBinTransaction();
             }
-            // Id is overwritten with the model's fbt_id before the copy below, so an Id set by
-            // LeaseNewId is replaced by whatever fbt_id the model already holds.
-            Id = ((FarmBinTransaction)model).fbt_id;
+            // Id is overwritten with the model's fbt_id before the copy below when that is
+            // non-zero, so an Id set by LeaseNewId is kept for a fresh model.
+            if (((FarmBinTransaction)model).fbt_id != 0)
+            {
+                Id = ((FarmBinTransaction)model).fbt_id;
+            }
             FromViewModel(model);
             model.Insert();
         }
