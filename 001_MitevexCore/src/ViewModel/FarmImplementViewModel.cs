@@ -118,9 +118,14 @@ namespace Mitevex.Core.ViewModel
             var tmpmodel = model as FarmImplement;
             if (tmpmodel != null)
             {
-                // Rounds down to whole currency per hectare. Combined with the upward rounding on
-                // load, the stored value can change by one even if the user edits nothing.
-                this.UnitCost = (int) Math.Floor(Unit.ConvertToDisplayAreaCost(
+                // Rounds down to whole currency per hectare. The stored value is only recomputed when
+                // DisplayUnitCost differs from what loading would derive from UnitCost.
+                int loadedDisplayCost = (int) Math.Ceiling(Unit.ConvertToDisplayAreaCost(
+                                                                            ViewModelBag.GetAreaUnit(),
+                                                                            "ha",
+                                                                            this.UnitCost).Value);
+                if (DisplayUnitCost != loadedDisplayCost)
+                    this.UnitCost = (int) Math.Floor(Unit.ConvertToDisplayAreaCost(
                                                                             "ha",
                                                                             ViewModelBag.GetAreaUnit(),
                                                                             DisplayUnitCost).Value);
