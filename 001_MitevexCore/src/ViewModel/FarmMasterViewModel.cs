@@ -870,7 +870,7 @@ namespace Mitevex.Core.ViewModel
 
 			// The list is cleared before regrouping, so repeated calls do not add to the previous
 			// totals. farmContracts is replaced, not merged.
-			contractSummaries.Clear();
+			contractSummaries = new List<ContractProductDashboardViewModel>();
 
 			if (ContractYear != null) {
 				farmContracts = FarmContractViewModel.GetByFarmIdAndStatusAndCropYear(Id, ViewModelBag.ContractStatus, (int)ContractYear);
@@ -906,7 +906,7 @@ namespace Mitevex.Core.ViewModel
 					// A contract with no crop type and no commodity description goes into a single
 					// catch-all summary with CropTypeId 0 and a null description. Once that
 					// catch-all exists, later such contracts are only appended to its Contracts
-					// list. Their volume and price are not added to its totals.
+					// list, and their volume and price are added to its totals.
 					if (contract.CropTypeId == null && string.IsNullOrEmpty(contract.CommodityDesc)){
 						// The lookup matches on a null description only. A catch-all created from
 						// an empty-string description therefore is not found, and a second one
@@ -914,6 +914,8 @@ namespace Mitevex.Core.ViewModel
 						ContractProductDashboardViewModel miscOther = contractSummaries.FirstOrDefault(x => x.CropTypeId == 0 && x.CropDescription == null);
 						if (miscOther != null) {
 							miscOther.Contracts.Add(contract);
+							miscOther.TotalInventory += summary.TotalInventory;
+							miscOther.TotalPrice += summary.TotalPrice;
 						} else {
 							summary.Contracts.Add(contract);
 							contractSummaries.Add(summary);
