@@ -714,8 +714,8 @@ namespace Mitevex.Core.ViewModel
 				var actualCropType = ViewModelBag.CodeCropTypes.FirstOrDefault(x => x.cct_id == ActualCropId);
 				if (actualCropType != null)
 				{
-					// When both crops are found, the intended crop's factor is set last, so
-					// BushelToTonne follows the intended crop and not the actual one.
+					// When both crops are set, BushelToTonne follows the actual crop and not the
+					// intended one.
 					this.BushelToTonne = actualCropType.cct_bushel_to_tonne.GetValueOrDefault(0);
 					this.ActualCropString = actualCropType.cct_name;
 					this.FullCropString = this.ActualCropString;
@@ -743,7 +743,10 @@ namespace Mitevex.Core.ViewModel
 				var intendedCropType = ViewModelBag.CodeCropTypes.FirstOrDefault(x => x.cct_id == IntendedCropId);
 				if (intendedCropType != null)
 				{
-					this.BushelToTonne = intendedCropType.cct_bushel_to_tonne.GetValueOrDefault(0);
+					if (!ActualCropId.HasValue)
+					{
+						this.BushelToTonne = intendedCropType.cct_bushel_to_tonne.GetValueOrDefault(0);
+					}
 					this.IntendedCrop = intendedCropType.cct_name;
                     if (!ActualCropId.HasValue)
                     {
