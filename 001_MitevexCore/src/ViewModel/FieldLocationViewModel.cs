@@ -396,7 +396,9 @@ namespace Mitevex.Core.ViewModel
 				Desc = this.Desc,
 				RmNum = this.RmNum,
 				CultArea = this.CultArea,
-				SaskLandCode = this.SaskLandCode
+				SaskLandCode = this.SaskLandCode,
+				DisplayArea = this.DisplayArea,
+				DisplayCultArea = this.DisplayCultArea
 			};
 		}
 		#endregion
