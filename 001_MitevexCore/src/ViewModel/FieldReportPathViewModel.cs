@@ -541,6 +541,7 @@ namespace Mitevex.Core.ViewModel
                     d.lat = d.lon;
                     d.lon = lat;
                 }
+                model.GetColorAndTypeString();
                 model.SaveFieldReportPathData(datas);
                 if (template)
                 {
