@@ -39,6 +39,7 @@ namespace Mitevex.Core.ViewModel
         {
             FieldDetails = new List<FieldDetailLightViewModel>();
             FieldDetailsForFarmMaster = new List<FieldDetailLight>();
+            this.model = model;
             ToViewModel(model);
         }
 
