@@ -121,19 +121,21 @@ namespace Mitevex.Core.ViewModel
 								}
 								// A budgeted yield replaces the target yield when present. For
 								// example 100 area at a budgeted 3.5 adds 350 to ExpProduction.
-								decimal? projectYield = DataModel.FieldYieldData.GetBudgetedYield (fieldDetail.Id, ViewModelBag.CropYear);
+								decimal? projectYield = DataModel.FieldYieldData.GetBudgetedYield (fieldDetail.Id, year);
 								if (projectYield == null) {
 									ExpProduction += fieldDetail.DisplayArea.GetValueOrDefault () * yield;
 
 								} else {
-									decimal? unitId = DataModel.FieldYieldData.GetBudgetedYieldUnitID (fieldDetail.Id, ViewModelBag.CropYear);
-									// Throws if no yield unit matches the budgeted unit id,
-									// because FirstOrDefault then returns null before
-									// yum_abbreviation is read.
-									var unit = ViewModelBag.YieldUnitsOfMeasures.FirstOrDefault(x => (decimal)x.Id == unitId && unitId != null).yum_abbreviation;
-									string fromUnit = Util.ProductRate.UnitOfMeasureFromRateUnit (unit);
-									string toUnit = CalculateUnit;
-									projectYield = Util.Unit.Convert (fromUnit, toUnit, projectYield.GetValueOrDefault(), null, fieldDetail.BushelToTonne);
+									decimal? unitId = DataModel.FieldYieldData.GetBudgetedYieldUnitID (fieldDetail.Id, year);
+									// When no yield unit matches the budgeted unit id, the raw
+									// budgeted yield is used as if already in CalculateUnit.
+									var unitMatch = ViewModelBag.YieldUnitsOfMeasures.FirstOrDefault(x => unitId != null && (decimal)x.Id == unitId);
+									var unit = unitMatch == null ? null : unitMatch.yum_abbreviation;
+									if (!string.IsNullOrEmpty (unit)) {
+										string fromUnit = Util.ProductRate.UnitOfMeasureFromRateUnit (unit);
+										string toUnit = CalculateUnit;
+										projectYield = Util.Unit.Convert (fromUnit, toUnit, projectYield.GetValueOrDefault(), null, fieldDetail.BushelToTonne);
+									}
 									ExpProduction += fieldDetail.DisplayArea.GetValueOrDefault () * projectYield.Value;
 								}
 							}
