@@ -163,6 +163,7 @@ namespace Mitevex.Core.ViewModel
                 m.exp_type = Type;
                 m.exp_description = Description;
                 m.exp_cost_acre = CostAcre;
+                m.exp_invoice_id = InvoiceId;
                 m.exp_date = Date;
                 m.exp_expense_type = ExpenseType;
                 m.exp_second_crop = SecondCrop;
@@ -255,7 +256,7 @@ namespace Mitevex.Core.ViewModel
 
         /// <summary>
         /// Sums, not averages, the cost per area of every expense except type "10". A null
-        /// ExpenseType throws on Trim.
+        /// ExpenseType is counted as not type "10".
         /// </summary>
         public static decimal GetAverageCostPerAcre(int fieldId, int cropYear)
         {
@@ -264,7 +265,7 @@ namespace Mitevex.Core.ViewModel
             foreach (var exp in list)
             {
 				//Will not calculate the weather expense
-				if (exp.CostAcre != null && exp.ExpenseType.Trim () != "10")
+				if (exp.CostAcre != null && (exp.ExpenseType == null || exp.ExpenseType.Trim () != "10"))
 					ave += (decimal)exp.CostAcre;
             }
             return ave;
