@@ -122,6 +122,7 @@ namespace Mitevex.Core.ViewModel
         {
             this.IsSelected = false;
             this.model = model;
+            this.PesticideApplications = new List<PesticideApplicationViewModel>();
             // Does nothing unless the model is a ProductApplicationDetail.
             ToViewModel(model);
         }
