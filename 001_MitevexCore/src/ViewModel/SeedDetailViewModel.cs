@@ -527,6 +527,13 @@ namespace Mitevex.Core.ViewModel
                     return true;
                 }
 
+                if (this.Date == origin.Date)
+                    dirty = false;
+                else
+                {
+                    return true;
+                }
+
                 if (this.ProductId == origin.ProductId)
                     dirty = false;
                 else
@@ -652,8 +659,8 @@ namespace Mitevex.Core.ViewModel
 
         /// <summary>
         /// Copies the snapshot back and saves it at once; a null snapshot does nothing.
-        /// PrimaryString and SeededIntoString are not restored, and Update maps them over Primary
-        /// and SeededInto, so their current text decides the saved values.
+        /// PrimaryString and SeededIntoString are restored too, since Update maps them over Primary
+        /// and SeededInto.
         /// </summary>
         public void Revert(SeedDetailViewModel o)
         {
@@ -663,6 +670,8 @@ namespace Mitevex.Core.ViewModel
                 this.CropYear = o.CropYear;
                 this.Type = o.Type;
                 this.Primary = o.Primary;
+                this.PrimaryString = o.PrimaryString;
+                this.Date = o.Date;
                 this.ProductId = o.ProductId;
                 this.Variety = o.Variety;
                 this.Description = o.Description;
@@ -679,6 +688,7 @@ namespace Mitevex.Core.ViewModel
                 this.CertNum = o.CertNum;
                 this.CommodityDesc = o.CommodityDesc;
                 this.SeededInto = o.SeededInto;
+                this.SeededIntoString = o.SeededIntoString;
                 this.FplId = o.FplId;
                 this.TransactionId = o.TransactionId;
                 this.TransactionDate = o.TransactionDate;
