@@ -187,17 +187,16 @@ namespace Mitevex.Core.ViewModel
         {
             // Moving to the DB area which is in hectares.
             this.Area = Util.Unit.ConvertToDbArea(ViewModelBag.GetAreaUnit(), DisplayArea);
-            // Rounding down on save and up on load lets a value that is not whole drift by one
-            // each time it round-trips. Example: a display cost of 10.4 is saved as 10.
-            this.UnitCost = (decimal)(int)Math.Floor(Unit.ConvertToDisplayAreaCost("ha", ViewModelBag.GetAreaUnit(), DisplayUnitCost).Value);
+            // The converted cost is kept exactly, fraction included.
+            this.UnitCost = (decimal)Unit.ConvertToDisplayAreaCost("ha", ViewModelBag.GetAreaUnit(), DisplayUnitCost).Value;
         }
 
         public void ConvertDisplayAreaAndCost()
         {
             this.DisplayArea = Util.Unit.ConvertToDisplayArea(ViewModelBag.GetAreaUnit(), Area);
-            // Rounds up to a whole number, so per-area costs that are not whole are never shown
+            // Keeps the exact converted cost, so per-area costs that are not whole are shown
             // exactly.
-            this.DisplayUnitCost = (decimal)(int)Math.Ceiling(Unit.ConvertToDisplayAreaCost(ViewModelBag.GetAreaUnit(), "ha", UnitCost).Value);
+            this.DisplayUnitCost = (decimal)Unit.ConvertToDisplayAreaCost(ViewModelBag.GetAreaUnit(), "ha", UnitCost).Value;
         }
 
         #endregion
