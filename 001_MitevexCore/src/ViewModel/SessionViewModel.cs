@@ -165,7 +165,7 @@ namespace Mitevex.Core.ViewModel
             accountSettings.Get(ViewModelBag.AccountId);
         }
 
-        public SessionViewModel(IDataModel model)
+        public SessionViewModel(IDataModel model) : this()
         {
             this.model = model;
             ToViewModel(model);
@@ -370,6 +370,16 @@ namespace Mitevex.Core.ViewModel
                     break;
                 case "OtherExpense":
                     if (Session.GetOtherExpenses(sessionId).Where(x => x.exp_id != id).ToList().Count == 0)
+                        toRet = false;
+                    else
+                        return true;
+
+                    if (Session.GetSeeds(sessionId).Count == 0)
+                        toRet = false;
+                    else
+                        return true;
+
+                    if (Session.GetFertilizers(sessionId).Count == 0)
                         toRet = false;
                     else
                         return true;
@@ -662,10 +672,9 @@ namespace Mitevex.Core.ViewModel
                 {
                     isError = true;
                 }
-                else
+                else if (soilPlacementActualViewModel.ActualApplications != null && soilPlacementActualViewModel.ActualApplications.Count > 0)
                 {
-                    // ActualApplications[0] is read here before the null and count check further
-                    // down, so this branch expects at least one application.
+                    // ActualApplications[0] is read here only when at least one application exists.
                     productName = soilPlacementActualViewModel.ActualApplications[0].ProductString;
 
                     if (soilPlacementActualViewModel.ActualApplications[0].PrdId != null)
@@ -1365,6 +1374,7 @@ namespace Mitevex.Core.ViewModel
             this.GetAssets();
             this.GetImplements();
             this.GetOperators();
+            this.GetOtherExpenses();
             this.GetSessionMaterials();
 
             foreach (SeedDetailViewModel seed in this.seeds)
@@ -1399,8 +1409,8 @@ namespace Mitevex.Core.ViewModel
             {
                 this.ProductApp.Delete();
             }
-            // otherExpenses is not reloaded in this method, so this loop uses whatever the list
-            // held from an earlier load.
+            // otherExpenses is reloaded at the start of this method, so this loop uses the
+            // session's current expenses.
             foreach (OtherExpensesViewModel expenses in this.otherExpenses)
             {
                 expenses.Delete();
@@ -1688,7 +1698,7 @@ namespace Mitevex.Core.ViewModel
                         this.originPesticides = new List<PesticideApplicationViewModel>();
                         foreach (PesticideApplicationViewModel d in ProductApp.PesticideApplications)
                         {
-                            this.originPesticides.Add(d);
+                            this.originPesticides.Add(new PesticideApplicationViewModel((PesticideApplication)d.FromViewModel()));
                         }
                     }
                 } 
