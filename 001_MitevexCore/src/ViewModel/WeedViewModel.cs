@@ -29,11 +29,12 @@ namespace Mitevex.Core.ViewModel
 		}
 
 		/// <summary>
-		/// The model is not kept here, so Update and Delete on an instance built this way find
-		/// model null. Insert creates a new model.
+		/// The model is kept here, so Update and Delete on an instance built this way act on
+		/// that model. Insert creates a new model only when none is kept.
 		/// </summary>
 		public WeedViewModel(DataModel.IDataModel model)
 		{
+			this.model = model;
 			ToViewModel(model);
 		}
 
