@@ -375,7 +375,8 @@ namespace CalraTro
           if (split.Length == 2)
           {
             httpClient.DefaultRequestHeaders.UserAgent.Add(new ProductInfoHeaderValue(split[0], split[1]));
-            httpClient.DefaultRequestHeaders.UserAgent.Add(new ProductInfoHeaderValue(deviceInfo));
+            httpClient.DefaultRequestHeaders.UserAgent.Add(new ProductInfoHeaderValue(
+              deviceInfo.StartsWith("(") && deviceInfo.EndsWith(")") ? deviceInfo : "(" + deviceInfo + ")"));
           }
         }
       }
