@@ -65,9 +65,9 @@ namespace CalraTro
         {
             SysRowId = sysRowId;
             SysRowVersion = sysRowVersion;
-            // Only 409 Conflict counts as failure here; every other status, including server
-            // errors, reports success.
-            IsSuccesStatusCode = !(status == HttpStatusCode.Conflict);
+            // Only 2xx statuses count as success; 409 Conflict, server errors and every other
+            // status report failure.
+            IsSuccesStatusCode = (int)status >= 200 && (int)status <= 299;
         }
 
         public Guid SysRowId { get; private set; }
@@ -81,8 +81,8 @@ namespace CalraTro
     {
         public DeleteEntityResult(HttpStatusCode status)
         {
-            // Delete succeeds only on 201 Created, so a 200 OK or 204 No Content reads as failure.
-            IsSuccesStatusCode = status == HttpStatusCode.Created;
+            // Delete succeeds on 200 OK, 201 Created or 204 No Content; any other status is a failure.
+            IsSuccesStatusCode = status == HttpStatusCode.Created || status == HttpStatusCode.OK || status == HttpStatusCode.NoContent;
         }
 
         public bool IsSuccesStatusCode { get; private set; }
