@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Globalization;
 using Mitevex.Core.DataModel;
 
 namespace CalraTro
@@ -70,7 +71,7 @@ namespace CalraTro
 
         /// <summary>
         /// Strings are quoted with embedded quotes doubled. Other values use Convert.ToString
-        /// as-is.
+        /// with the invariant culture.
         /// </summary>
         private static string SqlLiteral(object value)
         {
@@ -79,7 +80,7 @@ namespace CalraTro
             {
                 return "'" + text.Replace("'", "''") + "'";
             }
-            return Convert.ToString(value);
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         private static string BuildWhereClause(List<MemberExpression> expressions)
@@ -126,7 +127,8 @@ namespace CalraTro
                 }
                 else
                 {
-                    sql += string.Format("{0}{1} = {2}", j, lhs.Member.Name, rhs.Value);
+                    sql += string.Format("{0}{1} = {2}", j, lhs.Member.Name,
+                        rhs.Value is bool ? ((bool)rhs.Value ? "1" : "0") : Convert.ToString(rhs.Value, CultureInfo.InvariantCulture));
                 }
                 j = " and ";
             }
