@@ -306,9 +306,13 @@ namespace CalraTro
                         {
                             database.Execute(update(entity, item));
                         }
+                        database.Delete(entity);
+                        database.Insert(item);
                     }
-
-                    database.Update(item);
+                    else
+                    {
+                        database.Update(item);
+                    }
                     dsc.UpdateCount++;
                 }
             }
