@@ -52,6 +52,11 @@ namespace CalraTro
                     
                     var parent_path = filepath.Substring(0, filepath.LastIndexOf('/'));
                     var parent_folder = await FileSystem.Current.GetFolderFromPathAsync(parent_path);
+                    if (parent_folder == null)
+                    {
+                        System.IO.Directory.CreateDirectory(parent_path);
+                        parent_folder = await FileSystem.Current.GetFolderFromPathAsync(parent_path);
+                    }
 
                     var folderPath = parent_path;
                     var folder = parent_folder;
