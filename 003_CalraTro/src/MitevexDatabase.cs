@@ -75,9 +75,18 @@ namespace CalraTro
         {
             SQLiteConnection cnn = GetConnection();
             cnn.BeginTransaction();
-            int retVal = _connection.Delete(obj);
-            cnn.Execute(string.Format("insert into SysDataEvent(evt_table, evt_type, evt_sys_row_id, evt_status) values ('{0}', 'D', '{1}', 'N');", obj.GetType().Name, obj.sys_row_id));
-            cnn.Commit();
+            int retVal;
+            try
+            {
+                retVal = _connection.Delete(obj);
+                cnn.Execute(string.Format("insert into SysDataEvent(evt_table, evt_type, evt_sys_row_id, evt_status) values ('{0}', 'D', '{1}', 'N');", obj.GetType().Name, obj.sys_row_id));
+                cnn.Commit();
+            }
+            catch
+            {
+                cnn.Rollback();
+                throw;
+            }
             return retVal;
         }
 
@@ -130,11 +139,20 @@ namespace CalraTro
             }
             SQLiteConnection cnn = GetConnection();
             cnn.BeginTransaction();
-            int retVal = cnn.Insert(obj);
-            // Logs an 'I' event in the same transaction as the insert, keyed by the type name as
-            // table name.
-            cnn.Execute(string.Format("insert into SysDataEvent(evt_table, evt_type, evt_sys_row_id, evt_status) values ('{0}', 'I', '{1}', 'N');", obj.GetType().Name, obj.sys_row_id));
-            cnn.Commit();
+            int retVal;
+            try
+            {
+                retVal = cnn.Insert(obj);
+                // Logs an 'I' event in the same transaction as the insert, keyed by the type name as
+                // table name.
+                cnn.Execute(string.Format("insert into SysDataEvent(evt_table, evt_type, evt_sys_row_id, evt_status) values ('{0}', 'I', '{1}', 'N');", obj.GetType().Name, obj.sys_row_id));
+                cnn.Commit();
+            }
+            catch
+            {
+                cnn.Rollback();
+                throw;
+            }
             return retVal;
         }
 
@@ -163,9 +181,18 @@ namespace CalraTro
             SQLiteConnection cnn = GetConnection();
             cnn.BeginTransaction();
             // Row update and 'U' event are committed together.
-            int retVal = _connection.Update(obj);
-            cnn.Execute(string.Format("insert into SysDataEvent(evt_table, evt_type, evt_sys_row_id, evt_status) values ('{0}', 'U', '{1}', 'N');", obj.GetType().Name, obj.sys_row_id));
-            cnn.Commit();
+            int retVal;
+            try
+            {
+                retVal = _connection.Update(obj);
+                cnn.Execute(string.Format("insert into SysDataEvent(evt_table, evt_type, evt_sys_row_id, evt_status) values ('{0}', 'U', '{1}', 'N');", obj.GetType().Name, obj.sys_row_id));
+                cnn.Commit();
+            }
+            catch
+            {
+                cnn.Rollback();
+                throw;
+            }
             return retVal;
         }
 
