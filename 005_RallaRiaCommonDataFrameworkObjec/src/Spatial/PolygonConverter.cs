@@ -129,9 +129,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
         /// <returns>The size each grid cell should have to stay under the maximum number of allocated cells.</returns>
         private static double CalculateCellSize(double extentWidthInMeters, double extentHeightInMeters, int minCellSize)
         {
-            // This divides area by cell count, which is m^2 rather than a side length, and the
-            // result is then used as the side length.
-            var calculatedCellSize = (extentWidthInMeters * extentHeightInMeters) / MaxGridSize;
+            // Area per cell (m^2) under the cap; its square root is the cell side length.
+            var calculatedCellSize = Math.Sqrt((extentWidthInMeters * extentHeightInMeters) / MaxGridSize);
 
             // Ensure the minimum cell size is met first.
             if (calculatedCellSize < minCellSize)
