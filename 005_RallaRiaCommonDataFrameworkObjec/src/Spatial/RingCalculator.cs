@@ -124,21 +124,22 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
                     if (EdgesIntersectPerpendicularToRay(utmPoint, previousVertex, currentVertex))
                     {
                         ++counter;
-                        againstDueEast = false;
                     }
+
+                    againstDueEast = false;
                 }
                 else if (isThisPointOnEast || isCurrentPointOnEast)
                 {
-                    if (IsEdgeDueEastOfPoint(currentVertex, previousVertex, utmPoint))
-                    {
-                        ++counter;
-                    }
-                    else if (PointLiesDueEast(utmPoint, currentVertex))
+                    if (isCurrentPointOnEast && PointLiesDueEast(utmPoint, currentVertex))
                     {
                         // previousVertex is left unchanged so the run is later judged from the
                         // vertex before it.
                         againstDueEast = true;
                         continue;
+                    }
+                    else if (IsEdgeDueEastOfPoint(currentVertex, previousVertex, utmPoint))
+                    {
+                        ++counter;
                     }
                 }
 
