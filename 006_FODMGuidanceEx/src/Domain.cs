@@ -91,7 +91,10 @@ namespace FODM.GuidanceEx
 				XmlNode parentNode = doc.SelectSingleNode("//Boundaries");
 				fgBoundaries.ImportXmlNode(parentNode);
 				parentNode = doc.SelectSingleNode("//Patterns");
-				Patterns.ImportXmlNodeEx(fgPatterns, parentNode);
+				if (parentNode != null)
+				{
+					Patterns.ImportXmlNodeEx(fgPatterns, parentNode);
+				}
 			}
 			return flag;
 		}
