@@ -114,7 +114,7 @@ namespace VarioDoc
                 var list = client.getJobState(_authentication, jobId);
                 // An empty state list leaves the result at Queued, so an unknown job reads the
                 // same as one still waiting.
-                if (list.Count() > 0)
+                if (list != null && list.Count() > 0)
                 {
                     // Only the first returned state counts. The cast works only while these enum
                     // values keep the same order as the generated service enum: queued 0, failed
