@@ -226,6 +226,7 @@ namespace HarvestCalibration {
 					new_flow = m_AgLCalibrationWrapper.CalculateSampleForage(sensor_forage, moisture, crop_id);
 					index.flow_increment = new_flow - current_flow;
 					list.Add(index);
+					if (sensor_forage == UInt16.MaxValue) break;
 				}
 				// This is carried forward so the next delta is measured from the last force
 				// evaluated.
@@ -255,6 +256,7 @@ namespace HarvestCalibration {
 					new_flow = m_AgLCalibrationWrapper.CalculateSampleFlow(sensor_force, moisture);
 					index.flow_increment = new_flow - current_flow;
 					list.Add(index);
+					if (sensor_force == UInt16.MaxValue) break;
 				}
 				current_flow = new_flow;
 			}
@@ -281,6 +283,7 @@ namespace HarvestCalibration {
 					new_flow = m_AgLCalibrationWrapper.CalculateSampleCane(sensor_sugar_cane);
 					index.flow_increment = new_flow - current_flow;
 					list.Add(index);
+					if (sensor_sugar_cane == UInt16.MaxValue) break;
 				}
 				current_flow = new_flow;
 			}
