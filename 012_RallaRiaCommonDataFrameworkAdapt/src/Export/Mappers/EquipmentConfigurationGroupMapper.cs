@@ -76,9 +76,9 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 
             var firstInlineFrame = inlineFrames.First();
 
-            // Without an inline offset on the first inline frame, inline frames keep their input
+            // Without an inline offset on every inline frame, inline frames keep their input
             // order.
-            if (firstInlineFrame.ReceiverOffset == null || firstInlineFrame.ReceiverOffset.InlineOffset == null)
+            if (inlineFrames.Any(x => x.ReceiverOffset == null || x.ReceiverOffset.InlineOffset == null))
             {
                 inlineFrames.InsertRange(0, trackingFrames);
                 return inlineFrames;
