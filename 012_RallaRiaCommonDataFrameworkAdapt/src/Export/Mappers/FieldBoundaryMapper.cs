@@ -65,7 +65,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
             }
 
             // The spatial reference is always recorded as "WGS84". The only time scope comes from
-            // the last-modified time, with the Planted date context.
+            // the last-modified time, with the Modification date context.
             var fieldBoundary = new FieldBoundary
             {
                 Description = boundary.Name,
@@ -101,7 +101,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 
         private List<TimeScope> MapTimeScopes(DateTime lastModified, Catalog catalog)
         {
-            var timeScope = _timeScopeMapper.Map(lastModified, catalog, DateContextEnum.Planted);
+            var timeScope = _timeScopeMapper.Map(lastModified, catalog, DateContextEnum.Modification);
             return new List<TimeScope> { timeScope };
         }
 
