@@ -164,7 +164,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
                     Description = sessionContext.Name,
                     EquipmentConfigurationGroup = MapEquipmentConfigurationGroup(catalog, sessionContext),
                     FarmId = GetFarmId(sessionContext.Farm, catalog),
-                    FieldId = GetFieldId(documentation.Field, catalog),
+                    FieldId = GetFieldId(sessionContext.Field, catalog),
                     GrowerId = GetGrowerId(sessionContext, catalog),
                     Notes = GetNotes(sessionContext, catalog),
                     PersonRoleIds = GetPersonRoleIds(sessionContext, catalog),
