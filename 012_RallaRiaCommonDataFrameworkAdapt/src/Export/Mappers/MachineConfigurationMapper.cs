@@ -198,12 +198,12 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 
             var offset = _numericRepresentationValueMapper.Map(machineSettings.Offsets.GPSToNonSteeringAxleOffset);
 
-            if (machineSettings.Offsets.NonSteeringAxleLocation != null &&
+            if (offset?.Value != null &&
+                machineSettings.Offsets.NonSteeringAxleLocation != null &&
                 machineSettings.Offsets.NonSteeringAxleLocation.EnumerationMember ==
                 DefinedTypeEnumerationInstanceList.dtiFrontAxle)
             {
-                // Unlike the Z offset, there is no null check here, so the mapped offset must not
-                // be null when the axle is front.
+                // As with the Z offset, the sign flips only when the mapped offset is present.
                 offset.Value.Value *= -1;
             }
 
@@ -241,7 +241,8 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
             var offset = machineSettings.Offsets.ReceiverOffset;
             var numericRepresentationValue = _numericRepresentationValueMapper.Map(offset);
 
-            if (machineSettings.Offsets.LateralOffsetType != null &&
+            if (numericRepresentationValue?.Value != null &&
+                machineSettings.Offsets.LateralOffsetType != null &&
                 machineSettings.Offsets.LateralOffsetType.EnumerationMember ==
                 DefinedTypeEnumerationInstanceList.dtiLateralLeft)
             {
