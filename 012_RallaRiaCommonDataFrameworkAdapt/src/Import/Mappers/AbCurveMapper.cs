@@ -133,7 +133,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
         /// </summary>
         private static IEnumerable<Point> ExcludeFirstAndLastPoint(List<LineString> shape, LineString lineString, int i)
         {
-            IEnumerable<Point> points = lineString.Points;
+            IEnumerable<Point> points = lineString.Points ?? Enumerable.Empty<Point>();
 
             if (i == 0)
                 points = points.Skip(1);
