@@ -32,7 +32,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
         public List<CurvedTrackedLine> Map(List<GuidanceGroup> guidanceGroup, Catalog catalog, List<Field> fields)
         {
             // There is no null check, so a null list throws.
-            return guidanceGroup.Select(x => Map(x, catalog, fields)).ToList();
+            return guidanceGroup.Select(x => Map(x, catalog, fields)).Where(x => x != null).ToList();
         }
 
         private CurvedTrackedLine Map(GuidanceGroup guidanceGroup, Catalog catalog, IEnumerable<Field> fields)
@@ -40,9 +40,13 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
             // Only AB curves count, and their order follows catalog.GuidancePatterns.
             var abCurves = catalog.GuidancePatterns.Where(x => guidanceGroup.GuidancePatternIds.Contains(x.Id.ReferenceId)).OfType<AbCurve>().ToList();
 
-            // This throws when the group has no AB curve. The first curve supplies the reference
+            // A group with no AB curve yields no tracked line. The first curve supplies the reference
             // point, the shift components and the signal source.
-            var firstAbCurve = abCurves.First();
+            var firstAbCurve = abCurves.FirstOrDefault();
+            if (firstAbCurve == null)
+            {
+                return null;
+            }
 
             var lineStringOfFirstShape = firstAbCurve.Shape != null ? firstAbCurve.Shape.FirstOrDefault() : null;
             // The reference point is the first point of the first line string. Latitude comes from
