@@ -48,7 +48,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
             var geometries = new List<Geometry>();
             foreach (var shapeLookup in shapeLookups)
             {
-                geometries.AddRange(Map(shapeLookup.Shape as MultiPolygon));
+                geometries.AddRange(Map(shapeLookup.Shape as MultiPolygon) ?? new List<Geometry>());
             }
             return geometries;
         }
