@@ -51,18 +51,18 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
             // offset would always read as right.
             var lateralOffsetType = GetLateralOffsetType(referencePoint.YOffset);
 
-            // cdf dictates the lateral offset should be passed as an absolute value
-            if (referencePoint.YOffset != null && referencePoint.YOffset.Value != null)
+            // cdf dictates the lateral offset should be passed as an absolute value. Only the
+            // mapped value is changed, so the source reference point keeps its sign.
+            var lateralOffset = _variableNumberMapper.Map(referencePoint.YOffset);
+            if (lateralOffset != null)
             {
-                // This writes back into the source reference point, so the caller's object also
-                // loses its sign. Example: -1.5 m becomes 1.5 m with a left offset type.
-                referencePoint.YOffset.Value.Value = Math.Abs(referencePoint.YOffset.Value.Value);
+                lateralOffset.SourceValue = Math.Abs(lateralOffset.SourceValue);
             }
 
             return new ReferencePoint
             {
                 InlineOffset = _variableNumberMapper.Map(referencePoint.XOffset),
-                LateralOffset = _variableNumberMapper.Map(referencePoint.YOffset),
+                LateralOffset = lateralOffset,
                 LateralOffsetType = lateralOffsetType
             };
         }
@@ -73,13 +73,12 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
         /// </summary>
         private static DefinedTypeValue GetLateralOffsetType(NumericRepresentationValue lateralOffset)
         {
-            if (lateralOffset == null)
+            if (lateralOffset == null || lateralOffset.Value == null)
             {
                 return null;
             }
 
-            // Only the representation itself is checked for null here, so a present offset with a
-            // null value will throw.
+            // Both the representation and its value are checked for null above.
             if (lateralOffset.Value.Value > 0d) // offset to right of hitch
             {
                 return new DefinedTypeValue(RepresentationInstanceList.dtLateralOffsetType, DefinedTypeEnumerationInstanceList.dtiLateralRight);
