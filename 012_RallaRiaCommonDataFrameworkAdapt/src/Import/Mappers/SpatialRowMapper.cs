@@ -109,13 +109,21 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
                 return new VariableNumber(RepresentationInstanceList.vrDistanceTraveled, UnitSystemManager.Instance.UnitOfMeasures["ft"], 0);
             }
 
-            // The difference is taken directly on longitude and latitude and stored under the "ft"
-            // unit. For example, deltas of 0.0003 and 0.0004 give 0.0005.
-            var x = Math.Pow(currentRow.Location.Point.Longitude - previousRow.Location.Point.Longitude, 2);
-            var y = Math.Pow(currentRow.Location.Point.Latitude - previousRow.Location.Point.Latitude, 2);
-            var distanceTraveled = Math.Sqrt(x + y);
+            // The great-circle distance between the two points, in feet, is stored under the "ft"
+            // unit.
+            var distanceTraveled = CalculateGreatCircleFeet(previousRow.Location.Point.Latitude, previousRow.Location.Point.Longitude, currentRow.Location.Point.Latitude, currentRow.Location.Point.Longitude);
 
             return new VariableNumber(RepresentationInstanceList.vrDistanceTraveled, UnitSystemManager.Instance.UnitOfMeasures["ft"], distanceTraveled);
+        }
+
+        private static double CalculateGreatCircleFeet(double latitude1, double longitude1, double latitude2, double longitude2)
+        {
+            const double earthRadiusFeet = 6371008.8 / 0.3048;
+            const double toRadians = Math.PI / 180.0;
+            var dLat = (latitude2 - latitude1) * toRadians;
+            var dLon = (longitude2 - longitude1) * toRadians;
+            var a = Math.Pow(Math.Sin(dLat / 2), 2) + Math.Cos(latitude1 * toRadians) * Math.Cos(latitude2 * toRadians) * Math.Pow(Math.Sin(dLon / 2), 2);
+            return 2 * earthRadiusFeet * Math.Asin(Math.Min(1.0, Math.Sqrt(a)));
         }
 
         private VariableNumber CalculateHeading(SpatialRow previousRow, SpatialRow spatialRow, SpatialRecord spatialRecord, List<WorkingData> workingDatas)
