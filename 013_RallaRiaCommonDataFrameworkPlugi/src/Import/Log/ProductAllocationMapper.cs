@@ -93,7 +93,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
         {
             var cdfWorkingFunction = FindMatchingWorkingFunction(productAllocation, workingFunctions);
 
-            if (productAllocation.tillage_info != null)
+            if (productAllocation.tillage_info != null && cdfWorkingFunction != null)
             {
                 // This replaces, not appends to, any user-defined instances already on the shared
                 // working function. A second allocation with tillage info for the same function
@@ -272,9 +272,9 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
 
         private static WorkingFunction FindMatchingWorkingFunction(Models.Protobuf.ProductAllocation productAllocation, List<WorkingFunction> workingFunctions)
         {
-            // SingleOrDefault throws if two working functions share this id. An unknown id returns
+            // FirstOrDefault takes the first working function with this id. An unknown id returns
             // null, and no type conversion is attempted.
-            var referencedCdfWorkingFunction = workingFunctions.SingleOrDefault(x => x.Id == productAllocation.working_function_id);
+            var referencedCdfWorkingFunction = workingFunctions.FirstOrDefault(x => x.Id == productAllocation.working_function_id);
 
             if (referencedCdfWorkingFunction == null)
             {
