@@ -53,7 +53,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
 
             // The type is found by Id or created and added to ChemicalTypes, so later chemicals of
             // the same type reuse it.
-            newChemical.ChemicalType = setupModel.FindChemicalType(chemical.ChemicalType.Id) ??MapAndAddChemicalType(chemical.ChemicalType, setupModel);
+            newChemical.ChemicalType = chemical.ChemicalType == null ? null : setupModel.FindChemicalType(chemical.ChemicalType.Id) ??MapAndAddChemicalType(chemical.ChemicalType, setupModel);
 
             newChemical.IsRestrictedUse = chemical.IsRestrictedUse;
             // The Specified flag records whether the card gave a value at all.
@@ -110,7 +110,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
 
             // The type is found by Id or created and added to FertilizerTypes, so later
             // fertilizers of the same type reuse it.
-            newFertilizer.FertilizerType = setupModel.FindFertilizerType(fertilizer.FertilizerType.Id) ?? MapAndAddFertilizerType(fertilizer.FertilizerType, setupModel);
+            newFertilizer.FertilizerType = fertilizer.FertilizerType == null ? null : setupModel.FindFertilizerType(fertilizer.FertilizerType.Id) ?? MapAndAddFertilizerType(fertilizer.FertilizerType, setupModel);
 
             if ((setupModel.Products) == null)
             {
