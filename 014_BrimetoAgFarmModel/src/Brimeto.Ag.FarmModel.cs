@@ -706,22 +706,21 @@ namespace Brimeto.Ag.FarmModel {
 
         public void AddValue(double value, double weight = 1)
         {
-            // Min and Max start at 0, so until a value crosses 0 they stay at 0 rather than
-            // tracking the first value.
-            if (value <= Min)
+            // Min and Max are set from the first value and then track the extremes.
+            if (!_hasValue || value <= Min)
                 Min = value;
-            if (value >= Max)
+            if (!_hasValue || value >= Max)
                 Max = value;
+            _hasValue = true;
             // Each value is scaled by its weight before being summed, so Avg is the weighted mean
             // of the values.
             _weightTotal += weight;
+            _total2 += weight * value * value;
             value *= weight;
             _total += value;
-            _total2 += value * value;
             Avg = _total / _weightTotal;
-            // StdDev is the square root of the running sum of squared weighted values and is not
-            // divided by the weight total.
-            StdDev = Math.Sqrt(_total2);
+            // StdDev is the weighted population standard deviation of the values.
+            StdDev = Math.Sqrt(Math.Max(_total2 / _weightTotal - Avg * Avg, 0));
         }
         #endregion
         #region Internal Data Fields
@@ -729,6 +728,7 @@ namespace Brimeto.Ag.FarmModel {
         private double _weightTotal;
         private double _total;
         private double _total2;
+        private bool _hasValue;
         #endregion
         #region Public Properties
 
