@@ -51,8 +51,8 @@ namespace Brimeto.Ag.FarmModel.CombineDynamics
                     {
                         // A time gap longer than twice YieldDelay closes the current run, so
                         // values are never shifted across the gap. With YieldDelay 5 a gap over 10
-                        // s splits the run; with YieldDelay 0 any positive gap splits it.
-                        if ((sample.CreatedUTC - prevSample.CreatedUTC).TotalSeconds > 2 * _setup.YieldDelay)
+                        // s splits the run; with YieldDelay 0 the run is not split.
+                        if (_setup.YieldDelay > 0d && (sample.CreatedUTC - prevSample.CreatedUTC).TotalSeconds > 2 * _setup.YieldDelay)
                         {
                             ApplyDynamics();
                         }
@@ -91,8 +91,8 @@ namespace Brimeto.Ag.FarmModel.CombineDynamics
         private void AddSample(SampleBuilder fmSample)
         {
             // Only the first GrainFlow value is used. A NaN value or one outside
-            // MinimumHarvestValue..MaximumHarvestValue is ignored for shifting, but it stays in
-            // SampleValues.
+            // MinimumHarvestValue..MaximumHarvestValue is ignored for shifting, and it stays in
+            // SampleValues only when no yield delay is applied.
             var sample = new CombineDynamicsSample
             {
                 Sample = fmSample,
@@ -103,6 +103,10 @@ namespace Brimeto.Ag.FarmModel.CombineDynamics
                 double value = sample.HarvestValue.SensorUseValue.Value;
                 if (Double.IsNaN(value) || value < _setup.MinimumHarvestValue || value > _setup.MaximumHarvestValue)
                 {
+                    if (_setup.YieldDelay > 0d)
+                    {
+                        fmSample.SampleValues.Remove(sample.HarvestValue);
+                    }
                     sample.HarvestValue = null;
                 }
             }
@@ -195,8 +199,17 @@ namespace Brimeto.Ag.FarmModel.CombineDynamics
                             double result = prevSample.HarvestValue.SensorUseValue.Value + value;
                             if (sample.HarvestValue != null)
                             {
-                                // modify the current value without creating a new one
-                                sample.HarvestValue.SensorUseValue.Value = result;
+                                // replace the current value with a new one, as an earlier sample may hold it
+                                ReplaceSampleValue(sample.Sample, sample.HarvestValue, new SampleValueBuilder
+                                {
+                                    Product = sample.HarvestValue.Product,
+                                    Section = sample.HarvestValue.Section,
+                                    SensorUseValue = new SensorUseValueBuilder
+                                    {
+                                        Value = result,
+                                        SensorUse = sample.HarvestValue.SensorUseValue.SensorUse
+                                    }
+                                });
                             }
                             else
                             {
@@ -236,8 +249,17 @@ namespace Brimeto.Ag.FarmModel.CombineDynamics
                             double result = prevSample.MoistureValue.SensorUseValue.Value + value;
                             if (sample.MoistureValue != null)
                             {
-                                // modify the current value without creating a new one
-                                sample.MoistureValue.SensorUseValue.Value = result;
+                                // replace the current value with a new one, as an earlier sample may hold it
+                                ReplaceSampleValue(sample.Sample, sample.MoistureValue, new SampleValueBuilder
+                                {
+                                    Product = sample.MoistureValue.Product,
+                                    Section = sample.MoistureValue.Section,
+                                    SensorUseValue = new SensorUseValueBuilder
+                                    {
+                                        Value = result,
+                                        SensorUse = sample.MoistureValue.SensorUseValue.SensorUse
+                                    }
+                                });
                             }
                             else
                             {
