@@ -30,14 +30,13 @@ namespace Brimeto.Ag.FarmModel.Rasterisation
             if (maxHeight > maxWidth)
             {
                 numCols = maxNum;
-                // This count can floor to zero when the shorter span is under one cell, making the
-                // size below divide by zero.
-                numRows = (int)Math.Floor(maxWidth / nSize);
+                // The shorter span still gets at least one cell, so the size below stays finite.
+                numRows = Math.Max(1, (int)Math.Floor(maxWidth / nSize));
             }
             else
             {
                 numRows = maxNum;
-                numCols = (int)Math.Floor(maxHeight / nSize);
+                numCols = Math.Max(1, (int)Math.Floor(maxHeight / nSize));
             }
 
             // Sizes are in the rectangle's own coordinate units, while the counts came from
