@@ -36,7 +36,7 @@ namespace Brimeto.Ag.FarmModel.Rasterization
             {
                 // Returns true when the calculated grid breaks a setup limit, and then the general
                 // path below recomputes it.
-                calculated = CalculateRasterSettings(rect, setup, out gridSz, out numRows, out numCols);
+                calculated = !CalculateRasterSettings(rect, setup, out gridSz, out numRows, out numCols);
             }
 
             if (!calculated)
@@ -90,14 +90,14 @@ namespace Brimeto.Ag.FarmModel.Rasterization
             if (width > height)
             {
                 numCols = cellsPerSide;
-                // Floor can give zero for a thin rectangle, which makes the later row size
-                // infinite.
-                numRows = (int)Math.Floor(height / gridSize);
+                // The shorter side still gets at least one cell, so the later row size stays
+                // finite.
+                numRows = Math.Max(1, (int)Math.Floor(height / gridSize));
             }
             else
             {
                 numRows = cellsPerSide;
-                numCols = (int)Math.Floor(width / gridSize);
+                numCols = Math.Max(1, (int)Math.Floor(width / gridSize));
             }
 
             // The product can overflow int for very large grids; true signals that the caller
