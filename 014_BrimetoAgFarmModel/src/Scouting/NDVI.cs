@@ -27,9 +27,9 @@ namespace Brimeto.Ag.FarmModel.Scouting
             RespIndex = Helper.ToDouble(values["RespIndex"]);
             NRate = Helper.ToDouble(values["NRate"]);
             CropNper = Helper.ToDouble(values["Crop_Nper"]);
-            // ConvFact is stored as a double but parsed as an integer here, so any fraction in the
-            // source is rounded away.
-            ConvFact = Convert.ToInt32(values["ConvFact"]);
+            // ConvFact is stored as a double and parsed as a double here, so any fraction in the
+            // source is kept.
+            ConvFact = Helper.ToDouble(values["ConvFact"]);
             NRateUnit = GetUnit(values["NRateUnit"].ToString());
             YieldUnit = GetUnit(values["YieldUnit"].ToString());
         }
