@@ -33,6 +33,7 @@ namespace Brimeto.Ag.FarmModel.Spatial.Utilities
             {
                 bool applied = false;
                 SampleBuilder previous = null;
+                Point previousOriginal = null;
 
                 foreach(SampleBuilder sample in builder)
                 {
@@ -49,9 +50,9 @@ namespace Brimeto.Ag.FarmModel.Spatial.Utilities
 
                     if(previous != null)
                     {
-                        var previousGeom = (Point)previous.Geometry;
+                        var previousGeom = previousOriginal;
                         // Each sample moves along the heading from the previous sample, using its
-                        // original position because previous is read before it is moved.
+                        // original position, which is kept before it is moved.
                         var heading = SpatialUtilities.GetHeading(previousGeom, geom);
 
                         // The first sample has no earlier neighbour, so it borrows the first
@@ -65,6 +66,7 @@ namespace Brimeto.Ag.FarmModel.Spatial.Utilities
                         sample.Geometry = ltp.MoveAlong(geom, inlineOffset, heading);
                     }
                     previous = sample;
+                    previousOriginal = geom;
                 }
             }
         }
