@@ -118,17 +118,17 @@ namespace Brimeto.Ag.FarmModel
         }
 
         /// <summary>
-        /// The end time can move later inside FinalizeDataSet, but sessionTime is read before that,
-        /// so the time totals use the original end time.
+        /// The end time can move later inside FinalizeDataSet, and sessionTime is read after that,
+        /// so the time totals use the updated end time.
         /// </summary>
         private static void FinalizeSession(Task task)
         {
             foreach (var session in task.Sessions)
             {
-                var sessionTime = (session.EndUTC - session.StartUTC).TotalSeconds;
                 var productTotals = new Dictionary<Product, Tuple<double, double>>();
 
                 var sessionArea = FinalizeDataSet(session, productTotals);
+                var sessionTime = (session.EndUTC - session.StartUTC).TotalSeconds;
 
                 session.AreaHectares.Estimated = sessionArea;
 
@@ -385,7 +385,7 @@ namespace Brimeto.Ag.FarmModel
                 area = sampleValue.Section.Width*sampleDistance;
             }
             var product = sampleValue.Product;
-            if (product != null)
+            if (product != null && sampleValue.SensorUseValue.SensorUse != null)
             {
                 if (product is Commodity)
                 {

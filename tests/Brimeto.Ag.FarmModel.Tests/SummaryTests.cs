@@ -59,7 +59,7 @@ namespace Brimeto.Ag.FarmModel.Tests
                 Assert.Equal(0.8, use.AreaTotals.Estimated, 9);
                 Assert.Equal(Start.AddMinutes(38), session.EndUTC);
                 Assert.Equal(0.8, session.Vehicles[0].AreaTotals.Estimated, 9);
-                Assert.Equal(1800, session.Vehicles[0].TimeTotals.Estimated);
+                Assert.Equal(2280, session.Vehicles[0].TimeTotals.Estimated);
                 Assert.Equal(new[] { "area", "rate" }, session.DataSets[0].SensorUses.Select(u => u.Sensor.Key));
                 Assert.Equal(0.002, session.DataSets[0].SensorUses[1].ProductStats[liquid].Avg, 12);
             }
