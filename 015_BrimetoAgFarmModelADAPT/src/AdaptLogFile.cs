@@ -177,7 +177,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 		            // When the catalog gives no crop, it is taken from a session's crop season
 		            // first, then from any product allocation that names a crop.
 		            var cdfCrop = sessionContexts.Select(s => s?.OperationsContext?.CropSeason?.Crop).FirstOrDefault(c => c != null);
-		            var cdfPACrop = sessionContexts.SelectMany(s => s?.OperationsContext?.ProductAllocations).FirstOrDefault(pa => pa?.Crop != null)?.Crop;
+		            var cdfPACrop = sessionContexts.Where(s => s?.OperationsContext?.ProductAllocations != null).SelectMany(s => s.OperationsContext.ProductAllocations).FirstOrDefault(pa => pa?.Crop != null)?.Crop;
 		            var cdfAllocCrop = cdfCrop ?? cdfPACrop;
 
 		            if(cdfAllocCrop != null)
@@ -693,9 +693,8 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                         var distanceVal = rec.GetMeterValue(distanceWd) as NumericRepresentationValue;
                         distanceVal?.SetTarget(InternalUnitSystemManager.Instance.UnitOfMeasures["m"]);
 
-                        // distanceVal is dereferenced without a null check, so the distance meter
-                        // value must be numeric.
-                        var sampleDist = distanceVal.Value.Value;
+                        // A record without a numeric distance meter value counts as zero distance.
+                        var sampleDist = distanceVal?.Value?.Value ?? 0;
                         if(fmProductUse?.AreaTotals != null)
                         {
                           var speedArea = sampleDist * sampleWidth;
@@ -783,9 +782,9 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 
             foreach (var grp in groupedByDepth)
             {
-                // Only recording-status working data is used here. When one order has several
-                // entries, only the first one's section width is added.
-                var groupedByOrder = grp.Where(swd => swd.WorkingData != null && swd.WorkingData.Representation.Code == RepresentationInstanceList.dtRecordingStatus.DomainId)
+                // Only recording-status working data on a section configuration is used here. When
+                // one order has several entries, only the first one's section width is added.
+                var groupedByOrder = grp.Where(swd => swd.WorkingData != null && swd.SectionConfig != null && swd.WorkingData.Representation.Code == RepresentationInstanceList.dtRecordingStatus.DomainId)
                   .GroupBy(swd => swd.Order)
                   .Select(g => g?.FirstOrDefault(swd =>
                                      swd.WorkingData.Representation.Code ==
