@@ -281,7 +281,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
             }
 
             // map tank mixes
-            MapTankMixes(mixes, summary);
+            MapTankMixes(mixes, summary, catalog);
 
 
         }
@@ -346,8 +346,14 @@ namespace Brimeto.Ag.FarmModel.ADAPT
             });
         }
 
+        private static string GetIngredientKey(int ingredientId, AgGateway.ADAPT.ApplicationDataModel.MITEVEX.Catalog catalog)
+        {
+            var ingredient = catalog.Products.FirstOrDefault(p => p.Id.ReferenceId == ingredientId);
+            return (ingredient != null && ingredient.Id.UniqueIds.Count > 0) ? ingredient.Id.UniqueIds[0].Id : ingredientId.ToString();
+        }
+
         private static void MapTankMixes(IEnumerable<AgGateway.ADAPT.ApplicationDataModel.Products.ProductMix> mixes,
-            Summary summary)
+            Summary summary, AgGateway.ADAPT.ApplicationDataModel.MITEVEX.Catalog catalog)
         {
             foreach (var mix in mixes)
             {
@@ -365,10 +371,11 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 
                 foreach (var comp in mix.ProductComponents)
                 {
+                    var ingredientKey = GetIngredientKey(comp.IngredientId, catalog);
                     var bi = new TankMixIngredient
                     {
                         Quantity = comp.Quantity.Value.Value,
-                        MixComponent = summary.Products.FirstOrDefault(p => p.Key == comp.IngredientId.ToString())
+                        MixComponent = summary.Products.FirstOrDefault(p => p.Key == ingredientKey)
                     };
                     tankMix.Ingredients.Add(bi);
                 }
