@@ -1263,11 +1263,11 @@ namespace Brimeto.Ag.FarmModel.ADAPT
 				case Units.Per:
 					return "prcnt";
 				case Units.Fahrenheit:
-					return "C";
+					return "F";
 				case Units.m_s:
 					return "m1sec-1";
 				case Units.KilometresPerHour:
-					return "count1sec-1";
+					return "km1hr-1";
 				case Units.Kg_s:
 					return "kg1sec-1";
 				case Units.LitersPerMinute:
