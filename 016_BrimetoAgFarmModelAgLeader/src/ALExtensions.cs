@@ -32,8 +32,10 @@ namespace Brimeto.Ag.FarmModel.AgLeader
 			switch (opType)
 			{
 				case AgLVOperationType.agl_oper_fertilizing:
-				case AgLVOperationType.agl_oper_harvesting:
 					name = "Application";
+					break;
+				case AgLVOperationType.agl_oper_harvesting:
+					name = "Harvest";
 					break;
 				case AgLVOperationType.agl_oper_forage_harvest:
 					name = "Forage";
