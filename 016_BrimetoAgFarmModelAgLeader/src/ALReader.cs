@@ -16,9 +16,9 @@ namespace Brimeto.Ag.FarmModel.AgLeader
     public class ALReader : IReader
     {
         /// <summary>
-        /// Returns null when root is not an existing directory, because the reader is only created
-        /// in that branch. If an exception stops the scan, the entries added before it are still
-        /// returned.
+        /// The reader is created before any file is read, whether root is a directory or a single
+        /// file; a path that does not exist gives null. If an exception stops the scan, the entries
+        /// added before it are still returned.
         /// </summary>
         public IFolderReader ValidateFolder(string root)
         {
@@ -40,7 +40,12 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                 }
                 else
                 {
-                    // With a path that is not a directory, the reader passed here is still null.
+                    // A path that is a file is read as a single export file; a missing path
+                    // gives no reader.
+                    if (File.Exists(root))
+                    {
+                        alFolderReader = new ALFolderReader();
+                    }
                     ValidateFile(alFolderReader, root);
                 }
             }
