@@ -88,7 +88,7 @@ namespace Brimeto.Ag.FarmModel.AgLeader
         new ALCropData(AgLVProductCropType.VAL_CROP_TYPE_LUCERNE, "Lucerne", "Lucerne", "Lucerne", "", Units.MetricSI, 100, 0),
         new ALCropData(AgLVProductCropType.VAL_CROP_TYPE_LUPINS, "Lupins", "Lupin", "Lupins", "", Units.English, 13, 60),
         new ALCropData(AgLVProductCropType.VAL_CROP_TYPE_MAIZE, "Maize", "Maize", "Maize", "", Units.MetricSI, 100, 0),
-        new ALCropData(AgLVProductCropType.VAL_CROP_TYPE_OATS, "Oats", "Oat", "Oats", "", Units.English, 4, 32),
+        new ALCropData(AgLVProductCropType.VAL_CROP_TYPE_OATS, "Oats", "Oat", "Oats", "", Units.English, 14, 32),
         new ALCropData(AgLVProductCropType.VAL_CROP_TYPE_PEAS, "Peas", "Pea", "Peas", "", Units.MetricSI, 100, 0),
         new ALCropData(AgLVProductCropType.VAL_CROP_TYPE_PEAS_FIELD, "Peas (Field)", "Pea", "Peas", "Field", Units.English, 13, 60),
         new ALCropData(AgLVProductCropType.VAL_CROP_TYPE_PEAS_PINTO, "Peas (Chick)", "Pea", "Peas", "Chick", Units.English, 13, 60),
