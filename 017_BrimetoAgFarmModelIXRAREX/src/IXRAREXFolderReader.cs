@@ -47,9 +47,9 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
         public bool ReadFiles(Summary summary)
         {
             bool isImported = false;
+            ICard readerCard = null;
             try
             {   
-                ICard readerCard = null;
                 // The settings are set on the static Helper for the length of the read, and the
                 // finally block resets them to null.
                 Helper.UserSettings = UserSettings;
@@ -93,17 +93,22 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
                     file.Read(summary, readerCard);
                     isImported = true;
                 }
-                // This close is skipped if a read throws, because the finally block does not close
-                // the reader card.
+                // If a read throws, the finally block closes the reader card instead.
                 readerCard.CloseCard();
+                readerCard = null;
                 summary.FinalizeSummary();
             }
             catch (TaskCanceledException)
             {
                 // Selection & cancellation based on user opt-out of import.
+                isImported = false;
             }
             finally
             {
+                if (readerCard != null)
+                {
+                    readerCard.CloseCard();
+                }
                 // Forces a collection once the reads finish, whether they succeeded or not.
                 GC.Collect();
                 Helper.UserSettings = null;
