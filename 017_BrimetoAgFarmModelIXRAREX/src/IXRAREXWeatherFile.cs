@@ -51,7 +51,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 			{ "air press qnh", new WeatherSensor("AirPressureQnh", SensorType.AirPressureQnh, 3386.389, 1) },
 			{ "air press qfe", new WeatherSensor("AirPressureQfe", SensorType.AirPressureQfe, 3386.389, 1) },
 			{ "ambient temperature", new WeatherSensor("AmbientTemperature", SensorType.AmbientTemperature, 5.0f / 9.0f, 1, -32) },
-			{ "delta t", new WeatherSensor("DeltaT", SensorType.DeltaT, 5.0f / 9.0f, 1.0, -32.0) },
+			{ "delta t", new WeatherSensor("DeltaT", SensorType.DeltaT, 5.0f / 9.0f, 1.0) },
 			{ "air humidity", new WeatherSensor("AirHumidity", SensorType.AirHumidity)},
 			{ "wind speed apparent", new WeatherSensor("WindSpeed_Apparent", SensorType.ApparentWindSpeed, 0.44704, 0.27778)},
 			{ "yaw angle", new WeatherSensor("YawAngle", SensorType.YawAngle)},
@@ -59,19 +59,20 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 			{ "grass curing", new WeatherSensor("GrassCuring", SensorType.GrassCuring)},
 		};
 
-		private const string TIMESTAMP_FORMAT = "yyyy/MM/dd-hh:mm:ss";
+		private const string TIMESTAMP_FORMAT = "yyyy/MM/dd-HH:mm:ss";
 		IXRAREXCard _card;
 
 		private Dictionary<Sensor, SensorUse> _sensorUseLookup = new Dictionary<Sensor, SensorUse>();
 		/// <summary>
-		/// These totals are never reset after construction, so importing a second session through
-		/// the same instance carries the first session's values into its averages.
+		/// These totals are reset at the start of each session import. Wind direction is summed
+		/// as sine (_sumWindDirection) and cosine (_sumWindDirectionCos) components.
 		/// </summary>
 		private double _sumWindSpeed;
 		private double _maxWindSpeed;
 		private double _sumAmbientTemp;
 		private double _sumHumidity;
 		private double _sumWindDirection;
+		private double _sumWindDirectionCos;
 
 		public IXRAREXWeatherFile(IXRAREXCard card, CyleTo2.ICNHV2Farm farm, CyleTo2.ICNHV2Field field, CyleTo2.ICNHV2Task task)
 			: base(card, farm, field, task)
@@ -107,6 +108,12 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 		protected override void ImportSession(Session session)
 		{
 			var isMetric = true;
+			this._sumWindSpeed = 0;
+			this._maxWindSpeed = 0;
+			this._sumAmbientTemp = 0;
+			this._sumHumidity = 0;
+			this._sumWindDirection = 0;
+			this._sumWindDirectionCos = 0;
 			var file = GetWeatherFile(this._card.FullPath, session.Key, out isMetric);
 			// A missing directory or matching file leaves the session untouched.
 			if (!File.Exists(file))
@@ -143,7 +150,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 					session.Conditions.WindGustSpeedKPH = this._maxWindSpeed * 3.6;
 					session.Conditions.Temperature = this._sumAmbientTemp / ds.Samples.Count;
 					session.Conditions.Humidity = this._sumHumidity / ds.Samples.Count;
-					session.Conditions.WindDirectionDEG = this._sumWindDirection / ds.Samples.Count;
+					session.Conditions.WindDirectionDEG = (Math.Atan2(this._sumWindDirection / ds.Samples.Count, this._sumWindDirectionCos / ds.Samples.Count) * 180.0 / Math.PI + 360) % 360;
 				}
 			}
 		}
@@ -181,18 +188,18 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 				{
 					sample.CreatedUTC = date;
 				}
-				else if (column == "gps latitude" && double.TryParse(value, out dbl))
+				else if (column == "gps latitude" && double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbl))
 				{
 					point.Latitude = dbl;
 				}
-				else if (column == "gps longitude" && double.TryParse(value, out dbl))
+				else if (column == "gps longitude" && double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbl))
 				{
 					point.Longitude = dbl;
 				}
 				else
 				{
 					var weatherSensor = SensorLookup.Lookup(column);
-					if (weatherSensor != null && double.TryParse(value, out dbl))
+					if (weatherSensor != null && double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbl))
 					{
 						// The chosen conversion and offset both follow the unit system taken from
 						// the file name, so a file's columns are all read as US or all as metric.
@@ -216,10 +223,11 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 						}
 						else if (column == "wind direction")
 						{
-							// Folds each direction into 0 to 360 before summing, so -90 adds 270.
-							// The plain average of these angles is not circular: 350 and 10
-							// average to 180.
-							this._sumWindDirection += (converted % 360 + 360) % 360;
+							// Sums the unit vector of each direction so the average is circular:
+							// 350 and 10 average to 0.
+							var radians = converted * Math.PI / 180.0;
+							this._sumWindDirection += Math.Sin(radians);
+							this._sumWindDirectionCos += Math.Cos(radians);
 						}
 					}
 				}
