@@ -73,10 +73,11 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             _repository = new IXRAREXRepository();
             _repository.OpenCard();
             _card = new IXRAREXSetupCard(folder);
+            _exportedRxMaps.Clear();
 
             ExportResources(summary);
-            // Work orders with a prescription export it here. ExportRxs may then export the same
-            // map again if it is also in the summary's RxMaps.
+            // Work orders with a prescription export it here. ExportRxs skips any map that has
+            // already been exported.
             ExportWorkOrders(summary?.WorkOrders, writeFlags);
             ExportRxs(summary?.RxMaps, writeFlags);
 
@@ -660,6 +661,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
         #region Rx
 
         private IEnumerable<RxMap> _rxMaps;
+        private readonly HashSet<RxMap> _exportedRxMaps = new HashSet<RxMap>();
 
         /// <summary>
         /// Exports the summary's prescriptions together with any passed in through
@@ -695,6 +697,10 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 
         private void ExportRx(RxMap rx)
         {
+            if (!_exportedRxMaps.Add(rx))
+            {
+                return;
+            }
             // Finds the farm and field, or creates them, so a prescription can be exported without
             // a summary. A field that already exists gets its name overwritten.
             var setupFarm = _card.GetFarm(rx.Field.Farm?.XREF) ?? _card.CreateFarm(rx.Field.Farm);
