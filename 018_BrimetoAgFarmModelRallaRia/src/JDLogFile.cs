@@ -310,7 +310,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
             var defaultTask = ReadSetupInfo(stream, _summary, boundaries);
 
             // skip logs that are already in DB
-            if (defaultTask.Sessions.Any(s => s.Key == stream.ID.ToString()))
+            if (defaultTask.Sessions.Any(s => s.Key != null && s.Key.StartsWith(stream.ID + "_", StringComparison.Ordinal)))
             {
                 return;
             }
