@@ -199,12 +199,13 @@ namespace Brimeto.Ag.FarmModel.RallaRia
             // DomainTag.
             boundary.SignalType = JDHelper.CreateDefinedType(1028, 5131);
 
+            var spatialLayer = new DefPolygonShapeLayer(uom, uom);
+            spatialLayer.SourceProjection = new GeographicProjection();
+            boundary.SpatialColumns = CreateSpatialColumns(spatialLayer);
+            boundary.ShapeLayer = spatialLayer;
+
             foreach (var polygon in (List<Polygon>)boundaryTAFM)
             {
-                var spatialLayer = new DefPolygonShapeLayer(uom, uom);
-                spatialLayer.SourceProjection = new GeographicProjection();
-                boundary.SpatialColumns = CreateSpatialColumns(spatialLayer);
-                boundary.ShapeLayer = spatialLayer;
                 var nameIndex = 0;
 
                 foreach (var polyLine in (List<Line>)polygon)
@@ -360,7 +361,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                 foreach (var commodity in commodityQuery)
                 {
                     gs3Crop = _gsCrops.TextToGSCrop(commodity.Name);
-                    if (gs3Crop != null) referenceCommodity = commodity;
+                    if (gs3Crop != null) { referenceCommodity = commodity; break; }
                 }
             }
             else referenceCommodity = commodityQuery.FirstOrDefault();
