@@ -35,7 +35,7 @@ namespace Brimeto.Ag.FarmModel.RallaRia
 
         public static double ConvertTo(this BaseNumber baseNumber, UnitOfMeasure unit, double factor = 1.0)
         {
-            return baseNumber.SourceUnitOfMeasure.ConvertTo(unit, baseNumber.SourceValue);
+            return baseNumber.SourceUnitOfMeasure.ConvertTo(unit, baseNumber.SourceValue) * factor;
         }
     }
 
