@@ -97,6 +97,11 @@ namespace Brimeto.Ag.FarmModel.Raven
           var ddiDictionary = new Dictionary<string, List<Tuple<int, int>>>();
 
 
+          XElement equipmentData = tabFile.Element(RavenXMLNodes.tabFormat).Element(RavenXMLNodes.SegmentFormat).Element(RavenXMLNodes.EquipmentData);
+          // The harvest flag must be known before the segments are read.
+          if (equipmentData != null && IsHarvestEquipmentData(equipmentData))
+            _isHarvest = true;
+
           foreach (var region in tabFile.Elements(RavenXMLNodes.Segment))
           {
             // For harvest files we read commodity else read product
@@ -115,7 +120,6 @@ namespace Brimeto.Ag.FarmModel.Raven
           // and speed. Equipment and section data start at column 7.
           int colStart = 7;
           // Read DDI's for tab files  
-          XElement equipmentData = tabFile.Element(RavenXMLNodes.tabFormat).Element(RavenXMLNodes.SegmentFormat).Element(RavenXMLNodes.EquipmentData);
           if (equipmentData != null)
           {
             colStart = ReadEquipmentDataDDIs(tabFileIndx, createdSensors, colStart, equipmentData, sections.Count);
@@ -160,6 +164,11 @@ namespace Brimeto.Ag.FarmModel.Raven
 
     }//Read
 
+
+    private static bool IsHarvestEquipmentData(XElement equipmentData)
+    {
+      return equipmentData.Elements(RavenXMLNodes.DDI).Count() == 4 && equipmentData.Elements(RavenXMLNodes.DDI).First().Value == "D87";
+    }
 
     /// <summary>
     /// Resolves a .tab file name against the job directory; the result must lie inside that directory
@@ -780,7 +789,7 @@ namespace Brimeto.Ag.FarmModel.Raven
       foreach (var ingredient in region.Elements(RavenXMLNodes.Product))
       {
         // check if the ingredient element has more than one element to determine TankMix
-        if ((ingredient.Element(RavenXMLNodes.Ingredients).HasElements) && ingredient.Element(RavenXMLNodes.Ingredients).Elements(RavenXMLNodes.Ingredient).Count() > 1)
+        if (ingredient.Element(RavenXMLNodes.Ingredients) != null && (ingredient.Element(RavenXMLNodes.Ingredients).HasElements) && ingredient.Element(RavenXMLNodes.Ingredients).Elements(RavenXMLNodes.Ingredient).Count() > 1)
         {
           string segmentID = region.Attribute("ID").Value;
           string productID = ingredient.Attribute("ID").Value;
@@ -811,7 +820,7 @@ namespace Brimeto.Ag.FarmModel.Raven
           summary.Products.Add(tankmix as Product);
         }
         // each product is a chemical, in this case there is only one : else if(chemical count==1) 
-        else if (ingredient.Element(RavenXMLNodes.Ingredients).Elements(RavenXMLNodes.Ingredient).Count() == 1)
+        else if (ingredient.Element(RavenXMLNodes.Ingredients) != null && ingredient.Element(RavenXMLNodes.Ingredients).Elements(RavenXMLNodes.Ingredient).Count() == 1)
         {
           var element = ingredient.Element(RavenXMLNodes.Ingredients).Element(RavenXMLNodes.Ingredient);
 
@@ -861,7 +870,7 @@ namespace Brimeto.Ag.FarmModel.Raven
 
       // Result: Summary.Products will remain empty
 
-      if (region.Element(RavenXMLNodes.Product).Element(RavenXMLNodes.Ingredients).HasElements)
+      if (region.Element(RavenXMLNodes.Product).Element(RavenXMLNodes.Ingredients) != null && region.Element(RavenXMLNodes.Product).Element(RavenXMLNodes.Ingredients).HasElements)
       {
         // XElement.Value never returns null, so the Name element is always used when it exists. If
         // it is missing, this throws instead of falling back.
