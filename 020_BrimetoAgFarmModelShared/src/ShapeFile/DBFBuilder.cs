@@ -208,13 +208,17 @@ namespace Brimeto.Ag.FarmModel.Shared.ShapeFile
         private static byte[] ToASCII(string str, byte[] buffer,
             byte padding, bool alignRight = false)
         {
-            // Counts characters, not bytes, so multibyte characters can produce more bytes than
-            // the buffer holds.
+            // Takes as many whole characters as fit in the buffer once encoded, so multibyte
+            // characters never produce more bytes than the buffer holds.
             int count = Math.Min(str.Length, buffer.Length);
-            int offset = alignRight ? buffer.Length - count : 0;
+            while (count > 0 && (Encoding.UTF8.GetByteCount(str.Substring(0, count)) > buffer.Length
+                || char.IsHighSurrogate(str[count - 1])))
+                count--;
+            int byteCount = Encoding.UTF8.GetByteCount(str.Substring(0, count));
+            int offset = alignRight ? buffer.Length - byteCount : 0;
             Encoding.UTF8.GetBytes(str, 0, count, buffer, offset);
 
-            int start = alignRight ? 0 : count;
+            int start = alignRight ? 0 : byteCount;
             int end = alignRight ? offset : buffer.Length;
             for (int i = start; i < end; i++)
             {
