@@ -25,7 +25,7 @@ namespace Brimeto.Ag.FarmModel.Shared.ShapeFile
         /// Opens a file to read from. The reader takes ownership of the file.
         /// </summary>
         /// <param name="path"></param>
-        public DBaseReader(string path) : this(new FileStream(path, FileMode.Open), true)
+        public DBaseReader(string path) : this(new FileStream(path, FileMode.Open, FileAccess.Read), true)
         {
         }
 
@@ -56,7 +56,7 @@ namespace Brimeto.Ag.FarmModel.Shared.ShapeFile
         /// </summary>
         public void Close()
         {
-            if (_ownsStream)
+            if (_ownsStream && _stream != null)
                 _stream.Close();
             _stream = null;
         }
@@ -128,8 +128,8 @@ namespace Brimeto.Ag.FarmModel.Shared.ShapeFile
         /// <returns></returns>
         public string GetName(int i)
         {
-            // Names come back in lower case, but GetOrdinal compares with case, so a name from
-            // GetName may not find its column again.
+            // Names come back in lower case; GetOrdinal falls back to a case-insensitive match so
+            // a name from GetName still finds its column.
             return _columns[i].Name.ToLower();
         }
 
@@ -142,7 +142,10 @@ namespace Brimeto.Ag.FarmModel.Shared.ShapeFile
         public int GetOrdinal(string name)
         {
             // Returns -1 when no name matches, and the indexer then fails on the column lookup.
-            return _columns.FindIndex(o => o.Name == name);
+            int index = _columns.FindIndex(o => o.Name == name);
+            if (index < 0)
+                index = _columns.FindIndex(o => string.Equals(o.Name, name, StringComparison.CurrentCultureIgnoreCase));
+            return index;
         }
 
         /// <summary>
