@@ -22,7 +22,7 @@ namespace Brimeto.Ag.FarmModel.Shared.ShapeFile
          {
             // The stream is opened before the header check so that a bad file still gets disposed
             // through the catch below.
-            shpStream = new FileStream(shpPath, FileMode.Open);
+            shpStream = new FileStream(shpPath, FileMode.Open, FileAccess.Read);
 
             var dbfPath = Path.ChangeExtension(shpPath, ".dbf");
             this.dbfReader = new DBaseReader(dbfPath);
@@ -343,10 +343,39 @@ namespace Brimeto.Ag.FarmModel.Shared.ShapeFile
       private Spatial.MultiPoint ReadMultiPoint(CoordinateType type)
       {
          Spatial.MultiPoint multiPoint = new Spatial.MultiPoint();
-         // Skips the 32-byte box and reads only the point count. The points themselves are not
-         // consumed, so the stream falls out of step with the records.
-         this.ReadBytes(32 + 4);
-         this.ReadInt32();
+         // Skips the 32-byte box, reads the point count and then the points, followed by the
+         // optional Z and M ranges and values.
+         this.ReadBytes(32);
+         int numPoints = this.ReadInt32();
+         var points = new Spatial.Point[numPoints];
+         for (int i = 0; i < numPoints; i++)
+         {
+            points[i] = new Spatial.Point();
+            points[i].Longitude = this.ReadDouble();
+            points[i].Latitude = this.ReadDouble();
+         }
+         if (type == CoordinateType.XYZM)
+         {
+            this.ReadDouble();
+            this.ReadDouble();
+            for (int i = 0; i < numPoints; i++)
+            {
+               points[i].Altitude = this.ReadDouble();
+            }
+         }
+         if (type == CoordinateType.XYM || type == CoordinateType.XYZM)
+         {
+            this.ReadDouble();
+            this.ReadDouble();
+            for (int i = 0; i < numPoints; i++)
+            {
+               this.ReadDouble();
+            }
+         }
+         foreach (Spatial.Point point in points)
+         {
+            multiPoint.Add(point);
+         }
          return multiPoint;
       }
 
