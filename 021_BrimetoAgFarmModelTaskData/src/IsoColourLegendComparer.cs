@@ -45,8 +45,9 @@ namespace Brimeto.Ag.FarmModel.TaskData
                 hash = hash * 23 + obj.DefaultColour.GetHashCode();
             }
 
-            // This uses the hash of the Ranges collection object and not of its contents.
-            hash = hash * 23 + obj.Ranges.GetHashCode();
+            // This combines the hashes of the ranges so that range order does not matter.
+            var rangeComparer = new IsoColourRangeComparer();
+            hash = hash * 23 + obj.Ranges.Aggregate(0, (h, r) => unchecked(h + rangeComparer.GetHashCode(r)));
 
             return hash;
         }
