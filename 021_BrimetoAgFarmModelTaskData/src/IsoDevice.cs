@@ -239,7 +239,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
                 case (ulong)IsoSpnPgn.EngineSpeedPgn:
 
                     // At 0.125 rpm per bit, a raw 8000 reads as 1000 rpm.
-                    var engineSpeedEntry = new TaskDataEntity(pgn, 24, 29, "Engine Speed",
+                    var engineSpeedEntry = new TaskDataEntity(pgn, 24, 39, "Engine Speed",
                         0.125, 0, Units.rpm, SensorType.EngineRPMs, EntityType.Sensor);
                     return engineSpeedEntry;
 
