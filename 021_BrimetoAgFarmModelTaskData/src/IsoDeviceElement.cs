@@ -140,13 +140,12 @@ namespace Brimeto.Ag.FarmModel.TaskData
         }
 
         /// <summary>
-        /// Unlike GetPropertyValue, this does not check Entity for null, so a property that never
-        /// got an entity throws here.
+        /// Like GetPropertyValue, this skips properties that never got an entity.
         /// </summary>
         public bool HasWidth()
         {
-            return _properties.Any(o => o.Entity.EntityType == EntityType.MaximumWidth ||
-                                        o.Entity.EntityType == EntityType.Width);
+            return _properties.Any(o => o.Entity != null && (o.Entity.EntityType == EntityType.MaximumWidth ||
+                                        o.Entity.EntityType == EntityType.Width));
         }
     }
 }
