@@ -107,7 +107,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
 
             try
             {
-                using (var stream = new BinaryReader(File.Open(file, FileMode.Open)))
+                using (var stream = new BinaryReader(File.Open(file, FileMode.Open, FileAccess.Read)))
                 {
                     // Reads until end of stream; a trailing part shorter than four bytes on a
                     // non-Type1 grid makes ReadInt32 throw, which is caught below, keeping the
