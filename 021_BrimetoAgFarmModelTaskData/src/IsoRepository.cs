@@ -568,7 +568,7 @@ namespace Brimeto.Ag.FarmModel.TaskData {
             foreach (var isoXFR in _externalFileRefs) {
                 if (isoXFR.FileType == IsoExternalFileReferenceType.XML) {
                     var filename = Path.Combine(folder, isoXFR.Filename + ".xml");
-                    isoXFR.Document.Save(filename);
+                    isoXFR.Document?.Save(filename);
                 }
             }
         }
@@ -2004,8 +2004,8 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                     AddPartField(workOrder.Field);
                 }
                 isoTask.FieldId = _objectIdMap[workOrder.Field].Id;
-                isoTask.FarmId = _objectIdMap[workOrder.Field.Farm].Id;
-                isoTask.CustomerId = _objectIdMap[workOrder.Field.Farm.Client].Id;
+                isoTask.FarmId = workOrder.Field.Farm != null ? _objectIdMap[workOrder.Field.Farm].Id : null;
+                isoTask.CustomerId = workOrder.Field.Farm?.Client != null ? _objectIdMap[workOrder.Field.Farm.Client].Id : null;
             }
 
             if (workOrder.ResponsibleOperator != null) {
@@ -2370,7 +2370,7 @@ namespace Brimeto.Ag.FarmModel.TaskData {
             } else if(lastMax != null) {
                 isoRange.MaximumValue = isoRangeValue + (isoRangeValue - lastMax.Value);
             } else {
-                isoRange.MaximumValue = isoRange.MaximumValue + (isoMaxRangeValue - isoMinRangeValue);
+                isoRange.MaximumValue = isoMaxRangeValue + (isoMaxRangeValue - isoMinRangeValue);
             }
 
             isoRange.Colour = TaskDataColorPalette.FromColor(rxRange.Color);
