@@ -364,8 +364,8 @@ namespace Brimeto.Ag.FarmModel.TaskData
                         double secondLeftOverlap = Math.Round(secondCenterOffset - (secondMaxWidth / 2), 4);
                         double secondRightOverlap = Math.Round(secondCenterOffset + (secondMaxWidth / 2), 4);
 
-                        // Edge points equal to the other section's edges do not count; only an
-                        // edge strictly inside the first span does, or two identical spans.
+                        // Edge points equal to the other section's edges do not count; spans that
+                        // share any interior width overlap, as do two identical spans.
                         if (secondLeftOverlap > firstLeftOverlap && secondLeftOverlap < firstRightOverlap)
                         {
                             hasOverlap = true;
@@ -375,6 +375,10 @@ namespace Brimeto.Ag.FarmModel.TaskData
                             hasOverlap = true;
                         }
                         else if (firstLeftOverlap == secondLeftOverlap && firstRightOverlap == secondRightOverlap)
+                        {
+                            hasOverlap = true;
+                        }
+                        else if (secondLeftOverlap < firstRightOverlap && firstLeftOverlap < secondRightOverlap)
                         {
                             hasOverlap = true;
                         }
@@ -681,7 +685,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
             {
                 // Cast truncates the fraction; all 32 bits of the int are read as 16 two-bit
                 // fields.
-                int intValue = (int)value.Value;
+                int intValue = unchecked((int)(long)value.Value);
                 int[] sections = new int[16];
                 for (int index = 0; index < 16; index++)
                 {
