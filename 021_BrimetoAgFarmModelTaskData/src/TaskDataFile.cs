@@ -404,6 +404,8 @@ namespace Brimeto.Ag.FarmModel.TaskData
 			if(dynamicsSetup == null)
                 dynamicsSetup = new global::Brimeto.Ag.FarmModel.CombineDynamics.CombineDynamicsSetup();
 
+			double? startDelayToRestore = null;
+
 			if (dynamicsSetup != null)
 			{ 
 				// Delays read from the data replace the configured ones unless Override is set.
@@ -423,6 +425,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
 				}
 
 				// if the start lead is bigger than the yield delay, the combine dynamics handler will fail.
+				startDelayToRestore = dynamicsSetup.StartDelay;
 				if (dynamicsSetup.StartDelay > dynamicsSetup.YieldDelay)
 					dynamicsSetup.StartDelay -= dynamicsSetup.YieldDelay;
         
@@ -442,6 +445,9 @@ namespace Brimeto.Ag.FarmModel.TaskData
 				session.Properties.Add(startItem);
 				session.Properties.Add(stopItem);
             }
+
+			if (startDelayToRestore.HasValue)
+				dynamicsSetup.StartDelay = startDelayToRestore.Value;
         }
 
         private void Reset()
