@@ -228,7 +228,10 @@ namespace Brimeto.Ag.FarmModel.TaskData
 					if (sensorUse != null && sensorUse.SensorUseValues.FirstOrDefault(s => s.Variable == tdVariable) == null)
 					{
 						sensorUse.SensorUseValues.Add(new TaskDataSensorUseValue(this, tdVariable, !sensorUse.IsVirtual));
-						SensorUses.Add(sensorUse);
+						if (!SensorUses.Contains(sensorUse))
+						{
+							SensorUses.Add(sensorUse);
+						}
 					}
 				}
 			}
