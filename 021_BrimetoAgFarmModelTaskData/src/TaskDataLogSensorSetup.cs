@@ -145,7 +145,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
             }
 
             // GPS precision sensors are only added when the first valid position of the first log
-            // carries the value, so later records are assumed to carry it too.
+            // carries the value; records without it keep the previous value.
             if (TaskDataHelper.IsoRepository.ReportGpsDOPs())
             {
                 var log = session.Logs.FirstOrDefault();
@@ -295,7 +295,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
 
                 {
                     var hdop = GetCustomSensor(CustomSensorType.HDOP);
-                    if (hdop != null)
+                    if (hdop != null && record.Position != null && record.Position.HDOP.HasValue)
                     {
                         // Each custom sensor gets its sensor use on first need and reuses it for
                         // later records.
@@ -314,7 +314,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
 
                 {
                     var pdop = GetCustomSensor(CustomSensorType.PDOP);
-                    if (pdop != null)
+                    if (pdop != null && record.Position != null && record.Position.PDOP.HasValue)
                     {
                         if (pdop.SensorUse == null)
                         {
