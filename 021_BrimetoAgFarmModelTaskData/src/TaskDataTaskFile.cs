@@ -125,6 +125,9 @@ namespace Brimeto.Ag.FarmModel.TaskData
 			if(combineDynamics == null) 
 				combineDynamics = new CombineDynamics.CombineDynamicsSetup();
 			if (combineDynamics != null) {
+				var savedYieldDelay = combineDynamics.YieldDelay;
+				var savedStartDelay = combineDynamics.StartDelay;
+				var savedStopDelay = combineDynamics.StopDelay;
 				// Unless the setup overrides them, delays read from the task replace the
 				// configured ones; delays the task did not report keep the configured values.
 				if(!combineDynamics.Override) {
@@ -152,6 +155,9 @@ namespace Brimeto.Ag.FarmModel.TaskData
 					baseObj.Properties.Add(kvpStart);
 					baseObj.Properties.Add(kvpEnd);
 				}
+				combineDynamics.YieldDelay = savedYieldDelay;
+				combineDynamics.StartDelay = savedStartDelay;
+				combineDynamics.StopDelay = savedStopDelay;
 			}
 		}
 
