@@ -40,9 +40,9 @@ namespace Brimeto.Ag.FarmModel.TaskData
 
             // For example, values 2 and 4 at weight 1 give Total 6, WeightTotal 2, Avg 3.
             Avg = Total / WeightTotal;
-            // This is the square root of the sum of squares and is not centred on the mean. For 2
-            // and 4 it gives sqrt(20).
-            StdDev = Math.Sqrt(Total2);
+            // This is the population standard deviation about the mean. For 2
+            // and 4 it gives 1.
+            StdDev = Math.Sqrt(Math.Max(0, Total2 / WeightTotal - Avg * Avg));
 
             if (!First.HasValue)
                 First = value;
