@@ -67,6 +67,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
 
             //set local values for writing
             _summary = summary;
+            _repository = null;
             var isoComplience = TaskDataHelper.WriterSettings.IsoCompliant;
             _taskDataPath = Path.Combine(folder, isoComplience ? "TASKDATA" : "TaskData");
             var taskDataPath = Path.Combine(_taskDataPath, isoComplience ? "TASKDATA.XML" : "TaskData.xml");
