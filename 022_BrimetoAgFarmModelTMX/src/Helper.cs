@@ -139,8 +139,9 @@ namespace Brimeto.Ag.FarmModel.TMX
         private static void WritePolygon(BinaryWriter writer, Polygon polygon)
         {
             if (polygon.Count > 0)
-                foreach (var line in polygon)
-                    WriteLine(writer, line);
+                WriteLine(writer, polygon.First());
+            else
+                writer.Write((uint)0);
         }
 
 
