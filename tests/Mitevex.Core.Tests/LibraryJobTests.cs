@@ -119,6 +119,13 @@ namespace Mitevex.Core.Tests
         }
 
         [Fact]
+        public void SmallVolumeUnitsConvertToWeightThroughTheirGallons()
+        {
+            Assert.Equal(0.45359237m, Math.Round(Unit.Convert("qt", "MT", 400m, 10m), 8));
+            Assert.Equal(0.5m, Math.Round(Unit.Convert("fl oz", "T", 12800m, 10m), 8));
+        }
+
+        [Fact]
         public void ProductRatesConvertAreaAndAmountAndTurnAround()
         {
             Assert.Equal(112.085m, Math.Round(ProductRate.ConvertRate("lb/ac", "kg/ha", 100m).Rate, 3));

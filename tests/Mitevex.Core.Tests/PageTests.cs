@@ -264,5 +264,21 @@ namespace Mitevex.Core.Tests
             stored.GetByFarmId(FarmId);
             Assert.Equal("2", stored.SelectedGroups);
         }
+
+        [Fact]
+        public void FarmMapKeepsTheAssetsHiddenThatTheFarmsSettingsHide()
+        {
+            foreach (var table in new[] { typeof(FieldDetail), typeof(CodeCropType), typeof(GeoFileLayer), typeof(GrowerFarm), typeof(FieldLocation), typeof(SeedDetail) })
+                Database.Instance.CreateTable(table);
+            new AssetSettings { sys_row_id = Guid.NewGuid(), as_id = -1, as_frm_id = FarmId, as_show_assets = false }.Insert();
+            var page = new FarmMasterMapView();
+            var map = page.FindByName<MitevexMapView>("mapView");
+
+            ((IMapReadyCallBack)map).OnMapReadyHandler();
+            Assert.Null(map.AssetAnnotations);
+            var stored = new AssetSettingsViewModel();
+            stored.GetByFarmId(FarmId);
+            Assert.False(stored.ShowAssets);
+        }
     }
 }
