@@ -55,9 +55,9 @@ namespace Mitevex.Core.DataModel
         {
             var inputs = FarmExpenseSummary.GetPesticideExpenseSummary(farmId, cropYear, productId, unit);
             var actuals = FarmAppliedDetail.GetPesticideAppliedDetail(farmId, cropYear, productId, unit);
-            var acutals = RollUpAppliedDetail(actuals);
+            var pesticideActuals = RollUpAppliedDetail(actuals);
             
-            MergeActuals(inputs, acutals);
+            MergeActuals(inputs, pesticideActuals);
 
             // An empty unit means no filter. Otherwise only rows whose applied total ended in that
             // unit are returned.

@@ -697,7 +697,7 @@ namespace Mitevex.Core.Util
         public static double GetConversionFactor(string purchaseUnit, string appliedUnit, double? density = null)
         {
             double conversionFactor = 0;
-            double ferltConversion = 0;
+            double purchaseConversion = 0;
             double actualConversion = 0;
 
             purchaseUnit = Unit.GetUnitOfMeasureAbbrev(purchaseUnit);
@@ -706,7 +706,7 @@ namespace Mitevex.Core.Util
             DataModel.UnitOfMeasure purchaseUofM = DataModel.UnitOfMeasure.GetByAbbrev(purchaseUnit);
             if (purchaseUofM != null)
             {
-                ferltConversion = purchaseUofM.Conversion;
+                purchaseConversion = purchaseUofM.Conversion;
             }
 
             DataModel.UnitOfMeasure appliedUofM = DataModel.UnitOfMeasure.GetByAbbrev(appliedUnit);
@@ -725,7 +725,7 @@ namespace Mitevex.Core.Util
                     // A missing applied conversion leaves actualConversion at 0. Double division
                     // then yields infinity or NaN rather than throwing, so the catch block does
                     // not handle that case.
-                    conversionFactor = ferltConversion / actualConversion;
+                    conversionFactor = purchaseConversion / actualConversion;
                     // The density is divided out only when it is non-zero.
                     if (density.HasValue && density != 0)
                         conversionFactor /= (double)density;
