@@ -98,7 +98,7 @@ namespace Mitevex.Core
                 AssetToFocus.AssetStatus.Latitude != 0 && AssetToFocus.AssetStatus.Longitude != 0)
             {
                 locationMapView.MoveToRegion(MapSpan.FromCenterAndRadius(new Position(AssetToFocus.AssetStatus.Latitude, AssetToFocus.AssetStatus.Longitude),
-                                                                                 Distance.FromMiles(Convert.ToDouble(0.5))));
+                                                                                 Distance.FromMiles(0.5)));
             }
         }
 
@@ -235,8 +235,7 @@ namespace Mitevex.Core
             var fleetLegendUrl = new CFFleetHistoryTileServerConfig(null, token, VehicleId, historyDate, FleetLocationHistoryDuration)
                                                                                 .LegendUrlForFleetHistory(width, true, false);
 
-            Stream inputStream = null;
-            inputStream = await new TAMImageDownloader().ImagePath(fleetLegendUrl, token);
+            Stream inputStream = await new TAMImageDownloader().ImagePath(fleetLegendUrl, token);
 
             // The stream is only used when it can report a non-zero length, so an empty or failed
             // download leaves the previous source in place.
