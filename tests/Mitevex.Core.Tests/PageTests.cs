@@ -192,6 +192,33 @@ namespace Mitevex.Core.Tests
         }
 
         [Fact]
+        public void NewAssetTypesAndAssetsAreStoredUnderFreshNegativeIds()
+        {
+            var type = new AssetTypeViewModel { Name = "Sprayer" };
+            type.Insert();
+            var storedType = new AssetTypeViewModel();
+            storedType.Get(-1);
+            Assert.Equal("Sprayer", storedType.Name);
+
+            new AssetViewModel { Name = "Blue sprayer", TypeID = type.Id }.Insert();
+            new AssetViewModel { Name = "Old baler" }.Insert();
+            Assert.Equal(new[] { "Old baler", "Blue sprayer", "Red tractor", "Grain truck" },
+                Database.Instance.Table<Asset>().OrderBy(a => a.as_id).Select(a => a.as_name));
+        }
+
+        [Fact]
+        public void SessionImplementCostKeepsItsCentsThroughASaveAndLoad()
+        {
+            Database.Instance.CreateTable(typeof(SessionImplement));
+            Database.Instance.CreateTable(typeof(FarmImplement));
+            new SessionImplementViewModel { SessionID = 7, ImplementID = 3, DisplayUnitCost = 12.5m, DisplayArea = 40 }.Insert();
+
+            var loaded = SessionImplementViewModel.GetBySessionId(7).Single();
+            Assert.Equal(12.5m, loaded.DisplayUnitCost);
+            Assert.Equal(40m, loaded.DisplayArea);
+        }
+
+        [Fact]
         public void VehicleViewsShowTheAssetAndRaiseTheirEvents()
         {
             var data = new AssetData { AssetId = 21, Name = "Red tractor", Status = "Moving" };
