@@ -513,15 +513,15 @@ namespace Mitevex.Core.ViewModel
 
             //Update Date for Fertilizer
             this.GetFertilizers();
-            foreach (SoilPlacementActualLightViewModel ferilizer in this.Fertilizers)
+            foreach (SoilPlacementActualLightViewModel fertilizer in this.Fertilizers)
             {
                 if (!this.EndUTC.Equals(DateTime.MinValue))
                 {
                     //get full object of the fertilizer and update the date field 
-                    SoilPlacementActualViewModel ferilizerFull = new SoilPlacementActualViewModel();
-                    ferilizerFull.Get(ferilizer.Id);
-                    ferilizerFull.Date = this.EndDateTimeLocal;
-                    ferilizerFull.Update();
+                    SoilPlacementActualViewModel fertilizerFull = new SoilPlacementActualViewModel();
+                    fertilizerFull.Get(fertilizer.Id);
+                    fertilizerFull.Date = this.EndDateTimeLocal;
+                    fertilizerFull.Update();
                 }
             }
 
