@@ -100,8 +100,8 @@ namespace Mitevex.Core.ViewModel
             // This is an exact type match, so derived types never compare equal.
             if (obj.GetType() != typeof(AssetTypeViewModel)) return false;
 
-            AssetTypeViewModel otherNutrient = obj as Mitevex.Core.ViewModel.AssetTypeViewModel;
-            return otherNutrient.Name.Equals(Name);
+            AssetTypeViewModel otherType = obj as Mitevex.Core.ViewModel.AssetTypeViewModel;
+            return otherType.Name.Equals(Name);
         }
 
         public static System.Collections.Generic.List<AssetTypeViewModel> AssetTypeViewModelListFromCSVString(string csvAssetIds)
