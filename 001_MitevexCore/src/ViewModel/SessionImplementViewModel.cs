@@ -116,8 +116,8 @@ namespace Mitevex.Core.ViewModel
                 tmpmodel.sni_id = this.ID;
                 tmpmodel.sni_ssn_id = this.SessionID;
                 tmpmodel.sni_cf_implement_id = this.ImplementID;
-                tmpmodel.sni_area = (decimal)this.Area;
-                tmpmodel.sni_unit_cost = (decimal)this.UnitCost ;
+                tmpmodel.sni_area = this.Area;
+                tmpmodel.sni_unit_cost = this.UnitCost ;
                 tmpmodel.sni_total_cost = this.TotalCost;
             }
         }
@@ -188,7 +188,7 @@ namespace Mitevex.Core.ViewModel
             // Moving to the DB area which is in hectares.
             this.Area = Util.Unit.ConvertToDbArea(ViewModelBag.GetAreaUnit(), DisplayArea);
             // The converted cost is kept exactly, fraction included.
-            this.UnitCost = (decimal)Unit.ConvertToDisplayAreaCost("ha", ViewModelBag.GetAreaUnit(), DisplayUnitCost).Value;
+            this.UnitCost = Unit.ConvertToDisplayAreaCost("ha", ViewModelBag.GetAreaUnit(), DisplayUnitCost).Value;
         }
 
         public void ConvertDisplayAreaAndCost()
@@ -196,7 +196,7 @@ namespace Mitevex.Core.ViewModel
             this.DisplayArea = Util.Unit.ConvertToDisplayArea(ViewModelBag.GetAreaUnit(), Area);
             // Keeps the exact converted cost, so per-area costs that are not whole are shown
             // exactly.
-            this.DisplayUnitCost = (decimal)Unit.ConvertToDisplayAreaCost(ViewModelBag.GetAreaUnit(), "ha", UnitCost).Value;
+            this.DisplayUnitCost = Unit.ConvertToDisplayAreaCost(ViewModelBag.GetAreaUnit(), "ha", UnitCost).Value;
         }
 
         #endregion
@@ -208,10 +208,10 @@ namespace Mitevex.Core.ViewModel
         public static void CopyFromImplementViewModel(FarmImplementViewModel implementViewModel)
         {
             SessionImplementViewModel sessionImplementViewModel = new SessionImplementViewModel();
-            sessionImplementViewModel.DisplayUnitCost = (decimal)implementViewModel.DisplayUnitCost;
+            sessionImplementViewModel.DisplayUnitCost = implementViewModel.DisplayUnitCost;
             // UnitCost copied here is recomputed from DisplayUnitCost during Insert, so only
             // DisplayUnitCost decides the stored cost.
-            sessionImplementViewModel.UnitCost = (decimal)implementViewModel.UnitCost;
+            sessionImplementViewModel.UnitCost = implementViewModel.UnitCost;
             sessionImplementViewModel.ImplementID = implementViewModel.Id;
             sessionImplementViewModel.DisplayArea = ViewModelBag.CurrentSessionTask.DisplayArea;
             // With no current session, SessionID is left at 0 and the row is still inserted.
