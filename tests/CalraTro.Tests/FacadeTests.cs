@@ -60,6 +60,23 @@ namespace CalraTro.Tests
         }
 
         [Fact]
+        public void FailedWriteLeavesTheStoreWritable()
+        {
+            using (var f = new SyncServerFixture())
+            using (var sync = f.Open())
+            {
+                var farm = Database.Instance.Query<FarmMaster>("select * from FarmMaster where frm_id = 1").Single();
+                Assert.ThrowsAny<SQLite.SQLiteException>(() => Database.Instance.Insert(farm));
+                farm.frm_farm_name = "North Farm Ltd";
+                farm.Update();
+
+                Assert.True(sync.Synchronize());
+
+                Assert.Equal("North Farm Ltd", (string)f.ServerRows("FarmMaster").Single(x => (int)x["frm_id"] == 1)["frm_farm_name"]);
+            }
+        }
+
+        [Fact]
         public void ReopenedStoreIsSynchronizedInsteadOfRebuilt()
         {
             using (var f = new SyncServerFixture())

@@ -16,11 +16,15 @@ namespace HarvestCalibration.Tests
         /// </summary>
         private static byte[] Record()
         {
+            return Record((1000, 2f, 3f), (3000, 10f, 14f), (6000, 16f, 22f));
+        }
+
+        private static byte[] Record(params (int, float, float)[] points)
+        {
             var record = new byte[84];
-            record[0] = 3;
+            record[0] = (byte)points.Length;
             record[1] = 7;
             BitConverter.GetBytes((ushort)5600).CopyTo(record, 2);
-            var points = new[] { (1000, 2f, 3f), (3000, 10f, 14f), (6000, 16f, 22f) };
             for (int i = 0; i < points.Length; i++)
             {
                 BitConverter.GetBytes((ushort)points[i].Item1).CopyTo(record, 4 + 10 * i);
@@ -30,9 +34,9 @@ namespace HarvestCalibration.Tests
             return record;
         }
 
-        private static string Run(string mode)
+        private static string Run(string mode, byte[] record = null)
         {
-            string line = "{\"mode\":\"" + mode + "\",\"is_ixrarex\":false,\"byte_buffer\":[" + string.Join(",", Record()) +
+            string line = "{\"mode\":\"" + mode + "\",\"is_ixrarex\":false,\"byte_buffer\":[" + string.Join(",", record ?? Record()) +
                 "],\"crop_id\":7,\"moisture_percent\":15.5}";
             var main = Assembly.Load("HarvestCalibration").GetType("HarvestCalibration.Program")
                 .GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
@@ -97,6 +101,20 @@ namespace HarvestCalibration.Tests
             {
                 Assert.Equal(0, wet.GetArrayLength());
             }
+        }
+
+        [Theory]
+        [InlineData("Grain")]
+        [InlineData("Cane")]
+        [InlineData("Forage")]
+        public void TableEndsWhenTheCurveBendsOneStepBelowTheTopForce(string mode)
+        {
+            var record = Record((65533, 20f, 30f), (65535, 30f, 40f));
+            var run = System.Threading.Tasks.Task.Run(() => Run(mode, record));
+            Assert.True(run.Wait(TimeSpan.FromSeconds(60)));
+
+            var dry = JsonDocument.Parse(run.Result).RootElement.GetProperty("sample_flow_0");
+            Assert.Equal(new[] { 0, 65534 }, dry.EnumerateArray().Select(s => s.GetProperty("min_force").GetInt32()));
         }
 
         [Fact]
