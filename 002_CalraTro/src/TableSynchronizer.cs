@@ -212,9 +212,9 @@ namespace CalraTro
                         database.Delete(localEntry);
                         database.Insert(addResult.Item);
 
-                        foreach (var linkedUpdat in Table.LinkedUpdates)
+                        foreach (var linkedUpdate in Table.LinkedUpdates)
                         {
-                            database.Execute(linkedUpdat(localEntry, addResult.Item));
+                            database.Execute(linkedUpdate(localEntry, addResult.Item));
                         }
 
                         // Events are cleared for both the new and the old row id, so no leftover
