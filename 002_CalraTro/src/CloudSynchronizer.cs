@@ -586,14 +586,14 @@ namespace CalraTro
           // timestamp has not moved, so statuses match the new assets.
           forceUpdateAssetStatus = true;
           //update db
-          var asst = CFLastModifiedEntity.GetByFarmAndEntity(farmId, "assets");
-          if (asst == null)
+          var lastModified = CFLastModifiedEntity.GetByFarmAndEntity(farmId, "assets");
+          if (lastModified == null)
           {
             asset.Insert();
           }
           else
           {
-            asset.cflm_id = asst.cflm_id;
+            asset.cflm_id = lastModified.cflm_id;
             asset.Update();
           }
 
@@ -612,14 +612,14 @@ namespace CalraTro
         if (syncResult.IsSuccess)
         {
           //update db
-          var asst = CFLastModifiedEntity.GetByFarmAndEntity(farmId, "assetStatuses");
-          if (asst == null)
+          var lastModified = CFLastModifiedEntity.GetByFarmAndEntity(farmId, "assetStatuses");
+          if (lastModified == null)
           {
             assetStatus.Insert();
           }
           else
           {
-            assetStatus.cflm_id = asst.cflm_id;
+            assetStatus.cflm_id = lastModified.cflm_id;
             assetStatus.Update();
           }
         }
@@ -636,14 +636,14 @@ namespace CalraTro
         if (syncResult.IsSuccess)
         {
           //update db
-          var asst = CFLastModifiedEntity.GetByFarmAndEntity(farmId, "implements");
-          if (asst == null)
+          var lastModified = CFLastModifiedEntity.GetByFarmAndEntity(farmId, "implements");
+          if (lastModified == null)
           {
             farmImplementStatus.Insert();
           }
           else
           {
-            farmImplementStatus.cflm_id = asst.cflm_id;
+            farmImplementStatus.cflm_id = lastModified.cflm_id;
             farmImplementStatus.Update();
           }
         }
@@ -672,14 +672,14 @@ namespace CalraTro
           if (syncResult.IsSuccess)
           {
             //update db
-            var asst = CFLastModifiedEntity.GetByFarmAndEntity(farmId, "tasks");
-            if (asst == null)
+            var lastModified = CFLastModifiedEntity.GetByFarmAndEntity(farmId, "tasks");
+            if (lastModified == null)
             {
               task.Insert();
             }
             else
             {
-              task.cflm_id = asst.cflm_id;
+              task.cflm_id = lastModified.cflm_id;
               task.Update();
             }
           }
