@@ -331,7 +331,7 @@ namespace HarvestCalibration {
 					throw new Exception("Major deviation found in file: " + file.Name);
 				}
 
-				string foo = serialize(result);
+				string json = serialize(result);
 			}
 		}
 
@@ -372,7 +372,7 @@ namespace HarvestCalibration {
 					throw new Exception("Major deviation found in file: " + file.Name);
 				}
 
-				string foo = serialize(result);
+				string json = serialize(result);
 			}
 		}
 
@@ -383,8 +383,7 @@ namespace HarvestCalibration {
 				ser2.WriteObject(stream, config);
 				stream.Seek(0, SeekOrigin.Begin);
 				using (StreamReader sr = new StreamReader(stream)) {
-					string foo = sr.ReadToEnd();
-					Console.WriteLine(foo);
+					Console.WriteLine(sr.ReadToEnd());
 				}
 			}
 		}
