@@ -54,7 +54,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
             }
 
             // Guidance groups start empty. The only time scope comes from the last-modified time,
-            // with the Planted date context.
+            // with the Modification date context.
             var adaptField = new Field()
             {
                 Area = _numericRepresentationValueMapper.Map(field.Area),
@@ -77,7 +77,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 
         private List<TimeScope> MapTimescopes(DateTime lastModified, Catalog catalog)
         {
-            var timeScope = _timeScopeMapper.Map(lastModified, catalog, DateContextEnum.Planted);
+            var timeScope = _timeScopeMapper.Map(lastModified, catalog, DateContextEnum.Modification);
             return new List<TimeScope> { timeScope };
         }
 
