@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using AgGateway.ADAPT.ApplicationDataModel.Equipment;
 using AgGateway.ADAPT.ApplicationDataModel.Guidance;
+using AgGateway.ADAPT.ApplicationDataModel.LoggedData;
 using AgGateway.ADAPT.ApplicationDataModel.Logistics;
 using AgGateway.ADAPT.ApplicationDataModel.MITEVEX;
 using AgGateway.ADAPT.ApplicationDataModel.Products;
@@ -62,6 +64,23 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Tests
             Assert.Equal(1, setup.Crops.Single().Id);
             Assert.Equal("Herbicide", setup.Products.Chemicals.Single().ChemicalType.Name);
             Assert.Empty(imported.Documentation);
+        }
+
+        [Fact]
+        public void SpatialRowMapper_GivesTheDistanceBetweenPositionsInFeet()
+        {
+            var start = new DateTime(2024, 5, 1, 8, 0, 0, DateTimeKind.Utc);
+            var records = new List<SpatialRecord>
+            {
+                new SpatialRecord { Geometry = new Point { X = -93, Y = 42.005 }, Timestamp = start },
+                new SpatialRecord { Geometry = new Point { X = -93.0001, Y = 42.005 }, Timestamp = start.AddSeconds(1) }
+            };
+
+            var rows = new SpatialRowMapper().Map(records, new List<DeviceElementUse>(), start, new Catalog(), new Documents(), new ObjectModel.Setup.Products(), new List<int>()).ToList();
+
+            // 0.0001 degree of longitude at latitude 42.005 is about 8.27 m, or 27.1 ft.
+            Assert.Equal(0, rows[0].DistanceTraveled.SourceValue);
+            Assert.Equal(27.1, rows[1].DistanceTraveled.SourceValue, 1);
         }
     }
 }

@@ -38,6 +38,20 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Tests
         }
 
         [Fact]
+        public void ExportThenImport_KeepsTheLastModifiedTimeOfFieldAndBoundary()
+        {
+            var model = new TestModel();
+            var lastModified = new DateTime(2024, 4, 2, 10, 30, 0, DateTimeKind.Utc);
+            model.Field.LastModified = lastModified;
+            model.Boundary.LastModified = lastModified;
+
+            var imported = new Importer().Map(new Exporter().Export(model.ObjectModel()));
+
+            Assert.Equal(lastModified, imported.SetupModel.Fields.Single().LastModified);
+            Assert.Equal(lastModified, imported.SetupModel.Boundaries.Single().LastModified);
+        }
+
+        [Fact]
         public void ExportThenImport_KeepsTheVarietiesOfARasterVarietyLocator()
         {
             // As the card plug-in's ADAPT export joins them: an ADAPT model made by the exporter is
