@@ -112,9 +112,9 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
             // fertilizers of the same type reuse it.
             newFertilizer.FertilizerType = fertilizer.FertilizerType == null ? null : setupModel.FindFertilizerType(fertilizer.FertilizerType.Id) ?? MapAndAddFertilizerType(fertilizer.FertilizerType, setupModel);
 
-            if ((setupModel.Products) == null)
+            if (setupModel.Products == null)
             {
-                (setupModel.Products) = new Products
+                setupModel.Products = new Products
                 {
                     Chemicals = new List<Chemical>(),
                     Fertilizers = new List<Fertilizer>(),
@@ -124,12 +124,12 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
                 };
             }
 
-            if ((setupModel.Products.Fertilizers) == null)
+            if (setupModel.Products.Fertilizers == null)
             {
-                (setupModel.Products.Fertilizers) = new List<Fertilizer>();
+                setupModel.Products.Fertilizers = new List<Fertilizer>();
             }
 
-            (setupModel.Products.Fertilizers).Add(newFertilizer);
+            setupModel.Products.Fertilizers.Add(newFertilizer);
 
             return newFertilizer;
         }
