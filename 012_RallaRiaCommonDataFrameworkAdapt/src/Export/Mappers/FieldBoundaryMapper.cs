@@ -111,12 +111,12 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         /// </summary>
         private int FindAndMapField(Catalog catalog, Field field, int fieldBoundaryReferenceId)
         {
-            var obj = _fieldMapper.Map(field, catalog);
-            if (obj == null) { return 0; }
+            var adaptField = _fieldMapper.Map(field, catalog);
+            if (adaptField == null) { return 0; }
 
-            obj.ActiveBoundaryId = fieldBoundaryReferenceId;
+            adaptField.ActiveBoundaryId = fieldBoundaryReferenceId;
 
-            return obj.Id.ReferenceId;
+            return adaptField.Id.ReferenceId;
         }
     }
 }
