@@ -88,6 +88,32 @@ namespace FarmModelHost.Tests
         }
 
         [Fact]
+        public void HarvestJobRecordsYieldForItsCommodity()
+        {
+            File.WriteAllText(Path.Combine(_folder, "advanced.xml"),
+                "<Job xmlns=\"https://api.ravenslingshot.com/schema/fmis.xsd\">" +
+                "<JobName>Harvest North</JobName><StartDate>2024-09-01T10:00:00</StartDate><EndDate>2024-09-01T11:00:00</EndDate>" +
+                "<Customer><Name>Smith</Name></Customer><Farm><Name>Home</Name></Farm><Field><Name>North 40</Name></Field>" +
+                "<Implements><Implement><TABFileName>job.tab</TABFileName>" +
+                "<Segment ID=\"1\"><Product ID=\"1\"><Name>Corn</Name><Ingredients><Ingredient><Name>Corn</Name></Ingredient></Ingredients></Product>" +
+                "<EquipmentSetup><EquipmentSection ID=\"1\"><ForwardOffset>0</ForwardOffset><LeftOffset>0</LeftOffset><Width>9</Width></EquipmentSection></EquipmentSetup></Segment>" +
+                "<tabFormat><SegmentFormat><EquipmentData><DDI>D87</DDI><DDI>D90</DDI><DDI>D99</DDI><DDI>D121</DDI></EquipmentData></SegmentFormat></tabFormat>" +
+                "</Implement></Implements></Job>");
+            // Yield, mass, moisture and density, then the section's on/off flag.
+            File.WriteAllText(Path.Combine(_folder, "job.tab"), "1\t2024-09-01T10:00:00\t45.0\t-93.0\t300\t0\t2.5\t10000000\t5\t150000\t700000\t1\n");
+
+            var summary = Program.Read(new RavenReader(), _folder, null);
+
+            var task = summary.Tasks.Single();
+            Assert.Equal(TaskType.Harvest, task.Type);
+            var commodity = Assert.IsType<Commodity>(summary.Products.Single());
+            Assert.Equal("Corn", commodity.Name);
+            var yield = task.Sessions.Single().DataSets.Single().Samples.Single().SampleValues.Single(v => v.Section != null);
+            Assert.Equal(10, yield.SensorUseValue.Value, 9);
+            Assert.Same(commodity, yield.Product);
+        }
+
+        [Fact]
         public void FolderWithoutAdvancedXmlIsNotRead()
         {
             File.WriteAllText(Path.Combine(_folder, "job.tab"), "");

@@ -56,6 +56,18 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Tests
         }
 
         [Fact]
+        public void RingCalculator_CountsARayThroughAVertexOnce()
+        {
+            var calculator = new RingCalculator();
+            UtmMultipoint Ring(params double[] xy) => new UtmMultipoint(Enumerable.Range(0, xy.Length / 2).Select(i => new UtmPoint(xy[2 * i], xy[2 * i + 1], 15)).ToList());
+
+            // The ray east from the centre of a diamond passes through its east corner.
+            Assert.True(calculator.IsPointInsideRing(new UtmPoint(5, 10, 15), Ring(0, 10, 10, 20, 20, 10, 10, 0, 0, 10)));
+            // A notch reaches down to the ray west of the point; the west edge is not crossed.
+            Assert.True(calculator.IsPointInsideRing(new UtmPoint(15, 10, 15), Ring(0, 0, 20, 0, 20, 20, 10, 10, 0, 20, 0, 0)));
+        }
+
+        [Fact]
         public void UtmProjection_UsesTheZoneRulesAndInvertsExactly()
         {
             // On a central meridian the easting is the false easting and the northing the scaled
