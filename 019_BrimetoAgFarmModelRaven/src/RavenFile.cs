@@ -810,7 +810,7 @@ namespace Brimeto.Ag.FarmModel.Raven
             }
           }
 
-          // AGI-45988 building section-product table, LookUp
+          // building section-product table, LookUp
           if (!_ProductLookup.ContainsKey(Tuple.Create(segmentID, productID)))
           {
             _ProductLookup.Add(Tuple.Create(segmentID, productID), tankmix);
@@ -830,7 +830,7 @@ namespace Brimeto.Ag.FarmModel.Raven
           var chemname = element.Element(RavenXMLNodes.Name).Value;
           var product = summary.Products.GetOrAdd(new Chemical(chemname) { Name = chemname, Manufacturer = element.Element(RavenXMLNodes.Manufacturer) != null ? element.Element(RavenXMLNodes.Manufacturer).Value : null });
 
-          // AGI-45988 building section-product table, LookUp
+          // building section-product table, LookUp
           if (!_ProductLookup.ContainsKey(Tuple.Create(segmentID, productID)))
           {
             _ProductLookup.Add(Tuple.Create(segmentID, productID), product);
