@@ -90,9 +90,8 @@ namespace BraviTor
                 // records, once in harvest processing and once in stuffer processing.
                 _progressTotal = queryTim.Count() * 3;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
                 return false;
             }
 
