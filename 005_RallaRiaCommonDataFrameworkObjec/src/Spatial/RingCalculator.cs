@@ -53,8 +53,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
             }
 
             // Even-odd rule: each edge crossing east of the point toggles inside/outside.
-            var number = CastRayEastFromPoint(utmPoint, utmRing.Points);
-            return number % 2 == 1; // odd number of crossings means inside.
+            var crossings = CastRayEastFromPoint(utmPoint, utmRing.Points);
+            return crossings % 2 == 1; // odd number of crossings means inside.
         }
 
         public bool IsPointOnRing(Point point, MultiPoint ring)
