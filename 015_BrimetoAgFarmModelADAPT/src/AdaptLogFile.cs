@@ -391,9 +391,9 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                             Name = fmSession.Name + set
                         };
 
-                        // The product is matched by the string form of its id. No match means no
-                        // product use and no quantity totals.
-                        var fmProduct = summary.Products.FirstOrDefault(p => p.Key == opData.ProductId?.ToString());
+                        // The product is matched through the catalog, or by the string form of its
+                        // id. No match means no product use and no quantity totals.
+                        var fmProduct = summary.GetProduct(opData.ProductId, model.Catalog) ?? summary.Products.FirstOrDefault(p => p.Key == opData.ProductId?.ToString());
                         ProductUse fmProductUse = null;
 
                         if (fmProduct != null)
