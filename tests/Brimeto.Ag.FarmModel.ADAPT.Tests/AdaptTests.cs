@@ -94,6 +94,27 @@ namespace Brimeto.Ag.FarmModel.ADAPT.Tests
         }
 
         [Fact]
+        public void TankMixIngredientsAreReadBackAsTheirProducts()
+        {
+            var summary = MakeSummary();
+            var chemical = new Chemical("ch1") { Name = "Weed Off", Form = ProductForm.Liquid, Type = ChemicalType.Herbicide };
+            var fertilizer = new Fertilizer("fe1") { Name = "UAN 28", Form = ProductForm.Liquid };
+            var mix = new TankMix("tm1") { Name = "Burndown", Form = ProductForm.Liquid, RecipeQuantity = 100 };
+            mix.Ingredients.Add(new TankMixIngredient { MixComponent = chemical, Quantity = 2 });
+            mix.Ingredients.Add(new TankMixIngredient { MixComponent = fertilizer, Quantity = 20 });
+            summary.Products.Add(chemical);
+            summary.Products.Add(fertilizer);
+            summary.Products.Add(mix);
+            var model = new AdaptWriter().WriteSummary(summary);
+
+            var read = new Summary();
+            AdaptResources.MapProducts(model.Catalog, read);
+
+            var readMix = read.Products.OfType<TankMix>().Single();
+            Assert.Equal(new[] { "Weed Off", "UAN 28" }, readMix.Ingredients.Select(i => i.MixComponent?.Name));
+        }
+
+        [Fact]
         public void PluginPathEndsInTheLicenceRefusal()
         {
             // The build puts the card plug-in into ADAPT/Plugins beside the program.

@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using Brimeto.Ag.FarmModel.Rasterization;
 using Brimeto.Ag.FarmModel.Spatial;
+using Brimeto.Ag.FarmModel.Spatial.Utilities;
 
 namespace Brimeto.Ag.FarmModel.Tests
 {
@@ -63,6 +65,23 @@ namespace Brimeto.Ag.FarmModel.Tests
                 Assert.Equal(new[] { "area", "rate" }, session.DataSets[0].SensorUses.Select(u => u.Sensor.Key));
                 Assert.Equal(0.002, session.DataSets[0].SensorUses[1].ProductStats[liquid].Avg, 12);
             }
+        }
+
+        [Fact]
+        public void RasterSettingsKeepTheCellLimitAndAtLeastOneCellPerSide()
+        {
+            // About 830 m by 1110 m: the calculated grid of about 4.6 m cells breaks a 100-cell
+            // limit, so cells of about 96 m are used instead.
+            PolygonUtilities.GetRasterSettings(new Rectangle(-93.0, 42.0, -92.99, 42.01), new RasterizationSetup { MaxTotalCells = 100 },
+                out int numRows, out int numCols, out double rowSize, out double colSize);
+            Assert.Equal(12, numRows);
+            Assert.Equal(9, numCols);
+
+            // About 830 m by 1 m: the short side is under one cell.
+            PolygonUtilities.GetRasterSettings(new Rectangle(-93.0, 42.0, -92.99, 42.00001), new RasterizationSetup(),
+                out numRows, out numCols, out rowSize, out colSize);
+            Assert.Equal(1, numRows);
+            Assert.Equal(0.00001, rowSize, 9);
         }
 
         [Fact]
