@@ -294,25 +294,25 @@ namespace Brimeto.Ag.FarmModel
                 if (product != null)
                 {
                     var prodTotals = GetSampleValueProductTotals(sampleValue, sample.Area, sample.Distance, sample.Duration);
-                    double? seedTotal = prodTotals.Item1;
-                    double? volumeTotal = prodTotals.Item2;
-                    // volumeTotal is always set whenever seedTotal is set, so the casts cannot
+                    double? quantityTotal = prodTotals.Item1;
+                    double? areaTotal = prodTotals.Item2;
+                    // areaTotal is always set whenever quantityTotal is set, so the casts cannot
                     // fail here.
-                    if (seedTotal != null)
+                    if (quantityTotal != null)
                     {
                         if (productTotals.ContainsKey(product))
                         {
                             productTotals[product] =
                                 new Tuple<double, double>(
-                                    productTotals[product].Item1 + (double) seedTotal,
-                                    productTotals[product].Item2 + (double) volumeTotal);
+                                    productTotals[product].Item1 + (double) quantityTotal,
+                                    productTotals[product].Item2 + (double) areaTotal);
                         }
                         else
                         {
-                            productTotals.Add(product, new Tuple<double, double>((double) seedTotal, (double) volumeTotal));
+                            productTotals.Add(product, new Tuple<double, double>((double) quantityTotal, (double) areaTotal));
                         }
                         if (sensorUse != null)
-                            UpdateProductStats(sensorUse, sampleValue, product, (double) volumeTotal);
+                            UpdateProductStats(sensorUse, sampleValue, product, (double) areaTotal);
                     }
                 }
             }
@@ -375,8 +375,8 @@ namespace Brimeto.Ag.FarmModel
         /// </summary>
         private static Tuple<double?, double?> GetSampleValueProductTotals(SampleValue sampleValue, double sampleArea, double sampleDistance, double sampleDuration)
         {
-            double? seedTotal = null;
-            double? volumeTotal = null;
+            double? quantityTotal = null;
+            double? areaTotal = null;
             // When a section is given, its area is width times distance, e.g. 12 m × 5 m = 60 m2,
             // in place of the sample area.
             var area = sampleArea;
@@ -395,15 +395,15 @@ namespace Brimeto.Ag.FarmModel
                     switch (sensorType)
                     {
                         case SensorType.MassYield:
-                            seedTotal = sampleValue.SensorUseValue.Value * area;
+                            quantityTotal = sampleValue.SensorUseValue.Value * area;
                             break;
                         case SensorType.GrainFlow:
                         case SensorType.CottonFlow:
                         case SensorType.BulkFlow:
-                            seedTotal = sampleValue.SensorUseValue.Value * sampleDuration;
+                            quantityTotal = sampleValue.SensorUseValue.Value * sampleDuration;
                             break;
                         case SensorType.Mass:
-                            seedTotal = sampleValue.SensorUseValue.Value;
+                            quantityTotal = sampleValue.SensorUseValue.Value;
                             break;
                     }
                 }
@@ -419,22 +419,22 @@ namespace Brimeto.Ag.FarmModel
                         case Units.L_m2:
                         case Units.KgN_m2:
                         case Units.Seed_m2:
-                            seedTotal = sampleValue.SensorUseValue.Value * area;
+                            quantityTotal = sampleValue.SensorUseValue.Value * area;
                             break;
                         case Units.count:
                         case Units.Kg:
                         case Units.L:
                         case Units.Seed:
-                            seedTotal = sampleValue.SensorUseValue.Value;
+                            quantityTotal = sampleValue.SensorUseValue.Value;
                             break;
                     }
                 }
             }
-            if (seedTotal != null)
+            if (quantityTotal != null)
             {
-                volumeTotal = area;
+                areaTotal = area;
             }
-            return new Tuple<double?, double?>(seedTotal, volumeTotal);
+            return new Tuple<double?, double?>(quantityTotal, areaTotal);
         }
 
         /// <summary>
