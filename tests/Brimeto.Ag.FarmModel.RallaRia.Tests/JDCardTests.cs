@@ -106,6 +106,22 @@ namespace Brimeto.Ag.FarmModel.RallaRia.Tests
         }
 
         [Fact]
+        public void EveryPolygonOfAFieldBoundaryIsWritten()
+        {
+            var summary = MakeSummary();
+            summary.Fields.Single().Boundary = new MultiPolygon { Square(-93.0, 42.0, 0.001), Square(-92.99, 42.0, 0.001) };
+            new JDWriter().WriteFiles(summary, _folder);
+
+            var reader = new JDReader().ValidateFolder(_folder);
+            reader.Context = "JaldaVik";
+            var read = new Summary();
+            reader.ReadFiles(read);
+
+            var west = read.Fields.Single().Boundary.Select(p => Math.Round(p.Single().Min(pt => pt.Longitude), 6));
+            Assert.Equal(new[] { -93.0, -92.99 }, west);
+        }
+
+        [Fact]
         public void PrescriptionCellsHoldTheIndexOfTheirRate()
         {
             var product = new Chemical("ch1") { Name = "Weed Away", Type = ChemicalType.Herbicide, Form = ProductForm.Liquid, Guid = Guid.NewGuid() };

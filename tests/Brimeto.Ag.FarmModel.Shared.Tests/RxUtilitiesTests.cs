@@ -73,6 +73,20 @@ namespace Brimeto.Ag.FarmModel.Shared.Tests
         }
 
         [Fact]
+        public void ChannelNameWithAccentedLettersReadsBack()
+        {
+            var map = Map("Jane Doe");
+            map.Channels[1].Name = "Dünger";
+            RxUtilities.ExportPrescriptions(new[] { map }, folder, true);
+
+            using (var reader = new ShapeFileReader(Assert.Single(Directory.GetFiles(folder, "*.shp"))))
+            {
+                reader.Read();
+                Assert.Equal(200.0, (double)reader.GetValues()["Dünger"], 3);
+            }
+        }
+
+        [Fact]
         public void NamesAreCleanedCutAndMadeUniqueAndMetricValuesArePerHectare()
         {
             RxUtilities.ExportPrescriptions(new[] { Map("A:very*long client name") }, folder, true);
