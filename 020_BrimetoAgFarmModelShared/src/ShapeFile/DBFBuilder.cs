@@ -73,13 +73,13 @@ namespace Brimeto.Ag.FarmModel.Shared.ShapeFile
             _dbffile.Write(new byte[20]); // Reserved
 
             // Write the column list
-            var nullByte10 = new byte[11];
+            var nullByte11 = new byte[11];
             var nullByte14 = new byte[14];
             foreach (DBaseColumn col in columns)
             {
                 // Names longer than 11 bytes are cut, so two long names can end up the same on
                 // disk.
-                _dbffile.Write(ToASCII(col.Name, nullByte10, 0x0, false));
+                _dbffile.Write(ToASCII(col.Name, nullByte11, 0x0, false));
 
                 byte type = 0;
                 byte len = 0;
