@@ -65,13 +65,13 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 		private Dictionary<Sensor, SensorUse> _sensorUseLookup = new Dictionary<Sensor, SensorUse>();
 		/// <summary>
 		/// These totals are reset at the start of each session import. Wind direction is summed
-		/// as sine (_sumWindDirection) and cosine (_sumWindDirectionCos) components.
+		/// as its sine and cosine components.
 		/// </summary>
 		private double _sumWindSpeed;
 		private double _maxWindSpeed;
 		private double _sumAmbientTemp;
 		private double _sumHumidity;
-		private double _sumWindDirection;
+		private double _sumWindDirectionSin;
 		private double _sumWindDirectionCos;
 
 		public IXRAREXWeatherFile(IXRAREXCard card, CyleTo2.ICNHV2Farm farm, CyleTo2.ICNHV2Field field, CyleTo2.ICNHV2Task task)
@@ -83,7 +83,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 			this._maxWindSpeed = 0;
 			this._sumAmbientTemp = 0;
 			this._sumHumidity = 0;
-			this._sumWindDirection = 0;
+			this._sumWindDirectionSin = 0;
 		}
 
 		protected override String GetType(CyleTo2.ICNHV2Task task)
@@ -112,7 +112,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 			this._maxWindSpeed = 0;
 			this._sumAmbientTemp = 0;
 			this._sumHumidity = 0;
-			this._sumWindDirection = 0;
+			this._sumWindDirectionSin = 0;
 			this._sumWindDirectionCos = 0;
 			var file = GetWeatherFile(this._card.FullPath, session.Key, out isMetric);
 			// A missing directory or matching file leaves the session untouched.
@@ -150,7 +150,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 					session.Conditions.WindGustSpeedKPH = this._maxWindSpeed * 3.6;
 					session.Conditions.Temperature = this._sumAmbientTemp / ds.Samples.Count;
 					session.Conditions.Humidity = this._sumHumidity / ds.Samples.Count;
-					session.Conditions.WindDirectionDEG = (Math.Atan2(this._sumWindDirection / ds.Samples.Count, this._sumWindDirectionCos / ds.Samples.Count) * 180.0 / Math.PI + 360) % 360;
+					session.Conditions.WindDirectionDEG = (Math.Atan2(this._sumWindDirectionSin / ds.Samples.Count, this._sumWindDirectionCos / ds.Samples.Count) * 180.0 / Math.PI + 360) % 360;
 				}
 			}
 		}
@@ -226,7 +226,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
 							// Sums the unit vector of each direction so the average is circular:
 							// 350 and 10 average to 0.
 							var radians = converted * Math.PI / 180.0;
-							this._sumWindDirection += Math.Sin(radians);
+							this._sumWindDirectionSin += Math.Sin(radians);
 							this._sumWindDirectionCos += Math.Cos(radians);
 						}
 					}
