@@ -284,9 +284,11 @@ namespace Brimeto.Ag.FarmModel.TaskData
                                 sensorUse.SensorUseValues.Add(new TaskDataSensorUseValue(this, tdVariable, !sensorUse.Sensor.IsVirtual));
                             }
 
-                            // The sensor use is added even when it was found in the list already,
-                            // so the group's list can hold the same sensor use more than once.
-                            parentGroup.SensorUses.Add(sensorUse);
+                            // The sensor use is added once, even when several variables share it.
+                            if (!parentGroup.SensorUses.Contains(sensorUse))
+                            {
+                                parentGroup.SensorUses.Add(sensorUse);
+                            }
                         }
                     }
                 }
