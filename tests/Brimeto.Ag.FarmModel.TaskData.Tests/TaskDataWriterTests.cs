@@ -84,5 +84,39 @@ namespace Brimeto.Ag.FarmModel.TaskData.Tests
             Assert.Equal(LandmarkType.Generic, landmarks["Gate"]);
             Assert.Equal(4, landmarks.Count);
         }
+
+        [Fact]
+        public void OneWriterWritesEachExportAlone()
+        {
+            using var first = new TempFolder();
+            using var second = new TempFolder();
+            using var north = new Summary();
+            north.Fields.Add(new Field("fd1") { Name = "North" });
+            using var south = new Summary();
+            south.Fields.Add(new Field("fd2") { Name = "South" });
+
+            var writer = new TaskDataWriter { Context = "FMIS" };
+            writer.WriteFiles(north, first.Path);
+            writer.WriteFiles(south, second.Path);
+
+            using var read = new Summary();
+            new TaskDataReader().ValidateFolder(second.Path).ReadFiles(read);
+            Assert.Equal("South", read.Fields.Single().Name);
+        }
+
+        [Fact]
+        public void WorkOrderOnFieldWithoutFarmIsWritten()
+        {
+            using var folder = new TempFolder();
+            using var summary = new Summary();
+            var field = new Field("fd1") { Name = "North" };
+            summary.Fields.Add(field);
+            summary.WorkOrders.Add(new WorkOrder { Name = "Spring", Field = field, StartUtc = new System.DateTime(2024, 4, 1) });
+
+            new TaskDataWriter { Context = "FMIS" }.WriteFiles(summary, folder.Path);
+
+            var xml = System.Xml.Linq.XDocument.Load(Path.Combine(folder.Path, "TASKDATA", "TASKDATA.XML")).Root;
+            Assert.Equal((string)xml.Element("PFD").Attribute("A"), (string)xml.Element("TSK").Attribute("E"));
+        }
     }
 }
