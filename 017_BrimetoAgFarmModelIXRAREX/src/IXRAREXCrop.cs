@@ -32,7 +32,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             new IXRAREXCrop(0x00, "Soybeans", Units.Bu, 13.0, 60.0), // 00 
             Corn, // 01
             new IXRAREXCrop(0x02, "Wheat", Units.Bu, 13.5, 60.0), // 02
-            new IXRAREXCrop(0x03, "Oats", Units.Bu, 04.0, 32.0), // 03
+            new IXRAREXCrop(0x03, "Oats", Units.Bu, 14.0, 32.0), // 03
             new IXRAREXCrop(0x04, "Rye", Units.Bu, 14.0, 56.0), // 04
             new IXRAREXCrop(0x05, "Barley", Units.Bu, 14.5, 48.0), // 05
             new IXRAREXCrop(0x06, "Sorghum", Units.Bu, 15.5, 56.0), // 06
