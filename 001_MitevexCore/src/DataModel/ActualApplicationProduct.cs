@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SQLite;
 
 namespace Mitevex.Core.DataModel
@@ -27,8 +28,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws ArgumentOutOfRangeException when no row has this id.
-            return Database.Instance.Query<ActualApplicationProduct>("Select * from ActualApplicationProduct where aap_id = ?", id)[0];
+            // Returns null when no row has this id.
+            return Database.Instance.Query<ActualApplicationProduct>("Select * from ActualApplicationProduct where aap_id = ?", id).FirstOrDefault();
         }
 
         public static ActualApplicationProduct GetFirstBySoilPlacementId(int spId)

@@ -61,9 +61,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no row has this aum_id, because element zero of an empty list is read;
-            // GetById returns null instead.
-            return Database.Instance.Query<ApplicationUnitsOfMeasure>("Select * from ApplicationUnitsOfMeasure where aum_id = ?", id)[0];
+            // Returns null when no row has this aum_id, as GetById does.
+            return Database.Instance.Query<ApplicationUnitsOfMeasure>("Select * from ApplicationUnitsOfMeasure where aum_id = ?", id).FirstOrDefault();
         }
 
 		public static List<ApplicationUnitsOfMeasure> GetAll(int cmpId)

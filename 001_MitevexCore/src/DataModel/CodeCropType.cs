@@ -51,9 +51,8 @@ namespace Mitevex.Core.DataModel
         }
         public IDataModel Get(int id, int cmpId)
         {
-            // Throws ArgumentOutOfRangeException when there is no match; GetById returns null
-            // instead.
-            return Database.Instance.Query<CodeCropType>("Select * from CodeCropType where cct_id = ? and cct_cmp_id = ?", id, cmpId)[0];
+            // Returns null when there is no match, as GetById does.
+            return Database.Instance.Query<CodeCropType>("Select * from CodeCropType where cct_id = ? and cct_cmp_id = ?", id, cmpId).FirstOrDefault();
 
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using SQLite;
 
 namespace Mitevex.Core.DataModel
@@ -33,8 +34,8 @@ namespace Mitevex.Core.DataModel
 
 		public IDataModel Get(int id, int cmpId)
 		{
-            // Throws when the pair has no row.
-            return Database.Instance.Query<CompanyFertilizerView>("Select * from CompanyFertilizerView where cfv_prd_id = ? and cfv_cmp_id = ? ", id, cmpId)[0];
+            // Returns null when the pair has no row.
+            return Database.Instance.Query<CompanyFertilizerView>("Select * from CompanyFertilizerView where cfv_prd_id = ? and cfv_cmp_id = ? ", id, cmpId).FirstOrDefault();
 		}
 
 		public void Insert()

@@ -24,10 +24,9 @@ namespace Mitevex.Core.DataModel
 
 		public ISystemModel Get (int id)
 		{
-			// Indexing the first row throws when no country has this id; callers get no null
-			// result.
+			// Returns null when no country has this id.
 			var item = Database.SystemInstance.Query<Country> ("Select * from Country where cnt_id = ?", id);
-			return item[0];
+			return item.Count > 0 ? item[0] : null;
 		}
 
 		public static List<Country> GetAll ()

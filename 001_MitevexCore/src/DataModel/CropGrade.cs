@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SQLite;
 
 namespace Mitevex.Core.DataModel
@@ -30,8 +31,8 @@ namespace Mitevex.Core.DataModel
 		}
 		public IDataModel Get(int id, int cmpId)
 		{
-			// Throws when no row has this id for the company.
-			return Database.Instance.Query<CropGrade>("Select * from CropGrade where cgd_id = ? and cgd_cmp_id = ? ", id, cmpId)[0];
+			// Returns null when no row has this id for the company.
+			return Database.Instance.Query<CropGrade>("Select * from CropGrade where cgd_id = ? and cgd_cmp_id = ? ", id, cmpId).FirstOrDefault();
 		}
 
 		public static List<CropGrade> GetAll(int cmpId)

@@ -39,7 +39,7 @@ namespace Mitevex.Core.DataModel
 		{
 
 			var item = Database.Instance.Query<Disease> ("Select * from Disease where dis_id = ? and dis_cmp_id = ?", id, cmpId);
-			return item [0];
+			return item.Count > 0 ? item [0] : null;
 		}
 
 		public static List<Disease> GetAll (int cmpId)

@@ -86,8 +86,8 @@ namespace Mitevex.Core.DataModel
 		public ISystemModel Get (int Id)
 		{
 			var item = Database.SystemInstance.Query<ErrorLog> ("Select * from ErrorLog where id = ?", Id);
-			// Throws when no log row has this id.
-			return item [0];
+			// Returns null when no log row has this id.
+			return item.Count > 0 ? item [0] : null;
 		}
 
 		/// <summary>

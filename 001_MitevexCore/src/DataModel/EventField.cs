@@ -59,9 +59,9 @@ namespace Mitevex.Core.DataModel
 		/// <param name="id">Identifier.</param>
 		public IDataModel Get (int id)
 		{
-			// The first element is read without a count check, so a missing id throws.
+			// A missing id gives null, since the count is checked first.
 			var item = Database.Instance.Query<EventField> ("Select * from EventField where evf_id = ?", id);
-			return item [0];
+			return item.Count > 0 ? item [0] : null;
 		}
 
 		/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using SQLite;
 namespace Mitevex.Core.DataModel
 {
@@ -15,8 +16,8 @@ namespace Mitevex.Core.DataModel
 
 		public IDataModel Get(int id)
 		{
-			// Throws when no row matches; GetById returns null instead.
-			return Database.Instance.Query<EventType> ("Select * from EventType where ety_id = ?", id) [0];
+			// Returns null when no row matches, as GetById does.
+			return Database.Instance.Query<EventType> ("Select * from EventType where ety_id = ?", id).FirstOrDefault ();
 		}
 
 		public static EventType GetById(int id)

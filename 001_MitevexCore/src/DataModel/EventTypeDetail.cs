@@ -60,9 +60,9 @@ namespace Mitevex.Core.DataModel
 		/// <param name="id">Identifier.</param>
 		public IDataModel Get (int id)
 		{
-			// Throws when no row matches; GetById below behaves the same way.
+			// Returns null when no row matches; GetById below behaves the same way.
 			var item = Database.Instance.Query<EventTypeDetail> ("Select * from EventTypeDetail where etd_id = ?", id);
-			return item [0];
+			return item.Count > 0 ? item [0] : null;
 		}
 
 		/// <summary>
@@ -73,7 +73,7 @@ namespace Mitevex.Core.DataModel
 		public static EventTypeDetail GetById (int id)
 		{
 			var item = Database.Instance.Query<EventTypeDetail> ("Select * from EventTypeDetail where etd_id = ?", id);
-			return item [0];
+			return item.Count > 0 ? item [0] : null;
 		}
 
 		/// <summary>

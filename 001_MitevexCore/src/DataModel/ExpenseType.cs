@@ -56,8 +56,8 @@ namespace Mitevex.Core.DataModel
 		/// <param name="id">Identifier.</param>
 		public IDataModel Get (int id)
 		{
-			// Throws when no row matches this id.
-			return Database.Instance.Query<ExpenseType> ("Select * from ExpenseType where ext_id = ?", id) [0];
+			// Returns null when no row matches this id.
+			return Database.Instance.Query<ExpenseType> ("Select * from ExpenseType where ext_id = ?", id).FirstOrDefault ();
 		}
 
 		/// <summary>

@@ -76,8 +76,7 @@ namespace Mitevex.Core.DataModel
             from FarmBinDetails fbd
             LEFT OUTER JOIN FarmBinCurrentInventoryView fbv on fbd.fbn_id = fbv.fbn_id where fbd.fbn_id = ?  order by fbn_code", id);
 
-			// Unlike most Get methods in these models, this one returns null for an unknown id
-			// instead of throwing.
+			// Returns null for an unknown id.
 			if (list.Count > 0) {
 				return list [0];
 			}

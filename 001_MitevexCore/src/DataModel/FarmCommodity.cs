@@ -42,11 +42,11 @@ namespace Mitevex.Core.DataModel
         }
 
         /// <summary>
-        /// Throws when no row has this id, since index 0 of an empty list is read.
+        /// Returns null when no row has this id.
         /// </summary>
         public IDataModel Get(int id)
         {
-            return Database.Instance.Query<FarmCommodity>("Select * from FarmCommodity where fcm_id = ?", id)[0];
+            return Database.Instance.Query<FarmCommodity>("Select * from FarmCommodity where fcm_id = ?", id).FirstOrDefault();
         }
 
         public static List<FarmCommodity> GetAll()

@@ -72,8 +72,8 @@ namespace Mitevex.Core.DataModel
         /// <param name="id">The row id of the instance to retrieve</param>
         public IDataModel Get(int id)
         {
-            // Throws when no row has this id; GetById returns null instead.
-            return Database.Instance.Query<FarmCommoditySaleUnit>("Select * from FarmCommoditySaleUnit where csu_id = ?", id)[0];
+            // Returns null when no row has this id, as GetById does.
+            return Database.Instance.Query<FarmCommoditySaleUnit>("Select * from FarmCommoditySaleUnit where csu_id = ?", id).FirstOrDefault();
         }
 
         /// <summary>Returns the list of all instances of FarmCommoditySaleUnit</summary>

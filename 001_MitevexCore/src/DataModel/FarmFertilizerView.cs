@@ -30,8 +30,8 @@ namespace Mitevex.Core.DataModel
         public IDataModel Get(int id)
         {
 
-            // Throws when no row has the id, because element 0 of an empty list is read.
-            return Database.Instance.Query<FarmFertilizerView>("Select * from FarmFertilizerView where ffv_id = ?", id) [0];
+            // Returns null when no row has the id.
+            return Database.Instance.Query<FarmFertilizerView>("Select * from FarmFertilizerView where ffv_id = ?", id).FirstOrDefault();
         }
 
         public void Insert()

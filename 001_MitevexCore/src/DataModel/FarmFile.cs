@@ -51,8 +51,8 @@ namespace Mitevex.Core.DataModel
         public IDataModel Get(int id)
         {
 			var res = Database.Instance.Query<FarmFile> ("Select * from FarmFile where fil_id = ?", id);
-			// Throws when no row has the id.
-			return res[0];
+			// Returns null when no row has the id.
+			return res.Count > 0 ? res[0] : null;
         }
 
         /// <summary>

@@ -33,8 +33,8 @@ namespace Mitevex.Core.DataModel
         public IDataModel Get(int id)
         {
 
-            // Throws when no row has the id.
-            return Database.Instance.Query<FarmMechanicalExpense>("Select * from FarmMechanicalExpense where fme_id = ?", id) [0];
+            // Returns null when no row has the id.
+            return Database.Instance.Query<FarmMechanicalExpense>("Select * from FarmMechanicalExpense where fme_id = ?", id).FirstOrDefault();
         }
 
 		/// <summary>

@@ -72,7 +72,7 @@ namespace Mitevex.Core.DataModel
 		public IDataModel Get(int id)
 		{
 
-			return Database.Instance.Query<FarmNote>("select * from FarmNote where not_id = ?", id) [0];
+			return Database.Instance.Query<FarmNote>("select * from FarmNote where not_id = ?", id).FirstOrDefault();
 		}
 
 		/// <summary>

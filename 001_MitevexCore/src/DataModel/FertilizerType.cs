@@ -39,8 +39,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id, int cmpId)
         {
-            // Throws when no row matches, unlike GetById, which returns null.
-            return Database.Instance.Query<FertilizerType>("Select * from FertilizerType where frt_id = ? and frt_cmp_id = ?", id, cmpId)[0];
+            // Returns null when no row matches, like GetById.
+            return Database.Instance.Query<FertilizerType>("Select * from FertilizerType where frt_id = ? and frt_cmp_id = ?", id, cmpId).FirstOrDefault();
         }
 
         public static FertilizerType GetById(int id, int cmpId)

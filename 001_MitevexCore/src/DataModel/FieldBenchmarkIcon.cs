@@ -22,12 +22,12 @@ namespace Mitevex.Core.DataModel
         #endregion
         #region Functions
         /// <summary>
-        /// Throws when no row has the id.
+        /// Returns null when no row has the id.
         /// </summary>
         public IDataModel Get(int id)
         {
 
-            return Database.Instance.Query<FieldBenchmarkIcon>("Select * from FieldBenchmarkIcon where fbi_id = ?", id) [0];
+            return Database.Instance.Query<FieldBenchmarkIcon>("Select * from FieldBenchmarkIcon where fbi_id = ?", id).FirstOrDefault();
         }
 
         /// <summary>

@@ -30,8 +30,8 @@ namespace Mitevex.Core.DataModel
         public IDataModel Get(int id)
         {
 
-            // Throws when no row has the id.
-            return Database.Instance.Query<FieldBenchmarkLocation>("Select * from FieldBenchmarkLocation where ben_id = ?", id) [0];
+            // Returns null when no row has the id.
+            return Database.Instance.Query<FieldBenchmarkLocation>("Select * from FieldBenchmarkLocation where ben_id = ?", id).FirstOrDefault();
         }
 
         /// <summary>

@@ -28,8 +28,8 @@ namespace Mitevex.Core.DataModel
         public IDataModel Get(int id)
         {
 
-            // Throws when no row has the id.
-            return Database.Instance.Query<FieldCropDate>("Select * from FieldCropDate where fcd_id = ?", id) [0];
+            // Returns null when no row has the id.
+            return Database.Instance.Query<FieldCropDate>("Select * from FieldCropDate where fcd_id = ?", id).FirstOrDefault();
         }
 
         /// <summary>

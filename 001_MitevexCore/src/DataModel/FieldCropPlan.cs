@@ -47,8 +47,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no plan has this id, because the empty result is indexed directly.
-            return Database.Instance.Query<FieldCropPlan>("Select * from FieldCropPlan where fpl_id = ?", id)[0];
+            // Returns null when no plan has this id.
+            return Database.Instance.Query<FieldCropPlan>("Select * from FieldCropPlan where fpl_id = ?", id).FirstOrDefault();
         }
 
         public static List<FieldCropPlan> GetByFieldIdAndCropYear(int fieldId, int cropYear)

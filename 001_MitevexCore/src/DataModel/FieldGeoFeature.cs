@@ -29,8 +29,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no row has this fgf_id instead of returning null.
-            return Database.Instance.Query<FieldGeoFeature>("select * from FieldGeoFeature where fgf_id = ?", id)[0];
+            // Returns null when no row has this fgf_id.
+            return Database.Instance.Query<FieldGeoFeature>("select * from FieldGeoFeature where fgf_id = ?", id).FirstOrDefault();
         }
 
         /// <summary>

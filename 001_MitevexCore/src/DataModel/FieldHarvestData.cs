@@ -52,8 +52,8 @@ namespace Mitevex.Core.DataModel
         }
         public IDataModel Get(int id)
         {
-            // Throws when no record has this id, because the empty result is indexed directly.
-            return Database.Instance.Query<FieldHarvestData>("Select * from FieldHarvestData where fhd_id = ?", id)[0];
+            // Returns null when no record has this id.
+            return Database.Instance.Query<FieldHarvestData>("Select * from FieldHarvestData where fhd_id = ?", id).FirstOrDefault();
         }
 
         /// <summary>

@@ -32,8 +32,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no row matches, because element 0 of an empty list is read.
-            return Database.Instance.Query<FieldImageryOrder>("select * from FieldImageryOrder where fio_order_item_id = ?", id)[0];
+            // Returns null when no row matches.
+            return Database.Instance.Query<FieldImageryOrder>("select * from FieldImageryOrder where fio_order_item_id = ?", id).FirstOrDefault();
         }
 
 

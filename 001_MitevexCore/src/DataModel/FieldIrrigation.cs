@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Mitevex.Core.Util;
 using SQLite;
 
@@ -28,9 +29,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Indexing [0] throws when no row has this irr_id, unlike GetByFieldIdAndCropYear,
-            // which returns null.
-            return Database.Instance.Query<FieldIrrigation>("Select * from FieldIrrigation where irr_id = ?", id)[0];
+            // Returns null when no row has this irr_id, like GetByFieldIdAndCropYear.
+            return Database.Instance.Query<FieldIrrigation>("Select * from FieldIrrigation where irr_id = ?", id).FirstOrDefault();
         }
 
         public static FieldIrrigation GetByFieldIdAndCropYear(int fieldId, int cropYear)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SQLite;
 using Mitevex.Core.Util;
 
@@ -44,8 +45,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Indexing [0] throws when no row has this fdl_id, rather than returning null.
-            return Database.Instance.Query<FieldLocation>("Select * from FieldLocation where fdl_id = ?", id)[0];
+            // Returns null when no row has this fdl_id.
+            return Database.Instance.Query<FieldLocation>("Select * from FieldLocation where fdl_id = ?", id).FirstOrDefault();
         }
 
         public static List<FieldLocation> GetByFieldIdAndCropYear(Int32 FieldId, Int32 CropYear)

@@ -29,8 +29,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no row has this fpt_id.
-            return Database.Instance.Query<FieldPath>("select * from FieldPath where fpt_id = ?", id)[0];
+            // Returns null when no row has this fpt_id.
+            return Database.Instance.Query<FieldPath>("select * from FieldPath where fpt_id = ?", id).FirstOrDefault();
         }
 
         /// <summary>

@@ -153,8 +153,7 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Returns null when no row has this frp_id, unlike the child record classes, whose Get
-            // throws.
+            // Returns null when no row has this frp_id.
             var list = Database.Instance.Query<FieldReport>("Select * from FieldReport where frp_id = ?", id);
             if (list.Count > 0) 
                 return list[0];

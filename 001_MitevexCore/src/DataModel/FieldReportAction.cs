@@ -28,8 +28,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no row has this fra_id.
-            return Database.Instance.Query<FieldReportAction>("select * from FieldReportAction where fra_id = ?", id)[0];
+            // Returns null when no row has this fra_id.
+            return Database.Instance.Query<FieldReportAction>("select * from FieldReportAction where fra_id = ?", id).FirstOrDefault();
         }
 
         public void Insert()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SQLite;
 using Mitevex.Core.Util;
 
@@ -29,8 +30,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Indexing [0] throws when no row has this dis_id.
-            return Database.Instance.Query<FieldReportDisease>("Select * from FieldReportDisease where dis_id = ?", id)[0];
+            // Returns null when no row has this dis_id.
+            return Database.Instance.Query<FieldReportDisease>("Select * from FieldReportDisease where dis_id = ?", id).FirstOrDefault();
         }
 
         public static List<FieldReportDisease> GetAllByFieldReportId(int Id)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SQLite;
 using Mitevex.Core.Util;
 
@@ -30,8 +31,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Indexing [0] throws when no row has this ins_id.
-            return Database.Instance.Query<FieldReportInsect>("Select * from FieldReportInsect where ins_id = ?", id)[0];
+            // Returns null when no row has this ins_id.
+            return Database.Instance.Query<FieldReportInsect>("Select * from FieldReportInsect where ins_id = ?", id).FirstOrDefault();
         }
 
         public static List<FieldReportInsect> GetAllByFieldReportId(int Id)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SQLite;
 using Mitevex.Core.Util;
 
@@ -29,8 +30,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Indexing [0] throws when no row has this nem_id.
-            return Database.Instance.Query<FieldReportNematode>("Select * from FieldReportNematode where nem_id = ?", id)[0];
+            // Returns null when no row has this nem_id.
+            return Database.Instance.Query<FieldReportNematode>("Select * from FieldReportNematode where nem_id = ?", id).FirstOrDefault();
         }
 
         public static List<FieldReportNematode> GetAllByFieldReportId(int Id)

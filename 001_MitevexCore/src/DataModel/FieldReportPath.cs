@@ -27,8 +27,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no row has this fph_id.
-            return Database.Instance.Query<FieldReportPath>("select * from FieldReportPath where fph_id = ?", id)[0];
+            // Returns null when no row has this fph_id.
+            return Database.Instance.Query<FieldReportPath>("select * from FieldReportPath where fph_id = ?", id).FirstOrDefault();
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Mitevex.Core.Util;
 using SQLite;
 
@@ -28,8 +29,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no row has this fqu_id.
-            return Database.Instance.Query<FieldReportQuestion>("select * from FieldReportQuestion where fqu_id = ?", id)[0];
+            // Returns null when no row has this fqu_id.
+            return Database.Instance.Query<FieldReportQuestion>("select * from FieldReportQuestion where fqu_id = ?", id).FirstOrDefault();
         }
 
         public void Insert()

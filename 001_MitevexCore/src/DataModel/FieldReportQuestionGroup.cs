@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Mitevex.Core.Util;
 using SQLite;
 
@@ -30,8 +31,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no row has this fqg_id.
-            return Database.Instance.Query<FieldReportQuestionGroup>("select * from FieldReportQuestionGroup where fqg_id = ?", id)[0];
+            // Returns null when no row has this fqg_id.
+            return Database.Instance.Query<FieldReportQuestionGroup>("select * from FieldReportQuestionGroup where fqg_id = ?", id).FirstOrDefault();
         }
 
         public void Insert()

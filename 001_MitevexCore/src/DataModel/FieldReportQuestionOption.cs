@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Mitevex.Core.Util;
 using SQLite;
 
@@ -30,8 +31,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no row has this fqo_id.
-            return Database.Instance.Query<FieldReportQuestionOption>("select * from FieldReportQuestionOption where fqo_id = ?", id)[0];
+            // Returns null when no row has this fqo_id.
+            return Database.Instance.Query<FieldReportQuestionOption>("select * from FieldReportQuestionOption where fqo_id = ?", id).FirstOrDefault();
         }
 
         public void Insert()

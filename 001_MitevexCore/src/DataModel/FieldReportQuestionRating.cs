@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Mitevex.Core.Util;
 using SQLite;
 
@@ -26,8 +27,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no row has this fqr_id.
-            return Database.Instance.Query<FieldReportQuestionRating>("select * from FieldReportQuestionRating where fqr_id = ?", id)[0];
+            // Returns null when no row has this fqr_id.
+            return Database.Instance.Query<FieldReportQuestionRating>("select * from FieldReportQuestionRating where fqr_id = ?", id).FirstOrDefault();
         }
 
         /// <summary>

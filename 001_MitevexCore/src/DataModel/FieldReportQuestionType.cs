@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Mitevex.Core.Util;
 using SQLite;
 
@@ -24,8 +25,8 @@ namespace Mitevex.Core.DataModel
         
         public IDataModel Get(int id)
         {
-            // Throws when no row has this fqt_id.
-            return Database.Instance.Query<FieldReportQuestionType>("select * from FieldReportQuestionType where fqt_id = ?", id)[0];
+            // Returns null when no row has this fqt_id.
+            return Database.Instance.Query<FieldReportQuestionType>("select * from FieldReportQuestionType where fqt_id = ?", id).FirstOrDefault();
         }
 
         public void Insert()

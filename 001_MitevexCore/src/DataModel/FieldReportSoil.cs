@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Mitevex.Core.Util;
 using SQLite;
 
@@ -31,8 +32,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no row has this frs_id.
-            return Database.Instance.Query<FieldReportSoil>("Select * from FieldReportSoil where frs_id = ?", id)[0];
+            // Returns null when no row has this frs_id.
+            return Database.Instance.Query<FieldReportSoil>("Select * from FieldReportSoil where frs_id = ?", id).FirstOrDefault();
         }
 
         /// <summary>

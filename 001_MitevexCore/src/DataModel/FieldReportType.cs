@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Mitevex.Core.Util;
 using SQLite;
 
@@ -23,8 +24,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no row has this ftp_id.
-            return Database.Instance.Query<FieldReportType>("select * from FieldReportType where ftp_id = ?", id)[0];
+            // Returns null when no row has this ftp_id.
+            return Database.Instance.Query<FieldReportType>("select * from FieldReportType where ftp_id = ?", id).FirstOrDefault();
         }
 
         public void Insert()

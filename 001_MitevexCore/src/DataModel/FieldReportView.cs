@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Mitevex.Core.Util;
 using SQLite;
 
@@ -25,8 +26,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no row has this frv_id.
-            return Database.Instance.Query<FieldReportView>("select * from FieldReportView where frv_id = ?", id)[0];
+            // Returns null when no row has this frv_id.
+            return Database.Instance.Query<FieldReportView>("select * from FieldReportView where frv_id = ?", id).FirstOrDefault();
         }
 
         public void Insert()

@@ -33,8 +33,7 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Returns null when no row has this wed_id, unlike the other child records, whose Get
-            // throws.
+            // Returns null when no row has this wed_id.
             var list = Database.Instance.Query<FieldReportWeed>("Select * from FieldReportWeed where wed_id = ?", id);
             if (list.Count > 0)
                 return list[0];

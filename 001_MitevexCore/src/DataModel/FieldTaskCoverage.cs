@@ -38,7 +38,7 @@ namespace Mitevex.Core.DataModel
 
 		public IDataModel Get(int id)
 		{
-            return Database.Instance.Query<FieldTaskCoverage>("select * from FieldTaskCoverage where ftc_id = ?", id)[0];
+            return Database.Instance.Query<FieldTaskCoverage>("select * from FieldTaskCoverage where ftc_id = ?", id).FirstOrDefault();
 		}
 
 		public IDataModel GetByTaskId(Guid taskId)

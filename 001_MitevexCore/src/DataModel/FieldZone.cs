@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SQLite;
 
 namespace Mitevex.Core.DataModel
@@ -36,8 +37,8 @@ namespace Mitevex.Core.DataModel
 		#region Methods
 		public IDataModel Get(int id)
 		{
-			// Indexing [0] throws when no row matches the id; GetById returns null instead.
-			return Database.Instance.Query<FieldZone> ("Select * from FieldZone where fzn_id = ?", id) [0];
+			// Returns null when no row matches the id, as GetById does.
+			return Database.Instance.Query<FieldZone> ("Select * from FieldZone where fzn_id = ?", id).FirstOrDefault ();
 		}
 
 		public static FieldZone GetById(int id)

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using SQLite;
 
 namespace Mitevex.Core.DataModel
@@ -38,8 +39,8 @@ namespace Mitevex.Core.DataModel
 		#region Methods
 		public IDataModel Get(int id)
 		{
-			// Throws when no row has this zon_id, because the empty result list is indexed.
-			return Database.Instance.Query<FieldZoneDetail> ("Select * from FieldZoneDetail where zon_id = ?", id) [0];
+			// Returns null when no row has this zon_id.
+			return Database.Instance.Query<FieldZoneDetail> ("Select * from FieldZoneDetail where zon_id = ?", id).FirstOrDefault ();
 		}
 
 		public void Insert()

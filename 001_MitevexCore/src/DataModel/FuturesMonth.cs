@@ -1,5 +1,6 @@
 using SQLite;
 using System;
+using System.Linq;
 
 namespace Mitevex.Core.DataModel
 {
@@ -31,8 +32,8 @@ namespace Mitevex.Core.DataModel
 		#region IDataModel implemenation
 		public IDataModel Get(int id)
 		{
-			// Looks up by fum_id, not by the key column. Indexing [0] throws when nothing matches.
-			return Database.Instance.Query<FuturesMonth> ("Select * from FuturesMonth where fum_id = ?", id) [0];
+			// Looks up by fum_id, not by the key column. Returns null when nothing matches.
+			return Database.Instance.Query<FuturesMonth> ("Select * from FuturesMonth where fum_id = ?", id).FirstOrDefault ();
 		}
 
 		public void Insert()

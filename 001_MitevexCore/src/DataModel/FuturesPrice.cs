@@ -1,5 +1,6 @@
 using SQLite;
 using System;
+using System.Linq;
 
 namespace Mitevex.Core.DataModel
 {
@@ -51,8 +52,8 @@ namespace Mitevex.Core.DataModel
 		#region methods
 		public IDataModel Get(int id)
 		{
-			// Returns the first row with this fup_id and throws when there is none.
-			return Database.Instance.Query<FuturesPrice> ("Select * from FuturesPrice where fup_id = ?", id) [0];
+			// Returns the first row with this fup_id, or null when there is none.
+			return Database.Instance.Query<FuturesPrice> ("Select * from FuturesPrice where fup_id = ?", id).FirstOrDefault ();
 		}
 
 		public void Insert()

@@ -1,6 +1,7 @@
 using SQLite;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Mitevex.Core.DataModel
 {
@@ -51,8 +52,8 @@ namespace Mitevex.Core.DataModel
 		#region methods
 		public IDataModel Get(int id)
 		{
-			// Throws when no row has this fut_id.
-			return Database.Instance.Query<FuturesSymbol> ("Select * from FuturesSymbol where fut_id = ?", id) [0];
+			// Returns null when no row has this fut_id.
+			return Database.Instance.Query<FuturesSymbol> ("Select * from FuturesSymbol where fut_id = ?", id).FirstOrDefault ();
 		}
 
 		public static List<FuturesSymbol> GetAll()

@@ -16,11 +16,11 @@ namespace Mitevex.Core.DataModel
 		public DateTime RecordedTime { get; set; }
 
 		/// <summary>
-		/// Indexing [0] throws when no row matches; callers must pass an existing Id.
+		/// Returns null when no row matches the Id.
 		/// </summary>
 		public IDataModel Get( int Id )
 		{
-			return Database.Instance.Query<GpsLocation>( "select * from GpsLocation where Id = ?", Id )[0];
+			return Database.Instance.Query<GpsLocation>( "select * from GpsLocation where Id = ?", Id ).FirstOrDefault();
 		}
 
 		public static GpsLocation GetLast()

@@ -18,12 +18,12 @@ namespace Mitevex.Core.DataModel
 		public int edt_id { get; set; }
 
 		/// <summary>
-		/// Queries by ID, which is nullable and is not the primary key; throws when nothing
-		/// matches.
+		/// Queries by ID, which is nullable and is not the primary key; returns null when
+		/// nothing matches.
 		/// </summary>
 		public IDataModel Get( int id )
 		{
-			return Database.Instance.Query<GRS_EventDescription>( "Select * from GRS_EventDescription where ID = ?", id )[0];
+			return Database.Instance.Query<GRS_EventDescription>( "Select * from GRS_EventDescription where ID = ?", id ).FirstOrDefault();
 		}
 
 		/// <summary>

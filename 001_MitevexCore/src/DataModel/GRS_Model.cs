@@ -20,11 +20,11 @@ namespace Mitevex.Core.DataModel
 		public string ModelDescription { get; set; }
 
 		/// <summary>
-		/// Throws when no row has this ID.
+		/// Returns null when no row has this ID.
 		/// </summary>
 		public IDataModel Get( int id )
 		{
-			return Database.Instance.Query<GRS_Model>( "Select * from GRS_Model where ID = ?", id )[0];
+			return Database.Instance.Query<GRS_Model>( "Select * from GRS_Model where ID = ?", id ).FirstOrDefault();
 		}
 
 		public void Insert()

@@ -27,7 +27,7 @@ namespace Mitevex.Core.DataModel
 
 		public IDataModel Get( int id )
 		{
-			return Database.Instance.Query<GRS_ModelEvents>( "Select * from GRS_ModelEvents where ID = ?", id )[0];
+			return Database.Instance.Query<GRS_ModelEvents>( "Select * from GRS_ModelEvents where ID = ?", id ).FirstOrDefault();
 		}
 
 		public void Insert()

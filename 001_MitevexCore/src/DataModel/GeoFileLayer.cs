@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SQLite;
 
 namespace Mitevex.Core.DataModel
@@ -39,7 +40,7 @@ namespace Mitevex.Core.DataModel
 
 		public IDataModel Get (int id)
 		{
-			return Database.Instance.Query<GeoFileLayer> ("Select * from GeoFileLayer where gly_id = ?", id) [0];
+			return Database.Instance.Query<GeoFileLayer> ("Select * from GeoFileLayer where gly_id = ?", id).FirstOrDefault ();
 		}
 		/// <summary>
 		/// The left join keeps layers that have no zone. A layer from another crop year is still

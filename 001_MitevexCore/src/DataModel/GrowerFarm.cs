@@ -19,11 +19,11 @@ namespace Mitevex.Core.DataModel
 		public string gfm_fsa_num { get; set; }
 
 		/// <summary>
-		/// Looks up by the primary key gfm_id, not gfm_frm_id; throws when no row matches.
+		/// Looks up by the primary key gfm_id, not gfm_frm_id; returns null when no row matches.
 		/// </summary>
 		public IDataModel Get( int id )
 		{
-			return Database.Instance.Query<GrowerFarm>( "Select * from GrowerFarm where gfm_id = ?", id )[0];
+			return Database.Instance.Query<GrowerFarm>( "Select * from GrowerFarm where gfm_id = ?", id ).FirstOrDefault();
 		}
 
 		/// <summary>

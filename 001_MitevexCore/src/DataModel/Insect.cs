@@ -29,7 +29,7 @@ namespace Mitevex.Core.DataModel
 
 		public IDataModel Get( int id, int cmpId )
 		{
-			return Database.Instance.Query<Insect>( "Select * from Insect where ins_id = ? and ins_cmp_id = ?", id, cmpId )[0];
+			return Database.Instance.Query<Insect>( "Select * from Insect where ins_id = ? and ins_cmp_id = ?", id, cmpId ).FirstOrDefault();
 		}
 
 		public static List<Insect> GetAll( int cmpId )

@@ -37,11 +37,11 @@ namespace Mitevex.Core.DataModel
 		public string loc_Description { get; set; }
 
 		/// <summary>
-		/// Throws when no row has this loc_Id.
+		/// Returns null when no row has this loc_Id.
 		/// </summary>
 		public IDataModel Get( int id )
 		{
-			return Database.Instance.Query<LandLocation>( "Select * from LandLocation where loc_Id = ?", id )[0];
+			return Database.Instance.Query<LandLocation>( "Select * from LandLocation where loc_Id = ?", id ).FirstOrDefault();
 		}
 
 		/// <summary>

@@ -62,8 +62,8 @@ namespace Mitevex.Core.DataModel
 
         public IDataModel Get(int id)
         {
-            // Throws when no material has this id.
-            return Database.Instance.Query<Material>("select * from Material where ID = ?", id)[0];
+            // Returns null when no material has this id.
+            return Database.Instance.Query<Material>("select * from Material where ID = ?", id).FirstOrDefault();
         }
         public void Insert() { Database.Instance.Insert(this); }
         public void Update() { Database.Instance.Update(this); }

@@ -25,7 +25,7 @@ namespace Mitevex.Core.DataModel
 		}
 		public IDataModel Get( int id, int cmpId )
 		{
-			return Database.Instance.Query<Nematode>( "Select * from Nematode where nem_id = ? and nem_cmp_id = ?", id, cmpId )[0];
+			return Database.Instance.Query<Nematode>( "Select * from Nematode where nem_id = ? and nem_cmp_id = ?", id, cmpId ).FirstOrDefault();
 		}
 
 		public static List<Nematode> GetAll( int cmpId )

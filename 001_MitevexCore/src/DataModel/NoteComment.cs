@@ -1,6 +1,7 @@
 using SQLite;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Mitevex.Core.DataModel
 {
@@ -35,8 +36,8 @@ namespace Mitevex.Core.DataModel
         #region methods
         public IDataModel Get(int id)
         {
-            // Throws when no comment has this ntc_id.
-            return Database.Instance.Query<NoteComment>("select * from NoteComment where ntc_id = ?", id)[0];
+            // Returns null when no comment has this ntc_id.
+            return Database.Instance.Query<NoteComment>("select * from NoteComment where ntc_id = ?", id).FirstOrDefault();
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using SQLite;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Mitevex.Core.DataModel
 {
@@ -31,8 +32,8 @@ namespace Mitevex.Core.DataModel
         #region methods
         public IDataModel Get(int id)
         {
-            // Throws when no link has this ntf_id.
-            return Database.Instance.Query<NoteFarm>("select * from NoteFarm where ntf_id = ?", id)[0];
+            // Returns null when no link has this ntf_id.
+            return Database.Instance.Query<NoteFarm>("select * from NoteFarm where ntf_id = ?", id).FirstOrDefault();
         }
 
         public static List<NoteFarm> GetByFarm(int farmId)

@@ -1,6 +1,7 @@
 using SQLite;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Mitevex.Core.DataModel
 {
@@ -35,8 +36,8 @@ namespace Mitevex.Core.DataModel
         #region methods
         public IDataModel Get(int id)
         {
-            // Throws when no follow-up has this nfu_id.
-            return Database.Instance.Query<NoteFollowUp>("select * from NoteFollowUp where nfu_id = ?", id)[0];
+            // Returns null when no follow-up has this nfu_id.
+            return Database.Instance.Query<NoteFollowUp>("select * from NoteFollowUp where nfu_id = ?", id).FirstOrDefault();
         }
 
         public static List<NoteFollowUp> GetByNoteId(int noteId)

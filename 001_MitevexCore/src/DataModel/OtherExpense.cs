@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Mitevex.Core.DataModel;
 using SQLite;
 
@@ -49,8 +50,8 @@ namespace Mitevex.Core.DataModel
 		#region Methods
 		public IDataModel Get(int id)
 		{
-			// Throws when no expense has this exp_id.
-			return Database.Instance.Query<OtherExpense> ("Select * from OtherExpense where exp_id = ?", id) [0];
+			// Returns null when no expense has this exp_id.
+			return Database.Instance.Query<OtherExpense> ("Select * from OtherExpense where exp_id = ?", id).FirstOrDefault ();
 		}
 
 		/// <summary>

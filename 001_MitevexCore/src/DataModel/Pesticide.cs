@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SQLite;
 using Mitevex.Core.Util;
 
@@ -194,12 +195,11 @@ namespace Mitevex.Core.DataModel
 
 
         /// <summary>
-        /// Unlike Get, this throws ArgumentOutOfRangeException when no row matches, instead of
-        /// returning null.
+        /// Like Get, this returns null when no row matches.
         /// </summary>
         public static Pesticide GetById(int id)
         {
-            return Database.Instance.Query<Pesticide>("Select * from Pesticide where pst_id = ?", id)[0];
+            return Database.Instance.Query<Pesticide>("Select * from Pesticide where pst_id = ?", id).FirstOrDefault();
         }
 
         public void Insert()

@@ -43,8 +43,7 @@ namespace Mitevex.Core.DataModel
 		public long? pta_snm_id { get; set; }
 
 		/// <summary>
-		/// Unlike most Get methods in these records, this returns null instead of throwing when the
-		/// id is missing.
+		/// Returns null when the id is missing.
 		/// </summary>
 		public IDataModel Get( int id )
 		{

@@ -24,11 +24,11 @@ namespace Mitevex.Core.DataModel
 		public string pta_comments { get; set; }
 
 		/// <summary>
-		/// Throws when no row has this pta_id.
+		/// Returns null when no row has this pta_id.
 		/// </summary>
 		public IDataModel Get( int id )
 		{
-			return Database.Instance.Query<PesticideApplicationActual>( "Select * from PesticideApplicationActual where pta_id = ?", id )[0];
+			return Database.Instance.Query<PesticideApplicationActual>( "Select * from PesticideApplicationActual where pta_id = ?", id ).FirstOrDefault();
 		}
 
 		/// <summary>

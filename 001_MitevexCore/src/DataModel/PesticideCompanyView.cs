@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using SQLite;
 
 namespace Mitevex.Core.DataModel
@@ -33,11 +34,11 @@ namespace Mitevex.Core.DataModel
         }
 
         /// <summary>
-        /// Throws when the pesticide and company pair has no row.
+        /// Returns null when the pesticide and company pair has no row.
         /// </summary>
         public IDataModel Get(int id, int cmpId)
         {
-            return Database.Instance.Query<PesticideCompanyView>("Select * from PesticideCompanyView where pcv_pst_id = ? and pcv_cmp_id = ? ", id, cmpId)[0];
+            return Database.Instance.Query<PesticideCompanyView>("Select * from PesticideCompanyView where pcv_pst_id = ? and pcv_cmp_id = ? ", id, cmpId).FirstOrDefault();
         }
 
         public void Insert()

@@ -59,8 +59,7 @@ namespace Mitevex.Core.DataModel
 
         #region IDataModel Implementation
         /// <summary>
-        /// Unlike the other Get methods, this one returns null instead of throwing when nothing is
-        /// found.
+        /// Returns null when nothing is found.
         /// </summary>
         public IDataModel Get(int id)
         {

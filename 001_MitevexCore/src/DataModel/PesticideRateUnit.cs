@@ -31,7 +31,7 @@ namespace Mitevex.Core.DataModel
 
 		public IDataModel Get( int id, int cmpId )
 		{
-			return Database.Instance.Query<PesticideRateUnit>( "Select * from PesticideRateUnit where pun_id = ? and pun_cmp_id = ?", id, cmpId )[0];
+			return Database.Instance.Query<PesticideRateUnit>( "Select * from PesticideRateUnit where pun_id = ? and pun_cmp_id = ?", id, cmpId ).FirstOrDefault();
 		}
 
 		public static List<PesticideRateUnit> GetAll( int cmpId )

@@ -1,5 +1,6 @@
 using SQLite;
 using System;
+using System.Linq;
 
 namespace Mitevex.Core.DataModel
 {
@@ -50,8 +51,8 @@ namespace Mitevex.Core.DataModel
 		#region implement IDataModel
 		public IDataModel Get(int id)
 		{
-			// Throws when no type has this psl_id.
-			return Database.Instance.Query<PesticideType> ("Select * from PesticideType where psl_id = ?", id) [0];
+			// Returns null when no type has this psl_id.
+			return Database.Instance.Query<PesticideType> ("Select * from PesticideType where psl_id = ?", id).FirstOrDefault ();
 		}
 
 		public void Insert()

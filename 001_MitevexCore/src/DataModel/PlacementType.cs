@@ -32,23 +32,23 @@ namespace Mitevex.Core.DataModel
         }
 
         /// <summary>
-        /// Throws when there is no row for this id and company pair.
+        /// Returns null when there is no row for this id and company pair.
         /// </summary>
         public IDataModel Get(int id, int cmpId)
         {
             var results = Database.Instance.Query<PlacementType>("Select * from PlacementType where plc_id = ? and plc_cmp_id = ?", id, cmpId);
 
-            return results[0];
+            return results.Count > 0 ? results[0] : null;
         }
 
         /// <summary>
-        /// Same lookup as Get(id, cmpId), and also throws on no match.
+        /// Same lookup as Get(id, cmpId), and also returns null on no match.
         /// </summary>
         public static PlacementType GetById(int id, int cmpId)
         {
             var results = Database.Instance.Query<PlacementType>("Select * from PlacementType where plc_id = ? and plc_cmp_id = ?", id, cmpId);
 
-            return results[0];
+            return results.Count > 0 ? results[0] : null;
         }
 
         public static List<PlacementType> GetAll(int cmpId)

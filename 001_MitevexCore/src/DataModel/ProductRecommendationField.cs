@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SQLite;
 
 namespace Mitevex.Core.DataModel
@@ -54,8 +55,8 @@ namespace Mitevex.Core.DataModel
 
 		public IDataModel Get (int id)
 		{
-			// Throws when no row has this prf_id.
-			return Database.Instance.Query<ProductRecommendationField> ("Select * from ProductRecommendationField where prf_id = ?", id) [0];
+			// Returns null when no row has this prf_id.
+			return Database.Instance.Query<ProductRecommendationField> ("Select * from ProductRecommendationField where prf_id = ?", id).FirstOrDefault ();
 		}
 
 		/// <summary>

@@ -56,8 +56,8 @@ namespace Mitevex.Core.DataModel
 		}
 		public IDataModel Get (int id, int cmpId)
 		{
-			// Throws when nothing matches, unlike GetById, which returns null.
-			return Database.Instance.Query<YieldUnitsOfMeasure>("Select * from YieldUnitsOfMeasure where yum_id = ? and yum_cmp_id = ? ", new object[]{id, cmpId})[0];
+			// Returns null when nothing matches, like GetById.
+			return Database.Instance.Query<YieldUnitsOfMeasure>("Select * from YieldUnitsOfMeasure where yum_id = ? and yum_cmp_id = ? ", new object[]{id, cmpId}).FirstOrDefault();
 		}
 
 		public static List<YieldUnitsOfMeasure> GetAll(int cmpId)
