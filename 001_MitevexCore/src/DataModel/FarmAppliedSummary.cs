@@ -334,7 +334,7 @@ namespace Mitevex.Core.DataModel
                 if (areaSum > decimal.Zero)
                 {
                     result.applied_total += product.actuals.Sum(actual => Unit.CanConvert(actual.applied_total_unit, result.applied_total_unit)
-                        ? Unit.FromAmount(actual.applied_total_unit, actual.applied_total, (decimal?)actual.applied_density).ToUnit(result.applied_total_unit).Amount
+                        ? Unit.FromAmount(actual.applied_total_unit, actual.applied_total, actual.applied_density).ToUnit(result.applied_total_unit).Amount
                         : actual.applied_total);
                     result.applied_display_area_sum += areaSum;
                 }

@@ -70,7 +70,7 @@ namespace Mitevex.Core.Util
             return new Unit
                    {
                        UnitOfMeasure = newUnitOfMeasure, 
-                       Amount = Convert(UnitOfMeasure, newUnitOfMeasure, Amount, new decimal?(Density), new decimal?(BushelToTonne))
+                       Amount = Convert(UnitOfMeasure, newUnitOfMeasure, Amount, Density, BushelToTonne)
                    };
         }
 
