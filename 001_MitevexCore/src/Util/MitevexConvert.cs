@@ -266,30 +266,30 @@ namespace Mitevex.Core.Util
 			// Scales, rounds and unscales: 2.345 at precision 2 becomes 234.5, rounds to 234,
 			// giving 2.34.
 			double p = Math.Round(value * Math.Pow(10, precision)) / Math.Pow(10, precision);
-			string temp2 = p.ToString ();
+			string roundedText = p.ToString ();
 			if (pad_zeros) {
 				int count = 0;
 				bool decmflag = false;
-				for (int i=0; i<temp2.Length; i++) {
+				for (int i=0; i<roundedText.Length; i++) {
 					if (decmflag) {
 						count++;
 					}
-					if (temp2 [i] == '.') {
+					if (roundedText [i] == '.') {
 						decmflag = true;
 					}
 				}
 				// The padded text is parsed back to a double, so the added zeros do not show up in
 				// the returned value.
 				if (!decmflag && precision > 0) {
-					temp2 += ".";
+					roundedText += ".";
 				}
 				for (int i = 0; i < precision - count; i++) {
-					temp2 += "0";
+					roundedText += "0";
 				}
 			}
-			double value2;
-			if (double.TryParse (temp2, out value2)) {
-				return value2;
+			double parsed;
+			if (double.TryParse (roundedText, out parsed)) {
+				return parsed;
 			} else {
 				return 0;
 			}
@@ -302,16 +302,16 @@ namespace Mitevex.Core.Util
 
 		public static int RoundToClosestInteger(decimal value)
 		{
-			var temp = value.ToString ();
-			if (temp.Contains(".")) {
+			var text = value.ToString ();
+			if (text.Contains(".")) {
 				// Only the first digit after the point is checked: 2.5 gives 3 and 2.49 gives 2.
-				var sp2 = temp.Substring (temp.IndexOf ('.')+1, 1); var sp1 = temp.Substring (0, temp.IndexOf ('.'));
-				var c = int.Parse (sp2);
-				var d = int.Parse (sp1);
-				if (c >= 5) {
-					return value < 0 ? d - 1 : d + 1;
+				var firstDecimalText = text.Substring (text.IndexOf ('.')+1, 1); var wholeText = text.Substring (0, text.IndexOf ('.'));
+				var firstDecimal = int.Parse (firstDecimalText);
+				var whole = int.Parse (wholeText);
+				if (firstDecimal >= 5) {
+					return value < 0 ? whole - 1 : whole + 1;
 				}
-				return d;
+				return whole;
 			} else {
 				return Convert.ToInt32 (value);
 			}
