@@ -97,8 +97,8 @@ namespace Mitevex.Core.DataModel {
                 }
 
                 /// <summary>
-                /// With productId 0 and an empty unit every variety is returned; otherwise both the
-                /// variety and, when given, the unit narrow the result.
+                /// With productId 0 and an empty unit every variety is returned; otherwise the variety
+                /// and the unit each narrow the result when given.
                 /// </summary>
                 public static List<FarmExpenseSummary> GetSeedExpenseSummary(int farmId, int cropYear, int cmpId, int productId = 0, string unit = "") {
 
