@@ -881,7 +881,7 @@ namespace Mitevex.Core.ViewModel
             this.FromViewModel(this.model);
 
             // Only one app prod per entry until multi app prod is available
-            if (this.Analysis.GetValueOrDefault() != 1 && this.ActualApplications.Count == 1)
+            if (this.Analysis.GetValueOrDefault() != 1 && this.ActualApplications != null && this.ActualApplications.Count == 1)
             {
                 foreach (ActualApplicationProductViewModel appItem in ActualApplications)
                 {
