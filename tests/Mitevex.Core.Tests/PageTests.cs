@@ -219,6 +219,20 @@ namespace Mitevex.Core.Tests
         }
 
         [Fact]
+        public void FertilizerEntryWithoutProductsSavesAgainAfterItsInsert()
+        {
+            Database.Instance.CreateTable(typeof(SoilPlacementActual));
+            var entry = new SoilPlacementActualViewModel(1) { Analysis = 2, DisplayArea = 40 };
+            entry.Insert();
+            entry.DisplayArea = 30;
+            entry.Update();
+
+            var stored = Database.Instance.Table<SoilPlacementActual>().Single();
+            Assert.Equal(entry.Id, stored.spa_id);
+            Assert.Equal(entry.Area, stored.spa_area);
+        }
+
+        [Fact]
         public void VehicleViewsShowTheAssetAndRaiseTheirEvents()
         {
             var data = new AssetData { AssetId = 21, Name = "Red tractor", Status = "Moving" };
