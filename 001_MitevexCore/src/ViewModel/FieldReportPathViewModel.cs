@@ -150,11 +150,11 @@ namespace Mitevex.Core.ViewModel
         public List<FieldReportPathViewModel> GetByFieldReportId(int id)
         {
             List<FieldReportPathViewModel> ret = new List<FieldReportPathViewModel>();
-            var dataist = new FieldReportPath().GetByReportId(id);
+            var dataList = new FieldReportPath().GetByReportId(id);
 
-            if (dataist != null)
+            if (dataList != null)
             {
-                foreach (var d in dataist)
+                foreach (var d in dataList)
                 {
                     // Each record is loaded again by id, so every item in the list holds its own
                     // attached model.

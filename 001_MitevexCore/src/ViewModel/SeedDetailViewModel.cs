@@ -332,9 +332,9 @@ namespace Mitevex.Core.ViewModel
         /// </summary>
         public IDataModel FromViewModel()
         {
-            IDataModel flddet = new SeedDetail();
-            this.FromViewModel(flddet);
-            return flddet;
+            IDataModel seedDetail = new SeedDetail();
+            this.FromViewModel(seedDetail);
+            return seedDetail;
         }
 
         public void Get(int Id)
@@ -346,9 +346,9 @@ namespace Mitevex.Core.ViewModel
         public bool IsObjectDeleted()
         {
             // Counts as deleted when no row exists any longer for this Id.
-            SeedDetail dbol = (SeedDetail)new SeedDetail().Get(this.Id);
+            SeedDetail stored = (SeedDetail)new SeedDetail().Get(this.Id);
 
-            if (dbol == null)
+            if (stored == null)
                 return true;
             else
                 return false;
