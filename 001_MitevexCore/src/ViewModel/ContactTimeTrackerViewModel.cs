@@ -238,10 +238,9 @@ namespace Mitevex.Core.ViewModel
 		/// </summary>
 		public void GetFarmContact()
         {
-            var fctId = this.FcnId;
             var fcnt = new FarmContactViewModel();
 
-			fcnt.Get(fctId);
+			fcnt.Get(this.FcnId);
 			if(fcnt != null)
 			{
 				this.FirstName = fcnt.FirstName;
