@@ -894,13 +894,13 @@ namespace Mitevex.Core.ViewModel
 					// Price times volume is accumulated, not price alone. The final average is
 					// then weighted by volume. For example, 100 units at 5 plus 300 units at 7
 					// gives 2600 / 400 = 6.5.
-					summary.TotalPrice += (contract.Price == null ? (decimal)0 : (decimal)contract.Price) * (contract.Volume == null ? 0 : (decimal)contract.Volume);
+					summary.TotalPrice += (contract.Price == null ? 0 : (decimal)contract.Price) * (contract.Volume == null ? 0 : (decimal)contract.Volume);
 					// The unit is overwritten by each contract in the group, so the summary shows
 					// the unit of the last contract added.
 					summary.Unit = contract.VolumeUnit;
 				} else { 
 					summary = new ContractProductDashboardViewModel((contract.CropTypeId == null ? 0 : (int)contract.CropTypeId), contract.CropTypeString,contract.CommodityDesc,contract.CropVariety);
-					summary.TotalInventory = contract.Volume == null ? (decimal)0 : (decimal)contract.Volume;
+					summary.TotalInventory = contract.Volume == null ? 0 : (decimal)contract.Volume;
 					summary.TotalPrice = (contract.Price == null ? 0 : (decimal)contract.Price) * (contract.Volume == null ? 0 : (decimal)contract.Volume);
 					summary.Unit = contract.VolumeUnit;
 					// A contract with no crop type and no commodity description goes into a single
@@ -929,10 +929,10 @@ namespace Mitevex.Core.ViewModel
 			foreach (ContractProductDashboardViewModel x in contractSummaries) {
 				// Zero total inventory (no volumes, or all null) would make the division throw.
 				// The average is set to 0 instead.
-				if (x.TotalInventory == (decimal)0) { 
-					x.AverageWeightedPrice = (decimal)0;
+				if (x.TotalInventory == 0) { 
+					x.AverageWeightedPrice = 0;
 				} else {
-					x.AverageWeightedPrice = (decimal)x.TotalPrice / x.TotalInventory;
+					x.AverageWeightedPrice = x.TotalPrice / x.TotalInventory;
 				}
 			}
 			// The sort runs after averaging. Summaries are ordered by crop string for display.

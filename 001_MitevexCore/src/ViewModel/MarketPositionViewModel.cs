@@ -129,7 +129,7 @@ namespace Mitevex.Core.ViewModel
 									decimal? unitId = DataModel.FieldYieldData.GetBudgetedYieldUnitID (fieldDetail.Id, year);
 									// When no yield unit matches the budgeted unit id, the raw
 									// budgeted yield is used as if already in CalculateUnit.
-									var unitMatch = ViewModelBag.YieldUnitsOfMeasures.FirstOrDefault(x => unitId != null && (decimal)x.Id == unitId);
+									var unitMatch = ViewModelBag.YieldUnitsOfMeasures.FirstOrDefault(x => unitId != null && x.Id == unitId);
 									var unit = unitMatch == null ? null : unitMatch.yum_abbreviation;
 									if (!string.IsNullOrEmpty (unit)) {
 										string fromUnit = Util.ProductRate.UnitOfMeasureFromRateUnit (unit);
