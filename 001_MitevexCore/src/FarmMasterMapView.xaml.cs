@@ -567,6 +567,7 @@ namespace Mitevex.Core
             if (e.ShowAssetsOnMap == false)
             {
                 SelectedAssets = null;
+                assetSettings.UpdateOrInsert();
                 return;
             }
             // The null test is on the event list, but Count is read from selectedGroups. Both
