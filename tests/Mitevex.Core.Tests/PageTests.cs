@@ -321,5 +321,17 @@ namespace Mitevex.Core.Tests
             stored.GetByFarmId(FarmId);
             Assert.False(stored.ShowAssets);
         }
+
+        [Fact]
+        public void FarmMapKeepsTheAssetsHiddenThatTheFilterTurnsOff()
+        {
+            foreach (var table in new[] { typeof(FieldDetail), typeof(CodeCropType), typeof(GeoFileLayer), typeof(GrowerFarm), typeof(FieldLocation), typeof(SeedDetail) })
+                Database.Instance.CreateTable(table);
+            Handler(new FarmMasterMapView(), "OnFilterUpdated", null, new FarmMapsFilterPageCloseEventArgs(null, null, false));
+
+            var map = new FarmMasterMapView().FindByName<MitevexMapView>("mapView");
+            ((IMapReadyCallBack)map).OnMapReadyHandler();
+            Assert.Null(map.AssetAnnotations);
+        }
     }
 }
