@@ -301,9 +301,13 @@ namespace Mitevex.Core
 			PolarCoord actLinepolarcoord = new PolarCoord(actLine);
 			PolarCoord prevOffsetLinePolarCoord = new PolarCoord(prevOffPoint);
 			// Angles are rounded to whole degrees before comparing, so the 15 degree limit applies
-			// to integers; angles near the 0/360 wrap give a large difference.
+			// to integers; angles near the 0/360 wrap are brought to the same side first.
 			int actAngle = (int)Math.Round(GeoUtils.RadianToDegrees(actLinepolarcoord.dAngle));
 			int prevAngle = (int)Math.Round(GeoUtils.RadianToDegrees(prevOffsetLinePolarCoord.dAngle));
+			if (prevAngle - actAngle > 180)
+				prevAngle -= 360;
+			else if (actAngle - prevAngle > 180)
+				prevAngle += 360;
 			if (Math.Abs(actAngle - prevAngle) >= 15)
 				return true;
 			return false;
