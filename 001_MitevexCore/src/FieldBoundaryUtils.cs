@@ -541,13 +541,13 @@ namespace Mitevex.Core
 
 					// Overlapping holes are merged so the inner rings stay disjoint.
 					if (BndryPoly.InnerPolygonList.Count > 1)
-						BndryPoly.InnerPolygonList = PolyonsUnion(BndryPoly.InnerPolygonList);
+						BndryPoly.InnerPolygonList = PolygonsUnion(BndryPoly.InnerPolygonList);
 				}
 				else
 				{
 					// isValid is overwritten per boundary, so only the last difference decides the
 					// result.
-					List<List<BoundaryPoint>> differenceCoordinate = PolyonDifference(BndryPoly.OuterPolygonPoints, SubtractedPolygon, out isValid);
+					List<List<BoundaryPoint>> differenceCoordinate = PolygonDifference(BndryPoly.OuterPolygonPoints, SubtractedPolygon, out isValid);
 					// A boundary fully covered by the cut leaves nothing and is removed.
 					if (differenceCoordinate.All(points => points.Count == 0))
 						RemovePolygons.Add(BndryPoly);
@@ -625,8 +625,8 @@ namespace Mitevex.Core
 			return pgon.Contains(p1);
 		}
 		#endregion IsContains
-		#region PolyonsUnion
-		static List<List<BoundaryPoint>> PolyonsUnion(List<List<BoundaryPoint>> Polygons)
+		#region PolygonsUnion
+		static List<List<BoundaryPoint>> PolygonsUnion(List<List<BoundaryPoint>> Polygons)
 		{
 			List<List<BoundaryPoint>> ReturnPolygons = new List<List<BoundaryPoint>>();
 
@@ -696,14 +696,14 @@ namespace Mitevex.Core
 			}
 			return ReturnPolygons;
 		}
-		#endregion PolyonsUnion
-		#region PolyonDifference
+		#endregion PolygonsUnion
+		#region PolygonDifference
 		/// <summary>
 		/// Returns the outer rings of FirstPolygon minus SecondPolygon; holes in the result are
 		/// dropped. When the operation throws, the first polygon is returned unchanged and isValid
 		/// is false.
 		/// </summary>
-		static List<List<BoundaryPoint>> PolyonDifference(List<BoundaryPoint> FirstPolygon, List<BoundaryPoint> SecondPolygon, out bool isValid)
+		static List<List<BoundaryPoint>> PolygonDifference(List<BoundaryPoint> FirstPolygon, List<BoundaryPoint> SecondPolygon, out bool isValid)
 		{
 			List<List<BoundaryPoint>> ReturnPolygons = new List<List<BoundaryPoint>>();
 
@@ -786,7 +786,7 @@ namespace Mitevex.Core
 
 			return ReturnPolygons;
 		}
-		#endregion PolyonDifference
+		#endregion PolygonDifference
 		#endregion Polygon editing
 	}
 }
