@@ -19,14 +19,11 @@ namespace Mitevex.Core
 
 		public bool ShowAssetsOnMap { get; set; }
 
-		/// <summary>
-		/// arg1 holds the asset groups and arg2 the asset types.
-		/// </summary>
-		public FarmMapsFilterPageCloseEventArgs(List<AssetGroupViewModel> arg1, List<AssetTypeViewModel> arg2, bool showAssets)
+		public FarmMapsFilterPageCloseEventArgs(List<AssetGroupViewModel> selectedGroups, List<AssetTypeViewModel> selectedTypes, bool showAssets)
 		{
 			ShowAssetsOnMap = showAssets;
-			SelectedAssetGroups = arg1;
-			SelectedAssetTypes = arg2;
+			SelectedAssetGroups = selectedGroups;
+			SelectedAssetTypes = selectedTypes;
 		}
 	}
 
@@ -302,7 +299,6 @@ namespace Mitevex.Core
         }
         public override bool Equals(object obj)
         {
-            bool isEqual = false;
             if (obj == this)
             {
                 return true;
@@ -312,8 +308,7 @@ namespace Mitevex.Core
                 return false;
             }
             AssetData data = obj as AssetData;
-            isEqual = Name.Equals(data.Name);
-            return isEqual;
+            return Name.Equals(data.Name);
         }
         /// <summary>
         /// Falls back to the icon from AssetIconViewModel.Get(0) when ImageLocalPath is null or
