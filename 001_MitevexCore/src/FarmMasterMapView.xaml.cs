@@ -586,7 +586,6 @@ namespace Mitevex.Core
             }
             if (e.SelectedAssetTypes == null || selectedTypes.Count == 0)
             {
-                SelectedAssets = SelectedAssets;
                 assetSettings.SelectedTypes = null;
             }
             else
