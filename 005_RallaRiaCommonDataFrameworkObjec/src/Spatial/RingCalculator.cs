@@ -103,7 +103,13 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
             // last equals first, so every edge is seen once.
             var previousVertex = utmRing[utmRing.Count - 1];
             var isThisPointOnEast = IsSecondPointEastOfFirst(utmPoint, previousVertex);
-            var againstDueEast = false;
+            // A run along the ray through the first vertex is judged from the vertex before the
+            // run, like a run met in the loop; the loop then leaves that run open at its end.
+            var againstDueEast = isThisPointOnEast && PointLiesDueEast(utmPoint, previousVertex);
+            for (var j = utmRing.Count - 2; againstDueEast && j > 0 && PointLiesDueEast(utmPoint, previousVertex); j--)
+            {
+                previousVertex = utmRing[j];
+            }
             for (var i = 1; i < utmRing.Count; i++)
             {
                 var currentVertex = utmRing[i];
