@@ -68,6 +68,20 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Tests
         }
 
         [Fact]
+        public void RingCalculator_LetsARayTouchTheRingsFirstVertex()
+        {
+            // A notch from the top reaches down to the ray east of the point; the ring starts at
+            // the notch's tip, so the ray touches the first vertex without crossing the ring.
+            var ring = new UtmMultipoint(new List<UtmPoint>
+            {
+                new UtmPoint(15, 12, 15), new UtmPoint(18, 20, 15), new UtmPoint(20, 20, 15), new UtmPoint(20, 0, 15),
+                new UtmPoint(0, 0, 15), new UtmPoint(0, 20, 15), new UtmPoint(12, 20, 15), new UtmPoint(15, 12, 15)
+            });
+
+            Assert.True(new RingCalculator().IsPointInsideRing(new UtmPoint(5, 12, 15), ring));
+        }
+
+        [Fact]
         public void UtmProjection_UsesTheZoneRulesAndInvertsExactly()
         {
             // On a central meridian the easting is the false easting and the northing the scaled
