@@ -48,18 +48,17 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
 
         private RasterGrid ConvertPolygonToRasterGridWithLegend<T>(Polygon polygon, MBR mbr, List<T> legend, int minCellSizeInMeters)
         {
-            // Despite their names, these three points are the SW, SE and NE corners of the
-            // bounding rectangle.
-            var west = new Point(mbr.West.TargetValue, mbr.South.TargetValue);
-            var east = new Point(mbr.East.TargetValue, mbr.South.TargetValue);
-            var south = new Point(mbr.East.TargetValue, mbr.North.TargetValue);
+            // The SW, SE and NE corners of the bounding rectangle.
+            var southWest = new Point(mbr.West.TargetValue, mbr.South.TargetValue);
+            var southEast = new Point(mbr.East.TargetValue, mbr.South.TargetValue);
+            var northEast = new Point(mbr.East.TargetValue, mbr.North.TargetValue);
 
-            var lowUtmPoint = west.ToUtmPoint();
+            var lowUtmPoint = southWest.ToUtmPoint();
             // All later projections are forced into the zone of the SW corner, so every point
             // shares one metric frame even when the box crosses a zone edge.
             var utmZone = lowUtmPoint.Zone;
-            var highUtmPoint = east.ToUtmPoint(null, utmZone);
-            var topUtmPoint = south.ToUtmPoint(null, utmZone);
+            var highUtmPoint = southEast.ToUtmPoint(null, utmZone);
+            var topUtmPoint = northEast.ToUtmPoint(null, utmZone);
 
             var mbrWidthInMeters = highUtmPoint.Easting - lowUtmPoint.Easting;
             // Height is measured along the east edge, between the SE and NE corners.
@@ -75,7 +74,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
             {
                 NumberOfColumns = (int) numberOfColumns,
                 NumberOfRows = (int) numberOfRows,
-                Grid = CreateRasterGridColumns((int) numberOfColumns, (int) numberOfRows, cellSize, west, south, polygon, legend, utmZone)
+                Grid = CreateRasterGridColumns((int) numberOfColumns, (int) numberOfRows, cellSize, southWest, northEast, polygon, legend, utmZone)
             };
         }
 
