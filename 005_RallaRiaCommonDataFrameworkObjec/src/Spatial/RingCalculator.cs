@@ -102,10 +102,10 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
             // Starts from the last vertex, while the loop starts at index 1; for a closed ring,
             // last equals first, so every edge is seen once.
             var previousVertex = utmRing[utmRing.Count - 1];
-            var isThisPointOnEast = IsSecondPointEastOfFirst(utmPoint, previousVertex);
+            var isPreviousVertexOnEast = IsSecondPointEastOfFirst(utmPoint, previousVertex);
             // A run along the ray through the first vertex is judged from the vertex before the
             // run, like a run met in the loop; the loop then leaves that run open at its end.
-            var againstDueEast = isThisPointOnEast && PointLiesDueEast(utmPoint, previousVertex);
+            var againstDueEast = isPreviousVertexOnEast && PointLiesDueEast(utmPoint, previousVertex);
             for (var j = utmRing.Count - 2; againstDueEast && j > 0 && PointLiesDueEast(utmPoint, previousVertex); j--)
             {
                 previousVertex = utmRing[j];
@@ -113,7 +113,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
             for (var i = 1; i < utmRing.Count; i++)
             {
                 var currentVertex = utmRing[i];
-                var isCurrentPointOnEast = IsSecondPointEastOfFirst(utmPoint, currentVertex);
+                var isCurrentVertexOnEast = IsSecondPointEastOfFirst(utmPoint, currentVertex);
 
                 // check for edge on ray
                 if (againstDueEast)
@@ -134,9 +134,9 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
 
                     againstDueEast = false;
                 }
-                else if (isThisPointOnEast || isCurrentPointOnEast)
+                else if (isPreviousVertexOnEast || isCurrentVertexOnEast)
                 {
-                    if (isCurrentPointOnEast && PointLiesDueEast(utmPoint, currentVertex))
+                    if (isCurrentVertexOnEast && PointLiesDueEast(utmPoint, currentVertex))
                     {
                         // previousVertex is left unchanged so the run is later judged from the
                         // vertex before it.
@@ -150,7 +150,7 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
                 }
 
                 previousVertex = currentVertex;
-                isThisPointOnEast = isCurrentPointOnEast;
+                isPreviousVertexOnEast = isCurrentVertexOnEast;
             }
 
             return counter;
