@@ -23,7 +23,6 @@ namespace FODM.GuidanceEx
 		{
 			// Boundaries and patterns are cleared before the XML is read, so a missing file or
 			// malformed XML leaves the domain empty rather than unchanged.
-			bool flag = true;
 			fgBoundaries fgBoundaries = domain.Boundaries as fgBoundaries;
 			if (fgBoundaries != null)
 			{
@@ -43,8 +42,7 @@ namespace FODM.GuidanceEx
 				xmlDocument.Load(stream);
 				// The result is false only when Boundaries or Patterns is not the concrete
 				// collection type.
-				flag = Domain.ImportXmlNodeEx(domain, xmlDocument.DocumentElement);
-				return flag;
+				return Domain.ImportXmlNodeEx(domain, xmlDocument.DocumentElement);
 			}
 		}
 
@@ -78,13 +76,12 @@ namespace FODM.GuidanceEx
 
 		internal static bool ImportXmlNodeEx(this fgDomain domain, XmlNode doc)
 		{
-			bool flag = true;
 			fgBoundaries fgBoundaries = domain.Boundaries as fgBoundaries;
 			fgPatterns fgPatterns = domain.Patterns as fgPatterns;
 			// Both collections must be the concrete types; if either is not, nothing is imported
 			// and false is returned.
-			flag = (fgBoundaries != null && fgPatterns != null);
-			if (flag)
+			bool imported = (fgBoundaries != null && fgPatterns != null);
+			if (imported)
 			{
 				// "//" searches the whole document, so the first Boundaries element at any depth
 				// is used.
@@ -96,7 +93,7 @@ namespace FODM.GuidanceEx
 					Patterns.ImportXmlNodeEx(fgPatterns, parentNode);
 				}
 			}
-			return flag;
+			return imported;
 		}
 	}
 }

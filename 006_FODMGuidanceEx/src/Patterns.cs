@@ -9,30 +9,27 @@ namespace FODM.GuidanceEx
 		public static void ImportXmlNodeEx(this fgPattern pattern, XmlNode parentNode)
 		{
 			pattern.ImportXmlNode(parentNode);
-			XmlNode xmlNode = parentNode.SelectSingleNode("Properties");
-			bool flag = xmlNode != null;
-			if (flag)
+			XmlNode propertiesNode = parentNode.SelectSingleNode("Properties");
+			if (propertiesNode != null)
 			{
 				// A Property with no Key or Value element gets an empty string for it, so several
 				// keyless entries all update the same empty-key property.
-				XmlNodeList xmlNodeList = xmlNode.SelectNodes("Property");
-				foreach (XmlNode xmlNode2 in xmlNodeList)
+				XmlNodeList propertyNodes = propertiesNode.SelectNodes("Property");
+				foreach (XmlNode propertyNode in propertyNodes)
 				{
-					string text = string.Empty;
-					string text2 = string.Empty;
-					XmlNode xmlNode3 = xmlNode2.SelectSingleNode("Key");
-					bool flag2 = xmlNode3 != null;
-					if (flag2)
+					string key = string.Empty;
+					string value = string.Empty;
+					XmlNode keyNode = propertyNode.SelectSingleNode("Key");
+					if (keyNode != null)
 					{
-						text = xmlNode3.InnerText;
+						key = keyNode.InnerText;
 					}
-					XmlNode xmlNode4 = xmlNode2.SelectSingleNode("Value");
-					bool flag3 = xmlNode4 != null;
-					if (flag3)
+					XmlNode valueNode = propertyNode.SelectSingleNode("Value");
+					if (valueNode != null)
 					{
-						text2 = xmlNode4.InnerText;
+						value = valueNode.InnerText;
 					}
-					Properties.Assign(pattern.Properties, text, text2);
+					Properties.Assign(pattern.Properties, key, value);
 				}
 			}
 		}
@@ -41,19 +38,18 @@ namespace FODM.GuidanceEx
 	{
 		public static void ImportXmlNodeEx(this fgPatterns patterns, XmlNode node)
 		{
-			XmlNodeList xmlNodeList = node.SelectNodes("Pattern");
+			XmlNodeList patternNodes = node.SelectNodes("Pattern");
 			// Imported patterns are appended, so existing patterns are kept unless the caller
 			// cleared them first.
-			foreach (XmlNode xmlNode in xmlNodeList)
+			foreach (XmlNode patternNode in patternNodes)
 			{
-				XmlNode namedItem = xmlNode.Attributes.GetNamedItem("type");
-				bool flag = namedItem != null;
-				if (flag)
+				XmlNode typeAttribute = patternNode.Attributes.GetNamedItem("type");
+				if (typeAttribute != null)
 				{
 					fgPattern fgPattern = null;
 					// An unknown type name makes Enum.Parse throw, which stops the import partway;
 					// a known type not in the switch is skipped.
-					fgPatternTypes fgPatternTypes = (fgPatternTypes)Enum.Parse(typeof(fgPatternTypes), namedItem.Value);
+					fgPatternTypes fgPatternTypes = (fgPatternTypes)Enum.Parse(typeof(fgPatternTypes), typeAttribute.Value);
 					switch (fgPatternTypes)
 					{
 					case fgPatternTypes.AB:
@@ -74,10 +70,9 @@ namespace FODM.GuidanceEx
 						((fgCurvePattern)fgPattern).SetIsFixed(false);
 						break;
 					}
-					bool flag2 = fgPattern != null;
-					if (flag2)
+					if (fgPattern != null)
 					{
-						fgPattern.ImportXmlNodeEx(xmlNode);
+						fgPattern.ImportXmlNodeEx(patternNode);
 						patterns.Add(fgPattern);
 					}
 				}

@@ -9,13 +9,12 @@ namespace FODM.GuidanceEx
 		{
 			// An existing key keeps its property object and only its value changes; a new key is
 			// created with the key also used as its name.
-			MapShots.COM.FODM.IfoProperty ifoProperty = properties[key];
-			bool flag = ifoProperty != null;
+			MapShots.COM.FODM.IfoProperty property = properties[key];
 			MapShots.COM.FODM.IfoProperty result;
-			if (flag)
+			if (property != null)
 			{
-				ifoProperty.Value = value;
-				result = ifoProperty;
+				property.Value = value;
+				result = property;
 			}
 			else
 			{
