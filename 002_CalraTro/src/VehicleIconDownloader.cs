@@ -47,19 +47,17 @@ namespace CalraTro
                 if (response.IsSuccessStatusCode)
                 {
                     // The read is started here and awaited only when the copy begins.
-                    var stream = response.Content.ReadAsStreamAsync();
+                    var streamTask = response.Content.ReadAsStreamAsync();
                     // create path
                     
-                    var parent_path = filepath.Substring(0, filepath.LastIndexOf('/'));
-                    var parent_folder = await FileSystem.Current.GetFolderFromPathAsync(parent_path);
-                    if (parent_folder == null)
+                    var folderPath = filepath.Substring(0, filepath.LastIndexOf('/'));
+                    var folder = await FileSystem.Current.GetFolderFromPathAsync(folderPath);
+                    if (folder == null)
                     {
-                        System.IO.Directory.CreateDirectory(parent_path);
-                        parent_folder = await FileSystem.Current.GetFolderFromPathAsync(parent_path);
+                        System.IO.Directory.CreateDirectory(folderPath);
+                        folder = await FileSystem.Current.GetFolderFromPathAsync(folderPath);
                     }
 
-                    var folderPath = parent_path;
-                    var folder = parent_folder;
                     var folderExist = await folder.CheckExistsAsync(folderPath);
                     if (folderExist ==
                         ExistenceCheckResult.NotFound)
@@ -78,7 +76,7 @@ namespace CalraTro
                     using (var target = await file.OpenAsync(FileAccess.ReadAndWrite))
                     {
                         // download and save file
-                        using (var source = await stream)
+                        using (var source = await streamTask)
                         {
                             await source.CopyToAsync(target);
                             targetModified = true;
