@@ -125,11 +125,11 @@ namespace CalraTro
             var result = await DownloadAsync(new List<SysSyncPoint>());
             // The download is committed in a single transaction, so the inserts and the new sync
             // point are saved together.
-            using (var next = Db.GetSyncDatabase())
+            using (var syncDb = Db.GetSyncDatabase())
             {
-                next.BeginTransaction();
-                var count = CompleteDownload(next, new List<SysSyncPoint>(), result);
-                next.Commit();
+                syncDb.BeginTransaction();
+                var count = CompleteDownload(syncDb, new List<SysSyncPoint>(), result);
+                syncDb.Commit();
             }
         }
 
