@@ -54,7 +54,7 @@ namespace CalraTro
                 .Replace("{{", "{")
                 .Replace("}}", "}");
 
-            Func<T,T,string> rw = (o, n) =>
+            Func<T,T,string> linkedUpdate = (o, n) =>
                 {
                     if (table.Secondary != null && expressions.Count > 1)
                     {
@@ -64,7 +64,7 @@ namespace CalraTro
                     }
                     return string.Format(statement, SqlLiteral(table.Id(n)), SqlLiteral(table.Id(o)));
                 };
-            table.LinkedUpdates.Add(rw);
+            table.LinkedUpdates.Add(linkedUpdate);
 
             return table;
         }
