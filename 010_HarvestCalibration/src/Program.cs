@@ -325,9 +325,9 @@ namespace HarvestCalibration {
 
 				// A fresh wrapper is built from the same buffer so the reference values come from
 				// the library and not from the table.
-				double output = calculateDeviationCane(m_AgLCalibrationWrapper, result);
+				double deviation = calculateDeviationCane(m_AgLCalibrationWrapper, result);
 
-				if (output > 1.0) {
+				if (deviation > 1.0) {
 					throw new Exception("Major deviation found in file: " + file.Name);
 				}
 
@@ -366,9 +366,9 @@ namespace HarvestCalibration {
 				m_AgLCalibrationWrapper.Read(config.byte_buffer);
 				m_AgLCalibrationWrapper.Initialize(config.is_ixrarex);
 
-				double output = calculateDeviationGrain(m_AgLCalibrationWrapper, result);
+				double deviation = calculateDeviationGrain(m_AgLCalibrationWrapper, result);
 
-				if (output > 1.0) {
+				if (deviation > 1.0) {
 					throw new Exception("Major deviation found in file: " + file.Name);
 				}
 
@@ -378,9 +378,9 @@ namespace HarvestCalibration {
 
 		static void debugDump(CalibrationInput config) {
 			// Dump the input for debugging.
-			var ser2 = new DataContractJsonSerializer(typeof(CalibrationInput));
+			var ser = new DataContractJsonSerializer(typeof(CalibrationInput));
 			using (MemoryStream stream = new MemoryStream()) {
-				ser2.WriteObject(stream, config);
+				ser.WriteObject(stream, config);
 				stream.Seek(0, SeekOrigin.Begin);
 				using (StreamReader sr = new StreamReader(stream)) {
 					Console.WriteLine(sr.ReadToEnd());
