@@ -304,8 +304,8 @@ namespace BraviTor
                         tCount += 1;
                         // Negative results are skipped in the sums. With the 0.000001 scale, a raw
                         // value of 2500000 adds 2.5.
-                        double dValue = bdRecord.GetVariableValue<double>(75, 0.000001, -1);
-                        if (dValue >= 0) { tQty += dValue; }
+                        double baleWeight = bdRecord.GetVariableValue<double>(75, 0.000001, -1);
+                        if (baleWeight >= 0) { tQty += baleWeight; }
                         // tMoisture is a plain sum over the bales, not an average. Three bales at
                         // 20 give 60.
                         double moisture = kRecord.GetVariableValue<double>(57860, 0.001, -1);
