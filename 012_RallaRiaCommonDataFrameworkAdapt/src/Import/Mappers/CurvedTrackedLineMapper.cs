@@ -51,7 +51,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
             var lineStringOfFirstShape = firstAbCurve.Shape != null ? firstAbCurve.Shape.FirstOrDefault() : null;
             // The reference point is the first point of the first line string. Latitude comes from
             // Y and longitude from X.
-            var referencePoint = lineStringOfFirstShape != null ? lineStringOfFirstShape.Points.First() : null;
+            var referencePoint = lineStringOfFirstShape != null && lineStringOfFirstShape.Points != null ? lineStringOfFirstShape.Points.First() : null;
             // The first curve is removed before geometry mapping, so GeometryCollection covers
             // only the remaining curves. A single-curve group passes an empty list.
             abCurves.RemoveAt(0);
