@@ -104,7 +104,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
                 Shape = new MultiPoint
                 {
                     Id = abCurve.Shape.First().Id,
-                    Points = _pointMapper.Map(abCurve.Shape.First().Points)
+                    Points = _pointMapper.Map(abCurve.Shape.First().Points ?? new List<AgGateway.ADAPT.ApplicationDataModel.Shapes.Point>())
                 }
             };
         }
