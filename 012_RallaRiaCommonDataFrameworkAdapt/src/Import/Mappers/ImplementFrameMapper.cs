@@ -64,7 +64,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
                     Description = relatedImplement != null ? relatedImplement.Description : null,
                     DropPoint = CreateDropPoint(implementConfiguration.ControlPoint),
                     EquipmentId = relatedImplement != null ? relatedImplement.Id.FindRallaRiaId() : Guid.Empty,
-                    EquipmentType = (EquipmentType?)(relatedImplement != null ? _outOfBoxConverter.ConvertImplementType(relatedImplement.DeviceClassification) : null),
+                    EquipmentType = relatedImplement != null ? _outOfBoxConverter.ConvertImplementType(relatedImplement.DeviceClassification) : null,
                     FrameType = FrameType.ImplementFrame,
                     FrontOffset = CreateOffset(implementConfiguration, RepresentationInstanceList.vrImplementFrontOffset),
                     LastModified = implementConfiguration.TimeScopes.GetLastModified(),

@@ -53,7 +53,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 				Id = machineConfiguration.Id.FindRallaRiaLongId(),
 				Description = relatedMachine?.Description,
 				EquipmentId = relatedMachine?.Id.FindRallaRiaId() ?? Guid.Empty,
-				EquipmentType = (RallaRia.CommonDataFramework.ObjectModel.Setup.EquipmentType)_outOfBoxDataConverter.ConvertMachineType(relatedMachine?.DeviceClassification),
+				EquipmentType = _outOfBoxDataConverter.ConvertMachineType(relatedMachine?.DeviceClassification),
 				LastModified = machineConfiguration.TimeScopes.GetLastModified(),
 				LastModifiedDate = machineConfiguration.TimeScopes.GetLastModified(),
 				TurnRadius = CreateOffset(machineConfiguration, AgGateway.ADAPT.Representation.RepresentationSystem.RepresentationInstanceList.vrMachineTurnRadius.ToModelRepresentation()),
