@@ -110,12 +110,12 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         /// </summary>
         private int? FindAndMapBrand(Catalog catalog, ObjectModel.Setup.Brand cdfBrand)
         {
-            var adapBrand = _brandMapper.Map(cdfBrand, catalog);
-            if (adapBrand == null)
+            var adaptBrand = _brandMapper.Map(cdfBrand, catalog);
+            if (adaptBrand == null)
             {
                 return null;
             }
-            return adapBrand.Id.ReferenceId;
+            return adaptBrand.Id.ReferenceId;
         }
     }
 }

@@ -29,7 +29,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
             }
 
             // If the mapped representation is not an EnumeratedRepresentation, it is left null.
-            var adaptRepresenation = _representationMapper.Map(definedTypeValue.Representation) as EnumeratedRepresentation;
+            var adaptRepresentation = _representationMapper.Map(definedTypeValue.Representation) as EnumeratedRepresentation;
 
             EnumerationMember enumerationMember = null;
             // When there is no enumeration member, the result still carries the representation,
@@ -45,7 +45,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 
             return new EnumeratedValue
             {
-                Representation = adaptRepresenation, Value = enumerationMember
+                Representation = adaptRepresentation, Value = enumerationMember
             };
         }
     }

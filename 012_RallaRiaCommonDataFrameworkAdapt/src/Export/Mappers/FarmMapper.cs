@@ -73,15 +73,15 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 
         private List<AgGateway.ADAPT.ApplicationDataModel.Common.TimeScope> FindAndMapTimeScope(DateTime lastModified, Catalog catalog)
         {
-            var modfied = _timeScopeMapper.Map(lastModified, catalog, AgGateway.ADAPT.ApplicationDataModel.Common.DateContextEnum.Modification);
+            var modified = _timeScopeMapper.Map(lastModified, catalog, AgGateway.ADAPT.ApplicationDataModel.Common.DateContextEnum.Modification);
             // Returns an empty list rather than null when no scope is produced.
-            if (modfied == null)
+            if (modified == null)
             {
                 return new List<AgGateway.ADAPT.ApplicationDataModel.Common.TimeScope>();
             }
             return new List<AgGateway.ADAPT.ApplicationDataModel.Common.TimeScope>()
             {
-                modfied
+                modified
             };
         }
 

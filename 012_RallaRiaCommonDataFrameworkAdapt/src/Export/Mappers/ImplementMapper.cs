@@ -134,7 +134,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         {
             // Every new element is a Machine and records its context as text, which
             // FindDeviceElement later compares against.
-            var addaptImplement = new DeviceElement
+            var adaptImplement = new DeviceElement
             {
                 DeviceElementType = DeviceElementTypeEnum.Machine,
                 ContextItems = new List<ContextItem>
@@ -142,11 +142,11 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
                     new ContextItem {Code = ContextItemCodes.IsSetupOrDoc, Value = isSetupOrDoc.ToString()}
                 }
             };
-            addaptImplement.Id.UniqueIds.Add(_uniqueIdMapper.Map<Guid>(implementId));
+            adaptImplement.Id.UniqueIds.Add(_uniqueIdMapper.Map<Guid>(implementId));
             // Adding to the catalog here means later lookups in the same export find this element.
-            catalog.AddToCollection(addaptImplement);
+            catalog.AddToCollection(adaptImplement);
 
-            return addaptImplement;
+            return adaptImplement;
         }
 
         private static DeviceElement FindDeviceElement(Guid uniqueFrameId, Catalog catalog)
