@@ -69,22 +69,22 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
         /// </summary>
         private static MBR GetMbrFromPoints(List<Point> points)
         {
-            var lst = points.Select(x => x.X).ToList();
-            var lst2 = points.Select(x => x.Y).ToList();
+            var longitudes = points.Select(x => x.X).ToList();
+            var latitudes = points.Select(x => x.Y).ToList();
 
             // Both lists come from the same points and so have the same length. An empty point
             // list returns null before Max or Min could throw on an empty sequence.
-            if (!lst.Any() && !lst2.Any())
+            if (!longitudes.Any() && !latitudes.Any())
             {
                 return null;
             }
 
             return new MBR
             {
-                North = new VariableNumber(RepresentationInstanceList.vrLatitude, UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], lst2.Max()),
-                South = new VariableNumber(RepresentationInstanceList.vrLatitude, UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], lst2.Min()),
-                East = new VariableNumber(RepresentationInstanceList.vrLongitude, UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], lst.Max()),
-                West = new VariableNumber(RepresentationInstanceList.vrLongitude, UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], lst.Min()),
+                North = new VariableNumber(RepresentationInstanceList.vrLatitude, UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], latitudes.Max()),
+                South = new VariableNumber(RepresentationInstanceList.vrLatitude, UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], latitudes.Min()),
+                East = new VariableNumber(RepresentationInstanceList.vrLongitude, UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], longitudes.Max()),
+                West = new VariableNumber(RepresentationInstanceList.vrLongitude, UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], longitudes.Min()),
             };
         }
     }

@@ -76,12 +76,12 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
             // Find the deviceElementUses that are in the workingDatas.
             var filteredDeviceElementUseList = new List<DeviceElementUse>();
             // One use per long id, keeping the first occurrence.
-            var deviceElementUses1 = deviceElementUses.DistinctBy(x => x.Id.FindRallaRiaLongId());
+            var distinctDeviceElementUses = deviceElementUses.DistinctBy(x => x.Id.FindRallaRiaLongId());
             //if there are any children, only get elements that have duplicates at the current depth, and match the desired depth.
             //only those with duplicately used elements should be put in here.
             if (deviceElementUses.Any(x => x.Depth > 1))
             {
-                foreach (var deviceElementUse in deviceElementUses1)
+                foreach (var deviceElementUse in distinctDeviceElementUses)
                 {
                     // Get duplicates.
                     var duplicates = deviceElementUses
