@@ -207,8 +207,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
         {
             loggedData.ReleaseSpatialData = () =>
             {
-                var refs = loggedData.Refs;
-                refs.refs--;
+                loggedData.Refs.refs--;
                 if (loggedData.Refs.refs < 1)
                 {
                     loggedData.Documentation?.Dispose();
@@ -286,12 +285,12 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 
             var cropYearDateTime = new DateTime(cropYear, 1, 1);
             var cropYearScope = _timeScopeMapper.Map(cropYearDateTime, catalog, AgGateway.ADAPT.ApplicationDataModel.Common.DateContextEnum.CropSeason);
-            var planScope = _timeScopeMapper.Map(sessionContext.StartTime, catalog, AgGateway.ADAPT.ApplicationDataModel.Common.DateContextEnum.ActualStart);
+            var startScope = _timeScopeMapper.Map(sessionContext.StartTime, catalog, AgGateway.ADAPT.ApplicationDataModel.Common.DateContextEnum.ActualStart);
 
             // EndTimeDelta is in milliseconds from the start; a start of 08:00:00 with a delta of
             // 90000 gives an end of 08:01:30.
             var endTime = sessionContext.StartTime.AddMilliseconds(sessionContext.EndTimeDelta);
-            var loggedDataScope = _timeScopeMapper.Map(endTime, catalog, AgGateway.ADAPT.ApplicationDataModel.Common.DateContextEnum.ActualEnd);
+            var endScope = _timeScopeMapper.Map(endTime, catalog, AgGateway.ADAPT.ApplicationDataModel.Common.DateContextEnum.ActualEnd);
             var modifiedScope = _timeScopeMapper.Map(sessionContext.LastModified, catalog, AgGateway.ADAPT.ApplicationDataModel.Common.DateContextEnum.Modification);
 
             // Always four scopes in this order: crop season, actual start, actual end,
@@ -299,8 +298,8 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
             return new List<TimeScope>
             {
                 cropYearScope,
-                planScope,
-                loggedDataScope,
+                startScope,
+                endScope,
                 modifiedScope,
             };
         }
