@@ -73,24 +73,24 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
 
             // The A and B points come from the first and last line strings that have any points,
             // so empty line strings at either end are passed over.
-            var firstCdfPoint = GetFirstCdfPoint(adaptAbCurve);
+            var firstPoint = GetFirstPoint(adaptAbCurve);
 
-            var lastCdfPoint = GetLastCdfPoint(adaptAbCurve);
+            var lastPoint = GetLastPoint(adaptAbCurve);
 
-            abCurve.APoint = firstCdfPoint.ToCdfPoint();
-            abCurve.BPoint = lastCdfPoint.ToCdfPoint();
-            abCurve.Heading = SharedGuidanceMappers.GetHeading(_headingCalculator, adaptAbCurve.Heading, firstCdfPoint, lastCdfPoint, RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrHeading);
+            abCurve.APoint = firstPoint.ToCdfPoint();
+            abCurve.BPoint = lastPoint.ToCdfPoint();
+            abCurve.Heading = SharedGuidanceMappers.GetHeading(_headingCalculator, adaptAbCurve.Heading, firstPoint, lastPoint, RallaRia.Representation.RepresentationSystem.RepresentationInstanceList.vrHeading);
 
             return abCurve;
         }
 
-        private static Point GetLastCdfPoint(AbCurve adaptAbCurve)
+        private static Point GetLastPoint(AbCurve adaptAbCurve)
         {
             // Throws if no line string in the shape has points, and also if Shape itself is null.
             return adaptAbCurve.Shape.Last(s => s.Points != null && s.Points.Any()).Points.Last();
         }
 
-        private static Point GetFirstCdfPoint(AbCurve adaptAbCurve)
+        private static Point GetFirstPoint(AbCurve adaptAbCurve)
         {
             return adaptAbCurve.Shape.First(s => s.Points != null && s.Points.Any()).Points.First();
         }
