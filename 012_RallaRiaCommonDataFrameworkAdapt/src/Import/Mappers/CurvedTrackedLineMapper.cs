@@ -61,7 +61,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
                 ? catalog.Fields.Where(x => x.GuidanceGroupIds != null).FirstOrDefault(f => f.GuidanceGroupIds.Contains(guidanceGroup.Id.ReferenceId))
                 : null;
 
-            var geometryLinesTaggedField = _geometryMapper.Map(abCurves);
+            var remainingCurveGeometries = _geometryMapper.Map(abCurves);
 
             var curvedTrackedLine = new CurvedTrackedLine
             {
@@ -70,7 +70,7 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Import.Mappers
                 EastShiftComponent = new VariableNumber(RepresentationInstanceList.vrEastShiftComponent, UnitSystemManager.Instance.UnitOfMeasures["m"], firstAbCurve.EastShiftComponent.GetValueOrDefault()),
                 NorthShiftComponent = new VariableNumber(RepresentationInstanceList.vrNorthShiftComponent, UnitSystemManager.Instance.UnitOfMeasures["m"], firstAbCurve.NorthShiftComponent.GetValueOrDefault()),
                 Mbr = _mbrMapper.Map(guidanceGroup.BoundingPolygon),
-                GeometryCollection = geometryLinesTaggedField,
+                GeometryCollection = remainingCurveGeometries,
                 TaggedEntity = associatedField != null ? fields.FirstOrDefault(f => f.Id == associatedField.Id.FindRallaRiaId()) : null,
                 ReferenceLatitude = referencePoint != null ? new VariableNumber(RepresentationInstanceList.vrLatitude, UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], referencePoint.Y) : null,
                 ReferenceLongitude = referencePoint != null ? new VariableNumber(RepresentationInstanceList.vrLongitude, UnitSystemManager.Instance.UnitOfMeasures["arcdeg"], referencePoint.X) : null,
