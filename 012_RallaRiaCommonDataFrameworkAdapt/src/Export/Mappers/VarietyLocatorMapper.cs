@@ -117,8 +117,8 @@ namespace RallaRia.CommonDataFramework.AdaptMapper.Export.Mappers
 			referenceLayer.LayerType = ReferenceLayerTypeEnum.AppliedProduct;
 			referenceLayer.Id.UniqueIds.Add(_uniqueIdMapper.Map<Guid>(varietyLocator.Id));
 			referenceLayer.FieldIds = MapField(varietyLocator.TaggedEntity, catalog);
-			// The last-modified date is exported under the Harvest date context.
-			referenceLayer.TimeScopes.Add(_timeScopeMapper.Map(varietyLocator.LastModified, catalog, DateContextEnum.Harvest));
+			// The last-modified date is exported under the Modification date context.
+			referenceLayer.TimeScopes.Add(_timeScopeMapper.Map(varietyLocator.LastModified, catalog, DateContextEnum.Modification));
 			return referenceLayer;
 		}
 
