@@ -49,8 +49,8 @@ namespace Brimeto.Ag.FarmModel.Rasterisation
         /// Cached delegates so both Rasterize overloads reuse the generic helpers without
         /// allocating per call.
         /// </summary>
-        private static Func<RxPolygon, Polygon> funcTemp = delegate(RxPolygon p) { return p.Geometry; };
-        private static Func<VarietyPolygon, Polygon> funceTemp2 = delegate(VarietyPolygon p) { return p.Polygon; };
+        private static Func<RxPolygon, Polygon> rxPolygonGeometry = delegate(RxPolygon p) { return p.Geometry; };
+        private static Func<VarietyPolygon, Polygon> varietyPolygonGeometry = delegate(VarietyPolygon p) { return p.Polygon; };
 
         /// <summary>
         /// Output is indexed [channel, row, column]; cells no polygon covers stay null in every
@@ -60,14 +60,14 @@ namespace Brimeto.Ag.FarmModel.Rasterisation
         {
 
 
-            var bounds = CalculateBounds(rx.Polygons, funcTemp);
+            var bounds = CalculateBounds(rx.Polygons, rxPolygonGeometry);
             double?[, ,] result = new double?[rx.Channels.Count, numRows, numColumns];
             for (int r = 0; r < numRows; r++)
             {
                 for (int c = 0; c < numColumns; c++)
                 {
                     var gridCell = GetCellRect(r, c, rowSize, columnSize, minLon, minLat);
-                    var poly = FindPolygon(gridCell, rx.Polygons, funcTemp, bounds);
+                    var poly = FindPolygon(gridCell, rx.Polygons, rxPolygonGeometry, bounds);
                     if (poly != null)
                     {
                         for (int ch = 0; ch < rx.Channels.Count; ch++)
@@ -93,14 +93,14 @@ namespace Brimeto.Ag.FarmModel.Rasterisation
            
             // Bounds are computed once per map, so each cell only clips polygons whose boxes
             // overlap it.
-            var bounds = CalculateBounds(vr.Polygons, funceTemp2);
+            var bounds = CalculateBounds(vr.Polygons, varietyPolygonGeometry);
             Product[,] result = new Product[numRows, numColumns];
             for (int r = 0; r < numRows; r++)
             {
                 for (int c = 0; c < numColumns; c++)
                 {
                     var gridCell = GetCellRect(r, c, rowSize, columnSize, minLon, minLat);
-                    var poly = FindPolygon(gridCell, vr.Polygons, funceTemp2, bounds);
+                    var poly = FindPolygon(gridCell, vr.Polygons, varietyPolygonGeometry, bounds);
                     if (poly != null)
                     {
                         result[r, c] = poly.Product;
