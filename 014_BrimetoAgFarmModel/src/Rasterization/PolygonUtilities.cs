@@ -55,7 +55,7 @@ namespace Brimeto.Ag.FarmModel.Rasterization
                 // with 10000 cells the cell is at least sqrt(50), about 7.07.
                 if (setup.MaxTotalCells > 0)
                 {
-                    double area = (double)height * width / setup.MaxTotalCells;
+                    double area = height * width / setup.MaxTotalCells;
                     gridSz = Math.Max(gridSz, Math.Sqrt(area));
                 }
 
@@ -102,8 +102,7 @@ namespace Brimeto.Ag.FarmModel.Rasterization
 
             // The product can overflow int for very large grids; true signals that the caller
             // should fall back to the limit-based path.
-            bool res = cellsPerSide > setup.MaxCellsLongSide || numRows * numCols > setup.MaxTotalCells || gridSize < setup.MinGridSize;
-            return res;
+            return cellsPerSide > setup.MaxCellsLongSide || numRows * numCols > setup.MaxTotalCells || gridSize < setup.MinGridSize;
         }
 
         public static Nullable<Double>[,,] Rasterize(this RxMap rx, Double minLon, Double minLat, Int32 numRows, Int32 numColumns, Double rowSize, Double columnSize)
@@ -224,7 +223,7 @@ namespace Brimeto.Ag.FarmModel.Rasterization
             // looking for polygon which intersects with grid cell
             T result = default(T);
             // Coverage must exceed 0.1 area units; on an exact tie the first polygon wins.
-            Double maxValue = 0.1;
+            Double maxArea = 0.1;
             foreach (T member in collection)
             {
                 // The bounding-box test avoids clipping polygons that cannot overlap the cell;
@@ -234,10 +233,10 @@ namespace Brimeto.Ag.FarmModel.Rasterization
                     getPolygon(member).SendTo(clipper);
                     Double area = areaCalc.GetResult();
 
-                    if (area > maxValue)
+                    if (area > maxArea)
                     {
                         result = member;
-                        maxValue = area;
+                        maxArea = area;
                     }
                 }
             }
