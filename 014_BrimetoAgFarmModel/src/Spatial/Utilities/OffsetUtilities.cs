@@ -33,7 +33,7 @@ namespace Brimeto.Ag.FarmModel.Spatial.Utilities
             {
                 bool applied = false;
                 SampleBuilder previous = null;
-                Point previousOriginal = null;
+                Point previousGeom = null;
 
                 foreach(SampleBuilder sample in builder)
                 {
@@ -50,7 +50,6 @@ namespace Brimeto.Ag.FarmModel.Spatial.Utilities
 
                     if(previous != null)
                     {
-                        var previousGeom = previousOriginal;
                         // Each sample moves along the heading from the previous sample, using its
                         // original position, which is kept before it is moved.
                         var heading = SpatialUtilities.GetHeading(previousGeom, geom);
@@ -66,7 +65,7 @@ namespace Brimeto.Ag.FarmModel.Spatial.Utilities
                         sample.Geometry = ltp.MoveAlong(geom, inlineOffset, heading);
                     }
                     previous = sample;
-                    previousOriginal = geom;
+                    previousGeom = geom;
                 }
             }
         }
