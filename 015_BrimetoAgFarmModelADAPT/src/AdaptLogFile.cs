@@ -451,58 +451,58 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                 switch (wdRep)
                 {
                     case "vrAirTemperature": //Temperature
-                        var d = sectionData.WorkingData as NumericWorkingData;
+                        var temperatureData = sectionData.WorkingData as NumericWorkingData;
 
-                        if (d?.Values != null && d.Values.Count > 0)
+                        if (temperatureData?.Values != null && temperatureData.Values.Count > 0)
                         {
-                            var val = new NumericValue(d.UnitOfMeasure, d.Values[0]);
-                            var c = InternalUnitSystemManager.Instance.UnitOfMeasures["C"];
+                            var val = new NumericValue(temperatureData.UnitOfMeasure, temperatureData.Values[0]);
+                            var celsius = InternalUnitSystemManager.Instance.UnitOfMeasures["C"];
                             // Temperature is stored in degrees Celsius.
-                            session.Conditions.Temperature = val.ConvertToUnit(c);
+                            session.Conditions.Temperature = val.ConvertToUnit(celsius);
                         }
                         break;
                     case "vrRelativeHumidity":
-                        NumericWorkingData f = sectionData.WorkingData as NumericWorkingData;
+                        NumericWorkingData humidityData = sectionData.WorkingData as NumericWorkingData;
 
-                        if (f?.Values != null && f.Values.Count > 0)
+                        if (humidityData?.Values != null && humidityData.Values.Count > 0)
                         {
                             // Humidity is stored as logged, without unit conversion.
-                            session.Conditions.Humidity = f.Values[0];
+                            session.Conditions.Humidity = humidityData.Values[0];
                         }
                         break;
                     case "vrWindSpeed":
-                        NumericWorkingData g = sectionData.WorkingData as NumericWorkingData;
+                        NumericWorkingData windSpeedData = sectionData.WorkingData as NumericWorkingData;
 
-                        if (g?.Values != null && g.Values.Count > 0)
+                        if (windSpeedData?.Values != null && windSpeedData.Values.Count > 0)
                         {
-                            var windVal = new NumericValue(g.UnitOfMeasure, g.Values[0]);
+                            var windVal = new NumericValue(windSpeedData.UnitOfMeasure, windSpeedData.Values[0]);
                             var kph = InternalUnitSystemManager.Instance.UnitOfMeasures["km1hr-1"];
                             // Wind speed is stored in km/h.
                             session.Conditions.WindSpeedKPH = windVal.ConvertToUnit(kph);
                       }
                         break;
                     case "dtSoilMoisture":
-                        EnumeratedWorkingData i = sectionData.WorkingData as EnumeratedWorkingData;
+                        EnumeratedWorkingData soilMoistureData = sectionData.WorkingData as EnumeratedWorkingData;
 
-                        if (i?.ValueCodes != null && i.ValueCodes.Count > 0)
+                        if (soilMoistureData?.ValueCodes != null && soilMoistureData.ValueCodes.Count > 0)
                         {
-                            session.Conditions.SoilCondition = GetSoilCondition(i?.ValueCodes?[0] ?? 0);
+                            session.Conditions.SoilCondition = GetSoilCondition(soilMoistureData?.ValueCodes?[0] ?? 0);
                         }
                         break;
                     case "dtSkyCondition":
-                        EnumeratedWorkingData k = sectionData.WorkingData as EnumeratedWorkingData;
+                        EnumeratedWorkingData skyConditionData = sectionData.WorkingData as EnumeratedWorkingData;
 
-                        if (k?.ValueCodes != null && k.ValueCodes.Count > 0)
+                        if (skyConditionData?.ValueCodes != null && skyConditionData.ValueCodes.Count > 0)
                         {
-                            session.Conditions.SkyCondition = GetSkyCondition(k?.ValueCodes?[0] ?? 0);
+                            session.Conditions.SkyCondition = GetSkyCondition(skyConditionData?.ValueCodes?[0] ?? 0);
                         }
                         break;
                     case "dtWindDirection":
-                        EnumeratedWorkingData l = sectionData.WorkingData as EnumeratedWorkingData;
+                        EnumeratedWorkingData windDirectionData = sectionData.WorkingData as EnumeratedWorkingData;
 
-                        if (l?.ValueCodes != null && l.ValueCodes.Count > 0)
+                        if (windDirectionData?.ValueCodes != null && windDirectionData.ValueCodes.Count > 0)
                         {
-                            session.Conditions.WindDirectionDEG = GetWindDirection(l?.ValueCodes?[0] ?? 0);
+                            session.Conditions.WindDirectionDEG = GetWindDirection(windDirectionData?.ValueCodes?[0] ?? 0);
                         }
                         break;
                 }
