@@ -34,23 +34,23 @@ namespace Brimeto.Ag.FarmModel.ADAPT
         {
             // The year comes from the crop-season scope, taking TimeStamp1 and then TimeStamp2.
             // With no such scope the year is null and formats as empty.
-            var Year = data.TimeScopes.Where(ts => ts.DateContext == DateContextEnum.CropSeason)
+            var year = data.TimeScopes.Where(ts => ts.DateContext == DateContextEnum.CropSeason)
                 .Select(ts => (int?)ts.TimeStamp1?.Year ?? ts.TimeStamp2?.Year).FirstOrDefault();
-	        var OpTypeEnum = data.OperationData.FirstOrDefault()?.OperationType ?? OperationTypeEnum.Unknown;
+	        var opType = data.OperationData.FirstOrDefault()?.OperationType ?? OperationTypeEnum.Unknown;
             // Logged data sharing grower, farm, field, crop zone, season year and operation type
             // produce the same key.
             return string.Format("{0}/{1}/{2}/{3}/{4}/{5}", data.GrowerId, data.FarmId, data.FieldId, data.CropZoneId,
-                Year, OpTypeEnum);
+                year, opType);
         }
 
         private void AddFileProperties()
         {
             // The record with the earliest start names the file. OrderBy puts null timestamps
             // first, so a record without a usable time scope is chosen ahead of dated ones.
-            var tupple = _logDataList.Select(ld => new {timestamp = GetStartDateTime(ld.TimeScopes), logData = ld})
+            var earliest = _logDataList.Select(ld => new {timestamp = GetStartDateTime(ld.TimeScopes), logData = ld})
                 .OrderBy(y => y.timestamp).FirstOrDefault();
-            _startDateTime = tupple?.timestamp;
-            var firstLogData = tupple?.logData;
+            _startDateTime = earliest?.timestamp;
+            var firstLogData = earliest?.logData;
             if (firstLogData == null) return; 
             var fieldName = _model.Catalog.Fields.FirstOrDefault(f => f.Id.ReferenceId == firstLogData.FieldId)
                 ?.Description ?? "";
@@ -558,7 +558,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                             var fmSensorUse =
                                 fmDataSet.SensorUses.FirstOrDefault(s => s.Sensor.Key == wd.Representation.Code);
                             if (fmSensorUse != null) {
-                              double? dub = null;
+                              double? numericValue = null;
                               if (wd is NumericWorkingData) {
                                 var val = rec.GetMeterValue(wd) as NumericRepresentationValue;
                                 if (val != null) {
@@ -568,18 +568,18 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                                   var targetUom = fmSensorUse.Sensor.Units.ToAdapt()?.ToInternalUom() ??
                                     val?.Representation?.ToInternalRepresentation()?.GetDefaultUnitOfMeasure(
                                         UnitSystem.Metric);
-                                  dub = (targetUom != null) ? val.Value.ConvertToUnit(targetUom) : val.Value.Value;
+                                  numericValue = (targetUom != null) ? val.Value.ConvertToUnit(targetUom) : val.Value.Value;
                                 }
                               }
 
-                              if (dub.HasValue) {
+                              if (numericValue.HasValue) {
                                 fmSample.SampleValues.Add(new SampleValueBuilder()
                                 {
                                     Product = IsApplied(fmSensorUse.Sensor) ? fmProductUse?.Product : null,
                                     SensorUseValue = new SensorUseValueBuilder()
                                     {
                                         SensorUse = fmSensorUse,
-                                        Value = dub.Value
+                                        Value = numericValue.Value
                                     }
                                   });
                                 }
