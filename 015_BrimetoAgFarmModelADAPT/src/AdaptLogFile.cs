@@ -309,16 +309,15 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                     UpdatedUTC = GetStartDateTime(loggedData.TimeScopes)
                 };
 
-                var fmPdt = fmSummary.GetProduct(opData.ProductId, _model.Catalog);
+                var prod = fmSummary.GetProduct(opData.ProductId, _model.Catalog);
 
-                if (fmPdt == null)
+                if (prod == null)
                 {
                     // When the product id does not resolve, a commodity named after the crop is
                     // used instead.
-                    fmPdt = AdaptResources.GetOrCreateCommodity(fmSummary, fmCrop?.Key, fmCrop?.Name, fmCrop);
+                    prod = AdaptResources.GetOrCreateCommodity(fmSummary, fmCrop?.Key, fmCrop?.Name, fmCrop);
                 }
 
-                var prod = fmPdt;
                 ProductUse fmProductUse = null;
 
                 if (prod != null)
