@@ -44,8 +44,8 @@ namespace Brimeto.Ag.FarmModel.CombineDynamics
         public double MaximumHarvestValue { get; set; }
 
         /// <summary>
-        /// Returns an instance whose properties keep their C# defaults. DefaultValue attributes
-        /// describe values but never assign them.
+        /// Returns an instance whose properties hold their DefaultValue attributes' values, which
+        /// the Settings constructor assigns.
         /// </summary>
         public static CombineDynamicsSetup GetDefault()
         {

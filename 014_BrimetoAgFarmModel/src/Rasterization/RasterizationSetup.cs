@@ -4,9 +4,9 @@ using System.ComponentModel.DataAnnotations;
 namespace Brimeto.Ag.FarmModel.Rasterization
 {
     /// <summary>
-    /// Default carries the computed-grid settings, while GetDefault returns a bare instance whose
-    /// properties are the type's zero values; the DefaultValue attributes apply only through
-    /// SetDefaultValues.
+    /// Default carries the computed-grid settings, while GetDefault returns an instance whose
+    /// properties hold their DefaultValue attributes' values, which the Settings constructor
+    /// assigns through SetDefaultValues.
     /// </summary>
     [Description("Rasterization Setup")]
     public class RasterizationSetup : Settings
