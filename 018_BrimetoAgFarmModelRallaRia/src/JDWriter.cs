@@ -728,11 +728,11 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                 {
                     // For each field, the maps come from its work orders, matched by either the
                     // work order's field or the map's field, followed by the summary's own maps
-                    // for that field.
+                    // for that field. A map listed in both is written once.
                     var fromWorkOrders = _summary.WorkOrders.Where(wo => wo.RxMap != null && (wo.Field?.Guid == field?.Guid || wo.RxMap?.Field?.Guid == field?.Guid)).Select(wo => wo.RxMap);
                     var fromRxMaps = _summary.RxMaps.Where(rx => rx?.Field?.Guid == field?.Guid);
                     // _rxMaps is replaced for each field before WriteFieldLayers reads it.
-                    _rxMaps = fromWorkOrders.Concat<RxMap>(fromRxMaps);
+                    _rxMaps = fromWorkOrders.Concat<RxMap>(fromRxMaps).Distinct();
                     WriteFieldLayers(field, factory, setup, writeFlags);
                 }
             }
