@@ -139,5 +139,21 @@ namespace Brimeto.Ag.FarmModel.RallaRia.Tests
             Assert.Contains(layer.Data.RxRates.IndexOf(10), cells);
             Assert.Contains(layer.Data.RxRates.IndexOf(20), cells);
         }
+
+        [Fact]
+        public void PrescriptionOfAWorkOrderThatIsAlsoInTheSummaryIsWrittenOnce()
+        {
+            var summary = MakeSummary();
+            var field = summary.Fields.Single();
+            var rx = new RxMap { Name = "Rx", Field = field };
+            rx.Channels.Add(new RxChannel { Name = "Rate", Product = summary.Products.Single(), DefaultRate = 15, Units = Units.L_m2 });
+            rx.Polygons.Add(new RxPolygon { Geometry = Square(-93.0, 42.0, 0.001), Values = { 10 } });
+            summary.RxMaps.Add(rx);
+            summary.WorkOrders.Add(new WorkOrder { Name = "Spray", Field = field, RxMap = rx });
+
+            new JDWriter().WriteFiles(summary, _folder);
+
+            Assert.Single(new CardFile(Path.Combine(_folder, "GS3_2630"), "Default").Load().PrescriptionLayers);
+        }
     }
 }
