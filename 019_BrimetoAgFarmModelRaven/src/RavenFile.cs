@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -219,22 +220,22 @@ namespace Brimeto.Ag.FarmModel.Raven
         if (ss != null)
         {
           double temp;
-          if (ss.Element(RavenXMLNodes.Temperature) != null && Double.TryParse(ss.Element(RavenXMLNodes.Temperature).Value, out temp))
+          if (ss.Element(RavenXMLNodes.Temperature) != null && Double.TryParse(ss.Element(RavenXMLNodes.Temperature).Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out temp))
             session.Conditions.Temperature = temp;
           double humidity;
-          if (ss.Element(RavenXMLNodes.Humidity) != null && Double.TryParse(ss.Element(RavenXMLNodes.Humidity).Value, out humidity))
+          if (ss.Element(RavenXMLNodes.Humidity) != null && Double.TryParse(ss.Element(RavenXMLNodes.Humidity).Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out humidity))
             session.Conditions.Humidity = humidity;
           if (ss.Element(RavenXMLNodes.DewPoint) != null)
             otherNotes.AppendFormat("DewPoint:{0}, ", ss.Element(RavenXMLNodes.DewPoint).Value);
           if (ss.Element(RavenXMLNodes.BarometricPressure) != null)
             otherNotes.AppendFormat("BarometricPressure:{0}, ", ss.Element(RavenXMLNodes.BarometricPressure).Value);
           double windgust;
-          if (ss.Element(RavenXMLNodes.WindGust) != null && Double.TryParse(ss.Element(RavenXMLNodes.WindGust).Value, out windgust))
+          if (ss.Element(RavenXMLNodes.WindGust) != null && Double.TryParse(ss.Element(RavenXMLNodes.WindGust).Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out windgust))
             session.Conditions.WindGustSpeedKPH = windgust * 3.6;
           if (ss.Element(RavenXMLNodes.WindDirection) != null)
             otherNotes.AppendFormat("WindDirection:{0}, ", ss.Element(RavenXMLNodes.WindDirection).Value);
           double windspeed;
-          if (ss.Element(RavenXMLNodes.WindSpeed) != null && Double.TryParse(ss.Element(RavenXMLNodes.WindSpeed).Value, out windspeed))
+          if (ss.Element(RavenXMLNodes.WindSpeed) != null && Double.TryParse(ss.Element(RavenXMLNodes.WindSpeed).Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out windspeed))
             session.Conditions.WindSpeedKPH = windspeed * 3.6;
         }
       }
@@ -421,7 +422,7 @@ namespace Brimeto.Ag.FarmModel.Raven
       DateTime acquired = DateTime.Parse(values[1]);
 
       // Construct the Geometry
-      var point = new Brimeto.Ag.FarmModel.Spatial.Point() { Latitude = Convert.ToDouble(values[2]), Longitude = Convert.ToDouble(values[3]) };
+      var point = new Brimeto.Ag.FarmModel.Spatial.Point() { Latitude = Convert.ToDouble(values[2], CultureInfo.InvariantCulture), Longitude = Convert.ToDouble(values[3], CultureInfo.InvariantCulture) };
 
       // Construct the Sample
       sample = new SampleBuilder() { CreatedUTC = acquired, Geometry = point };
@@ -431,7 +432,7 @@ namespace Brimeto.Ag.FarmModel.Raven
         SensorUseValue = new SensorUseValueBuilder()
         {
           SensorUse = (SensorUse)dataset.SensorUses.Where(s => s.Sensor == _ElevationSensor).FirstOrDefault(),
-          Value = Convert.ToDouble(values[4])
+          Value = Convert.ToDouble(values[4], CultureInfo.InvariantCulture)
         }
       });
       sample.SampleValues.Add(new SampleValueBuilder()
@@ -439,7 +440,7 @@ namespace Brimeto.Ag.FarmModel.Raven
         SensorUseValue = new SensorUseValueBuilder()
         {
           SensorUse = (SensorUse)dataset.SensorUses.Where(s => s.Sensor == _HeadingSensor).FirstOrDefault(),
-          Value = Convert.ToDouble(values[5])
+          Value = Convert.ToDouble(values[5], CultureInfo.InvariantCulture)
         }
       });
       sample.SampleValues.Add(new SampleValueBuilder()
@@ -447,7 +448,7 @@ namespace Brimeto.Ag.FarmModel.Raven
         SensorUseValue = new SensorUseValueBuilder()
         {
           SensorUse = (SensorUse)dataset.SensorUses.Where(s => s.Sensor == _SpeedSensor).FirstOrDefault(),
-          Value = Convert.ToDouble(values[6])
+          Value = Convert.ToDouble(values[6], CultureInfo.InvariantCulture)
         }
       });
       // Read and set the Sample values
@@ -473,9 +474,9 @@ namespace Brimeto.Ag.FarmModel.Raven
         {
           Extensions.GetOrAdd(sections, new Section(section.Attribute("ID").Value)
                                   {
-                                    CenterOffset = Convert.ToDouble(section.Element(RavenXMLNodes.LeftOffset).Value),
-                                    InLineOffset = Convert.ToDouble(section.Element(RavenXMLNodes.ForwardOffset).Value),
-                                    Width = Convert.ToDouble(section.Element(RavenXMLNodes.Width).Value)
+                                    CenterOffset = Convert.ToDouble(section.Element(RavenXMLNodes.LeftOffset).Value, CultureInfo.InvariantCulture),
+                                    InLineOffset = Convert.ToDouble(section.Element(RavenXMLNodes.ForwardOffset).Value, CultureInfo.InvariantCulture),
+                                    Width = Convert.ToDouble(section.Element(RavenXMLNodes.Width).Value, CultureInfo.InvariantCulture)
                                   });
         }
       }
@@ -520,7 +521,7 @@ namespace Brimeto.Ag.FarmModel.Raven
           var sensor = dataset.SensorUses.Where(s => s.Sensor == createdSensors[ddi.Key]).FirstOrDefault();
 
           //Setting up values
-          if (Convert.ToInt32(values[pair.Item1 + 2]) == 1 && Convert.ToDouble(values[pair.Item1]) != 0)
+          if (Convert.ToInt32(values[pair.Item1 + 2]) == 1 && Convert.ToDouble(values[pair.Item1], CultureInfo.InvariantCulture) != 0)
           {
             int productcolIndx = pair.Item1 + 1;
             var value = new SampleValueBuilder
@@ -532,7 +533,7 @@ namespace Brimeto.Ag.FarmModel.Raven
                 SensorUse = sensor,
                 //if Units is Volume like Gallons then convert that into SI 
                 // Converts Milliliters/hectare to Liters/hectare
-                Value = Convert.ToDouble(values[pair.Item1]) * ((sensor.Sensor.Units != Units.millilitersPerSquareMeter && sensor.Sensor.Units != Units.Seed_m2) ? 1.0e-06 : 1)
+                Value = Convert.ToDouble(values[pair.Item1], CultureInfo.InvariantCulture) * ((sensor.Sensor.Units != Units.millilitersPerSquareMeter && sensor.Sensor.Units != Units.Seed_m2) ? 1.0e-06 : 1)
               }
             };
             sample.SampleValues.Add(value);
@@ -552,7 +553,7 @@ namespace Brimeto.Ag.FarmModel.Raven
         SensorUseValue = new SensorUseValueBuilder
         {
           SensorUse = dataset.SensorUses.Where(s => s.Sensor == createdSensors["D90"]).FirstOrDefault(),
-          Value = Convert.ToDouble(values[8])
+          Value = Convert.ToDouble(values[8], CultureInfo.InvariantCulture)
         }
       });
       sample.SampleValues.Add(new SampleValueBuilder
@@ -560,7 +561,7 @@ namespace Brimeto.Ag.FarmModel.Raven
         SensorUseValue = new SensorUseValueBuilder
         {
           SensorUse = dataset.SensorUses.Where(s => s.Sensor == createdSensors["D99"]).FirstOrDefault(),
-          Value = Convert.ToDouble(values[9]) * 0.0001
+          Value = Convert.ToDouble(values[9], CultureInfo.InvariantCulture) * 0.0001
         }
       });
       sample.SampleValues.Add(new SampleValueBuilder
@@ -568,7 +569,7 @@ namespace Brimeto.Ag.FarmModel.Raven
         SensorUseValue = new SensorUseValueBuilder
         {
           SensorUse = dataset.SensorUses.Where(s => s.Sensor == createdSensors["D121"]).FirstOrDefault(),
-          Value = Convert.ToDouble(values[10]) * (1.0e-06)
+          Value = Convert.ToDouble(values[10], CultureInfo.InvariantCulture) * (1.0e-06)
         }
       });
 
@@ -588,7 +589,7 @@ namespace Brimeto.Ag.FarmModel.Raven
             SensorUseValue = new SensorUseValueBuilder
             {
               SensorUse = dataset.SensorUses.Where(s => s.Sensor == createdSensors["D87"]).FirstOrDefault(),
-              Value = Convert.ToDouble(values[7]) * (1.0e-06)//toMegaGramsPerHectare
+              Value = Convert.ToDouble(values[7], CultureInfo.InvariantCulture) * (1.0e-06)//toMegaGramsPerHectare
             }
           });
         }
@@ -620,7 +621,7 @@ namespace Brimeto.Ag.FarmModel.Raven
               SensorUseValue = new SensorUseValueBuilder
               {
                 SensorUse = dataset.SensorUses.Where(s => s.Sensor == pair.Value).FirstOrDefault(),
-                Value = Convert.ToDouble(values[7]) * (pair.Value.Units != Units.Seed_m2 ? 1.0e-06 : 1)
+                Value = Convert.ToDouble(values[7], CultureInfo.InvariantCulture) * (pair.Value.Units != Units.Seed_m2 ? 1.0e-06 : 1)
               }
             });
           }
@@ -936,7 +937,7 @@ namespace Brimeto.Ag.FarmModel.Raven
         var farm = ParseFarm(root);
 
         // Build the field 
-        var fld = new Field(fieldname) { Name = fieldname, Farm = CheckFarm(farm) ? farm : null, TillableArea = (root.Element(RavenXMLNodes.Field).Element(RavenXMLNodes.Area) != null) ? double.Parse(root.Element(RavenXMLNodes.Field).Element(RavenXMLNodes.Area).Value) : (double?)null };
+        var fld = new Field(fieldname) { Name = fieldname, Farm = CheckFarm(farm) ? farm : null, TillableArea = (root.Element(RavenXMLNodes.Field).Element(RavenXMLNodes.Area) != null) ? double.Parse(root.Element(RavenXMLNodes.Field).Element(RavenXMLNodes.Area).Value, CultureInfo.InvariantCulture) : (double?)null };
         return fld;
       }
 
