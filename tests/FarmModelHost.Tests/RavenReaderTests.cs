@@ -88,6 +88,19 @@ namespace FarmModelHost.Tests
         }
 
         [Fact]
+        public void JobReadsAlikeWhereTheDecimalSeparatorIsAComma()
+        {
+            WriteJob(_folder, "job.tab");
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+
+            var summary = Program.Read(new RavenReader(), _folder, null);
+
+            Assert.Equal(16.2, summary.Fields.Single().TillableArea);
+            var samples = summary.Tasks.Single().Sessions.Single().DataSets.Single().Samples.ToList();
+            Assert.Equal(45.0011, ((Brimeto.Ag.FarmModel.Spatial.Point)samples[11].Geometry).Latitude, 6);
+        }
+
+        [Fact]
         public void HarvestJobRecordsYieldForItsCommodity()
         {
             File.WriteAllText(Path.Combine(_folder, "advanced.xml"),
