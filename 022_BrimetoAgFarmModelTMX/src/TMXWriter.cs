@@ -157,15 +157,15 @@ namespace Brimeto.Ag.FarmModel.TMX
         /// <param name="isMetric">True if metric, false if not.</param>
         private void WritePrescriptions(Summary summary, string path, bool isMetric)
         {
-            // This takes the summary's own list, so work-order maps are appended to summary.RxMaps
-            // itself. Calling this twice on one summary adds those maps again.
+            // This takes the summary's own set, so work-order maps are added to summary.RxMaps
+            // itself. The set holds each map once, so calling this twice adds nothing more.
             var rxMaps = summary.RxMaps;
 
             // Pull the prescriptions off the WorkOrders also
             foreach (var workOrder in summary.WorkOrders)
             {
                 // Work orders without a map are skipped. A map referenced by both the summary and
-                // a work order is exported twice.
+                // a work order is exported once.
                 if (workOrder.RxMap != null)
                     rxMaps.Add(workOrder.RxMap);
             }
