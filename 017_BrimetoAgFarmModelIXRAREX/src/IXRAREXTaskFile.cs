@@ -771,9 +771,9 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             // subsections gives 1.5 m. With no subsections, the whole width is used.
             double subSectionWidth = ixrarexSection.SampleSubSectionCollection.Count > 0 ? sectionWidth / ixrarexSection.SampleSubSectionCollection.Count : sectionWidth;
             double dist = ixrarexSample.Distance;
-            double dist2 = dist * subSectionWidth;
+            double area = dist * subSectionWidth;
 
-            double seeds = seedRate * dist2;
+            double seeds = seedRate * area;
             // Spacing is distance over seeds placed. Zero seeds give a spacing of 0 rather than a
             // division by zero.
             seedSpacing = seeds != 0 ? dist / seeds : 0;
@@ -788,14 +788,14 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             double subSectionWidth = Helper.GetProperty<double>(ixrarexSubSection, CyleTo2.CNHV2PropertyType.CNHV2P_Width) ?? 0d;
             double timeSpan = ixrarexSample.SamplingInterval;
             double dist = ixrarexSample.Distance;
-            double dist2 = dist * subSectionWidth;
+            double area = dist * subSectionWidth;
 
             // The seed rate is the scaled count over the sample interval, divided by the covered
             // area (distance × width). For example, rate 0.02 → 20, interval 1, distance 2, width
             // 0.5 gives 20 × 1 / 1 = 20. A zero area gives 0.
-            seedRate = dist2 > 0 ? rate * timeSpan / dist2 : 0;
+            seedRate = area > 0 ? rate * timeSpan / area : 0;
 
-            double seeds = seedRate * dist2;
+            double seeds = seedRate * area;
             // Seeds = rate × area, so the spacing reduces to distance / (scaled rate × interval).
             // It is 0 when no seeds were placed.
             seedSpacing = seeds != 0 ? dist / seeds : 0;
@@ -1245,7 +1245,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
                 return;
             }
 
-            double TimeSpan_hrs = info.Sample.SamplingInterval;
+            double timeSpan = info.Sample.SamplingInterval;
 
             LoadAttributeValue<double>(sample, info, CyleTo2.CNHV2AttributeType.CNHV2A_EnginePercentLoad);
             LoadAttributeValue<double>(sample, info, CyleTo2.CNHV2AttributeType.CNHV2A_EngineHorsepower);
@@ -1257,7 +1257,7 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
             // The raw fuel value is per sample. The factor 3600/interval turns it into a per-hour
             // figure, so a 2 s interval multiplies it by 1800. A non-positive interval stores 0
             // rather than dividing.
-            AddSampleValue(sample, fuelUsed, SensorType.FuelUsed, TimeSpan_hrs > 0 ? 3600 / TimeSpan_hrs : 0);
+            AddSampleValue(sample, fuelUsed, SensorType.FuelUsed, timeSpan > 0 ? 3600 / timeSpan : 0);
 
             if (fuelUsed.HasValue)
             {
