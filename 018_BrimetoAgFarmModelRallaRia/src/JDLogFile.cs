@@ -198,17 +198,17 @@ namespace Brimeto.Ag.FarmModel.RallaRia
                                 // Sections with identical geometry share one farm-model section,
                                 // so repeated configurations of the same implement do not create
                                 // duplicate sections. The comparison uses exact double equality.
-                                var section1 = _sectionMap.Values.FirstOrDefault(o => o.Width == sectionWidth &&
+                                var fmSection = _sectionMap.Values.FirstOrDefault(o => o.Width == sectionWidth &&
                                                                                       o.InLineOffset == sectionInlineOffset &&
                                                                                       o.CenterOffset == sectionCenterOffset && 
                                                                                       o.VerticalOffset == sectionVerticalOffset);
 
-                                if (section1 == null)
+                                if (fmSection == null)
                                 {
-                                    section1 = new Section(section.ID.ToString()) { Width = sectionWidth, InLineOffset = sectionInlineOffset, VerticalOffset = sectionVerticalOffset, CenterOffset = sectionCenterOffset };
+                                    fmSection = new Section(section.ID.ToString()) { Width = sectionWidth, InLineOffset = sectionInlineOffset, VerticalOffset = sectionVerticalOffset, CenterOffset = sectionCenterOffset };
                                 }
 
-                                _sectionMap.Add(section, section1);
+                                _sectionMap.Add(section, fmSection);
                             }
                         }
                     }
