@@ -941,9 +941,9 @@ namespace Brimeto.Ag.FarmModel.Raven
         return fld;
       }
 
-      var unknownfarm = ParseFarm(root);
-      var fld2 = new Field("UnknownField") { Name = "UnknownField", Farm = CheckFarm(unknownfarm) ? unknownfarm : null };
-      return fld2;
+      var unknownFarm = ParseFarm(root);
+      var unknownField = new Field("UnknownField") { Name = "UnknownField", Farm = CheckFarm(unknownFarm) ? unknownFarm : null };
+      return unknownField;
     }
 
     private static bool CheckFarm(Farm farm)
