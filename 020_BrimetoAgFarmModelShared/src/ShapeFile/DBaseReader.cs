@@ -284,22 +284,22 @@ namespace Brimeto.Ag.FarmModel.Shared.ShapeFile
             _startOfRecords = BitConverter.ToUInt16(header, 8);
 
             // Read Columns headers
-            byte[] columHeaders = new byte[_startOfRecords - 33];
-            if (_stream.Read(columHeaders, 0, columHeaders.Length) !=
-                columHeaders.Length)
+            byte[] columnHeaders = new byte[_startOfRecords - 33];
+            if (_stream.Read(columnHeaders, 0, columnHeaders.Length) !=
+                columnHeaders.Length)
                 throw new EndOfStreamException();
 
             _columns = new List<DBaseColumn>();
             int offset = 1;
-            for (int i = 0; i < columHeaders.Length; i += 32)
+            for (int i = 0; i < columnHeaders.Length; i += 32)
             {
                 // Names use 11 bytes padded with NULs, and the cut at the first NUL removes that
                 // padding.
                 string name = Encoding.UTF8.GetString(
-                    columHeaders, i, 11);
-                DBaseType type = AsciiToType(columHeaders[i + 11]);
-                byte length = columHeaders[i + 16];
-                byte decimals = columHeaders[i + 17];
+                    columnHeaders, i, 11);
+                DBaseType type = AsciiToType(columnHeaders[i + 11]);
+                byte length = columnHeaders[i + 16];
+                byte decimals = columnHeaders[i + 17];
                 int zeroPos = name.IndexOf('\0');
                 if (zeroPos >= 0) name = name.Substring(0, zeroPos);
 
