@@ -431,7 +431,7 @@ namespace Brimeto.Ag.FarmModel.Raven
       {
         SensorUseValue = new SensorUseValueBuilder()
         {
-          SensorUse = (SensorUse)dataset.SensorUses.Where(s => s.Sensor == _ElevationSensor).FirstOrDefault(),
+          SensorUse = dataset.SensorUses.Where(s => s.Sensor == _ElevationSensor).FirstOrDefault(),
           Value = Convert.ToDouble(values[4], CultureInfo.InvariantCulture)
         }
       });
@@ -439,7 +439,7 @@ namespace Brimeto.Ag.FarmModel.Raven
       {
         SensorUseValue = new SensorUseValueBuilder()
         {
-          SensorUse = (SensorUse)dataset.SensorUses.Where(s => s.Sensor == _HeadingSensor).FirstOrDefault(),
+          SensorUse = dataset.SensorUses.Where(s => s.Sensor == _HeadingSensor).FirstOrDefault(),
           Value = Convert.ToDouble(values[5], CultureInfo.InvariantCulture)
         }
       });
@@ -447,7 +447,7 @@ namespace Brimeto.Ag.FarmModel.Raven
       {
         SensorUseValue = new SensorUseValueBuilder()
         {
-          SensorUse = (SensorUse)dataset.SensorUses.Where(s => s.Sensor == _SpeedSensor).FirstOrDefault(),
+          SensorUse = dataset.SensorUses.Where(s => s.Sensor == _SpeedSensor).FirstOrDefault(),
           Value = Convert.ToDouble(values[6], CultureInfo.InvariantCulture)
         }
       });
@@ -585,7 +585,7 @@ namespace Brimeto.Ag.FarmModel.Raven
           sample.SampleValues.Add(new SampleValueBuilder
           {
             Section = section,
-            Product = _commodity as Product,
+            Product = _commodity,
             SensorUseValue = new SensorUseValueBuilder
             {
               SensorUse = dataset.SensorUses.Where(s => s.Sensor == createdSensors["D87"]).FirstOrDefault(),
@@ -818,7 +818,7 @@ namespace Brimeto.Ag.FarmModel.Raven
           }
 
           // Finally Add to summary the list of TankMix products encountered
-          summary.Products.Add(tankmix as Product);
+          summary.Products.Add(tankmix);
         }
         // each product is a chemical, in this case there is only one : else if(chemical count==1) 
         else if (ingredient.Element(RavenXMLNodes.Ingredients) != null && ingredient.Element(RavenXMLNodes.Ingredients).Elements(RavenXMLNodes.Ingredient).Count() == 1)
