@@ -360,8 +360,8 @@ namespace Brimeto.Ag.FarmModel.TaskData
 
         /// <summary>
         /// Only functions with a MaximumWidth count, and a missing center is 0. Spans are rounded
-        /// to 4 decimals. An overlap is an edge of a later span strictly inside an earlier one, or
-        /// two equal spans. Touching spans, such as width 3 at centers 0 and 3, do not overlap.
+        /// to 4 decimals. An overlap is two spans that share any interior width, or two equal
+        /// spans. Touching spans, such as width 3 at centers 0 and 3, do not overlap.
         /// </summary>
         internal static bool Overlap(this IEnumerable<TaskDataFunction> functions)
         {
@@ -407,6 +407,10 @@ namespace Brimeto.Ag.FarmModel.TaskData
                             else
                             {
                                 if ((min == min2) && (max == max2))
+                                {
+                                    overlaps = true;
+                                }
+                                else if ((min2 < max) && (min < max2))
                                 {
                                     overlaps = true;
                                 }
