@@ -93,6 +93,34 @@ namespace Brimeto.Ag.FarmModel.TaskData.Tests
         }
 
         [Fact]
+        public void BoomCoveringACentreFunctionGivesTheBoomWidth()
+        {
+            // A 6 m centre function and, after it, a 12 m boom that logs its width, both centred:
+            // the boom covers the centre function, so the pass is 12 m wide, not 18.
+            using var folder = new TempFolder();
+            var taskData = Path.Combine(folder.Path, "TASKDATA");
+            Directory.CreateDirectory(taskData);
+            File.WriteAllText(Path.Combine(taskData, "TASKDATA.XML"), TaskDataXml.Replace(@"    <DPD A=""2""", @"    <DET A=""DET-2"" B=""5"" C=""2"" D=""Centre"" E=""1"" F=""1"">
+      <DOR A=""6"" />
+    </DET>
+    <DET A=""DET-3"" B=""7"" C=""2"" D=""Boom"" E=""2"" F=""1"">
+      <DOR A=""3"" />
+    </DET>
+    <DPT A=""6"" B=""0046"" C=""6000"" D=""Maximum Width"" />
+    <DPD A=""2"""));
+            File.WriteAllText(Path.Combine(taskData, "TLG00001.xml"), TimeLogXml.Replace(@"A=""0043"" B="""" C=""DET-1""", @"A=""0043"" B="""" C=""DET-3"""));
+            WriteTimeLog(Path.Combine(taskData, "TLG00001.bin"), 30);
+
+            var reader = new TaskDataReader();
+            reader.UserSettings.DefaultLocalTime = TimeZoneInfo.Utc;
+            using var summary = new Summary();
+            Assert.True(((IReader)reader).ValidateFolder(folder.Path).ReadFiles(summary));
+
+            var sample = summary.Tasks.Single().Sessions.Single().DataSets.Single().Samples.Last();
+            Assert.Equal(12, sample.Width, 6);
+        }
+
+        [Fact]
         public void FolderWithoutTaskDataIsRefused()
         {
             using var folder = new TempFolder();
