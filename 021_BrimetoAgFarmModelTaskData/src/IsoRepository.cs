@@ -2350,7 +2350,7 @@ namespace Brimeto.Ag.FarmModel.TaskData {
 
             long? isoNextMaxVal = null;
             if (nextRange != null) {
-                isoNextMaxVal = (long)rxChannel.ToXmlValue((rxRange.MaximumValue + nextRange.MinimumValue) / 2);
+                isoNextMaxVal = rxChannel.ToXmlValue((rxRange.MaximumValue + nextRange.MinimumValue) / 2);
             }
 
             var isoRange = NewColourRange();

@@ -363,7 +363,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
 					var value = _currentLogSession.GetMaximumValue(EntityType.YieldDelay);
 					if (value != null)
 					{
-						_yieldDelay = (double)value;
+						_yieldDelay = value;
 					}
 				}
 				if (!_startDelay.HasValue)
@@ -371,7 +371,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
 					var value = _currentLogSession.GetMaximumValue(EntityType.LeadTime);
 					if (value != null)
 					{
-						_startDelay = (double)value;
+						_startDelay = value;
 					}
 				}
 				if (!_stopDelay.HasValue)
@@ -379,7 +379,7 @@ namespace Brimeto.Ag.FarmModel.TaskData
 					var value = _currentLogSession.GetMaximumValue(EntityType.LagTime);
 					if (value != null)
 					{
-						_stopDelay = (double)value;
+						_stopDelay = value;
 					}
 				}
 			}
