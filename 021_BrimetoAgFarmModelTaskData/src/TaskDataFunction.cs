@@ -135,15 +135,15 @@ namespace Brimeto.Ag.FarmModel.TaskData
 		{
 			var variables = session.GetVariables(isoDeviceElement);
 
-			foreach (var var in variables)
+			foreach (var variable in variables)
 			{
 				// Only the first WorkState variable found is kept. Later ones, including those on
 				// folded child elements, never drive Engaged.
-				if (var.DeviceProcessData.Entity.EntityType == EntityType.WorkState && _workState == null)
+				if (variable.DeviceProcessData.Entity.EntityType == EntityType.WorkState && _workState == null)
 				{
-					_workState = var;
+					_workState = variable;
 				}
-				else if (var.DeviceProcessData.Entity.EntityType == EntityType.CondensedWorkState)
+				else if (variable.DeviceProcessData.Entity.EntityType == EntityType.CondensedWorkState)
 				{
 					_hasSectionWorkStates = true;
 				}

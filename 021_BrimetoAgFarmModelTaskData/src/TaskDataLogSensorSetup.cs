@@ -265,15 +265,15 @@ namespace Brimeto.Ag.FarmModel.TaskData
 
                 foreach (TaskDataVariableValue v in record.Values)
                 {
-                    var temp = v.Variable;
-                    var deviceElement = temp.DeviceElement;
+                    var variable = v.Variable;
+                    var deviceElement = variable.DeviceElement;
                     // Throws when a value's device element or variable was not seen in the
                     // session.
                     var function = _functionMap[deviceElement];
 
                     // Values with a sensor set that sensor; the rest set a property of the
                     // function that owns their element.
-                    var sensor = _sensorMap[temp];
+                    var sensor = _sensorMap[variable];
                     if (sensor != null)
                     {
                         sensor.SetValue(v);
@@ -456,12 +456,12 @@ namespace Brimeto.Ag.FarmModel.TaskData
                     var moisture = GetCustomSensor(CustomSensorType.GrainMoisture);
                     if (moisture != null)
                     {
-                        var gSensorUse = _taskDataSensorUses.FirstOrDefault(
+                        var dryMatterSensorUse = _taskDataSensorUses.FirstOrDefault(
                             s => s.Sensor.Sensor.SensorType == SensorType.DryMatter);
                         // Uses the first value of the first dry matter sensor use found.
-                        if (gSensorUse != null && gSensorUse.SensorUseValues.Count > 0)
+                        if (dryMatterSensorUse != null && dryMatterSensorUse.SensorUseValues.Count > 0)
                         {
-                            var value = gSensorUse.SensorUseValues.First().SensorUseValue.Value;
+                            var value = dryMatterSensorUse.SensorUseValues.First().SensorUseValue.Value;
                             if (value != 0.0)
                             {
                                 // Moisture is the complement of dry matter in percent, e.g. 86.5

@@ -68,9 +68,9 @@ namespace Brimeto.Ag.FarmModel.TaskData
             //set local values for writing
             _summary = summary;
             _repository = null;
-            var isoComplience = TaskDataHelper.WriterSettings.IsoCompliant;
-            _taskDataPath = Path.Combine(folder, isoComplience ? "TASKDATA" : "TaskData");
-            var taskDataPath = Path.Combine(_taskDataPath, isoComplience ? "TASKDATA.XML" : "TaskData.xml");
+            var isoCompliant = TaskDataHelper.WriterSettings.IsoCompliant;
+            _taskDataPath = Path.Combine(folder, isoCompliant ? "TASKDATA" : "TaskData");
+            var taskDataPath = Path.Combine(_taskDataPath, isoCompliant ? "TASKDATA.XML" : "TaskData.xml");
             var merge = TaskDataHelper.WriterSettings.Merge;
 
             // The existing file is read before the directory is deleted. Merging is abandoned when
