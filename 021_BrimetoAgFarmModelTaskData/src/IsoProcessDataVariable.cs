@@ -10,8 +10,8 @@ namespace Brimeto.Ag.FarmModel.TaskData
   internal class IsoProcessDataVariable : IsoXmlElement
   {
     /// <summary>
-    /// Nested PDV children are read here but never written back by WriteAttributes, so they are
-    /// lost when the element is saved.
+    /// Nested PDV children are read here but not written by WriteAttributes; a PDV read from XML
+    /// keeps them in its element, which is saved in place.
     /// </summary>
     private List<IsoProcessDataVariable> _children = new List<IsoProcessDataVariable>();
 

@@ -80,8 +80,9 @@ namespace Brimeto.Ag.FarmModel.TaskData
         protected override void WriteAttributes(XElement element)
         {
             element.SetAttributeValue("A", Start.ToIsoXmlString());
-            // A missing stop is written back from its MaxValue sentinel, so it does not round-trip
-            // as absent. The position and data log values are read but not written.
+            // A missing stop, held as its MaxValue sentinel, is left out again, since
+            // ToIsoXmlString gives null for it. The position and data log values are read but not
+            // written.
             element.SetAttributeValue("B", Stop.ToIsoXmlString());
             element.SetAttributeValue("C", Duration);   
             element.SetAttributeValue("D", (int) Type);
