@@ -217,7 +217,7 @@ namespace CalraTroSyncServer
             }));
             app.MapDelete("/v1/{table}/{id:guid}", context => Table(context, async (account, table) =>
             {
-                // The client counts only 201 as a done delete.
+                // The client counts 200, 201 and 204 as a done delete; this server answers 201.
                 if (_state.DeleteRow(table, Guid.Parse((string)context.Request.RouteValues["id"])))
                     context.Response.StatusCode = 201;
                 else
