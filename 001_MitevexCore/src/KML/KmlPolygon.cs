@@ -24,8 +24,8 @@ namespace Mitevex.Core.KML
         }
 
         /// <summary>
-        /// Input is space-separated "lon,lat" tuples; with "-1.5,52.3 -1.6,52.4" it yields two
-        /// points, latitude first.
+        /// Input is whitespace-separated "lon,lat" tuples; with "-1.5,52.3 -1.6,52.4" it yields
+        /// two points, latitude first.
         /// </summary>
         private static List<KmlCoordinate> ParseCoordinates(string value)
         {
@@ -35,9 +35,9 @@ namespace Mitevex.Core.KML
 
             while (!done)
             {
-                // The last tuple has no trailing space, so the end of the string closes it and
-                // ends the loop.
-                int stop = value.IndexOf(' ', start);
+                // A space, tab or line break closes a tuple; the end of the string closes the last
+                // one and ends the loop.
+                int stop = value.IndexOfAny(new[] { ' ', '\t', '\r', '\n' }, start);
                 if (stop == -1)
                 {
                     done = true;
@@ -46,7 +46,7 @@ namespace Mitevex.Core.KML
 
                 // A tuple written as "lon,lat,alt" ends the latitude text at the second comma; the
                 // altitude is dropped.
-                int comma = value.IndexOf(',', start);
+                int comma = value.IndexOf(',', start, stop - start);
                 if (comma != -1)
                 {
                     int latEnd = value.IndexOf(',', comma + 1);
@@ -57,11 +57,16 @@ namespace Mitevex.Core.KML
                     double x = double.Parse(value.Substring(start, comma - start), CultureInfo.InvariantCulture);
                     double y = double.Parse(value.Substring(comma + 1, latEnd - comma - 1), CultureInfo.InvariantCulture);
 
-                    // Start moves on only when a comma is found; a segment with no comma leaves
-                    // start where it was.
+                    // Start moves on past the tuple just read.
                     start = stop + 1;
                     KmlCoordinate coor = new KmlCoordinate(y, x); //x and y are reversed in kml for some fucking reason
                     coordinateSet.Add(coor);
+                }
+                else
+                {
+                    // A segment with no comma, such as whitespace before, after or between
+                    // tuples, is skipped.
+                    start = stop + 1;
                 }
             }
             return coordinateSet;
