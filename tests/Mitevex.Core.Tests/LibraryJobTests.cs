@@ -49,6 +49,18 @@ namespace Mitevex.Core.Tests
         }
 
         [Fact]
+        public void KmlCoordinatesSetOffByLineBreaksAndIndentationAreAllRead()
+        {
+            var kml = KmlReader.ReadBoundary(Boundary.Replace("<coordinates>", "<coordinates>\n    ").Replace(" -98,52,0", "\n\t-98,52,0 ").Replace("</coordinates>", "\n  </coordinates>"));
+
+            var polygon = Assert.Single(kml.polygons);
+            Assert.Equal(5, polygon.OuterBoundary.Coordinates.Count);
+            Assert.Equal(52, polygon.OuterBoundary.Coordinates[2].Latitude);
+            Assert.Equal(-98, polygon.OuterBoundary.Coordinates[2].Longitude);
+            Assert.Equal(4, Assert.Single(polygon.InnerBoundary).Coordinates.Count);
+        }
+
+        [Fact]
         public void PowerZonesTakeTheirStyleColourInOrder()
         {
             string zone(string lon) => "<Placemark>\n<Polygon>\n<outerBoundaryIs>\n<LinearRing>\n<coordinates>" + lon + ",50 " + lon + ",51 -99,51 " + lon + ",50</coordinates>\n</LinearRing>\n</outerBoundaryIs>\n</Polygon>\n</Placemark>\n";
