@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Mitevex.Core.CRM;
 using Mitevex.Core.DataModel;
+using Mitevex.Core.DatabaseViews;
 using Mitevex.Core.KML;
 using Mitevex.Core.TileServer;
 using Mitevex.Core.Util;
@@ -155,6 +156,20 @@ namespace Mitevex.Core.Tests
             Assert.Equal(247.11m, Math.Round(ProductRate.AreaCostFromRateAndCost(100m, "lb/ac", 1m, "lb", "ha", null, null).Value, 2));
             Assert.Null(ProductRate.AreaCostFromRateAndCost(100m, "lb/ac", 1m, "gal", "ha", null, null));
             Assert.Null(ProductRate.ConvertRateUnitToAreaUnit(5m, "lb/ac", "lb"));
+        }
+
+        [Fact]
+        public void BinAveragesAreThoseOfTheGrainPutInAfterSomeIsMovedOut()
+        {
+            new TestDatabase(typeof(FarmBinTransaction));
+            Database.Instance.Execute(FarmBinCurrentInventoryView.ViewCreateString);
+            new FarmBinTransaction { sys_row_id = Guid.NewGuid(), fbt_id = 1, fbt_Date = new DateTime(2024, 8, 1), fbt_FromType = "Field", fbt_ToType = "Bin", fbt_ToId = 4, fbt_Volume = 100, fbt_Moisture = 14, fbt_Protein = 12 }.Insert();
+            new FarmBinTransaction { sys_row_id = Guid.NewGuid(), fbt_id = 2, fbt_Date = new DateTime(2024, 9, 1), fbt_FromType = "Bin", fbt_FromId = 4, fbt_ToType = "Contract", fbt_Volume = 50 }.Insert();
+
+            string column(string name) => "select " + name + " from FarmBinCurrentInventoryView where fbn_id = 4";
+            Assert.Equal(50, Database.Instance.ExecuteScalar<double>(column("current_volume")));
+            Assert.Equal(14, Database.Instance.ExecuteScalar<double>(column("average_moisture")));
+            Assert.Equal(12, Database.Instance.ExecuteScalar<double>(column("average_protein")));
         }
 
         [Fact]
