@@ -85,11 +85,10 @@ namespace Mitevex.Core.DataModel
 			return null;
 		}
 
-		public static ApplicationUnitsOfMeasure GetByAbbreviation(string abbr)
+		public static ApplicationUnitsOfMeasure GetByAbbreviation(string abbr, int cmpId)
 		{
-			// This lookup is not limited to one company and ignores the deleted flag, so the first
-			// match of any company may be returned.
-			var aum = Database.Instance.Query<ApplicationUnitsOfMeasure>("Select * from ApplicationUnitsOfMeasure where aum_abbreviation = ?", abbr);
+			// Only the company's live rows match, as in GetAll.
+			var aum = Database.Instance.Query<ApplicationUnitsOfMeasure>("Select * from ApplicationUnitsOfMeasure where aum_abbreviation = ? and aum_cmp_id = ? and aum_deleted is null", abbr, cmpId);
 
 			if (aum.Count > 0)
 			{
