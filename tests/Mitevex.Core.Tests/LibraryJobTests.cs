@@ -159,6 +159,17 @@ namespace Mitevex.Core.Tests
         }
 
         [Fact]
+        public void ApplicationUnitByAbbreviationIsTheCompanysLiveOne()
+        {
+            new TestDatabase(typeof(ApplicationUnitsOfMeasure));
+            new ApplicationUnitsOfMeasure { sys_row_id = Guid.NewGuid(), aum_id = 1, aum_abbreviation = "gal", aum_cmp_id = 3 }.Insert();
+            new ApplicationUnitsOfMeasure { sys_row_id = Guid.NewGuid(), aum_id = 2, aum_abbreviation = "gal", aum_cmp_id = 5, aum_deleted = "Y" }.Insert();
+            new ApplicationUnitsOfMeasure { sys_row_id = Guid.NewGuid(), aum_id = 3, aum_abbreviation = "gal", aum_cmp_id = 5 }.Insert();
+
+            Assert.Equal(3, ApplicationUnitsOfMeasure.GetByAbbreviation("gal", 5).aum_id);
+        }
+
+        [Fact]
         public void BinAveragesAreThoseOfTheGrainPutInAfterSomeIsMovedOut()
         {
             new TestDatabase(typeof(FarmBinTransaction));
