@@ -33,8 +33,8 @@ namespace Mitevex.Core.ViewModel
 					currentSelectedItem.IsSelected = false;
 				}
 
-				OnPropertyChanged("CurrentSelectedMapType");
 				_currentMapType = value;
+				OnPropertyChanged("CurrentSelectedMapType");
 			}
 		}
 
