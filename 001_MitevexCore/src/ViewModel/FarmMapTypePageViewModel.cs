@@ -97,8 +97,8 @@ namespace Mitevex.Core.ViewModel
                     }
 				}
 
-				OnPropertyChanged("CurrentSelectedWeatherOverlay");
 				_currentWeatherOverlay = value;
+				OnPropertyChanged("CurrentSelectedWeatherOverlay");
 			}
 		}
 
