@@ -192,6 +192,21 @@ namespace Mitevex.Core.Tests
         }
 
         [Fact]
+        public void MapTypeModelRaisesItsChangesWithTheNewChoice()
+        {
+            ViewModelBag.CurrentPremiumWeatherOverlay = null;
+            var model = new FarmMapTypePageViewModel(MapType.Satellite);
+            var seen = new List<string>();
+            model.PropertyChanged += (s, e) => seen.Add(e.PropertyName == "CurrentSelectedMapType"
+                ? model.CurrentSelectedMapType.ToString() : model.CurrentSelectedWeatherOverlay);
+
+            model.CurrentSelectedMapType = MapType.Street;
+            model.CurrentSelectedWeatherOverlay = "Precipitation";
+
+            Assert.Equal(new[] { "Street", "Precipitation" }, seen);
+        }
+
+        [Fact]
         public void NewAssetTypesAndAssetsAreStoredUnderFreshNegativeIds()
         {
             var type = new AssetTypeViewModel { Name = "Sprayer" };
