@@ -161,8 +161,8 @@ namespace CalraTro
         }
 
         /// <summary>
-        /// An exception keeps the pre-set Success code and only fills ErrorMessage, so a caller
-        /// checking IsSuccess alone still sees success.
+        /// An exception sets the Error code and fills ErrorMessage, so a caller checking IsSuccess
+        /// alone sees the failure.
         /// </summary>
         public async Task<SyncResult> SynchronizeAsync()
         {
@@ -177,6 +177,7 @@ namespace CalraTro
             }
             catch (Exception e)
             {
+                result.ResultCode = SyncResultCode.Error;
                 result.ErrorMessage = e.ToString();
             }
 
