@@ -36,6 +36,17 @@ namespace CalraTro.Tests
         }
 
         [Fact]
+        public void SyncAfterAFailedSignInReportsFailure()
+        {
+            using (var f = new SyncServerFixture())
+            using (var sync = new CalraTrohronizer() { SyncServerUrl = f.Url })
+            {
+                Assert.False(sync.Initialize(f.DataFolder, "grower", "rye", 77, 0));
+                Assert.False(sync.Synchronize());
+            }
+        }
+
+        [Fact]
         public async Task ConnectedFarmTokenIsExchangedKeptAndMarkedForFarmsWithoutOne()
         {
             using (var f = new SyncServerFixture())
