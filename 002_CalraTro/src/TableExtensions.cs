@@ -17,6 +17,7 @@ namespace CalraTro
             var relation = match.Body as BinaryExpression;
             var expressions = new List<MemberExpression>();
             var lastExpressions = new List<BinaryExpression>();
+            Func<T, object> secondKey = null;
             if (relation.NodeType == ExpressionType.AndAlso)
             {
                 // Column names always come from the right operand of each equality, so the linked
@@ -26,6 +27,9 @@ namespace CalraTro
                 if (second != null)
                 {
                     expressions.Add(second);
+                    // The left operand of the second comparison gives the old value for slot {2}
+                    // when the table has no secondary key function.
+                    secondKey = Expression.Lambda<Func<T, object>>(Expression.Convert(((BinaryExpression) relation.Right).Left, typeof(object)), match.Parameters.First()).Compile();
                 }
                 else
                 {
@@ -56,11 +60,12 @@ namespace CalraTro
 
             Func<T,T,string> linkedUpdate = (o, n) =>
                 {
-                    if (table.Secondary != null && expressions.Count > 1)
+                    if (expressions.Count > 1)
                     {
                         // Slot {2} exists only when the second comparison named a member. It is
-                        // filled from the old record's secondary key.
-                        return string.Format(statement, SqlLiteral(table.Id(n)), SqlLiteral(table.Id(o)), SqlLiteral(table.Secondary(o)));
+                        // filled from the old record's secondary key, else from the match's own
+                        // member.
+                        return string.Format(statement, SqlLiteral(table.Id(n)), SqlLiteral(table.Id(o)), SqlLiteral(table.Secondary != null ? table.Secondary(o) : secondKey(o)));
                     }
                     return string.Format(statement, SqlLiteral(table.Id(n)), SqlLiteral(table.Id(o)));
                 };
