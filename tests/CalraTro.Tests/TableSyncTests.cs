@@ -56,6 +56,17 @@ namespace CalraTro.Tests
         }
 
         [Fact]
+        public void LinkedUpdateOnTwoMembersOfATableWithoutASecondaryKeyRekeysTheChildren()
+        {
+            var table = Table<FieldDetail>.Build("FieldDetail", x => x.fld_id, null)
+                .LinkedTable<FieldDetail, EventField>((a, b) => a.fld_id == b.evf_fld_id && a.fld_crop_year == b.evf_crop_year);
+
+            string sql = table.LinkedUpdates.Single()(new FieldDetail { fld_id = -1, fld_crop_year = 2026 }, new FieldDetail { fld_id = 12, fld_crop_year = 2026 });
+
+            Assert.Equal("UPDATE EventField SET evf_fld_id = 12 WHERE evf_fld_id = -1 and evf_crop_year = 2026", sql);
+        }
+
+        [Fact]
         public void UpdateOfARowChangedOnTheServerIsRefusedAndTheServerCopyKept()
         {
             using (var f = new SyncServerFixture())
