@@ -69,7 +69,7 @@ namespace Brimeto.JaldaVik.CropInsurance.Service.Tests
             Assert.Equal("The credentials are not valid.", systemFault.Detail.Message);
 
             string message;
-            var validationFault = Assert.Throws<FaultException<GreatAg.ValidationFault>>(
+            var validationFault = Assert.Throws<FaultException<FwValidationFault>>(
                 () => GreatAgClient().Submit(GreatAgAccount, new[] { Polygon("0041", "LINESTRING (0 0, 1 1)") }, out message));
             Assert.Equal("The planting data is not valid.", validationFault.Reason.ToString());
 

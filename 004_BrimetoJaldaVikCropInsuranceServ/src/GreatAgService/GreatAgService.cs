@@ -115,8 +115,8 @@ namespace Brimeto.JaldaVik.CropInsurance.Service.GreatAgService
             {
                 System.Diagnostics.Debugger.Log(0, "[Cis.GreatAg.Submit]", ex.ToString());
 
-                ValidationFault fault = ex.Detail.CopyValues<ValidationFault>();
-                throw new System.ServiceModel.FaultException<ValidationFault>(fault, ex.Reason, ex.Code, ex.Action);
+                FwValidationFault fault = ex.Detail.CopyValues<FwValidationFault>();
+                throw new System.ServiceModel.FaultException<FwValidationFault>(fault, ex.Reason, ex.Code, ex.Action);
             }
             catch (System.ServiceModel.FaultException<SystemFault> ex)
             {
