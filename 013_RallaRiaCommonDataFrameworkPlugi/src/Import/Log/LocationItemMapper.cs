@@ -88,13 +88,9 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
             // present, including yaw rate, which is not otherwise used here.
             if (ShouldCreateInitialItem(latLonStream, hasPreviousChunk))
             {
-                // A negative first time delta moves the start item's time earlier. The same
-                // adjustment is made in CreateInitialLocationItem.
-                if (latLonStream.time_delta_ms.Count > 0 && latLonStream.time_delta_ms[0] < 0)
-                {
-                    cumlativeTime += latLonStream.time_delta_ms[0];
-                }
-
+                // A negative first time delta moves the start item's time earlier. That
+                // adjustment is made in CreateInitialLocationItem, so the samples below keep
+                // their own times.
                 var initialItem = CreateInitialLocationItem(timeSpaceChunk, latLonStream);
                 yield return initialItem;
             }
