@@ -122,6 +122,17 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Tests
         }
 
         [Fact]
+        public void ImportInMemoryLog_ANegativeFirstTimeDelta_MovesTheStartPositionOnly()
+        {
+            var dataModel = new BinaryMessageImporter().Import(
+                TestCard.ToBytes(TestCard.SessionContext()), TestCard.ToBytes(TestCard.Chunk(TestCard.SessionGuid, -200)));
+
+            var documentation = Assert.Single(((ObjectModel.ObjectModel)Assert.Single(dataModel.ObjectModels)).Documentation);
+            var gps = Assert.Single(Assert.Single(documentation.GetSessions()).EquipmentModel.GPSUnits);
+            Assert.Equal(new[] { -200, -200, 800 }, gps.Stream.DataItems.Select(i => i.SessionElapsedTime));
+        }
+
+        [Fact]
         public void ExportVarietyLocators_WritesAPolygonShapefileWithItsAttributesAndProjection()
         {
             using (var card = new TestCard())

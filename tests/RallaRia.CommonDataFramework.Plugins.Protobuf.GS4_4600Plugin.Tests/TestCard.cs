@@ -54,9 +54,10 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Tests
 
         /// <summary>
         /// Receiver 7 starts at 45.000000000 N, 93.000000000 W and moves twice; the first move
-        /// adds 0.000001000 degrees north, the second 0.000002000 east.
+        /// adds 0.000001000 degrees north, the second 0.000002000 east. Each move comes 1000 ms
+        /// after the one before, unless the first one's time delta is given.
         /// </summary>
-        public static ProtoTimeSpaceChunk Chunk(string sessionGuid)
+        public static ProtoTimeSpaceChunk Chunk(string sessionGuid, int firstTimeDelta = 1000)
         {
             var stream = new LatLonStream
             {
@@ -72,7 +73,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Tests
                 start_differential_type = EDifferentialType.DT_RTK,
                 start_in_reverse = false
             };
-            stream.time_delta_ms.AddRange(new[] { 1000, 1000 });
+            stream.time_delta_ms.AddRange(new[] { firstTimeDelta, 1000 });
             stream.latitude_delta_arcdeg_scale1E9.AddRange(new long[] { 1000, 0 });
             stream.longitude_delta_arcdeg_scale1E9.AddRange(new long[] { 0, 2000 });
             stream.elevation_delta_mm.AddRange(new[] { 0, 0 });
