@@ -61,15 +61,16 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
 
             if (!hasPreviousChunk && statusStream.start_workstate != null)
             {
-                // A negative first delta places the start state before the chunk offset. The loop
-                // below adds that same delta again to its first item, so with offset 1000 and
-                // deltas [-200, 50] the times are 800, 600 and 650.
+                // A negative first delta places the start state before the chunk offset. The items
+                // of the loop below keep their own times, so with offset 1000 and deltas
+                // [-200, 50] the times are 800, 800 and 850.
+                long startTime = cumulativeTime;
                 if (statusStream.time_delta_ms.Count > 0
                     && statusStream.time_delta_ms[0] < 0)
                 {
-                    cumulativeTime += statusStream.time_delta_ms[0];
+                    startTime += statusStream.time_delta_ms[0];
                 }
-                yield return CreateStateItem(cumulativeTime, statusStream.start_workstate);
+                yield return CreateStateItem(startTime, statusStream.start_workstate);
             }
 
             for (int i = 0; i < statusStream.time_delta_ms.Count; i++)
