@@ -124,14 +124,15 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
         if (protoStream.start_value.HasValue)
         {
 	      // A negative first delta means the start value was taken before the chunk's time base,
-	      // so the start point is moved back by that amount.
+	      // so the start point is moved back by that amount; the values after it keep their times.
+	      var startTime = cumulativeTime;
 	      if (protoStream.time_delta_ms.Count > 0 &&
               protoStream.time_delta_ms[0] < 0)
           {
-            cumulativeTime += protoStream.time_delta_ms[0];
+            startTime += protoStream.time_delta_ms[0];
           }
           cumulativeValue = RoundToEpsilon(cumulativeValue);
-          yield return CreateValueItem(cumulativeTime, cumulativeValue, workingData, varieties, fertilizers,
+          yield return CreateValueItem(startTime, cumulativeValue, workingData, varieties, fertilizers,
             chemicals, productMixs, cropInputIdMapEntries);
         }
       }
