@@ -119,23 +119,9 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
             
             if (ShouldCreateInitialItem(latLonPairStream, hasPreviousChunk))
             {
-                if (latLonPairStream.time_delta_ms.Count > 0 && latLonPairStream.time_delta_ms[0] < 0)
-                {
-                    // We need to account for cases where data was recorded before
-                    // time 0 (which is when the op context started), adjust it forward so the GIS plugin can read it
-                    cumulativeTime += latLonPairStream.time_delta_ms[0];
-                }
-
-                if (latLonStream != null)
-                {
-                    if (latLonStream.time_delta_ms.Count > 0 && latLonStream.time_delta_ms[0] < 0)
-                    {
-                        // We need to account for cases where data was recorded before
-                        // time 0 (which is when the op context started), adjust it forward so the GIS plugin can read it
-                        cumulativeLatLonStreamTime += latLonStream.time_delta_ms[0];
-                    }
-                }
-
+                // A negative first time delta moves the initial item's time earlier, which
+                // CreateInitialRankItem does; the samples below, and the lat/lon stream's
+                // elevation steps, keep their own times.
                 var item = CreateInitialRankItem(timeSpaceChunk, latLonPairStream, latLonStream);
                 yield return item;
                 previousCenter = item.Center;
@@ -195,8 +181,8 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Lo
 
         private RankItem CreateInitialRankItem(ProtoTimeSpaceChunk timeSpaceChunk, LatLonPairStream protoStream, LatLonStream latlonStream)
         {
-            // Same start time and negative first-delta adjustment as the caller, so the initial
-            // item lines up with the samples that follow.
+            // Starts at the chunk's offset; a negative first delta moves it earlier, to the time
+            // of the first sample that follows.
             var cumulativeTime = (int) timeSpaceChunk.delta_time_from_session_start.GetValueOrDefault();
             if (protoStream.time_delta_ms.Count > 0 && protoStream.time_delta_ms[0] < 0)
             {
