@@ -7,12 +7,14 @@ using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Exceptions;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Log;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Tests
 {
     /// <summary>
     /// The rules the jobs rest on: how a log file is framed and checked, which chunks belong to a
-    /// session, the two blob forms of a chunk, and which locator layers are written.
+    /// session, the two blob forms of a chunk, the times of a stream's first samples, and which
+    /// locator layers are written.
     /// </summary>
     public class RuleTests
     {
@@ -67,6 +69,22 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Tests
             Assert.Equal(2, new LogFile(context, TestCard.ToBytes(set)).TimeSpaceChunks.Count());
             Assert.Single(new LogFile(context, TestCard.ToBytes(TestCard.Chunk(TestCard.SessionGuid))).TimeSpaceChunks);
             Assert.Empty(new LogFile(context, null).TimeSpaceChunks);
+        }
+
+        [Fact]
+        public void WorkStates_ANegativeFirstTimeDelta_MovesTheStartStateOnly()
+        {
+            var stream = new StatusStream { start_workstate = new ProtoWorkStateStatus() };
+            stream.time_delta_ms.AddRange(new[] { -200, 50 });
+            stream.workstate.AddRange(new[] { new ProtoWorkStateStatus(), new ProtoWorkStateStatus() });
+            var blob = new ProtoStreamsBlob();
+            blob.stream_type.Add(E_STREAM_TYPE.ES_WORKSTATE_STREAM);
+            blob.stream_id.Add(3);
+            blob.data_byte_array.Add(TestCard.ToBytes(stream));
+            var chunk = new ProtoTimeSpaceChunk { delta_time_from_session_start = 1000, streams_blob = TestCard.ToBytes(blob) };
+
+            var items = new StateItemMapper().Map(new ObjectModel.Log.ConsolidatedWorkingState { Id = 3 }, new[] { chunk });
+            Assert.Equal(new[] { 800, 800, 850 }, items.Select(i => i.SessionElapsedTime));
         }
 
         [Fact]
