@@ -13,17 +13,21 @@ namespace Brimeto.Ag.FarmModel
 
         /// <summary>
         /// Moisture holds the sum of moisture times wet mass, so this is the mass-weighted average.
+        /// It is divided by MoistureWetMass, the wet mass of those samples alone, so mass logged
+        /// without a moisture reading is left out.
         /// Example: 20 at 100 and 10 at 300 gives 5000/400 = 12.5.
         /// </summary>
         public double? AverageMoisture
         {
             get
             {
-                return Moisture.HasValue && WetMass.HasValue && WetMass.Value != 0
-                    ? Moisture / WetMass : null;
+                return Moisture.HasValue && MoistureWetMass.HasValue && MoistureWetMass.Value != 0
+                    ? Moisture / MoistureWetMass : null;
             }
         }
 
         internal double? Moisture { get; set; }
+
+        internal double? MoistureWetMass { get; set; }
     }
 }

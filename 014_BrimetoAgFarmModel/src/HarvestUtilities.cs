@@ -251,10 +251,12 @@ namespace Brimeto.Ag.FarmModel
                         if(totals.Moisture != null)
                         {
                             totals.Moisture += newMoisture;
+                            totals.MoistureWetMass += harvestValues.WetMass;
                         }
                         else
                         {
                             totals.Moisture = newMoisture;
+                            totals.MoistureWetMass = harvestValues.WetMass;
                         }
                     }
                 }
