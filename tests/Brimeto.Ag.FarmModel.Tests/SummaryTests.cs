@@ -68,6 +68,33 @@ namespace Brimeto.Ag.FarmModel.Tests
         }
 
         [Fact]
+        public void AverageMoistureLeavesOutMassLoggedWithoutMoisture()
+        {
+            var massUse = new SensorUse { Sensor = Sensor.CreateSensor("mass", SensorType.Mass) };
+            var moistureUse = new SensorUse { Sensor = Sensor.CreateSensor("moisture", SensorType.GrainMoisture) };
+            var session = new Session("harvest");
+            var dataset = new DataSet("harvest-data");
+            using (var builder = dataset.Samples.Open())
+            {
+                // 100 kg at 20 % and 300 kg at 10 %, then 400 kg with no moisture reading.
+                foreach (var (mass, moisture, i) in new[] { (100.0, (double?)20, 0), (300.0, 10, 1), (400.0, null, 2) })
+                {
+                    var sample = new SampleBuilder { CreatedUTC = Start.AddSeconds(i), Geometry = new Point(-93.6, 42.0 + i * 1e-5) };
+                    sample.SampleValues.Add(new SampleValueBuilder { SensorUseValue = new SensorUseValueBuilder { SensorUse = massUse, Value = mass } });
+                    if (moisture != null)
+                        sample.SampleValues.Add(new SampleValueBuilder { SensorUseValue = new SensorUseValueBuilder { SensorUse = moistureUse, Value = moisture.Value } });
+                    builder.Add(sample);
+                }
+            }
+            session.DataSets.Add(dataset);
+
+            var totals = HarvestUtilities.CalculateTotals(session, 15);
+
+            Assert.Equal(800, totals.WetMass.Value, 9);
+            Assert.Equal(12.5, totals.AverageMoisture.Value, 9);
+        }
+
+        [Fact]
         public void RasterSettingsKeepTheCellLimitAndAtLeastOneCellPerSide()
         {
             // About 830 m by 1110 m: the calculated grid of about 4.6 m cells breaks a 100-cell
