@@ -131,7 +131,7 @@ namespace Brimeto.Ag.FarmModel
         /// <summary>
         /// The display name here is used exactly as written.
         /// </summary>
-        [DefaultName("ro")]
+        [DefaultName("Spacing Variation")]
         SpacingVariation,
         /// <summary><see cref="Units.Kg"/></summary>
         [DefaultName("Down Force")]
