@@ -95,6 +95,12 @@ namespace Brimeto.Ag.FarmModel.Tests
         }
 
         [Fact]
+        public void SpacingVariationSensorTakesItsReadingName()
+        {
+            Assert.Equal("Spacing Variation", Sensor.CreateSensor("spacing", SensorType.SpacingVariation).Name);
+        }
+
+        [Fact]
         public void RasterSettingsKeepTheCellLimitAndAtLeastOneCellPerSide()
         {
             // About 830 m by 1110 m: the calculated grid of about 4.6 m cells breaks a 100-cell
