@@ -84,11 +84,12 @@ namespace Brimeto.Ag.FarmModel
         }
 
         /// <summary>
-        /// Every ring is written, but ReadPolygon reads only one, so a polygon with holes reads
-        /// back with just its first ring.
+        /// The ring count comes first, then every ring, as in the standard WKB polygon, and
+        /// ReadPolygon reads them all back, holes included.
         /// </summary>
         private static void WritePolygon(BinaryWriter writer, Polygon polygon)
         {
+            writer.Write(polygon.Count);
             if (polygon.Count > 0)
             {
                 foreach (Line line in polygon)
@@ -138,7 +139,9 @@ namespace Brimeto.Ag.FarmModel
         private static Polygon ReadPolygon(BinaryReader reader)
         {
             var polygon = new Polygon();
-            polygon.Add(ReadLine(reader));
+            var numRings = reader.ReadInt32();
+            for (int i = 0; i < numRings; i++)
+                polygon.Add(ReadLine(reader));
             return polygon;
         }
 
