@@ -101,6 +101,19 @@ namespace Brimeto.Ag.FarmModel.Tests
         }
 
         [Fact]
+        public void MultiPolygonWithAHoleReadsBackEveryRing()
+        {
+            Line Ring(double x, double y, double size) => new Line { new Point(x, y), new Point(x + size, y), new Point(x + size, y + size), new Point(x, y) };
+            var field = new MultiPolygon { new Polygon { Ring(0, 0, 10), Ring(2, 2, 1) }, new Polygon { Ring(20, 0, 5) } };
+
+            var read = Assert.IsType<MultiPolygon>(WKBUtilities.ParseGeometryByteArray(WKBUtilities.ToByteArray(field)));
+
+            Assert.Equal(new[] { 2, 1 }, read.Select(p => p.Count));
+            Assert.Equal(2, read[0][1][0].Longitude);
+            Assert.Equal(20, read[1][0][0].Longitude);
+        }
+
+        [Fact]
         public void RasterSettingsKeepTheCellLimitAndAtLeastOneCellPerSide()
         {
             // About 830 m by 1110 m: the calculated grid of about 4.6 m cells breaks a 100-cell
