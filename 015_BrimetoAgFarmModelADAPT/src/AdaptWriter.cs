@@ -121,11 +121,11 @@ namespace Brimeto.Ag.FarmModel.ADAPT
             // leaves those ids null or zero.
             MapClients(model);
             MapFarms(model);    
-            MapFieldData(model);
-            // Crops are mapped after fields, so seeds created for variety maps in MapFieldData
-            // find no crop yet and get CropId 0; MapProducts later finds those seeds already in
-            // the catalog and does not create them again.
+            // Crops are mapped before fields, so seeds created for variety maps in MapFieldData
+            // find their crop; MapProducts later finds those seeds already in the catalog and
+            // does not create them again.
             MapCrops(model);
+            MapFieldData(model);
             MapProducts(model);
             MapOperators(model);
             MapVehicles(model);
