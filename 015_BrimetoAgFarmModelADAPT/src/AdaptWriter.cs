@@ -267,9 +267,8 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                 {
                     var prod = varietyArr[r, c];
                     // A cell with no product, or a product missing from the lookup, yields null,
-                    // which becomes an empty string below; a lookup miss returns the default pair
-                    // whose Value is null.
-                    var val = prod != null ? prodLookup.FirstOrDefault(p => p.Key == prod).Value : default(int?);
+                    // which becomes an empty string below.
+                    var val = prod != null && prodLookup.TryGetValue(prod, out var prodId) ? prodId : default(int?);
                     rasterData.Values[c, r] = val?.ToString() ?? "";
                 }
             }

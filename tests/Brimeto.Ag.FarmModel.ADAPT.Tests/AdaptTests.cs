@@ -114,6 +114,39 @@ namespace Brimeto.Ag.FarmModel.ADAPT.Tests
             Assert.Equal(new[] { "Weed Off", "UAN 28" }, readMix.Ingredients.Select(i => i.MixComponent?.Name));
         }
 
+        private static Polygon Square(double lon, double lat)
+        {
+            return new Polygon { new Line(new[] { new Point(lon, lat), new Point(lon + 0.001, lat), new Point(lon + 0.001, lat + 0.001), new Point(lon, lat + 0.001), new Point(lon, lat) }) };
+        }
+
+        [Fact]
+        public void VarietyMapSeedsCarryTheirCrop()
+        {
+            var summary = MakeSummary();
+            var seed = new Seed("sd1") { Name = "P1197", Crop = summary.Crops.Single() };
+            summary.Fields.Single().VarietyMap = new VarietyMap { Polygons = { new VarietyPolygon { Polygon = Square(-93.0, 42.0), Product = seed } } };
+
+            var model = new AdaptWriter().WriteSummary(summary);
+
+            var variety = (AgGateway.ADAPT.ApplicationDataModel.Products.CropVariety)model.Catalog.Products.Single();
+            Assert.Equal(model.Catalog.Crops.Single().Id.ReferenceId, variety.CropId);
+        }
+
+        [Fact]
+        public void VarietyMapCellsOfAProductLeftOutOfTheLookupAreEmpty()
+        {
+            var summary = MakeSummary();
+            var seed = new Seed("sd1") { Name = "P1197" };
+            var chemical = new Chemical("ch1") { Name = "Weed Off", Form = ProductForm.Liquid };
+            summary.Fields.Single().VarietyMap = new VarietyMap { Polygons = { new VarietyPolygon { Polygon = Square(-93.0, 42.0), Product = seed }, new VarietyPolygon { Polygon = Square(-92.999, 42.0), Product = chemical } } };
+
+            var model = new AdaptWriter().WriteSummary(summary);
+
+            var seedId = model.Catalog.Products.Single().Id.ReferenceId.ToString();
+            var values = ((AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers.RasterReferenceLayer)model.ReferenceLayers.Single()).StringRasterValues.Single().Values.Cast<string>().Distinct().OrderBy(v => v);
+            Assert.Equal(new[] { "", seedId }, values);
+        }
+
         [Fact]
         public void PluginPathEndsInTheLicenceRefusal()
         {
