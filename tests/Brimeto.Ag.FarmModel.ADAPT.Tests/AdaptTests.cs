@@ -133,6 +133,21 @@ namespace Brimeto.Ag.FarmModel.ADAPT.Tests
         }
 
         [Fact]
+        public void VarietyMapCellsOfAProductLeftOutOfTheLookupAreEmpty()
+        {
+            var summary = MakeSummary();
+            var seed = new Seed("sd1") { Name = "P1197" };
+            var chemical = new Chemical("ch1") { Name = "Weed Off", Form = ProductForm.Liquid };
+            summary.Fields.Single().VarietyMap = new VarietyMap { Polygons = { new VarietyPolygon { Polygon = Square(-93.0, 42.0), Product = seed }, new VarietyPolygon { Polygon = Square(-92.999, 42.0), Product = chemical } } };
+
+            var model = new AdaptWriter().WriteSummary(summary);
+
+            var seedId = model.Catalog.Products.Single().Id.ReferenceId.ToString();
+            var values = ((AgGateway.ADAPT.ApplicationDataModel.ReferenceLayers.RasterReferenceLayer)model.ReferenceLayers.Single()).StringRasterValues.Single().Values.Cast<string>().Distinct().OrderBy(v => v);
+            Assert.Equal(new[] { "", seedId }, values);
+        }
+
+        [Fact]
         public void PluginPathEndsInTheLicenceRefusal()
         {
             // The build puts the card plug-in into ADAPT/Plugins beside the program.
