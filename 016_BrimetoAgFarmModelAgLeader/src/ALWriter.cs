@@ -1027,8 +1027,14 @@ namespace Brimeto.Ag.FarmModel.AgLeader
             var values = PolygonUtilities.Rasterize(rxMap, boundingRect.Left, boundingRect.Bottom, width, height, cellHeight, cellWidth);
 
             // The field is exported here in case the rx map's field was not in the summary (for
-            // example on a prescriptions-only export). ExportField returns early for a field that
-            // is already in the lookup, so it is never added twice.
+            // example on a prescriptions-only export), after its client and farm, which it needs in
+            // the lookup. Each export returns early for an object already in the lookup, so none
+            // is added twice.
+            if (rxMap.Field?.Farm?.Client != null)
+            {
+                ExportBusiness(rxMap.Field.Farm.Client);
+            }
+            ExportFarm(rxMap.Field?.Farm);
             ExportField(rxMap?.Field);
             var alField = LookupAndGet<AgLVObjMgmtField>(rxMap?.Field?.Key);
 
