@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using AgLeader.VersaComponent;
 using Brimeto.Ag.FarmModel.Guidance;
 using Brimeto.Ag.FarmModel.Spatial;
 
@@ -52,6 +53,28 @@ namespace Brimeto.Ag.FarmModel.AgLeader.Tests
             Assert.Equal("L-7", read.Operators.Single().LicenseNumber);
             var chemical = Assert.IsType<Chemical>(read.Products.Single());
             Assert.Equal("123-45", chemical.EPANumber);
+        }
+
+        [Fact]
+        public void PrescriptionsWrittenAloneKeepTheirFieldFarmAndClient()
+        {
+            using var folder = new TempFolder();
+            var farm = new Farm("f1") { Name = "Home Farm", Client = new Client("c1") { Name = "Grower" } };
+            var rx = new RxMap { Name = "Rx", Field = new Field("fd1") { Name = "North", Farm = farm } };
+            rx.Channels.Add(new RxChannel { Name = "Rate", Product = new Chemical("p1") { Name = "Weed Away", Units = Units.L }, DefaultRate = 15 });
+            var ring = new Line(new[] { new Point(-93, 42), new Point(-92.999, 42), new Point(-92.999, 42.001), new Point(-93, 42.001), new Point(-93, 42) });
+            rx.Polygons.Add(new RxPolygon { Geometry = new Polygon { ring }, Values = { 10 } });
+
+            new ALWriter { Context = "Integra" }.WritePrescriptions(new[] { rx }, folder.Path, true);
+
+            using var file = File.OpenRead(Assert.Single(Directory.GetFiles(folder.Path, "*.agsetup")));
+            var archive = AgLVArchive.Load(file);
+            var prescription = Assert.Single(archive.PrescriptionFiles);
+            Assert.Equal(15, prescription.DefaultTargetRateValue);
+            var field = Assert.Single(archive.Objects.OfType<AgLVObjMgmtField>());
+            Assert.Equal("North", field.Name);
+            Assert.Equal(field.ObjectID, prescription.FieldID);
+            Assert.Equal("Home Farm", Assert.Single(archive.Objects.OfType<AgLVObjMgmtFarm>()).Name);
         }
     }
 }
