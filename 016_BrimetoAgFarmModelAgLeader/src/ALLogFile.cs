@@ -743,9 +743,9 @@ namespace Brimeto.Ag.FarmModel.AgLeader
                     Product sessionProduct = ALExtensionSummary.GetOrCreateProduct(summary, productId, _alFileReader);
                     // Each product is counted once per session across the streams; a later stream
                     // with the same product ObjectID adds no further quantity or area.
-                    if (sessionProduct != null && !commodityIds.Any(id => id == alProduct.ObjectID))
+                    if (sessionProduct != null && !commodityIds.Any(id => id == productId))
                     {
-                        commodityIds.Add(alProduct.ObjectID);
+                        commodityIds.Add(productId);
                         ProductUse sessionCommodityUse = ALExtensionSession.GetOrCreateProductUse(session, sessionProduct, summary);
 
                         // AreaCovered is divided by 10000, turning square metres into hectares;
