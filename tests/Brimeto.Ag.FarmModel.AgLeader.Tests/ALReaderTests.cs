@@ -1,5 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
+using AgLeader.VersaComponent;
+using AgLeader.VersaComponent.BaseTypes;
 
 namespace Brimeto.Ag.FarmModel.AgLeader.Tests
 {
@@ -65,6 +68,32 @@ namespace Brimeto.Ag.FarmModel.AgLeader.Tests
             // active pass are dropped, the inactive pass stays whole.
             var seconds = ReadSamples(summary).Select(s => (s.CreatedUTC - HarvestLog.Start).TotalSeconds);
             Assert.Equal(new double[] { 1, 2, 4, 5, 7 }, seconds);
+        }
+
+        [Fact]
+        public void ApplicationStreamWithoutLinkedProductReadsTheEmptyIdProduct()
+        {
+            using var folder = new TempFolder();
+            var path = HarvestLog.Write(folder.Path, dataDelaySeconds: 0);
+            AgLVArchive archive;
+            using (var file = File.OpenRead(path))
+            {
+                archive = AgLVArchive.Load(file);
+            }
+            var stream = archive.LogFiles.Single().LogGroupList.Single().LogContextList.Single().LogDataStreamList.Single();
+            stream.OperationType = AgLVOperationType.Applying;
+            stream.LinkedObjects.Remove(AgLVLogDataStreamObjectType.Product);
+            archive.Objects.Add(new AgLVObjMgmtProductApplied { Name = "Unlinked", ObjectID = Guid.Empty });
+            archive.Save(path);
+
+            using var alFileReader = new AgLVFileReader(File.OpenRead(path));
+            var fieldId = stream.LinkedObjects[AgLVLogDataStreamObjectType.Field];
+            using var summary = new Summary();
+            new ALLogFile(path, alFileReader, fieldId, AgLVOperationType.Applying).Read(alFileReader, summary, new ALReaderSettings());
+
+            var productUse = summary.Tasks.Single().Sessions.Single().Products.Single();
+            Assert.Equal("Unlinked", productUse.Product.Name);
+            Assert.Equal(0.5, productUse.AreaTotals.Reported);
         }
 
         [Fact]
