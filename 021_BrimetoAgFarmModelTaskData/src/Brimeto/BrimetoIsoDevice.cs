@@ -139,7 +139,7 @@ namespace Brimeto.Ag.FarmModel.TaskData.Brimeto
                     return new TaskDataEntity(0xE501, "Grain Flow", 0.001, 0, Units.L_s, SensorType.GrainFlowVolume, EntityType.Sensor, long.MinValue, long.MaxValue);
 
                 case 0xE502:
-                    return new TaskDataEntity(0xE502, "Elevator Speed", 0.001, 0, Units.g_Kg, SensorType.ElevatorSpeed, EntityType.Sensor, long.MinValue, long.MaxValue);
+                    return new TaskDataEntity(0xE502, "Elevator Speed", 0.001, 0, Units.Hz, SensorType.ElevatorSpeed, EntityType.Sensor, long.MinValue, long.MaxValue);
 
                 default:
                     return null;
