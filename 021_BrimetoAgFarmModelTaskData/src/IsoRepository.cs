@@ -1268,35 +1268,6 @@ namespace Brimeto.Ag.FarmModel.TaskData {
         }
 
         private void AddFieldGuidance(IsoPartField isoField, Field field) {
-            int count = 1;
-            foreach (var isoLine in isoField.Lines) {
-                var line = isoLine.ToLine();
-                if (line != null && line.Count > 1) {
-                    var objectKey = $"{isoField.Id}:Guidance_{count++}";
-                    var objectName = isoLine.Name.GetNonEmptyValue(isoLine.Type.ToString());
-                    if (isoLine.Type == IsoLinestringType.GuidancePath) {
-                        var patternGroup = new PatternGroup(objectKey, null);
-                        if (line.Count == 2) {
-                            var abLine = new ABLine(objectKey) {
-                                Name = objectName, 
-                                A = line[0],
-                                B = line[1]
-                            };
-                            patternGroup.Patterns.Add(abLine);
-                        } else {
-                            var curve = new Curve(objectKey) {
-                                Name = objectName,
-                            };
-                            foreach (var p in line) {
-                                curve.Points.Add(p);
-                            }
-                            patternGroup.Patterns.Add(curve);
-                        }
-                        field.GuidanceGroups.Add(patternGroup);
-                    }
-                }
-            }
-
             foreach (var isoGroup in isoField.GuidanceGroups) {
                 var patternGroup = new PatternGroup(isoGroup.Id, null);
                 patternGroup.Name = isoGroup.Name;
