@@ -86,6 +86,24 @@ namespace Brimeto.Ag.FarmModel.TaskData.Tests
         }
 
         [Fact]
+        public void FieldGuidanceLineReadsBackOnce()
+        {
+            using var folder = new TempFolder();
+            using var summary = new Summary();
+            var field = new Field("fd1") { Name = "North" };
+            field.GuidanceGroups.Add(new Guidance.PatternGroup("g1", new[] { new Guidance.ABLine("ab1") { Name = "AB 1", A = new Point(-93, 42), B = new Point(-93, 42.01) } }));
+            summary.Fields.Add(field);
+
+            // Version 3 writes the line as a guidance path line string of the field.
+            new TaskDataWriter { Context = "FMIS" }.WriteFiles(summary, folder.Path);
+            using var read = new Summary();
+            new TaskDataReader().ValidateFolder(folder.Path).ReadFiles(read);
+
+            var pattern = Assert.IsType<Guidance.ABLine>(read.Fields.Single().GuidanceGroups.Single().Patterns.Single());
+            Assert.Equal("AB 1", pattern.Name);
+        }
+
+        [Fact]
         public void OneWriterWritesEachExportAlone()
         {
             using var first = new TempFolder();
