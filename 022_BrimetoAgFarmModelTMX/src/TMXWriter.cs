@@ -1008,7 +1008,6 @@ namespace Brimeto.Ag.FarmModel.TMX
                             return "KILOGRAMS_PER_HECTARE";
                     }
                 case Units.Gal_Acre:
-                    return "GALLONS_PER_ACRE";
                 case Units.L_HA:
                     if (unitSystem == UnitSystem.US)
                     {
