@@ -67,6 +67,19 @@ namespace FarmModelHost.Tests
         }
 
         [Fact]
+        public void GallonsPerAcreMaterialRateReadsBack()
+        {
+            // Rates are held per square metre: 0.01 l/m2 is written as 100 l/ha.
+            var summary = new Summary();
+            summary.Products.Add(new Chemical("p") { Name = "Glyphosate", Guid = Guid.NewGuid(), Type = ChemicalType.Herbicide, Form = ProductForm.Liquid, Units = Units.Gal_Acre, DefaultRate = 0.01 });
+
+            new TMXWriter().WriteFiles(summary, _folder);
+            var read = Program.Read(new TMXReader(), _folder, null);
+
+            Assert.Equal(0.01, read.Products.Single().DefaultRate, 9);
+        }
+
+        [Fact]
         public void HostWritesARavenJobAsACardThatReadsBack()
         {
             var raven = Directory.CreateDirectory(Path.Combine(_folder, "raven")).FullName;
