@@ -9,6 +9,8 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Setup
     {
         public Field Field { get; set; }
 
+        public JobPrescriptionLayer JobPrescriptionLayer { get; set; }
+
         public string Notes { get; set; }
 
         public VariableNumber PlannedFieldArea { get; set; }

@@ -56,6 +56,7 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Ma
             return new FieldDefinition
             {
                 Field = _fieldMapper.Map(fieldDefinition.Field),
+                JobPrescriptionLayer = MapJobPrescriptionLayer(fieldDefinition.JobPrescriptionLayer),
                 Status = MapJobStatus(fieldDefinition.Status),
                 PlannedFieldArea = VariableNumberConverter.Convert(fieldDefinition.PlannedFieldArea),
                 ProcessedFieldArea = VariableNumberConverter.Convert(fieldDefinition.ProcessedFieldArea),
