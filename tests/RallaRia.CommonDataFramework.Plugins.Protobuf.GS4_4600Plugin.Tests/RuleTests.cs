@@ -7,14 +7,15 @@ using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Exceptions;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.CardModel.Models.Protobuf;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export;
+using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Export.Mappers;
 using RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Import.Log;
 
 namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Tests
 {
     /// <summary>
     /// The rules the jobs rest on: how a log file is framed and checked, which chunks belong to a
-    /// session, the two blob forms of a chunk, the times of a stream's first samples, and which
-    /// locator layers are written.
+    /// session, the two blob forms of a chunk, the times of a stream's first samples, what a field
+    /// definition takes to the card, and which locator layers are written.
     /// </summary>
     public class RuleTests
     {
@@ -85,6 +86,15 @@ namespace RallaRia.CommonDataFramework.Plugins.Protobuf.GS4_4600Plugin.Tests
 
             var items = new StateItemMapper().Map(new ObjectModel.Log.ConsolidatedWorkingState { Id = 3 }, new[] { chunk });
             Assert.Equal(new[] { 800, 800, 850 }, items.Select(i => i.SessionElapsedTime));
+        }
+
+        [Fact]
+        public void FieldDefinitionExport_KeepsItsJobPrescriptionLayer()
+        {
+            var layer = new JobPrescriptionLayer { Operation = new Operation { Id = 4 }, PrescriptionLayer = new PrescriptionLayer { GeometryCollection = new List<Geometry>(), Rates = new List<double> { 80.0 } } };
+            var mapped = new FieldDefinitionMapper().Map(new List<FieldDefinition> { new FieldDefinition { JobPrescriptionLayer = layer } }).Single();
+            Assert.Equal(4, mapped.JobPrescriptionLayer.Operation.Id);
+            Assert.Equal(new[] { 80.0 }, mapped.JobPrescriptionLayer.PrescriptionLayer.Rates);
         }
 
         [Fact]
