@@ -102,8 +102,8 @@ namespace Mitevex.Core.DataModel
             c.cct_id, c.cct_name, c.cct_bushel_to_tonne, fbt_CropDesc, fbt_CropVariety, fbt_Volume, fbt_vol_entered, fbt_vol_entered_units, fbt_net_volume, fbt_net_volume_unit, fbt_net_vol_entered, fbt_net_vol_entered_unit, fbt_Moisture, 
             fbt_ToType, fbt_ToId, fbt_ToText, fbt.fbt_Date, substr(CAST(fbt_date as TEXT), 0, 5) as fbt_year, fbt_FromYear, fbt.sys_row_id, fbt.sys_row_version, fbt_notes, fbt_lot_number,fbt_ticket_number,fbt_Protein,fbt_truck,
             fd.fld_name as FromFieldName, fc.fcn_ContractNum as ToContractName, fc.fcn_Volume as ToContractVolume, fc.fcn_VolumeUnit as ToContractUnit, fc.fcn_ContractType as ToContractType, gf.gly_filename as FieldFileName, 
-            Case when fb.fbn_Code is null or fb.fbn_Code = '' then fb.fbn_description else fb.fbn_Code end as FromBinCode, fb.fbn_Description as FromBinDescription, fb.fbn_currentInventory as FromBinInventory, fb.fbn_totalCapacity as FromBinTotalCapacity, 
-            Case when fb2.fbn_Code is null or fb2.fbn_Code = '' then fb2.fbn_description else fb2.fbn_Code end as ToBinCode, fb2.fbn_currentInventory as ToBinInventory, fb2.fbn_totalCapacity as ToBinTotalCapacity, fb.fbn_CapacityUnits 
+            Case when fb.fbn_Code is null or fb.fbn_Code = '' then fb.fbn_description else fb.fbn_Code end as FromBinCode, fb.fbn_Description as FromBinDescription, fbv.current_volume as FromBinInventory, fb.fbn_totalCapacity as FromBinTotalCapacity, 
+            Case when fb2.fbn_Code is null or fb2.fbn_Code = '' then fb2.fbn_description else fb2.fbn_Code end as ToBinCode, fbv2.current_volume as ToBinInventory, fb2.fbn_totalCapacity as ToBinTotalCapacity, fb.fbn_CapacityUnits 
             from FarmBinTransaction fbt 
             left outer join fieldDetail fd on fbt_fromId = fd.fld_id and fbt_FromYear = fd.fld_crop_year 
             left outer join CodeCropType c on fbt_CropTypeId = c.cct_id and c.cct_cmp_id = -1 
@@ -111,6 +111,8 @@ namespace Mitevex.Core.DataModel
             left outer join farmContract fc on fbt_toId = fc.fcn_id 
             left outer join FarmBinDetails fb on fbt_fromId = fb.fbn_id 
             left outer join FarmBinDetails fb2 on fbt_toId = fb2.fbn_id 
+            left outer join FarmBinCurrentInventoryView fbv on fb.fbn_id = fbv.fbn_id 
+            left outer join FarmBinCurrentInventoryView fbv2 on fb2.fbn_id = fbv2.fbn_id 
             where fbt_FromId = ? and fbt_FromType = 'Bin'", binId);
 
             // Rows arriving in the bin. Unlike the first query, fbn_CapacityUnits comes from fb2,
@@ -119,8 +121,8 @@ namespace Mitevex.Core.DataModel
             c.cct_id, c.cct_name, c.cct_bushel_to_tonne, fbt_CropDesc, fbt_CropVariety, fbt_Volume, fbt_vol_entered, fbt_vol_entered_units, fbt_net_volume, fbt_net_volume_unit, fbt_net_vol_entered, fbt_net_vol_entered_unit, fbt_Moisture, 
             fbt_ToType, fbt_ToId, fbt_ToText, fbt.fbt_Date, substr(CAST(fbt_date as TEXT), 0, 5) as fbt_year, fbt_FromYear, fbt.sys_row_id, fbt.sys_row_version, fbt_notes, fbt_lot_number,fbt_ticket_number,fbt_Protein,fbt_truck,
             fd.fld_name as FromFieldName, fc.fcn_ContractNum as ToContractName, fc.fcn_Volume as ToContractVolume, fc.fcn_VolumeUnit as ToContractUnit, fc.fcn_ContractType as ToContractType, gf.gly_filename as FieldFileName,
-            Case when fb.fbn_Code is null or fb.fbn_Code = '' then fb.fbn_description else fb.fbn_Code end as FromBinCode, fb.fbn_Description as FromBinDescription, fb.fbn_currentInventory as FromBinInventory, fb.fbn_totalCapacity as FromBinTotalCapacity, 
-            Case when fb2.fbn_Code is null or fb2.fbn_Code = '' then fb2.fbn_description else fb2.fbn_Code end as ToBinCode, fb2.fbn_currentInventory as ToBinInventory, fb2.fbn_totalCapacity as ToBinTotalCapacity, fb2.fbn_CapacityUnits
+            Case when fb.fbn_Code is null or fb.fbn_Code = '' then fb.fbn_description else fb.fbn_Code end as FromBinCode, fb.fbn_Description as FromBinDescription, fbv.current_volume as FromBinInventory, fb.fbn_totalCapacity as FromBinTotalCapacity, 
+            Case when fb2.fbn_Code is null or fb2.fbn_Code = '' then fb2.fbn_description else fb2.fbn_Code end as ToBinCode, fbv2.current_volume as ToBinInventory, fb2.fbn_totalCapacity as ToBinTotalCapacity, fb2.fbn_CapacityUnits
             from FarmBinTransaction fbt
             left outer join fieldDetail fd on fbt_fromId = fd.fld_id and fbt_FromYear = fd.fld_crop_year
             left outer join CodeCropType c on fbt_CropTypeId = c.cct_id and c.cct_cmp_id = -1
@@ -128,6 +130,8 @@ namespace Mitevex.Core.DataModel
             left outer join farmContract fc on fbt_toId = fc.fcn_id
             left outer join FarmBinDetails fb on fbt_fromId = fb.fbn_id
             left outer join FarmBinDetails fb2 on fbt_toId = fb2.fbn_id
+            left outer join FarmBinCurrentInventoryView fbv on fb.fbn_id = fbv.fbn_id
+            left outer join FarmBinCurrentInventoryView fbv2 on fb2.fbn_id = fbv2.fbn_id
             where fbt_ToId = ? and fbt_ToType = 'Bin'", binId);
 
             // The linear scan per row makes the merge quadratic in the number of movements for the
@@ -157,8 +161,8 @@ namespace Mitevex.Core.DataModel
             c.cct_id, c.cct_name, c.cct_bushel_to_tonne, fbt_CropDesc, fbt_CropVariety, fbt_Volume, fbt_vol_entered, fbt_vol_entered_units, fbt_net_volume, fbt_net_volume_unit, fbt_net_vol_entered, fbt_net_vol_entered_unit, fbt_Moisture, 
             fbt_ToType, fbt_ToId, fbt_ToText, fbt.fbt_Date, substr(CAST(fbt_date as TEXT), 0, 5) as fbt_year, fbt_FromYear, fbt.sys_row_id, fbt.sys_row_version, fbt_notes, fbt_lot_number,fbt_ticket_number,fbt_Protein,fbt_truck,
             fd.fld_name as FromFieldName, fc.fcn_ContractNum as ToContractName, fc.fcn_Volume as ToContractVolume, fc.fcn_VolumeUnit as ToContractUnit, fc.fcn_ContractType as ToContractType, gf.gly_filename as FieldFileName, 
-            Case when fb.fbn_Code is null or fb.fbn_Code = '' then fb.fbn_description else fb.fbn_Code end as FromBinCode, fb.fbn_Description as FromBinDescription, fb.fbn_currentInventory as FromBinInventory, fb.fbn_totalCapacity as FromBinTotalCapacity, 
-            Case when fb2.fbn_Code is null or fb2.fbn_Code = '' then fb2.fbn_description else fb2.fbn_Code end as ToBinCode, fb2.fbn_currentInventory as ToBinInventory, fb2.fbn_totalCapacity as ToBinTotalCapacity, fb2.fbn_CapacityUnits 
+            Case when fb.fbn_Code is null or fb.fbn_Code = '' then fb.fbn_description else fb.fbn_Code end as FromBinCode, fb.fbn_Description as FromBinDescription, fbv.current_volume as FromBinInventory, fb.fbn_totalCapacity as FromBinTotalCapacity, 
+            Case when fb2.fbn_Code is null or fb2.fbn_Code = '' then fb2.fbn_description else fb2.fbn_Code end as ToBinCode, fbv2.current_volume as ToBinInventory, fb2.fbn_totalCapacity as ToBinTotalCapacity, fb2.fbn_CapacityUnits 
             from FarmBinTransaction fbt 
             left outer join fieldDetail fd on fbt_fromId = fd.fld_id and fbt_FromYear = fd.fld_crop_year 
             left outer join CodeCropType c on fbt_CropTypeId = c.cct_id and c.cct_cmp_id = -1 
@@ -166,6 +170,8 @@ namespace Mitevex.Core.DataModel
             left outer join farmContract fc on fbt_toId = fc.fcn_id 
             left outer join FarmBinDetails fb on fbt_fromId = fb.fbn_id 
             left outer join FarmBinDetails fb2 on fbt_toId = fb2.fbn_id 
+            left outer join FarmBinCurrentInventoryView fbv on fb.fbn_id = fbv.fbn_id 
+            left outer join FarmBinCurrentInventoryView fbv2 on fb2.fbn_id = fbv2.fbn_id 
             where fbt_frm_id = ? ", farmId).OrderByDescending(x => x.fbt_Date).ThenBy(x => x.cct_name).ThenBy(x => x.fbt_CropDesc).ThenBy(x => x.fbt_CropVariety).ToList();
 
 
