@@ -184,6 +184,21 @@ namespace Mitevex.Core.Tests
         }
 
         [Fact]
+        public void BinMovementsShowEachBinsCurrentInventory()
+        {
+            new TestDatabase(typeof(FarmBinTransaction), typeof(FarmBinDetails), typeof(FieldDetail), typeof(CodeCropType), typeof(GeoFileLayer), typeof(FarmContract));
+            Database.Instance.Execute(FarmBinCurrentInventoryView.ViewCreateString);
+            new FarmBinDetails { sys_row_id = Guid.NewGuid(), fbn_id = 4, fbn_CurrentInventory = 999 }.Insert();
+            new FarmBinDetails { sys_row_id = Guid.NewGuid(), fbn_id = 5, fbn_CurrentInventory = 999 }.Insert();
+            new FarmBinTransaction { sys_row_id = Guid.NewGuid(), fbt_id = 1, fbt_Date = new DateTime(2024, 8, 1), fbt_FromType = "Field", fbt_ToType = "Bin", fbt_ToId = 4, fbt_Volume = 100 }.Insert();
+            new FarmBinTransaction { sys_row_id = Guid.NewGuid(), fbt_id = 2, fbt_Date = new DateTime(2024, 9, 1), fbt_FromType = "Bin", fbt_FromId = 4, fbt_ToType = "Bin", fbt_ToId = 5, fbt_Volume = 30 }.Insert();
+
+            var move = FarmBinTransactionLight.GetAllByBinId(4).First();
+            Assert.Equal((70m, 30m), (move.FromBinInventory, move.ToBinInventory));
+            Assert.Equal(70m, FarmBinTransactionLight.GetAllByFarmId(0).First().FromBinInventory);
+        }
+
+        [Fact]
         public void CrmFiltersReadTheirOptionsThroughTheTranslator()
         {
             Xamarin.Forms.Platform.Headless.Forms.Init();
