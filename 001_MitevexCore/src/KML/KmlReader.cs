@@ -69,11 +69,11 @@ namespace Mitevex.Core.KML
                     ReadPolygon(reader, ref obj);
                 }
             }
-            // Only the first polygon gets the colours; any later ones keep null colours.
-            if (obj.polygons.Count > 0)
+            // Every polygon gets the colours.
+            foreach (KmlBoundary boundary in obj.polygons)
             {
-                obj.polygons[0].FillColor = fillColor;
-                obj.polygons[0].LineColor = lineColor;
+                boundary.FillColor = fillColor;
+                boundary.LineColor = lineColor;
             }
             return obj;
         }
