@@ -62,6 +62,16 @@ namespace Mitevex.Core.Tests
         }
 
         [Fact]
+        public void EveryPolygonOfAKmlBoundaryTakesTheStyleColours()
+        {
+            int start = Boundary.IndexOf("<Placemark>"), end = Boundary.IndexOf("</kml>");
+            var kml = KmlReader.ReadBoundary(Boundary.Insert(end, Boundary.Substring(start, end - start)));
+
+            Assert.Equal(2, kml.polygons.Count);
+            Assert.All(kml.polygons, p => Assert.Equal(("#ffff0000", "#8000ff00"), (p.LineColor, p.FillColor)));
+        }
+
+        [Fact]
         public void PowerZonesTakeTheirStyleColourInOrder()
         {
             string zone(string lon) => "<Placemark>\n<Polygon>\n<outerBoundaryIs>\n<LinearRing>\n<coordinates>" + lon + ",50 " + lon + ",51 -99,51 " + lon + ",50</coordinates>\n</LinearRing>\n</outerBoundaryIs>\n</Polygon>\n</Placemark>\n";
