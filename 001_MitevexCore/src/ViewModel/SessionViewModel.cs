@@ -981,7 +981,7 @@ namespace Mitevex.Core.ViewModel
                             purchaseUnit = "t";
                             break;
                         case (int)Material.CfMaterialForms.Fertilizer:
-                            purchaseUnit = "lbs(N)";
+                            purchaseUnit = "kg(N)";
                             break;
                     }
                 }
@@ -996,7 +996,7 @@ namespace Mitevex.Core.ViewModel
                             purchaseUnit = "ton";
                             break;
                         case (int)Material.CfMaterialForms.Fertilizer:
-                            purchaseUnit = "kg(N)";
+                            purchaseUnit = "lbs(N)";
                             break;
                     }
 
@@ -1013,7 +1013,7 @@ namespace Mitevex.Core.ViewModel
                         purchaseUnit = "ton";
                         break;
                     case (int)Material.CfMaterialForms.Fertilizer:
-                        purchaseUnit = "kg(N)";
+                        purchaseUnit = "lbs(N)";
                         break;
                 }
             }
@@ -1028,7 +1028,7 @@ namespace Mitevex.Core.ViewModel
                         purchaseUnit = "t";
                         break;
                     case (int)Material.CfMaterialForms.Fertilizer:
-                        purchaseUnit = "lbs(N)";
+                        purchaseUnit = "kg(N)";
                         break;
                 }
             }
@@ -1065,20 +1065,20 @@ namespace Mitevex.Core.ViewModel
                     {
                         if (accountSettings.WeightMetric == true)
                         {
-                            appliedUnit = "lbs(N)";
+                            appliedUnit = "kg(N)";
                         }
                         else
                         {
-                            appliedUnit = "kg(N)";
+                            appliedUnit = "lbs(N)";
                         }
                     }
                     else if (ViewModelBag.CurrentFarm.Country == "US")
                     {
-                        appliedUnit = "kg(N)";
+                        appliedUnit = "lbs(N)";
                     }
                     else
                     {
-                        appliedUnit = "lbs(N)";
+                        appliedUnit = "kg(N)";
                     }
                     break;
             }
@@ -1278,20 +1278,20 @@ namespace Mitevex.Core.ViewModel
                     {
                         if (accountSettings.WeightMetric == true)
                         {
-                            unitCostUnit = "lb";
+                            unitCostUnit = "kg";
                         }
                         else
                         {
-                            unitCostUnit = "kg";
+                            unitCostUnit = "lb";
                         }
                     }
                     else if (ViewModelBag.CurrentFarm.Country == "US")
                     {
-                        unitCostUnit = "kg";
+                        unitCostUnit = "lb";
                     }
                     else
                     {
-                        unitCostUnit = "lb";
+                        unitCostUnit = "kg";
                     }
                 }
             }
@@ -1330,20 +1330,20 @@ namespace Mitevex.Core.ViewModel
             {
                 if (accountSettings.WeightMetric == true)
                 {
-                    toSymbol = "lb";
+                    toSymbol = "kg";
                 }
                 else
                 {
-                    toSymbol = "kg";
+                    toSymbol = "lb";
                 }
             }
             else if (ViewModelBag.CurrentFarm.Country == "US")
             {
-                toSymbol = "kg";
+                toSymbol = "lb";
             }
             else
             {
-                toSymbol = "lb";
+                toSymbol = "kg";
             }
 
             if (density != null)
