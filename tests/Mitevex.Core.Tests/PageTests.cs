@@ -247,6 +247,36 @@ namespace Mitevex.Core.Tests
             Assert.Equal(entry.Area, stored.spa_area);
         }
 
+        /// <summary>
+        /// Saves one fertilizer entry of the given type to a session of an account that weighs in
+        /// metric units, on a farm in the given country, and returns the material it made.
+        /// </summary>
+        static Material SessionMaterialOfMetricAccount(SoilPlacementActualViewModel.FerilizerType type, string country, string rateUnit)
+        {
+            foreach (var table in new[] { typeof(UnitOfMeasure), typeof(FarmMaster), typeof(Material), typeof(SessionMaterial) })
+                Database.Instance.CreateTable(table);
+            ViewModelBag.CurrentFarm.Country = country;
+            new AccountSettings { sys_row_id = Guid.NewGuid(), AccountId = ViewModelBag.AccountId, WeightMetric = true }.Insert();
+            new FarmMaster { sys_row_id = Guid.NewGuid(), frm_id = FarmId, frm_cf_org_id = 77 }.Insert();
+            var units = new[] { ("kg(N)", 24, 1.0), ("lbs(N)", 24, 0.4536), ("kg", 3, 1.0), ("lbs", 3, 0.4536), ("t", 3, 1000.0), ("ton", 3, 907.2) };
+            for (int i = 0; i < units.Length; i++)
+                new UnitOfMeasure { sys_row_id = Guid.NewGuid(), ID = i + 1, Abbrev = units[i].Item1, DomainID = units[i].Item2, Conversion = units[i].Item3 }.Insert();
+
+            var entry = new SoilPlacementActualViewModel(1) { FertilizerTypeId = (int)type, DisplayRate = 100, DisplayArea = 10, AcutalUnitOfMeasureString = rateUnit,
+                ActualApplications = new List<ActualApplicationProductViewModel> { new ActualApplicationProductViewModel { Price = 500 } } };
+            new SessionViewModel { ID = 5 }.InsertIntoSessionMaterial(entry, null);
+            return Database.Instance.Table<Material>().Single();
+        }
+
+        [Fact]
+        public void AmmoniaOfAMetricAccountIsBoughtAndAppliedInKilogramsOfNitrogen()
+        {
+            var material = SessionMaterialOfMetricAccount(SoilPlacementActualViewModel.FerilizerType.NH3, "CA", "kg/ha");
+            Assert.Equal(1, material.PurchaseUofMID);
+            Assert.Equal(1, material.AppliedUofMID);
+            Assert.Equal(0.41, material.UnitCost.Value, 6);
+        }
+
         [Fact]
         public void VehicleViewsShowTheAssetAndRaiseTheirEvents()
         {
