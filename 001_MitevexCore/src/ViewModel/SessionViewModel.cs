@@ -162,7 +162,7 @@ namespace Mitevex.Core.ViewModel
             GetCondition();
 
             accountSettings = new AccountSettings();
-            accountSettings.Get(ViewModelBag.AccountId);
+            accountSettings = (AccountSettings)accountSettings.Get(ViewModelBag.AccountId) ?? accountSettings;
         }
 
         public SessionViewModel(IDataModel model) : this()
