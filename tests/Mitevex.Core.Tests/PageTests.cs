@@ -278,6 +278,14 @@ namespace Mitevex.Core.Tests
         }
 
         [Fact]
+        public void DryFertilizerOfAMetricAccountOnAUsFarmIsBoughtInTonnesAsItIsPriced()
+        {
+            var material = SessionMaterialOfMetricAccount(SoilPlacementActualViewModel.FerilizerType.Dry, "US", "lbs/ac");
+            Assert.Equal(5, material.PurchaseUofMID);
+            Assert.Equal(500, material.UnitCost);
+        }
+
+        [Fact]
         public void VehicleViewsShowTheAssetAndRaiseTheirEvents()
         {
             var data = new AssetData { AssetId = 21, Name = "Red tractor", Status = "Moving" };
