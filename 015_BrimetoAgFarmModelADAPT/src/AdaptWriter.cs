@@ -456,7 +456,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                 {
                     Description = prod.Name,
                     Form = GetADAPTForm(prod.Form),
-                    ProductType = ProductTypeEnum.Chemical,
+                    ProductType = ProductTypeEnum.Generic,
                     Category = CategoryEnum.None
                 };
                 
@@ -548,7 +548,7 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                 {
                     Description = chem.Name,
                     Form = GetADAPTForm(chem.Form),
-                    ProductType = ProductTypeEnum.Generic
+                    ProductType = ProductTypeEnum.Chemical
                 };
 
                 adaptChem.Id.AddBrimetoUniqueId(chem.GetOrCreateGuid());
