@@ -583,10 +583,10 @@ namespace Brimeto.Ag.FarmModel.ADAPT
             {
                 case ProductForm.Solid:
                     return ProductFormEnum.Solid;
-                case ProductForm.SlurrySuspended:
-                    // SlurrySuspended maps to Gas and Gas maps to Liquid, as written here.
-                    return ProductFormEnum.Gas;
                 case ProductForm.Gas:
+                    return ProductFormEnum.Gas;
+                // Both slurries are exported as liquids.
+                case ProductForm.SlurrySuspended:
                 case ProductForm.SlurryNonsuspended:
                 case ProductForm.Liquid:
                     return ProductFormEnum.Liquid;
