@@ -879,8 +879,8 @@ namespace Brimeto.Ag.FarmModel.ADAPT
         {
             List<DeviceElementUse> deviceElementUses = new List<DeviceElementUse>();
 
-            // One sensor device element and configuration are created lazily and shared by every
-            // operation in this writer; they are not added to the catalog here.
+            // One sensor device element and configuration are created lazily, added to the
+            // catalog and shared by every operation in this writer.
             if (_sensorDeviceElement == null)
             {
                 _sensorDeviceElement = new DeviceElement()
@@ -891,6 +891,8 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                 {
                     DeviceElementId = _sensorDeviceElement.Id.ReferenceId
                 };
+                model.Catalog.DeviceElements.Add(_sensorDeviceElement);
+                model.Catalog.DeviceElementConfigurations.Add(_sensorDeviceElementConfig);
             }
 
             deviceElementUses.Add(new DeviceElementUse()
