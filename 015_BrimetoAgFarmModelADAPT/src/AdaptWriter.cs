@@ -474,11 +474,12 @@ namespace Brimeto.Ag.FarmModel.ADAPT
             {
                 // Solid mixes are measured in kilograms, all others in liters.
                 var mixUnits = mix.Form == ProductForm.Solid ? Units.Kg : Units.L;
+                var mixDimension = mix.Form == ProductForm.Solid ? UnitOfMeasureDimensionEnum.Mass : UnitOfMeasureDimensionEnum.Volume;
                 tankMix = new ProductMix
                 {
                     Description = mix.Name,
                     Form = GetADAPTForm(mix.Form),
-                    TotalQuantity = mix.RecipeQuantity.GetNumericRepresentationValue(mixUnits, UnitOfMeasureDimensionEnum.Mass),
+                    TotalQuantity = mix.RecipeQuantity.GetNumericRepresentationValue(mixUnits, mixDimension),
                     ProductType = ProductTypeEnum.Mix
                 };
                 
