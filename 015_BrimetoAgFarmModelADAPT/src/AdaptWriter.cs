@@ -488,12 +488,10 @@ namespace Brimeto.Ag.FarmModel.ADAPT
                 foreach (var ingredient in mix.Ingredients)
                 {
                     var rateUnits = ingredient.MixComponent.Form == ProductForm.Solid ? Units.Kg : Units.L;
-                    // Note the dimension pairing: solid ingredients get VolumePerArea and the
-                    // others get Mass, while the units chosen above are kilograms for solids and
-                    // liters for the rest.
+                    // Solid ingredients are masses in kilograms, the others volumes in liters.
                     var unitOfMeasureDimension = ingredient.MixComponent.Form == ProductForm.Solid
-                        ? UnitOfMeasureDimensionEnum.VolumePerArea
-                        : UnitOfMeasureDimensionEnum.Mass;
+                        ? UnitOfMeasureDimensionEnum.Mass
+                        : UnitOfMeasureDimensionEnum.Volume;
                     
                     var adaptIngredient = new ProductComponent
                     {
