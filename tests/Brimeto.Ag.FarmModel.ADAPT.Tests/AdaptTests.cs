@@ -114,6 +114,19 @@ namespace Brimeto.Ag.FarmModel.ADAPT.Tests
             Assert.Equal(new[] { "Weed Off", "UAN 28" }, readMix.Ingredients.Select(i => i.MixComponent?.Name));
         }
 
+        [Fact]
+        public void ChemicalsAndOtherProductsAreReadBackAsTheirKinds()
+        {
+            var summary = MakeSummary();
+            summary.Products.Add(new Chemical("ch1") { Name = "Weed Off", Form = ProductForm.Liquid });
+            summary.Products.Add(new Product("p1") { Name = "Wetter", Form = ProductForm.Liquid });
+
+            var read = new Summary();
+            AdaptResources.MapProducts(new AdaptWriter().WriteSummary(summary).Catalog, read);
+
+            Assert.Equal(new[] { typeof(Chemical), typeof(Product) }, read.Products.Select(p => p.GetType()));
+        }
+
         private static Polygon Square(double lon, double lat)
         {
             return new Polygon { new Line(new[] { new Point(lon, lat), new Point(lon + 0.001, lat), new Point(lon + 0.001, lat + 0.001), new Point(lon, lat + 0.001), new Point(lon, lat) }) };
