@@ -127,6 +127,19 @@ namespace Brimeto.Ag.FarmModel.ADAPT.Tests
             Assert.Equal(new[] { typeof(Chemical), typeof(Product) }, read.Products.Select(p => p.GetType()));
         }
 
+        [Fact]
+        public void GasAndSuspendedSlurryProductsAreReadBackAsGasAndLiquid()
+        {
+            var summary = MakeSummary();
+            summary.Products.Add(new Fertilizer("fe1") { Name = "NH3", Form = ProductForm.Gas });
+            summary.Products.Add(new Fertilizer("fe2") { Name = "Hog Slurry", Form = ProductForm.SlurrySuspended });
+
+            var read = new Summary();
+            AdaptResources.MapProducts(new AdaptWriter().WriteSummary(summary).Catalog, read);
+
+            Assert.Equal(new[] { ProductForm.Gas, ProductForm.Liquid }, read.Products.Select(p => p.Form));
+        }
+
         private static Polygon Square(double lon, double lat)
         {
             return new Polygon { new Line(new[] { new Point(lon, lat), new Point(lon + 0.001, lat), new Point(lon + 0.001, lat + 0.001), new Point(lon, lat + 0.001), new Point(lon, lat) }) };
