@@ -77,6 +77,27 @@ namespace Brimeto.Ag.FarmModel.ADAPT.Tests
         }
 
         [Fact]
+        public void LoggedSensorDataUsesADeviceConfigurationInTheCatalog()
+        {
+            var summary = MakeSummary();
+            var massUse = new SensorUse { Sensor = Sensor.CreateSensor("mass", SensorType.Mass) };
+            var dataSet = new DataSet("d1") { SensorUses = { massUse } };
+            using (var builder = dataSet.Samples.Open())
+            {
+                var sample = new SampleBuilder { CreatedUTC = new DateTime(2024, 5, 1, 8, 0, 0, DateTimeKind.Utc), Geometry = new Point(-93.0, 42.0) };
+                sample.SampleValues.Add(new SampleValueBuilder { SensorUseValue = new SensorUseValueBuilder { SensorUse = massUse, Value = 100 } });
+                builder.Add(sample);
+            }
+            summary.Tasks.Single().Sessions.Single().DataSets.Add(dataSet);
+
+            var model = new AdaptWriter().WriteSummary(summary);
+
+            var use = model.Documents.LoggedData.Single().OperationData.Single().GetDeviceElementUses(0).Single();
+            var config = model.Catalog.DeviceElementConfigurations.Single(c => c.Id.ReferenceId == use.DeviceConfigurationId);
+            Assert.Contains(model.Catalog.DeviceElements, e => e.Id.ReferenceId == config.DeviceElementId);
+        }
+
+        [Fact]
         public void WrittenProductsMapIntoTheCardModelWithTheirTypes()
         {
             // As the card plug-in's export joins them: the written model is mapped into the card's
