@@ -136,6 +136,25 @@ namespace Brimeto.Ag.FarmModel.ADAPT.Tests
         }
 
         [Fact]
+        public void TankMixQuantitiesAreDeclaredInTheDimensionOfTheirUnits()
+        {
+            var summary = MakeSummary();
+            var chemical = new Chemical("ch1") { Name = "Weed Off", Form = ProductForm.Liquid };
+            var urea = new Fertilizer("fe1") { Name = "Urea", Form = ProductForm.Solid };
+            var mix = new TankMix("tm1") { Name = "Burndown", Form = ProductForm.Liquid, RecipeQuantity = 100 };
+            mix.Ingredients.Add(new TankMixIngredient { MixComponent = chemical, Quantity = 2 });
+            mix.Ingredients.Add(new TankMixIngredient { MixComponent = urea, Quantity = 20 });
+            summary.Products.Add(chemical);
+            summary.Products.Add(urea);
+            summary.Products.Add(mix);
+
+            var written = new AdaptWriter().WriteSummary(summary).Catalog.Products.OfType<AgGateway.ADAPT.ApplicationDataModel.Products.ProductMix>().Single();
+
+            var units = new[] { written.TotalQuantity }.Concat(written.ProductComponents.Select(c => c.Quantity)).Select(q => q.Value.UnitOfMeasure);
+            Assert.Equal(new[] { "l Volume", "l Volume", "kg Mass" }, units.Select(u => u.Code + " " + u.Dimension));
+        }
+
+        [Fact]
         public void ChemicalsAndOtherProductsAreReadBackAsTheirKinds()
         {
             var summary = MakeSummary();
