@@ -468,11 +468,10 @@ namespace Brimeto.Ag.FarmModel.AgLeader
         {
             LandmarkType result = LandmarkType.Generic;
             // The first LandmarkType whose lower-case name contains the lower-case mark name wins,
-            // so the enum order decides ties. An empty mark name always gives None.
+            // so the enum order decides ties. An empty or missing mark name always gives Generic.
             foreach (var landMarkType in Enum.GetValues(typeof(LandmarkType)))
             {
-                // MarkObject.Name is lowered without a null check on Name itself.
-                string alMarkName = alMarkSample?.MarkObject?.Name.ToLower() ?? "";
+                string alMarkName = alMarkSample?.MarkObject?.Name?.ToLower() ?? "";
                 if (!string.IsNullOrEmpty(alMarkName) && landMarkType.ToString().ToLower().Contains(alMarkName))
                 {
                     result = (LandmarkType)landMarkType;
