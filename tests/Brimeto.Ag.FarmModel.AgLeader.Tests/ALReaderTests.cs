@@ -97,6 +97,31 @@ namespace Brimeto.Ag.FarmModel.AgLeader.Tests
         }
 
         [Fact]
+        public void MarkWithoutNameReadsAsGenericLandmark()
+        {
+            using var folder = new TempFolder();
+            var path = HarvestLog.Write(folder.Path, dataDelaySeconds: 0);
+            AgLVArchive archive;
+            using (var file = File.OpenRead(path))
+            {
+                archive = AgLVArchive.Load(file);
+            }
+            var mark = new AgLVObjDataMark();
+            archive.Objects.Add(mark);
+            var marks = new AgLVLogMarksStream { LoadID = archive.Objects.OfType<AgLVObjDataLoad>().Single().ObjectID };
+            marks.LogMarksSampleList.Add(new AgLVLogMarksSample { MarkID = mark.ObjectID, TimeStamp = HarvestLog.Start, Position = new AgLVGeodeticPoint(-93, 42, 300) });
+            archive.LogMarksData.MarksStreamList.Add(marks);
+            archive.Save(path);
+
+            using var summary = new Summary();
+            Assert.True(new ALReader().ValidateFolder(folder.Path).ReadFiles(summary));
+
+            var landmark = summary.Fields.Single().Landmarks.Single();
+            Assert.Equal("landmark", landmark.Name);
+            Assert.Equal(LandmarkType.Generic, landmark.Type);
+        }
+
+        [Fact]
         public void FolderWithoutExportsListsNothingAndMissingFolderGivesNoReader()
         {
             using var folder = new TempFolder();
