@@ -1317,9 +1317,8 @@ namespace Brimeto.Ag.FarmModel.AgLeader
         {
             if ((product is Seed) || (product is Commodity))
             {
-                // Seed and commodity products counted in units are treated as harvested, and any
-                // other unit is treated as planted.
-                return (product.Units != Units.count) ? AgLVProductGroupType.Planted : AgLVProductGroupType.Harvested;
+                // Seed is planted and a commodity is harvested, whatever unit either is counted in.
+                return (product is Seed) ? AgLVProductGroupType.Planted : AgLVProductGroupType.Harvested;
             }
             else if ((product is Fertilizer) || (product is Lime))
             {
