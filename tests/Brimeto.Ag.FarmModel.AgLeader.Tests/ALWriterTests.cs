@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using AgLeader.VersaComponent;
+using AgLeader.VersaComponent.BaseTypes;
 using Brimeto.Ag.FarmModel.Guidance;
 using Brimeto.Ag.FarmModel.Spatial;
 
@@ -53,6 +54,20 @@ namespace Brimeto.Ag.FarmModel.AgLeader.Tests
             Assert.Equal("L-7", read.Operators.Single().LicenseNumber);
             var chemical = Assert.IsType<Chemical>(read.Products.Single());
             Assert.Equal("123-45", chemical.EPANumber);
+        }
+
+        [Fact]
+        public void SeedCountedInSeedsIsWrittenAsPlanted()
+        {
+            using var folder = new TempFolder();
+            using var summary = new Summary();
+            summary.Products.Add(new Seed("s1") { Name = "Hybrid 1", Units = Units.count, Crop = new Crop("corn") { Name = "Corn" } });
+
+            new ALWriter { Context = "Integra" }.WriteFiles(summary, folder.Path);
+
+            using var file = File.OpenRead(Assert.Single(Directory.GetFiles(folder.Path, "*.agsetup")));
+            var product = Assert.Single(AgLVArchive.Load(file).Objects.OfType<AgLVObjMgmtProduct>());
+            Assert.Equal(AgLVProductGroupType.Planted, product.GroupType);
         }
 
         [Fact]
