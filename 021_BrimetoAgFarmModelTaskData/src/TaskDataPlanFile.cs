@@ -437,13 +437,13 @@ namespace Brimeto.Ag.FarmModel.TaskData
             switch (ddi)
             {
                 case 1:
-                    return Units.Seed;
-
-                case 6:
                     return Units.L;
 
-                case 11:
+                case 6:
                     return Units.Kg;
+
+                case 11:
+                    return Units.Seed;
 
                 default:
                     return Units.UNKNOWN;
