@@ -121,6 +121,33 @@ namespace Brimeto.Ag.FarmModel.TaskData.Tests
         }
 
         [Fact]
+        public void PlannedVolumeRateMakesALiquidProductAndCountRateASeed()
+        {
+            // Products without a quantity DDI take their kind from the zones' rate DDIs: 0001 is
+            // volume per area, 000B count per area.
+            using var folder = new TempFolder();
+            var taskData = Path.Combine(folder.Path, "TASKDATA");
+            Directory.CreateDirectory(taskData);
+            File.WriteAllText(Path.Combine(taskData, "TASKDATA.XML"), @"<?xml version=""1.0"" encoding=""utf-8""?>
+<ISO11783_TaskData VersionMajor=""3"" VersionMinor=""0"" DataTransferOrigin=""1"">
+  <PDT A=""PDT1"" B=""Urea Liquid"" />
+  <PDT A=""PDT2"" B=""Corn Seed"" />
+  <TSK A=""TSK1"" B=""Plan"" G=""1"">
+    <TZN A=""1"" B=""Zone 1""><PDV A=""0001"" B=""100000"" C=""PDT1"" /></TZN>
+    <TZN A=""2"" B=""Zone 2""><PDV A=""000B"" B=""8000000"" C=""PDT2"" /></TZN>
+  </TSK>
+</ISO11783_TaskData>");
+
+            using var summary = new Summary();
+            Assert.True(((IReader)new TaskDataReader()).ValidateFolder(folder.Path).ReadFiles(summary));
+
+            var liquid = summary.Products.Single(p => p.Name == "Urea Liquid");
+            Assert.Equal(Units.L, liquid.Units);
+            Assert.Equal(ProductForm.Liquid, liquid.Form);
+            Assert.IsType<Seed>(summary.Products.Single(p => p.Name == "Corn Seed"));
+        }
+
+        [Fact]
         public void FolderWithoutTaskDataIsRefused()
         {
             using var folder = new TempFolder();
