@@ -1336,10 +1336,10 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                 switch (quantityDDI.Value) {
                     case 0x48:
                     case 0x89:
-                        return Units.Kg;
+                        return Units.L;
                     case 0x4B:
                     case 0x8A:
-                        return Units.L;
+                        return Units.Kg;
                     case 0x4E:
                     case 0x8B:
                         return Units.Seed;
@@ -1609,12 +1609,12 @@ namespace Brimeto.Ag.FarmModel.TaskData {
                 isoProduct.Name = product.Name;
                 switch (product.Units) {
                     case Units.Kg:
-                        isoProduct.QuantityDDI = (ushort)0x48;
+                        isoProduct.QuantityDDI = (ushort)0x4B;
                         break;
                     case Units.L:
                     case Units.mL:
                     case Units.floz:
-                        isoProduct.QuantityDDI = (ushort)0x4B;
+                        isoProduct.QuantityDDI = (ushort)0x48;
                         break;
                     case Units.Bag:
                     case Units.Seed:
