@@ -148,6 +148,29 @@ namespace Brimeto.Ag.FarmModel.TaskData.Tests
         }
 
         [Fact]
+        public void ProductWithMassContentQuantityReadsAsSolid()
+        {
+            // Quantity DDI 004B is the actual mass content.
+            using var folder = new TempFolder();
+            var taskData = Path.Combine(folder.Path, "TASKDATA");
+            Directory.CreateDirectory(taskData);
+            File.WriteAllText(Path.Combine(taskData, "TASKDATA.XML"), @"<?xml version=""1.0"" encoding=""utf-8""?>
+<ISO11783_TaskData VersionMajor=""4"" VersionMinor=""0"" DataTransferOrigin=""1"">
+  <PDT A=""PDT1"" B=""Potash"" E=""004B"" />
+  <TSK A=""TSK1"" B=""Plan"" G=""1"">
+    <TZN A=""1"" B=""Zone 1""><PDV A=""0006"" B=""20000"" C=""PDT1"" /></TZN>
+  </TSK>
+</ISO11783_TaskData>");
+
+            using var summary = new Summary();
+            Assert.True(((IReader)new TaskDataReader()).ValidateFolder(folder.Path).ReadFiles(summary));
+
+            var potash = summary.Products.Single();
+            Assert.Equal(Units.Kg, potash.Units);
+            Assert.Equal(ProductForm.Solid, potash.Form);
+        }
+
+        [Fact]
         public void FolderWithoutTaskDataIsRefused()
         {
             using var folder = new TempFolder();

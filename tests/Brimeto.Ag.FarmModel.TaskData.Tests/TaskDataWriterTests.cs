@@ -54,6 +54,20 @@ namespace Brimeto.Ag.FarmModel.TaskData.Tests
         }
 
         [Fact]
+        public void SolidProductIsWrittenWithTheMassContentQuantity()
+        {
+            using var folder = new TempFolder();
+            using var summary = new Summary();
+            summary.Products.Add(new Product("p1") { Name = "Potash", Units = Units.Kg, Form = ProductForm.Solid });
+
+            new TaskDataWriter { Context = "FMIS" }.WriteFiles(summary, folder.Path);
+
+            // 004B is the actual mass content, 0048 the volume content.
+            var xml = System.Xml.Linq.XDocument.Load(Path.Combine(folder.Path, "TASKDATA", "TASKDATA.XML")).Root;
+            Assert.Equal("004B", (string)xml.Element("PDT").Attribute("E"));
+        }
+
+        [Fact]
         public void FieldLandmarksKeepTheirVersion3Types()
         {
             using var folder = new TempFolder();
