@@ -875,9 +875,9 @@ namespace Brimeto.Ag.FarmModel.TMX
                     return_str = "WELL";
                     break;
                 case LandmarkType.Trees:
-                    // TREE maps to "INSECT". Types not listed, including the default, map to
-                    // "GENERIC".
-                    return_str = "INSECT";
+                    // Trees are an obstacle, as a windbreak is. Types not listed, including the
+                    // default, map to "GENERIC".
+                    return_str = "OBSTACLE";
                     break;
                 case LandmarkType.Rocks:
                     return_str = "ROCK";
