@@ -67,6 +67,20 @@ namespace FarmModelHost.Tests
         }
 
         [Fact]
+        public void TreeLandmarkReadsBackAsAnObstacle()
+        {
+            var field = new Field("x") { Name = "North 40", Guid = Guid.NewGuid() };
+            field.Landmarks.Add(new Landmark("l") { Name = "Oak", Type = LandmarkType.Trees, Geometry = P(-92.995, 45.005) });
+            var summary = new Summary();
+            summary.Fields.Add(field);
+
+            new TMXWriter().WriteFiles(summary, _folder);
+            var read = Program.Read(new TMXReader(), _folder, null);
+
+            Assert.Equal(LandmarkType.Obstacle, read.Fields.Single().Landmarks.Single().Type);
+        }
+
+        [Fact]
         public void GallonsPerAcreMaterialRateReadsBack()
         {
             // Rates are held per square metre: 0.01 l/m2 is written as 100 l/ha.
