@@ -246,11 +246,11 @@ namespace Brimeto.Ag.FarmModel.TMX
 
                 case "BUSHELS_PER_ACRE":
                 case "BUSHELS_PER_HECTARE":
+                    return Units.Bu;
+
                 case "POUNDS_PER_ACRE":
                 case "KILOGRAMS_PER_HECTARE":
-                case "ANHYDROUS_POUNDS_PER_ACRE":
-                case "ANHYDROUS_KILOGRAMS_PER_HECTARE":
-                    return Units.Bu;
+                    return Units.Lb;
 
                 case "GALLONS_PER_ACRE":
                 case "LITERS_PER_HECTARE":
@@ -258,6 +258,8 @@ namespace Brimeto.Ag.FarmModel.TMX
 
                 case "NITROGEN_POUNDS_PER_ACRE":
                 case "NITROGEN_KILOGRAMS_PER_HECTARE":
+                case "ANHYDROUS_POUNDS_PER_ACRE":
+                case "ANHYDROUS_KILOGRAMS_PER_HECTARE":
                     return Units.NITROGEN_POUNDS;
 
                 default:
@@ -272,6 +274,7 @@ namespace Brimeto.Ag.FarmModel.TMX
             {
                 case Units.KILOSEEDS: return Units.SEED_KILOSEEDS_PER_ACRE;
                 case Units.Bu: return Units.bu_ac;
+                case Units.Lb: return Units.lb_ac;
                 case Units.GALLONS: return Units.Gal_Acre;
                 case Units.NITROGEN_POUNDS: return Units.ANHYD_LBS_AC;
                 default: return Units.UNKNOWN;
