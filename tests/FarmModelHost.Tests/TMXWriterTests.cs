@@ -94,6 +94,20 @@ namespace FarmModelHost.Tests
         }
 
         [Fact]
+        public void PoundAndAnhydrousMaterialsReadBackInPoundsNotBushels()
+        {
+            var summary = new Summary();
+            summary.Products.Add(new Fertilizer("p") { Name = "Potash", Guid = Guid.NewGuid(), Form = ProductForm.Solid, Units = Units.lb_ac });
+            summary.Products.Add(new Fertilizer("n") { Name = "NH3", Guid = Guid.NewGuid(), Form = ProductForm.Anhydrous, Units = Units.ANHYD_LBS_AC });
+
+            new TMXWriter().WriteFiles(summary, _folder);
+            var read = Program.Read(new TMXReader(), _folder, null);
+
+            Assert.Equal(Units.Lb, read.Products.Single(p => p.Name == "Potash").Units);
+            Assert.Equal(Units.NITROGEN_POUNDS, read.Products.Single(p => p.Name == "NH3").Units);
+        }
+
+        [Fact]
         public void HostWritesARavenJobAsACardThatReadsBack()
         {
             var raven = Directory.CreateDirectory(Path.Combine(_folder, "raven")).FullName;
