@@ -685,8 +685,12 @@ namespace Brimeto.Ag.FarmModel.IXRAREX
                 rx = rxMaps ?? _rxMaps;
             }
 
-            // Throws if neither source has any prescriptions. A summary with a null RxMaps and no
-            // pending maps therefore fails here, unless the Rx flag is off.
+            // With no summary and no pending maps there is nothing to export.
+            if (rx == null)
+            {
+                return;
+            }
+
             foreach (var rxMap in rx)
             {
                 ExportRx(rxMap);
