@@ -41,8 +41,8 @@ namespace Brimeto.Ag.FarmModel.IXRAREX.Tests
             Set(writer, "_card", setupCard);
 
             Call(writer, "ExportResources", summary);
-            Call(writer, "ExportWorkOrders", summary.WorkOrders, WriterFlags.All);
-            Call(writer, "ExportRxs", summary.RxMaps, WriterFlags.All);
+            Call(writer, "ExportWorkOrders", summary?.WorkOrders, WriterFlags.All);
+            Call(writer, "ExportRxs", summary?.RxMaps, WriterFlags.All);
             setupCard.WriteCard(null);
         }
 

@@ -82,6 +82,17 @@ namespace Brimeto.Ag.FarmModel.IXRAREX.Tests
         }
 
         [Fact]
+        public void NoSummaryAndNoPendingPrescriptionsWriteAnEmptyCard()
+        {
+            using var folder = new TempFolder();
+            BehindLicence.WriteFiles(new IXRAREXWriter(), null, folder.Path);
+
+            var card = CNHV2CardFile.Load(folder.Path);
+            Assert.Empty(card.FarmCollection);
+            Assert.Empty(card.ProductCollection);
+        }
+
+        [Fact]
         public void PrescriptionWithAHoleIsWrittenAsAGridThatReadsBackCellByCell()
         {
             using var folder = new TempFolder();
