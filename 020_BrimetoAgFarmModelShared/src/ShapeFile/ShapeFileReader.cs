@@ -45,9 +45,9 @@ namespace Brimeto.Ag.FarmModel.Shared.ShapeFile
 
       }
      /// <summary>
-     /// Reads next record (and the associated DBF record)
+     /// Reads next record (and the associated DBF record), skipping records with a null shape
      /// </summary>
-     /// <returns>The geometry of the shapefile record</returns>
+     /// <returns>The geometry of the shapefile record, or null at the end of the file</returns>
       public IGeometry Read()
       {
          // The 8-byte record header is skipped; null here means the stream ended cleanly at a
@@ -69,7 +69,9 @@ namespace Brimeto.Ag.FarmModel.Shared.ShapeFile
          {
             case ShapeType.Null:
             {
-               return null;
+               // A null shape has no body; it is skipped with its row, so that null still means
+               // the end of the file.
+               return this.Read();
             }
             case ShapeType.Point:
             {
