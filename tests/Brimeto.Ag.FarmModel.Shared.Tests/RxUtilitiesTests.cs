@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Brimeto.Ag.FarmModel.Shared.Prescriptions;
@@ -68,6 +69,33 @@ namespace Brimeto.Ag.FarmModel.Shared.Tests
                     Assert.Equal(Math.Round(0.01 * (i + 1) * 2.20462 * 4046.86, 3), (double)values["N"], 3);
                     Assert.Equal(Math.Round(0.02 * 0.264172 * 4046.86, 3), (double)values["Water"], 3);
                 }
+                Assert.Null(reader.Read());
+            }
+        }
+
+        [Fact]
+        public void NullShapeInTheMiddleIsSkippedAndTheRecordsAfterItAreRead()
+        {
+            string shp = Path.Combine(folder, "points.shp");
+            using (var builder = new ShapeFileBuilder(shp, new List<DBaseColumn> { new DBaseColumn("Id", DBaseType.Numeric, 5, 0, 0) }, ShapeType.Point))
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    builder.Write(new Point(i, 42.0), new Dictionary<string, object> { ["Id"] = i });
+                }
+            }
+            // The second point record (bytes 128-155) becomes a null shape: content length 2 words, type 0, no X and Y.
+            var bytes = File.ReadAllBytes(shp).ToList();
+            bytes.RemoveRange(140, 16);
+            bytes[135] = 2;
+            bytes[136] = 0;
+            File.WriteAllBytes(shp, bytes.ToArray());
+
+            using (var reader = new ShapeFileReader(shp))
+            {
+                Assert.Equal(0, Assert.IsType<Point>(reader.Read()).Longitude);
+                Assert.Equal(2, Assert.IsType<Point>(reader.Read()).Longitude);
+                Assert.Equal(2.0, Convert.ToDouble(reader.GetValues()["Id"]));
                 Assert.Null(reader.Read());
             }
         }
