@@ -86,6 +86,10 @@ namespace BraviTor
                 if (queryTim.Count() == 0) { return false; }
                 _deviceFile = LsbDeviceFile.Create(_deviceFilename);
                 if (_deviceFile == null) { return false; }
+                // A log is read with the device its last DAN names, so a log without a DAN or
+                // with a device the device file lacks is rejected too.
+                var queryDevice = tasklog.Root.Elements("DAN");
+                if (queryDevice.Count() == 0 || _deviceFile.GetDevice(Helper.GetAttribute(queryDevice.Last(), "C")) == null) { return false; }
                 // Each TIM record is counted three times in the progress total: once while reading
                 // records, once in harvest processing and once in stuffer processing.
                 _progressTotal = queryTim.Count() * 3;
