@@ -22,6 +22,11 @@ namespace FODM.Tests
         public string Folder { get; private set; }
 
         /// <summary>
+        /// The device id the task log's DAN names.
+        /// </summary>
+        public string DeviceRef { get; set; } = "DVC-1";
+
+        /// <summary>
         /// One TIM record at 2024-07-15 10:00:second, with the bale id and the given DDI (hex) values;
         /// withNames adds the job and crop change designators. A DDI given as null is left out.
         /// </summary>
@@ -68,7 +73,7 @@ namespace FODM.Tests
                 + "<DET A=\"DET-1\" B=\"1\" C=\"1\" D=\"Baler\" F=\"0\"><DOR A=\"10\"/></DET><DET A=\"DET-2\" B=\"2\" C=\"2\" D=\"LSB\" F=\"1\"/>"
                 + "<DET A=\"DET-3\" B=\"3\" C=\"2\" D=\"Job\" F=\"1\"><DOR A=\"11\"/></DET><DET A=\"DET-4\" B=\"4\" C=\"2\" D=\"Crop\" F=\"3\"/>"
                 + "</DVC></ISO11783_TaskData>");
-            File.WriteAllText(Path.Combine(xml, "TSK1.xml"), "<ISO11783_TaskData><DAN A=\"0\" C=\"DVC-1\"/>" + string.Concat(_records) + "</ISO11783_TaskData>");
+            File.WriteAllText(Path.Combine(xml, "TSK1.xml"), "<ISO11783_TaskData><DAN A=\"0\" C=\"" + DeviceRef + "\"/>" + string.Concat(_records) + "</ISO11783_TaskData>");
             return Folder;
         }
 

@@ -73,6 +73,20 @@ namespace FODM.Tests
         }
 
         [Fact]
+        public void TaskLogNamingADeviceNotInTheDeviceFileIsNotOffered()
+        {
+            using (var card = new Card { DeviceRef = "DVC-2" })
+            {
+                card.Stuffer(1, 5).Knotter(1, 12).Drop(1, 21, 450000000);
+                IfoFODDDescriptions2 descriptions = new FODDDescriptions();
+                var deviceLoader = new HostDeviceLoader();
+
+                Assert.True(descriptions.InstantiateFODD("Reader").ValidateFolder(deviceLoader, card.Write(), null));
+                Assert.Empty(deviceLoader.Device.Files);
+            }
+        }
+
+        [Fact]
         public void RecordWithoutItsDateFailsTheRead()
         {
             using (var card = new Card())
