@@ -22,20 +22,19 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
         public void AddValue(int cellOffsetX, int cellOffsetY, int polygonId, PointLocation location, bool value)
         {
             // Corners are stored by shared grid vertex so neighbouring cells reuse results. The
-            // cell's own slot is NW; SW and SE use row + 1 even though rows increase northward, so
-            // their keys line up with the other corners only under that row ordering.
-            if (location == PointLocation.SE)
+            // cell's own slot is SW; rows increase northward, so NW and NE use row + 1.
+            if (location == PointLocation.NE)
             {
                 cellOffsetX++;
                 cellOffsetY++;
             }
 
-            if (location == PointLocation.NE)
+            if (location == PointLocation.SE)
             {
                 cellOffsetX++;
             }
 
-            if (location == PointLocation.SW)
+            if (location == PointLocation.NW)
             {
                 cellOffsetY++;
             }
@@ -47,18 +46,18 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Utilities.Spatial
         {
             // The mapping must match AddValue exactly, or lookups read slots written for a
             // different corner.
-            if (pointLocation == PointLocation.SE)
+            if (pointLocation == PointLocation.NE)
             {
                 cellOffsetX++;
                 cellOffsetY++;
             }
 
-            if (pointLocation == PointLocation.NE)
+            if (pointLocation == PointLocation.SE)
             {
                 cellOffsetX++;
             }
 
-            if (pointLocation == PointLocation.SW)
+            if (pointLocation == PointLocation.NW)
             {
                 cellOffsetY++;
             }
