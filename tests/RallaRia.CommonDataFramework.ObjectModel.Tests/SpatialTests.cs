@@ -112,6 +112,19 @@ namespace RallaRia.CommonDataFramework.ObjectModel.Tests
         }
 
         [Fact]
+        public void RasterPointCache_SharesANorthCornerWithTheCellNorthOfIt()
+        {
+            // Rows increase northward: cell (0, 0)'s NW corner is cell (0, 1)'s SW corner, and its
+            // SW corner is no corner of cell (0, 1).
+            var cache = new RasterPointCache(1, 2, 0);
+            cache.AddValue(0, 0, 0, PointLocation.NW, true);
+            cache.AddValue(0, 0, 0, PointLocation.SW, false);
+
+            Assert.True(cache.GetValue(0, 1, 0, PointLocation.SW));
+            Assert.Null(cache.GetValue(0, 1, 0, PointLocation.NW));
+        }
+
+        [Fact]
         public void PolygonConverter_GivesRatesInsideTheRingAndNoneOutside()
         {
             // The ring covers the western half of the box; its Id is the rate.
